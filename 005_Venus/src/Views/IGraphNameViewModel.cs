@@ -1,0 +1,21 @@
+using Hyper.AS70.TimeControl;
+using Microsoft.Practices.Prism.Commands;
+using Venus.Models;
+using VenusCore.Gears;
+using System.Windows.Forms;
+using Venus.Controllers;
+using Venus.Interface.Models;
+
+
+namespace Venus.Views
+{
+    /// <summary>
+    /// Contract for the naming dialog: Message is display-only, and InputName holds the name the
+    /// user enters.
+    /// </summary>
+    public interface IGraphNameViewModel
+    {
+        string Message{get;}
+        string InputName{get;set;}
+    }
+}

@@ -1,0 +1,11 @@
+namespace VenusCore.Gears.Parameters
+{
+    public enum CalcTypeFft
+    {
+        /// <summary>
+        /// Lin or Max calculation for FFT.
+        /// </summary>
+        Lin, 
+        Max
+    }
+}
