@@ -912,9 +912,9 @@ namespace VenusCommon
         /// </summary>
         /// <param name="v"></param>
         /// <returns></returns>
-        public int GetEnumIndexOf(Enum v)
+        public int GetEnumIndexOf(System.Enum v)
         {
-            var arr = Enum.GetValues(v.GetType());
+            var arr = System.Enum.GetValues(v.GetType());
             var idx = Array.IndexOf(arr, v);
             return idx;
         }

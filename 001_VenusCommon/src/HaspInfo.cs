@@ -57,22 +57,22 @@ namespace VenusCommon
 
         private void SetModeManager()
         {
-            VenusCore.Gears.ModeManager.AS70ModeType t = VenusCore.Gears.ModeManager.AS70ModeType.Station;
+            VenusCore.Gears.ModeManager.AS70ModeType t = VenusCore.Gears.ModeManager.AS70ModeType.Normal;
             switch (_curentHaspMode)
             {
                 case HaspMode.AS70:
-                    t = VenusCore.Gears.ModeManager.AS70ModeType.Station;
+                    t = VenusCore.Gears.ModeManager.AS70ModeType.Normal;
                     break;
                 case HaspMode.GVOnly:
-                    t = VenusCore.Gears.ModeManager.AS70ModeType.Only;
+                    t = VenusCore.Gears.ModeManager.AS70ModeType.GVOnly;
                     break;
                 case HaspMode.AS70GV:
-                    t = VenusCore.Gears.ModeManager.AS70ModeType.StationPlus;
+                    t = VenusCore.Gears.ModeManager.AS70ModeType.AS70GV;
                     break;
                 // Viewer gets the same mode type as AS70. Callers tell read-only apart only
                 // through IsHaspKey.
                 case HaspMode.Viewer:
-                    t = VenusCore.Gears.ModeManager.AS70ModeType.Station;
+                    t = VenusCore.Gears.ModeManager.AS70ModeType.Normal;
                     break;
                 default:
                     throw new Exception();

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using VenusCore.Presentations;
 using System.Drawing;
 using System.Windows.Forms;
 

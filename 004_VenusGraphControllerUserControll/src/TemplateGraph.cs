@@ -7,26 +7,11 @@ using Infragistics.Win.UltraWinTabControl;
 using Haskellable.Controller.Graph;
 
 using VenusCommon;
-using VenusCommon.Controllers.VenusInfo;
-using VenusCommon.Entity.MeasureSettingParameter;
-using VenusCommon.Entity.MeasureSettingInfo;
-using VenusCommon.Frames;
-using VenusCommon.Frames.Chart.Axis;
-using VenusCommon.Frames.Chart.Graphs;
-using VenusCommon.Frames.Chart.Layers;
-using VenusCommon.Frames.Chart.Layout;
-using VenusCommon.Frames.Chart.Series;
-using VenusCommon.Processor.FftResultCalculation;
 
 using VenusCore.FileReader;
-using VenusCore.Axis;
-using VenusCore.Helpers;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.SettingItemControllers;
 
-using VenusDiskSetup;
 
-using VenusGraphController.UserControllers.Graphs;
 using VenusGraphController.Controllers;
 
 namespace VenusGraphController.UserControllers

@@ -14,7 +14,7 @@ using VenusCore.Gears.Contexts;
 using System.ComponentModel;
 using VenusCommon.Controllers;
 using VenusCore.Gears.Calculations.Actions;
-using Drameza.CalculationModule.BandFilters;
+using static Drameza.CalculationModule.BandFilters;
 using VenusCore.Gears.Calibrator;
 using Haskellable.Code.Monads.Maybe;
 

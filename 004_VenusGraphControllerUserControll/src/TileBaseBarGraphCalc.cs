@@ -3,20 +3,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using VenusCommon.Project.ResourceControl;
 using VenusCommon;
-using VenusControl;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.MsgBoxService;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Channel;
-using VenusCore.Gears.TChartHelper;
 using System.ComponentModel;
 using VenusCommon.Project;
-using VenusCore.Gears.Calculations.Graph;
-using VenusCore.Gears.TChartHelper.Base;
 using VenusCore.Gears.Calculations.Actions;
-using VenusCore.Gears.Graph;
 using VenusCore.Gears.Modules.EventAggregator;
 
 namespace VenusGraphController.UserControllers

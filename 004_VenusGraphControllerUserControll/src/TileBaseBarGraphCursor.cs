@@ -6,12 +6,10 @@ namespace VenusGraphController.UserControllers
     using System.Windows.Forms;
     using Common = VenusCommon;
     using Core = VenusCore;
-    using CoreCalcMulti = VenusCore.CalcMulti;
     using CoreGears = VenusCore.Gears;
     using ResourceControl = VenusCommon.Project.ResourceControl;
     using CoreCalc = VenusCore.Gears.Calculations.Actions;
     using Parameters = VenusCore.Gears.Parameters;
-    using DRAMEZA = Drameza.Utilities;
 
     /// <summary>
     /// 棒グラフ/カーソル/カーソルスライドバー/フレームNo/周波数分析特性表示　コントロール

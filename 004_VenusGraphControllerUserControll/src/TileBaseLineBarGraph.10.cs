@@ -6,9 +6,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using Dao = VenusCommon.DAO;
-using DI = VenusCore.DI;
-using VenusCommon.DAO;
 using VenusCommon.Interface;
 using VenusCore.Gears.Contexts;
 
@@ -17,13 +14,9 @@ using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Modules.Tonal;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Calc;
-using VenusCore.Gears.Protocols;
 using VenusCore.Gears.Calculations.Actions;
-using DS3000.Calculation;
-using Haskell;
 using VenusCommon.Controllers;
 using Infragistics.Win.UltraWinGrid;
-using VenusCore.Gears.Common.Move;
 
 namespace VenusGraphController.UserControllers
 {

@@ -9,25 +9,16 @@ using Steema.TeeChart.Tools;
 using VenusCore.Gears;
 using VenusCore.Gears.Calculations;
 using VenusCore.Gears.Calculations.Actions;
-using VenusCore.Gears.Calculations.Vibration;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.Filters;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Units;
-using VenusCore.Gears.Utility;
 using VenusCommon;
 using VenusCommon.Controllers;
-using VenusCommon.GeneralSettings;
 using VenusCommon.Interface;
 
 using VenusCommon.Project;
 
-using VenusCore.Abstract;
 using VenusGraphController.Controllers;
-using VenusGraphController.Abstract;
-using VenusProject;
 
-using VenusCommon.View;
 
 using VenusCore;
 

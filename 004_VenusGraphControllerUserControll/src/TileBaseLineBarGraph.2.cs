@@ -4,19 +4,12 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using Infragistics.Win.UltraWinGrid;
-using VenusDB;
-using TeeChart;
 using VenusCommon;
-using VenusCommon.AsyncFunctions;
 using VenusCommon.Controllers;
-using VenusCommon.Forms;
 using VenusCommon.Interface;
-using VenusCommon.Utilitys;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.FileAnalysis.Analysis;
 using VenusCore.Gears.Parameters;
-using Databox;
 
 // Namespace Declaration.
 namespace VenusGraphController.UserControllers

@@ -5,20 +5,14 @@ using System.Linq;
 using System.Windows.Forms;
 
 using VenusCore.Gears;
-using VenusCore.Gears.UIFoundation;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.UIFoundation.BackControls;
-using VenusCore.Gears.UIFoundation.MVVM;
-using VenusCore.Gears.Exceptions;
 
 using VenusCommon;
 using VenusCommon.Project;
-using VenusCommon.Project.ResourceControl;
 using VenusCommon.Interface;
 using VenusCommon.Controllers;
-using VenusCommon.Events;
 
 using VenusGraphController.Controllers;
 
@@ -34,7 +28,6 @@ using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Tools;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win;
-using VenusGraphController.Gears;
 #endregion
 
 namespace VenusGraphController.UserControllers {

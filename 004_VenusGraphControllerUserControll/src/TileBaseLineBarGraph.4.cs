@@ -5,18 +5,13 @@ using System.Windows.Forms;
 using VenusCommon;
 using VenusCommon.Controllers;
 using VenusCommon.Interface;
-using VenusCommon.Models.Base;
-using VenusCommon.Utils;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Data;
-using VenusCore.Gears.Entities;
-using VenusCore.Gears.Help;
 using VenusCore.Gears.Modules.AxisValues;
 using VenusCore.Gears.Parameters;
 using VenusGraphController.Controllers;
-using VenusGraphController.GraphForms;
 
 namespace VenusGraphController.UserControllers
 {

@@ -355,6 +355,20 @@ namespace VenusGraphController.UserControllers
 
         public event EventHandler<ChangeAnalysisRangeEventArgs> ChangeAnalysisRange;
 
+        public class ChangeCursorPositionEventArgs : EventArgs
+        {
+            public long Start { get; private set; }
+            public long End { get; private set; }
+            public ChangeCursorPositionEventArgs(long start, long end) { Start = start; End = end; }
+        }
+
+        public class ChangeAnalysisRangeEventArgs : EventArgs
+        {
+            public long Start { get; private set; }
+            public long End { get; private set; }
+            public ChangeAnalysisRangeEventArgs(long start, long end) { Start = start; End = end; }
+        }
+
         public delegate void ChangeMarkerModeEventHandler(bool mode);
         public event ChangeMarkerModeEventHandler ChangeMarkerMode;
         public void OnChangeMarkerMode(bool mode)

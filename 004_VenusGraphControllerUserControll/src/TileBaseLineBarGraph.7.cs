@@ -8,18 +8,13 @@ using Steema.TeeChart;
 using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Styles;
 using VenusCore.Gears.Parameters;
-using VenusCommon.Core;
 using VenusCommon.Interface;
-using VenusCommon.Project.ResourceControl;
-using VenusCommon.UserControllers;
+using static VenusCommon.Project.ResourceControl;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Calibrator;
 using VenusCommon;
 using VenusCommon.Controllers;
-using VenusCommon.CommonInterface;
 using VenusGraphController.Controllers;
-using VenusCommon.CommonEnum;
-using DialogsNameSpace.Dialogs;
 
 namespace VenusGraphController.UserControllers
 {

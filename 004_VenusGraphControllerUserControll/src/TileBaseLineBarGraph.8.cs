@@ -7,27 +7,13 @@ using System.Linq;
 using System.Windows.Forms;
 using VenusCommon;
 using VenusCommon.Controllers;
-using VenusCommon.Delegates;
 using VenusCommon.Interface;
 using VenusCommon.Project;
-using VenusCommon.Tile;
 using VenusCore;
-using VenusCore.Gears.Actions.CUI;
-using VenusCore.Gears.Actions.CUI.GClass;
-using VenusCore.Gears.Actions.CUI.GControl;
-using VenusCore.Gears.Actions.CUI.GObject;
 using VenusCore.Gears.Calculations;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.Instances.Dialog;
-using VenusCore.Gears.Library;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Parameters.Comments;
-using VenusCore.Gears.Parameters.Events;
-using VenusCore.Gears.Parameters.IO;
-using VenusCore.Gears.Parameters.MathEx;
-using VenusCore.Gears.Parameters.MathEx.Delegates;
-using VenusCommon.Project.ResourceControl;
 
 namespace VenusGraphController.UserControllers
 {

@@ -7,25 +7,17 @@ using System.Linq;
 using Haskellable.Framework;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Tee.Chart;
-using CP.MicrosoftDotNET.TeeCharting;
 using Drameza.CalculationModule;
 using Drameza.CalculationModule.IntegralDifferentialFilter;
 using Drameza.CalculationModule.FrequencyWeightProcess;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.GpibUtils;
 using VenusCommon;
 using VenusCommon.Interface;
 using VenusCommon.Controllers;
-using VenusCommon.File;
 using VenusCore.Gears.Calc;
-using VenusCore.UserControllers;
-using VenusCore.Common;
 using Infragistics.Win.UltraWinTabControl;
 using VenusCore;
-using VenusCommon.Controllers.SBCComponent;
-using VenusCommon.Controllers.IF;
 
 namespace VenusGraphController.UserControllers
 {

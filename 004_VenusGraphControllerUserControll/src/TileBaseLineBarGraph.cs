@@ -9,15 +9,8 @@ using VenusCommon.Interface;
 using VenusCore.Gears;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.Extensions;
-using VenusGraphController.Files;
-using VenusGraphController.SubForms;
-using VenusGraphController.UserDefinedForms;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Graphs;
 using Steema.TeeChart.Themes;
-using Drameza.Calc;
-using VenusCore.Gears.Audiolyzer;
 namespace VenusGraphController.UserControllers
 {
 	public partial class TileBaseLineBarGraph : UserControl, ISyncTimeGraphControl
@@ -189,19 +182,9 @@ namespace VenusGraphController.UserControllers
 		private ChangeActiveGraphEventHandler changedActiveGraphState;
 
 		/// <summary>
-		///     오른쪽 마우스 버튼클릭시 십자가 커서의 정보를 전달하기 위해..
-		/// </summary>
-		private menuGraphClickEventHandler menuGraphClick;
-
-		/// <summary>
 		///     데이터가 준비된후 Undo용 Graph정보 셋팅
 		/// </summary>
 		private Action undoForView;
-
-		/// <summary>
-		///     메뉴활성화 상태 전달위해..
-		/// </summary>
-		private menuGraphEnableChangeEventHandler menuGraphEnableChange;
 
 		/// <summary>
 		///     과도응답해석의 Range정보 변경을 전달하기 위함
@@ -244,14 +227,14 @@ namespace VenusGraphController.UserControllers
 			// a Parameter member keeps these branches matching. The branches are exclusive and
 			// only the first match runs.
 			if (e.PropertyName.Equals(
-				this.GetName<TPoint>(() => ChContext.Parameter.TimeGraphCursor)))
+				Extensions.GetName<TPoint>(() => ChContext.Parameter.TimeGraphCursor)))
 				ChangedCursor(false);
-			else if (e.PropertyName.Equals(this.GetName<double>(() => ChContext.Parameter.FreqGraphCursorFft)))
+			else if (e.PropertyName.Equals(Extensions.GetName<double>(() => ChContext.Parameter.FreqGraphCursorFft)))
 				GridSelectChanged(ChContext.Parameter.FreqGraphCursorFft);
-			else if (e.PropertyName.Equals(this.GetName<double>(() => ChContext.Parameter.FreqGraphCursorOct)))
+			else if (e.PropertyName.Equals(Extensions.GetName<double>(() => ChContext.Parameter.FreqGraphCursorOct)))
 				GridSelectChanged(ChContext.Parameter.FreqGraphCursorOct);
 			else if (e.PropertyName.Equals(
-				this.GetName<SelectRange>(() => ChContext.Parameter.TimeGraphSelectRange)))
+				Extensions.GetName<SelectRange>(() => ChContext.Parameter.TimeGraphSelectRange)))
 			{
 				// Only an empty selection is acted on here: calc and zoom are switched off, and
 				// nothing in this handler switches them back on when a non-zero range arrives.
@@ -262,7 +245,7 @@ namespace VenusGraphController.UserControllers
 				}
 			}
 			else if (e.PropertyName.Equals(
-				this.GetName<SelectRange>(() => ChContext.Parameter.TimeGraphCalcRange)))
+				Extensions.GetName<SelectRange>(() => ChContext.Parameter.TimeGraphCalcRange)))
 			{
 				// Leaving the calc range other than one minute falls back to Instantaneous octave
 				// statistics when the current type's value is at or above CalcTypeOct.Min, so a

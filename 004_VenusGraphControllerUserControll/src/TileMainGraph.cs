@@ -2,9 +2,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using VenusGraphController.Controllers;
 using VenusGraphController;
-using VenusCommon.VenusChannel;
 using VenusCore.Gears.Contexts;
-using VenusCommon.Controllers.VenusInfo;
+using static VenusCommon.Controllers.VenusInfo;
 
 namespace VenusGraphController.UserControllers
 {

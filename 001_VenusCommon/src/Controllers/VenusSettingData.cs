@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MPControl;
-using MPLib;
 using VenusCommon;
 using VenusCommon.Controllers;
 using VenusCommon.Project;

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using VenusCommon.Interface;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.SheetUtil;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.Contexts.Base;
-using VenusCore.Gears.Const;
 using VenusCore.Gears.Calc;
 
 namespace VenusCommon.Controllers

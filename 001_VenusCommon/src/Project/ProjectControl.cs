@@ -3,7 +3,6 @@ using System.Collections;
 using System.Xml;
 using System.Windows.Forms;
 using VenusCommon;
-using VenusCommon.Properties;
 using VenusCore.Gears.Parameters;
 
 namespace VenusCommon.Project

@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
 using VenusCommon;
-using VenusCommon.UserControllerFactory;
 using VenusCore.Gears;
 using VenusCore.Gears.Parameters;
-using VenusCore.Parameter;
 using VenusCore.FileReader;
 using System.Data;
 

@@ -10,10 +10,8 @@ using Drameza.CalculationModule.IntegralDifferentialFilter;
 using VenusCommon;
 using VenusCore.FileReader;
 using VenusCore.Gears;
-using VenusCore.Gears.Extensions;
 using VenusCore.Gears.Parameters;
 using VenusGraphController.Controllers;
-using VenusGraphController.UserControllers.Settings.TextBoxes;
 
 namespace VenusGraphController.UserControllers.Settings
 {

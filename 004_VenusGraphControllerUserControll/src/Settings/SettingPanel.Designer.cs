@@ -1,7 +1,5 @@
 using VenusCommon;
 using VenusCommon.Controllers;
-using VenusControllers;
-using VenusGraphController.UserControllers.Analysis.General;
 
 namespace VenusGraphController.UserControllers.Settings
 {

@@ -4,15 +4,11 @@ using System.Linq;
 using System.Windows.Forms;
 using VenusCommon;
 using VenusCommon.Controllers;
-using VenusControllers;
-using VenusControllers.Fonts;
 using VenusCore.FileReader;
 using VenusCore.Gears;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Parameters;
-using VenusGraphController.Properties;
-using VenusGraphController.UserControllers.Analysis.General;
 
 namespace VenusGraphController.UserControllers.Settings
 {

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Haskellable;
 using Microsoft.Practices.Prism.Commands;
-using Venus.Models;
 using Venus.Views;
 using VenusCore.Gears;
 using Microsoft.DirectX.DirectSound;

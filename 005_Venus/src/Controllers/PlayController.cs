@@ -1,6 +1,5 @@
 using Haskellable;
 using Microsoft.Practices.Prism.Commands;
-using Venus.Models;
 using Venus.Views;
 using VenusCore.Gears;
 using Microsoft.DirectX.DirectSound;

@@ -1,5 +1,4 @@
 using Hyper.AS70.TimeControl;
-using Venus.Models;
 using Venus.Views;
 using System;
 using Haskellable;

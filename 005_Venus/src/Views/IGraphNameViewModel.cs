@@ -1,10 +1,8 @@
 using Hyper.AS70.TimeControl;
 using Microsoft.Practices.Prism.Commands;
-using Venus.Models;
 using VenusCore.Gears;
 using System.Windows.Forms;
 using Venus.Controllers;
-using Venus.Interface.Models;
 
 
 namespace Venus.Views

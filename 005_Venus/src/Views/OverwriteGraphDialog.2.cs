@@ -15,7 +15,6 @@ using VenusCommon.Core;
 using VenusCommon.Controllers;
 using VenusCommon.Models;
 using VenusCommon.Extensions;
-using Venus.Bases;
 using Venus.Views;
 
 

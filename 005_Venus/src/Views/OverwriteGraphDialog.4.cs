@@ -11,7 +11,6 @@ using VenusCore.Gears.Modules.AxisValues;
 using Steema.TeeChart.Tools;
 using Steema.TeeChart;
 using Venus.Controllers;
-using Venus.PropertyGrids.GridProperty;
 using VenusCore.Gears;
 using VenusCore.Gears.Language;
 

@@ -13,8 +13,6 @@ using VenusCore.Gears;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.Parameters;
-using Venus.Views.Menu.File;
-using Venus.Views.Menu.Tool;
 using VenusGraphController.UserControllers;
 
 using VenusCore.Gears.FileReader;

@@ -9,7 +9,6 @@ using AS_70GraphController;
 using Venus.Controllers;
 using Venus.Views;
 using VenusCommon;
-using Venus.Define;
 
 namespace Venus.Views
 {

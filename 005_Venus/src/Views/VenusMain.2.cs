@@ -25,7 +25,6 @@ using Microsoft.DirectX.DirectSound;
 using Drameza.CalculationModule;
 
 using Venus.Controllers;
-using Venus.Views.Gears;
 
 using VenusCommon;
 using VenusCommon.Controllers;

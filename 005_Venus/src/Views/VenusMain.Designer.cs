@@ -603,5 +603,516 @@ namespace Venus.Views
         }
 
         #endregion
+
+        #region Windows フォーム デザイナーで生成されたコード
+
+        /// <summary>
+        /// デザイナー サポートに必要なメソッドです。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+            this.menuFile = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuFileOpen = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProductOpen = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuFileClose = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuProjectOpen = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProjectSave = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProjectSaveAs = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProjectClose = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuSaveDataInAnalysisRangeAs = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuCaptureWindowAsBitmap = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuCaptureGraphAsBitmap = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuWizStart = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuClose = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuEdit = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuDuplicateGraph = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuOverlayPlot = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuUserMarker = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuAddUserMarker = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuEditUserMarkerNames = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuCopyCalculatedValuesAsFormattedText = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSetting = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuCalibrationSettings = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuAnalysisSettings = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuAxisSetting = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuTemplateSettings = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuTemplateLoad = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuTemplateSave = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuCalculationSettings = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuOption = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuDisp = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuDisplaySettingPanel = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuDisplayGraphListPanel = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuExchangeLeftPanel = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuDispFileInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuDisplayFormat = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuColorbar = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuControlSize = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuControlSizeLarge = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuControlSizeMiddle = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuControlSizeSmall = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuGraphSizeUp = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuGraphSizeDown = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuControlVisible = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuControlVisibleToolBer = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuControlVisibleGraphSetting = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuControlVisibleCalcResults = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSoundReproducing = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuPlayback = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuPause = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuStop = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuVolume = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuVolumeUp = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuVolumeDown = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuHelp = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuHelpVersion = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuHelpDispHtml = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
+            this.toolBtnDisplaySettingPanel = new System.Windows.Forms.ToolStripButton();
+            this.toolBtnDisplayGraphListPanel = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolBtnOpenFile = new System.Windows.Forms.ToolStripButton();
+            this.toolBtnSaveProjectAs = new System.Windows.Forms.ToolStripButton();
+            this.toolBtnSaveFile = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolBtnCalibrationSettings = new System.Windows.Forms.ToolStripButton();
+            this.toolBtnAnalysisSettings = new System.Windows.Forms.ToolStripButton();
+            this.toolBtnAxisSetting = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator11 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolBtnTemplateLoad = new System.Windows.Forms.ToolStripButton();
+            this.toolBtnTemplateSave = new System.Windows.Forms.ToolStripButton();
+            this.toolBtnStartWizard = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolBtnOverlayPlot = new System.Windows.Forms.ToolStripButton();
+            this.toolBtnUserMarker = new System.Windows.Forms.ToolStripButton();
+            this.toolDropDownAddUserMarker = new System.Windows.Forms.ToolStripDropDownButton();
+            this.toolStripSeparator13 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolBtnPlayback = new System.Windows.Forms.ToolStripButton();
+            this.toolBtnPause = new System.Windows.Forms.ToolStripButton();
+            this.toolBtnStop = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolabelSound = new System.Windows.Forms.ToolStripLabel();
+            this.ttVolume = new System.Windows.Forms.ToolTip(this.components);
+            this.tmrWavePlay = new System.Windows.Forms.Timer(this.components);
+            this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
+            this.ultraDockManager1 = new Infragistics.Win.UltraWinDock.UltraDockManager(this.components);
+            this.windowDockingArea1 = new Infragistics.Win.UltraWinDock.WindowDockingArea();
+            this.dockableWindow1 = new Infragistics.Win.UltraWinDock.DockableWindow();
+            this.ultraExplorerBar1 = new Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar();
+            this.ultraExplorerBarContainerControl2 = new Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarContainerControl();
+            this.mainTreeAnalysis2 = new VenusGraphController.UserControllers.Settings.SettingPanel();
+            this.ultraExplorerBarContainerControl3 = new Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarContainerControl();
+            this.mainTreeGraphList2 = new VenusGraphController.UserControllers.mainTreeGraphList();
+            this.panel5 = new System.Windows.Forms.Panel();
+            this.btnFileInfo = new System.Windows.Forms.Button();
+            this.btnGraphDelete = new System.Windows.Forms.Button();
+            this.panelMain = new System.Windows.Forms.Panel();
+            this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+            this.panelMainData = new System.Windows.Forms.Panel();
+            this.panelGaphTile = new System.Windows.Forms.Panel();
+            this.graphTilePanel = new Infragistics.Win.Misc.UltraTilePanel();
+            this.panelMonitorTile = new System.Windows.Forms.Panel();
+            this.panelCalibration = new System.Windows.Forms.Panel();
+            this.panelAnlyze = new System.Windows.Forms.Panel();
+            this.btnAnalysisStart = new System.Windows.Forms.Button();
+            this.btnAnalysisRange = new System.Windows.Forms.Button();
+            this.btnAnalysisList = new System.Windows.Forms.Button();
+            this.panelAxis = new System.Windows.Forms.Panel();
+            this.btnGraphSetting = new System.Windows.Forms.Button();
+            this.panelMonitorCtrl = new System.Windows.Forms.Panel();
+            this.monitorControl1 = new VenusGraphController.UserControllers.MonitorControl();
+            this.panelTemplate = new System.Windows.Forms.Panel();
+            this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
+            this.panel6 = new System.Windows.Forms.Panel();
+            this.label13 = new System.Windows.Forms.Label();
+            this.grpTemplate = new System.Windows.Forms.GroupBox();
+            this.cmbTemplateList = new System.Windows.Forms.ComboBox();
+            this.btnTemplateSetting = new System.Windows.Forms.Button();
+            this.btnTemplateDelete = new System.Windows.Forms.Button();
+            this.displayChange = new System.Windows.Forms.GroupBox();
+            this.rdoGraphDisplay = new System.Windows.Forms.RadioButton();
+            this.rdoListDisplay = new System.Windows.Forms.RadioButton();
+            this.btnAnalysisSettingDisplay = new System.Windows.Forms.Button();
+            this.btnAxisSettingDisplay = new System.Windows.Forms.Button();
+            this.label14 = new System.Windows.Forms.Label();
+            this.label15 = new System.Windows.Forms.Label();
+            this.btnTemplateReading = new System.Windows.Forms.Button();
+            this.btnTemplateEditting = new System.Windows.Forms.Button();
+            this.btnTemplateSave = new System.Windows.Forms.Button();
+            this.btnTemplateBack = new System.Windows.Forms.Button();
+            this.templateChild1 = new VenusGraphController.UserControllers.TemplateChild();
+            this.panelWizard = new System.Windows.Forms.Panel();
+            this.navigationWizard1 = new VenusGraphController.UserControllers.NavigationWizard();
+            this.panelBatchWizard = new System.Windows.Forms.Panel();
+            this.SuspendLayout();
+            // 
+            // menuStrip1
+            // 
+            this.menuStrip1.Name = "menuStrip1";
+            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuFile, this.menuEdit, this.menuSetting, this.menuDisp, this.menuSoundReproducing, this.menuHelp});
+            this.menuFile.Name = "menuFile";
+            this.menuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuFileOpen, this.menuProductOpen, this.menuFileClose, this.toolStripSeparator3,
+            this.menuProjectOpen, this.menuProjectSave, this.menuProjectSaveAs, this.menuProjectClose, this.toolStripSeparator4,
+            this.menuSaveDataInAnalysisRangeAs, this.menuCaptureWindowAsBitmap, this.menuCaptureGraphAsBitmap, this.toolStripSeparator5,
+            this.menuWizStart, this.toolStripSeparator6, this.menuClose});
+            this.menuFileOpen.Name = "menuFileOpen";
+            this.menuFileOpen.Click += new System.EventHandler(this.menuFileOpen_Click);
+            this.menuProductOpen.Name = "menuProductOpen";
+            this.menuProductOpen.Click += new System.EventHandler(this.menuProductOpen_Click);
+            this.menuFileClose.Name = "menuFileClose";
+            this.menuFileClose.Click += new System.EventHandler(this.menuFileClose_Click);
+            this.menuProjectOpen.Name = "menuProjectOpen";
+            this.menuProjectOpen.Click += new System.EventHandler(this.menuProjectOpen_Click);
+            this.menuProjectSave.Name = "menuProjectSave";
+            this.menuProjectSave.Click += new System.EventHandler(this.menuProjectSave_Click);
+            this.menuProjectSaveAs.Name = "menuProjectSaveAs";
+            this.menuProjectSaveAs.Click += new System.EventHandler(this.menuProjectSaveAs_Click);
+            this.menuProjectClose.Name = "menuProjectClose";
+            this.menuProjectClose.Click += new System.EventHandler(this.menuProjectClose_Click);
+            this.menuSaveDataInAnalysisRangeAs.Name = "menuSaveDataInAnalysisRangeAs";
+            this.menuSaveDataInAnalysisRangeAs.Click += new System.EventHandler(this.menuSaveDataInAnalysisRangeAs_Click);
+            this.menuCaptureWindowAsBitmap.Name = "menuCaptureWindowAsBitmap";
+            this.menuCaptureWindowAsBitmap.Click += new System.EventHandler(this.menuCaptureWindowAsBitmap_Click);
+            this.menuCaptureGraphAsBitmap.Name = "menuCaptureGraphAsBitmap";
+            this.menuCaptureGraphAsBitmap.Click += new System.EventHandler(this.menuCaptureGraphAsBitmap_Click);
+            this.menuWizStart.Name = "menuWizStart";
+            this.menuWizStart.Click += new System.EventHandler(this.menuWizStart_Click);
+            this.menuClose.Name = "menuClose";
+            this.menuClose.Click += new System.EventHandler(this.menuClose_Click);
+            this.menuEdit.Name = "menuEdit";
+            this.menuEdit.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuDuplicateGraph, this.menuOverlayPlot, this.menuUserMarker, this.menuCopyCalculatedValuesAsFormattedText});
+            this.menuDuplicateGraph.Name = "menuDuplicateGraph";
+            this.menuDuplicateGraph.Click += new System.EventHandler(this.menuDuplicateGraph_Click);
+            this.menuOverlayPlot.Name = "menuOverlayPlot";
+            this.menuUserMarker.Name = "menuUserMarker";
+            this.menuUserMarker.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuAddUserMarker, this.menuEditUserMarkerNames});
+            this.menuAddUserMarker.Name = "menuAddUserMarker";
+            this.menuAddUserMarker.Click += new System.EventHandler(this.menuAddUserMarker_Click);
+            this.menuEditUserMarkerNames.Name = "menuEditUserMarkerNames";
+            this.menuEditUserMarkerNames.Click += new System.EventHandler(this.menuEditUserMarkerNames_Click);
+            this.menuCopyCalculatedValuesAsFormattedText.Name = "menuCopyCalculatedValuesAsFormattedText";
+            this.menuCopyCalculatedValuesAsFormattedText.Click += new System.EventHandler(this.menuCopyCalculatedValuesAsFormattedText_Click);
+            this.menuSetting.Name = "menuSetting";
+            this.menuSetting.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuCalibrationSettings, this.menuAnalysisSettings, this.menuAxisSetting, this.menuTemplateSettings,
+            this.menuCalculationSettings, this.toolStripSeparator7, this.menuOption});
+            this.menuCalibrationSettings.Name = "menuCalibrationSettings";
+            this.menuCalibrationSettings.Click += new System.EventHandler(this.menuCalibrationSettings_Click);
+            this.menuAnalysisSettings.Name = "menuAnalysisSettings";
+            this.menuAnalysisSettings.Click += new System.EventHandler(this.menuAnalysisSettings_Click);
+            this.menuAxisSetting.Name = "menuAxisSetting";
+            this.menuAxisSetting.Click += new System.EventHandler(this.menuAxisSetting_Click);
+            this.menuTemplateSettings.Name = "menuTemplateSettings";
+            this.menuTemplateSettings.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuTemplateLoad, this.menuTemplateSave});
+            this.menuTemplateLoad.Name = "menuTemplateLoad";
+            this.menuTemplateLoad.Click += new System.EventHandler(this.menuTemplateLoad_Click);
+            this.menuTemplateSave.Name = "menuTemplateSave";
+            this.menuTemplateSave.Click += new System.EventHandler(this.menuTemplateSave_Click);
+            this.menuCalculationSettings.Name = "menuCalculationSettings";
+            this.menuCalculationSettings.Click += new System.EventHandler(this.menuCalculationSettings_Click);
+            this.menuOption.Name = "menuOption";
+            this.menuOption.Click += new System.EventHandler(this.menuOption_Click);
+            this.menuDisp.Name = "menuDisp";
+            this.menuDisp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuDisplaySettingPanel, this.menuDisplayGraphListPanel, this.menuExchangeLeftPanel, this.menuDispFileInfo,
+            this.menuDisplayFormat, this.menuColorbar, this.toolStripSeparator8, this.menuControlSize, this.menuGraphSizeUp,
+            this.menuGraphSizeDown, this.menuControlVisible});
+            this.menuDisplaySettingPanel.Name = "menuDisplaySettingPanel";
+            this.menuDisplaySettingPanel.Click += new System.EventHandler(this.menuDisplaySettingPanel_Click);
+            this.menuDisplayGraphListPanel.Name = "menuDisplayGraphListPanel";
+            this.menuDisplayGraphListPanel.Click += new System.EventHandler(this.menuDisplayGraphListPanel_Click);
+            this.menuExchangeLeftPanel.Name = "menuExchangeLeftPanel";
+            this.menuExchangeLeftPanel.Click += new System.EventHandler(this.menuExchangeLeftPanel_Click);
+            this.menuDispFileInfo.Name = "menuDispFileInfo";
+            this.menuDispFileInfo.Click += new System.EventHandler(this.menuDispFileInfo_Click);
+            this.menuDisplayFormat.Name = "menuDisplayFormat";
+            this.menuDisplayFormat.Click += new System.EventHandler(this.menuDisplayFormat_Click);
+            this.menuColorbar.Name = "menuColorbar";
+            this.menuColorbar.Click += new System.EventHandler(this.menuColorbar_Click);
+            this.menuControlSize.Name = "menuControlSize";
+            this.menuControlSize.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuControlSizeLarge, this.menuControlSizeMiddle, this.menuControlSizeSmall});
+            this.menuControlSizeLarge.Name = "menuControlSizeLarge";
+            this.menuControlSizeLarge.Click += new System.EventHandler(this.menuControlSizeLarge_Click);
+            this.menuControlSizeMiddle.Name = "menuControlSizeMiddle";
+            this.menuControlSizeMiddle.Click += new System.EventHandler(this.menuControlSizeMiddle_Click);
+            this.menuControlSizeSmall.Name = "menuControlSizeSmall";
+            this.menuControlSizeSmall.Click += new System.EventHandler(this.menuControlSizeSmall_Click);
+            this.menuGraphSizeUp.Name = "menuGraphSizeUp";
+            this.menuGraphSizeUp.Click += new System.EventHandler(this.menuGraphSizeUp_Click);
+            this.menuGraphSizeDown.Name = "menuGraphSizeDown";
+            this.menuGraphSizeDown.Click += new System.EventHandler(this.menuGraphSizeDown_Click);
+            this.menuControlVisible.Name = "menuControlVisible";
+            this.menuControlVisible.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuControlVisibleToolBer, this.menuControlVisibleGraphSetting, this.menuControlVisibleCalcResults});
+            this.menuControlVisibleToolBer.Name = "menuControlVisibleToolBer";
+            this.menuControlVisibleToolBer.Click += new System.EventHandler(this.menuControlVisibleToolBer_Click);
+            this.menuControlVisibleGraphSetting.Name = "menuControlVisibleGraphSetting";
+            this.menuControlVisibleGraphSetting.Click += new System.EventHandler(this.menuControlVisibleGraphSetting_Click);
+            this.menuControlVisibleCalcResults.Name = "menuControlVisibleCalcResults";
+            this.menuControlVisibleCalcResults.Click += new System.EventHandler(this.menuControlVisibleCalcResults_Click);
+            this.menuSoundReproducing.Name = "menuSoundReproducing";
+            this.menuSoundReproducing.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuPlayback, this.menuPause, this.menuStop, this.toolStripSeparator9, this.menuVolume});
+            this.menuPlayback.Name = "menuPlayback";
+            this.menuPlayback.Click += new System.EventHandler(this.menuPlayback_Click);
+            this.menuPause.Name = "menuPause";
+            this.menuPause.Click += new System.EventHandler(this.menuPause_Click);
+            this.menuStop.Name = "menuStop";
+            this.menuStop.Click += new System.EventHandler(this.menuStop_Click);
+            this.menuVolume.Name = "menuVolume";
+            this.menuVolume.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuVolumeUp, this.menuVolumeDown});
+            this.menuVolumeUp.Name = "menuVolumeUp";
+            this.menuVolumeUp.Click += new System.EventHandler(this.menuVolumeUp_Click);
+            this.menuVolumeDown.Name = "menuVolumeDown";
+            this.menuVolumeDown.Click += new System.EventHandler(this.menuVolumeDown_Click);
+            this.menuHelp.Name = "menuHelp";
+            this.menuHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuHelpVersion, this.menuHelpDispHtml});
+            this.menuHelpVersion.Name = "menuHelpVersion";
+            this.menuHelpVersion.Click += new System.EventHandler(this.menuHelpVersion_Click);
+            this.menuHelpDispHtml.Name = "menuHelpDispHtml";
+            this.menuHelpDispHtml.Click += new System.EventHandler(this.menuHelpDispHtml_Click);
+            // 
+            // toolStrip1
+            // 
+            this.toolStrip1.Name = "toolStrip1";
+            this.toolStrip1.ImageScalingSize = new System.Drawing.Size(32, 32);
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolBtnDisplaySettingPanel, this.toolBtnDisplayGraphListPanel, this.toolStripSeparator1,
+            this.toolBtnOpenFile, this.toolBtnSaveProjectAs, this.toolBtnSaveFile, this.toolStripSeparator2,
+            this.toolBtnCalibrationSettings, this.toolBtnAnalysisSettings, this.toolBtnAxisSetting, this.toolStripSeparator11,
+            this.toolBtnTemplateLoad, this.toolBtnTemplateSave, this.toolBtnStartWizard, this.toolStripSeparator12,
+            this.toolBtnOverlayPlot, this.toolBtnUserMarker, this.toolDropDownAddUserMarker, this.toolStripSeparator13,
+            this.toolBtnPlayback, this.toolBtnPause, this.toolBtnStop, this.toolStripSeparator10, this.toolabelSound});
+            this.toolBtnDisplaySettingPanel.Name = "toolBtnDisplaySettingPanel";
+            this.toolBtnDisplaySettingPanel.Click += new System.EventHandler(this.toolBtnDisplaySettingPanel_Click);
+            this.toolBtnDisplayGraphListPanel.Name = "toolBtnDisplayGraphListPanel";
+            this.toolBtnDisplayGraphListPanel.Click += new System.EventHandler(this.toolBtnDisplayGraphListPanel_Click);
+            this.toolBtnOpenFile.Name = "toolBtnOpenFile";
+            this.toolBtnOpenFile.Click += new System.EventHandler(this.toolBtnOpenFile_Click);
+            this.toolBtnSaveProjectAs.Name = "toolBtnSaveProjectAs";
+            this.toolBtnSaveProjectAs.Click += new System.EventHandler(this.toolBtnSaveProjectAs_Click);
+            this.toolBtnSaveFile.Name = "toolBtnSaveFile";
+            this.toolBtnSaveFile.Click += new System.EventHandler(this.toolBtnSaveFile_Click);
+            this.toolBtnCalibrationSettings.Name = "toolBtnCalibrationSettings";
+            this.toolBtnCalibrationSettings.Click += new System.EventHandler(this.toolBtnCalibrationSettings_Click);
+            this.toolBtnAnalysisSettings.Name = "toolBtnAnalysisSettings";
+            this.toolBtnAnalysisSettings.Click += new System.EventHandler(this.toolBtnAnalysisSettings_Click);
+            this.toolBtnAxisSetting.Name = "toolBtnAxisSetting";
+            this.toolBtnAxisSetting.Click += new System.EventHandler(this.toolBtnAxisSetting_Click);
+            this.toolBtnTemplateLoad.Name = "toolBtnTemplateLoad";
+            this.toolBtnTemplateLoad.Click += new System.EventHandler(this.toolBtnTemplateLoad_Click);
+            this.toolBtnTemplateSave.Name = "toolBtnTemplateSave";
+            this.toolBtnTemplateSave.Click += new System.EventHandler(this.toolBtnTemplateSave_Click);
+            this.toolBtnStartWizard.Name = "toolBtnStartWizard";
+            this.toolBtnStartWizard.Click += new System.EventHandler(this.toolBtnStartWizard_Click);
+            this.toolBtnOverlayPlot.Name = "toolBtnOverlayPlot";
+            this.toolBtnOverlayPlot.Click += new System.EventHandler(this.toolBtnOverlayPlot_Click);
+            this.toolBtnUserMarker.Name = "toolBtnUserMarker";
+            this.toolBtnUserMarker.Click += new System.EventHandler(this.toolBtnUserMarker_Click);
+            this.toolDropDownAddUserMarker.Name = "toolDropDownAddUserMarker";
+            this.toolBtnPlayback.Name = "toolBtnPlayback";
+            this.toolBtnPlayback.Click += new System.EventHandler(this.toolBtnPlayback_Click);
+            this.toolBtnPause.Name = "toolBtnPause";
+            this.toolBtnPause.Click += new System.EventHandler(this.toolBtnPause_Click);
+            this.toolBtnStop.Name = "toolBtnStop";
+            this.toolBtnStop.Click += new System.EventHandler(this.toolBtnStop_Click);
+            this.toolabelSound.Name = "toolabelSound";
+            // 
+            // ultraExplorerBar1 (左パネル: 設定 / グラフリスト)
+            // 
+            this.mainTreeAnalysis2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ultraExplorerBarContainerControl2.Controls.Add(this.mainTreeAnalysis2);
+            this.mainTreeGraphList2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.btnFileInfo.Text = "btnFileInfo";
+            this.btnFileInfo.Dock = System.Windows.Forms.DockStyle.Left;
+            this.btnFileInfo.Click += new System.EventHandler(this.btnFileInfo_Click);
+            this.btnGraphDelete.Text = "btnGraphDelete";
+            this.btnGraphDelete.Dock = System.Windows.Forms.DockStyle.Right;
+            this.btnGraphDelete.Click += new System.EventHandler(this.btnGraphDelete_Click);
+            this.panel5.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel5.Height = 30;
+            this.panel5.Controls.Add(this.btnFileInfo);
+            this.panel5.Controls.Add(this.btnGraphDelete);
+            this.ultraExplorerBarContainerControl3.Controls.Add(this.mainTreeGraphList2);
+            this.ultraExplorerBarContainerControl3.Controls.Add(this.panel5);
+            Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup groupAnalysis = new Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup();
+            groupAnalysis.Key = "groupAnalysis";
+            groupAnalysis.Text = "groupAnalysis";
+            groupAnalysis.Container = this.ultraExplorerBarContainerControl2;
+            groupAnalysis.Settings.Style = Infragistics.Win.UltraWinExplorerBar.GroupStyle.ControlContainer;
+            Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup groupGraphList = new Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup();
+            groupGraphList.Key = "groupGraphList";
+            groupGraphList.Text = "groupGraphList";
+            groupGraphList.Container = this.ultraExplorerBarContainerControl3;
+            groupGraphList.Settings.Style = Infragistics.Win.UltraWinExplorerBar.GroupStyle.ControlContainer;
+            this.ultraExplorerBar1.Controls.Add(this.ultraExplorerBarContainerControl2);
+            this.ultraExplorerBar1.Controls.Add(this.ultraExplorerBarContainerControl3);
+            this.ultraExplorerBar1.Groups.AddRange(new Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroup[] { groupAnalysis, groupGraphList });
+            this.ultraExplorerBar1.Style = Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarStyle.OutlookNavigationPane;
+            this.ultraExplorerBar1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ultraExplorerBar1.Name = "ultraExplorerBar1";
+            this.ultraExplorerBar1.SelectedGroupChanged += this.ultraExplorerBar1_SelectedGroupChanged;
+            // 
+            // ultraDockManager1 (左側ドッキング領域)
+            // 
+            Infragistics.Win.UltraWinDock.DockAreaPane dockAreaPane1 = new Infragistics.Win.UltraWinDock.DockAreaPane(Infragistics.Win.UltraWinDock.DockedLocation.DockedLeft);
+            dockAreaPane1.Panes.Add(new Infragistics.Win.UltraWinDock.DockableControlPane(this.ultraExplorerBar1));
+            this.ultraDockManager1.DockAreas.Add(dockAreaPane1);
+            this.ultraDockManager1.HostControl = this;
+            this.dockableWindow1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dockableWindow1.Controls.Add(this.ultraExplorerBar1);
+            this.windowDockingArea1.Dock = System.Windows.Forms.DockStyle.Left;
+            this.windowDockingArea1.Width = 300;
+            this.windowDockingArea1.Controls.Add(this.dockableWindow1);
+            // 
+            // panelMain (上段: グラフタイル / 校正・解析・軸設定説明, 下段: モニタ)
+            // 
+            this.graphTilePanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.graphTilePanel.Name = "graphTilePanel";
+            this.graphTilePanel.TileDropped += this.graphTilePanel_TileDropped;
+            this.panelGaphTile.Controls.Add(this.graphTilePanel);
+            this.btnAnalysisStart.Text = "btnAnalysisStart";
+            this.btnAnalysisStart.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnAnalysisStart.Click += new System.EventHandler(this.btnAnalysisStart_Click);
+            this.btnAnalysisRange.Text = "btnAnalysisRange";
+            this.btnAnalysisRange.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnAnalysisRange.Click += new System.EventHandler(this.btnAnalysisRange_Click);
+            this.btnAnalysisList.Text = "btnAnalysisList";
+            this.btnAnalysisList.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnAnalysisList.Click += new System.EventHandler(this.btnAnalysisList_Click);
+            this.panelAnlyze.Controls.Add(this.btnAnalysisList);
+            this.panelAnlyze.Controls.Add(this.btnAnalysisRange);
+            this.panelAnlyze.Controls.Add(this.btnAnalysisStart);
+            this.btnGraphSetting.Text = "btnGraphSetting";
+            this.btnGraphSetting.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnGraphSetting.Click += new System.EventHandler(this.btnGraphSetting_Click);
+            this.panelAxis.Controls.Add(this.btnGraphSetting);
+            this.panelMainData.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelMainData.Controls.Add(this.panelGaphTile);
+            this.panelMainData.Controls.Add(this.panelMonitorTile);
+            this.panelMainData.Controls.Add(this.panelCalibration);
+            this.panelMainData.Controls.Add(this.panelAnlyze);
+            this.panelMainData.Controls.Add(this.panelAxis);
+            this.monitorControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelMonitorCtrl.Controls.Add(this.monitorControl1);
+            this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel1.ColumnCount = 1;
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel1.RowCount = 2;
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 80F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 20F));
+            this.tableLayoutPanel1.Controls.Add(this.panelMainData, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.panelMonitorCtrl, 0, 1);
+            this.panelMain.Controls.Add(this.tableLayoutPanel1);
+            // 
+            // panelTemplate (テンプレート: 操作 / グラフ / 解析設定 / 軸設定)
+            // 
+            this.label13.Dock = System.Windows.Forms.DockStyle.Top;
+            this.cmbTemplateList.Dock = System.Windows.Forms.DockStyle.Top;
+            this.cmbTemplateList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbTemplateList.SelectedIndexChanged += new System.EventHandler(this.cmbTemplateList_SelectedIndexChanged);
+            this.btnTemplateSetting.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnTemplateSetting.Click += new System.EventHandler(this.btnTemplateSetting_Click);
+            this.btnTemplateDelete.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnTemplateDelete.Click += new System.EventHandler(this.btnTemplateDelete_Click);
+            this.grpTemplate.Dock = System.Windows.Forms.DockStyle.Top;
+            this.grpTemplate.Height = 110;
+            this.grpTemplate.Controls.Add(this.btnTemplateDelete);
+            this.grpTemplate.Controls.Add(this.btnTemplateSetting);
+            this.grpTemplate.Controls.Add(this.cmbTemplateList);
+            this.rdoGraphDisplay.Dock = System.Windows.Forms.DockStyle.Top;
+            this.rdoGraphDisplay.Checked = true;
+            this.rdoGraphDisplay.CheckedChanged += new System.EventHandler(this.rdoGraphDisplay_CheckedChanged);
+            this.rdoListDisplay.Dock = System.Windows.Forms.DockStyle.Top;
+            this.rdoListDisplay.CheckedChanged += new System.EventHandler(this.rdoListDisplay_CheckedChanged);
+            this.btnAnalysisSettingDisplay.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnAnalysisSettingDisplay.Click += new System.EventHandler(this.btnAnalysisSettingDisplay_Click);
+            this.btnAxisSettingDisplay.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnAxisSettingDisplay.Click += new System.EventHandler(this.btnAxisSettingDisplay_Click);
+            this.displayChange.Dock = System.Windows.Forms.DockStyle.Top;
+            this.displayChange.Height = 150;
+            this.displayChange.Controls.Add(this.btnAxisSettingDisplay);
+            this.displayChange.Controls.Add(this.btnAnalysisSettingDisplay);
+            this.displayChange.Controls.Add(this.rdoListDisplay);
+            this.displayChange.Controls.Add(this.rdoGraphDisplay);
+            this.label14.Dock = System.Windows.Forms.DockStyle.Top;
+            this.label15.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnTemplateReading.Text = "btnTemplateReading";
+            this.btnTemplateReading.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnTemplateReading.Click += new System.EventHandler(this.btnTemplateReading_Click);
+            this.btnTemplateEditting.Text = "btnTemplateEditting";
+            this.btnTemplateEditting.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnTemplateEditting.Click += new System.EventHandler(this.btnTemplateEditting_Click);
+            this.btnTemplateSave.Text = "btnTemplateSave";
+            this.btnTemplateSave.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnTemplateSave.Click += new System.EventHandler(this.btnTemplateSave_Click);
+            this.btnTemplateBack.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.btnTemplateBack.Click += new System.EventHandler(this.btnTemplateBack_Click);
+            this.panel6.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel6.Controls.Add(this.btnTemplateSave);
+            this.panel6.Controls.Add(this.btnTemplateEditting);
+            this.panel6.Controls.Add(this.btnTemplateReading);
+            this.panel6.Controls.Add(this.label15);
+            this.panel6.Controls.Add(this.label14);
+            this.panel6.Controls.Add(this.displayChange);
+            this.panel6.Controls.Add(this.grpTemplate);
+            this.panel6.Controls.Add(this.label13);
+            this.panel6.Controls.Add(this.btnTemplateBack);
+            this.templateChild1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel2.RowCount = 1;
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel2.ColumnCount = 4;
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 80F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 0F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 0F));
+            this.tableLayoutPanel2.Controls.Add(this.panel6, 0, 0);
+            this.tableLayoutPanel2.Controls.Add(this.templateChild1, 1, 0);
+            this.panelTemplate.Controls.Add(this.tableLayoutPanel2);
+            this.navigationWizard1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelWizard.Controls.Add(this.navigationWizard1);
+            // 
+            // VenusMain
+            // 
+            this.ClientSize = new System.Drawing.Size(1280, 800);
+            this.Controls.Add(this.panelMain);
+            this.Controls.Add(this.panelTemplate);
+            this.Controls.Add(this.panelWizard);
+            this.Controls.Add(this.panelBatchWizard);
+            this.Controls.Add(this.windowDockingArea1);
+            this.Controls.Add(this.toolStrip1);
+            this.Controls.Add(this.menuStrip1);
+            this.MainMenuStrip = this.menuStrip1;
+            this.KeyPreview = true;
+            this.Name = "VenusMain";
+            this.Load += new System.EventHandler(this.VenusMain_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.VenusMain_FormClosing);
+            this.Resize += new System.EventHandler(this.VenusMain_Resize);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.VenusMain_KeyDown);
+            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.VenusMain_KeyUp);
+            this.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.VenusMain_PreviewKeyDown);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
     }
 }

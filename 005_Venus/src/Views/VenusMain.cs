@@ -157,10 +157,9 @@ namespace Venus.Views
         private Stopwatch sw = Stopwatch.StartNew();
 
         /// <summary>
-        /// XML file reader held for the lifetime of the form; it stays null until something assigns
-        /// it.
+        /// XML file reader held for the lifetime of the form.
         /// </summary>
-        private VenusCore.FileReader.XMLFileRead m_xml;
+        private VenusCore.FileReader.XMLFileRead m_xml = new VenusCore.FileReader.XMLFileRead();
 
 
 

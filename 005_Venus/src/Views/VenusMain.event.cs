@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
-using Venus.Resources;
 
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinDock;

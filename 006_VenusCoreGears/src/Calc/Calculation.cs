@@ -48,6 +48,15 @@ namespace VenusCore.Gears.Calc
         protected abstract void DeleteBuff();
         protected abstract object RaiseReadedData(object arg);
 
+        /// <summary>
+        /// Second計算終了後に呼ばれる。Second の段を持つ演算はオーバーライドして出力を T に直す。
+        /// </summary>
+        protected virtual object RaiseReadedSecondData(object arg)
+        {
+            if (arg is T) OnReadedSecondData((T)arg);
+            return null;
+        }
+
         public abstract void Dispose();
 
 

@@ -3,9 +3,7 @@ using System.Threading.Tasks;
 using VenusCore.Gears.ContextMaker.ApproachZone;
 using VenusCore.Gears.Calculations;
 using VenusCore.Gears.Calculations.Actions;
-using VenusCore.Gears.Exceptions;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Utility;
 using Drameza.CalculationModule;
 namespace VenusCore.Gears.Calc
 {

@@ -2,9 +2,7 @@ using System.Linq;
 using VenusCore.Gears.ContextMaker.ApproachZone;
 using VenusCore.Gears.Calculations;
 using VenusCore.Gears.Calculations.Actions;
-using VenusCore.Gears.Exceptions;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Utility;
 using Drameza.CalculationModule;
 using VenusCore.Gears.Calc;
 

@@ -3,7 +3,6 @@ using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.ContextMaker.ApproachZone;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.FileReader;
-using VenusCore.Gears.Dependency;
 using VenusCore.Gears.Calculations;
 using VenusCore.Gears.Parameters;
 

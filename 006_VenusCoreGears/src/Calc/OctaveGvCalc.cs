@@ -6,7 +6,6 @@ using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.FileReader;
 using VenusCore.Gears;
 using VenusCore.Gears.ContextMaker;
-using VenusCore.Gears.FileManager;
 using Drameza.CalculationModule.BandLimitingFilter;
 using Drameza.CalculationModule.IntegralDifferentialFilter;
 using System.Threading.Tasks;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Measurements;
 using Drameza.CalculationModule.IntegralDifferentialFilter;
 using Drameza.CalculationModule.FrequencyWeightProcess;
 using System.Linq;

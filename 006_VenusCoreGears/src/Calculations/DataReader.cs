@@ -4,8 +4,6 @@ using System.Threading.Tasks;
 using System.IO;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Utility;
-using VenusCore.Gears.Exceptions;
 using VenusCore.Gears.FileReader;
 using System.Windows;
 using VenusCore.Gears.Project;

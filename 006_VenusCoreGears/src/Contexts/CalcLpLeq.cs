@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using VenusCore.Gears.Books;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Calc.Interface;
 using VenusCore.Gears.Parameters;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Cyratra.Data;
-using Cyratra.Logger;
 using VenusCore.Gears.Calculations;
 
 namespace VenusCore.Gears.Contexts

@@ -18,7 +18,6 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Threading;
 using VenusCore.Gears.Calc.Interface;
-using VenusCore.Gears.Parameters.Interface;
 
 namespace VenusCore.Gears.Contexts
 {

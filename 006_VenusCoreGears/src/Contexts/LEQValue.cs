@@ -1,5 +1,4 @@
 using System;
-using VenusCore.Gears.Books;
 using Drameza.CalculationModule;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.Parameters;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using VenusCore.Gears.Books;
 using Drameza.CalculationModule;
 using Drameza.CalculationModule.FFT;
 using VenusCore.Gears.Data;

@@ -1,7 +1,6 @@
 namespace VenusCore.Gears.Contexts
 {
     using System.Diagnostics.Contracts;
-    using VenusCore.Model.Services;
 
     /// <summary>
     /// 待機中の状態を管理するクラスです

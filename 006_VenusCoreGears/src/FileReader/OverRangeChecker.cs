@@ -3,9 +3,7 @@ using System.Linq;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Calculations;
 using VenusCore.Gears.Calculations.Actions;
-using VenusCore.Gears.Exceptions;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Utility;
 
 namespace VenusCore.Gears.FileReader
 {

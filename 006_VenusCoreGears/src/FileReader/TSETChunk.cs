@@ -1,6 +1,5 @@
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Data;
-using VenusCore.Gears.Modules.DataViewModels.Level;
 using VenusCore.Gears.Parameters;
 
 namespace VenusCore.Gears.FileReader

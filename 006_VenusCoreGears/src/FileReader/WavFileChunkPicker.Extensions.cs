@@ -6,7 +6,7 @@ using Haskellable.Code;
 using Haskellable.Code.Guards;
 using VenusCore.Gears.Parameters;
 
-using Extensions = VenusCore.Extensions;
+using Extensions = VenusCore.Gears.Extensions;
 
 namespace VenusCore.Gears.FileReader
 {

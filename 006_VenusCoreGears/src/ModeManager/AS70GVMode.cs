@@ -1,7 +1,6 @@
 using System;
 using VenusCore.Gears.ModeManager;
 
-using VenusCore.Gears.PosixBandAnalysis;
 using Drameza.CalculationModule;
 using VenusCore.Gears.Parameters;
 

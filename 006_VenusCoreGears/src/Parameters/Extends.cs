@@ -1,12 +1,9 @@
 using System;
 using System.Windows;
 using Drameza.DramezaFileFormat;
-using VenusCore.Gears.Parameters.GvAnalysisTask;
-using TeachStyle;
 using VenusCore.Gears.FileReader;
 using System.Runtime.Serialization.Formatters.Binary;
 using MarkerDB;
-using VenusCore.Settings;
 using System.Globalization;
 
 namespace VenusCore.Gears.Parameters

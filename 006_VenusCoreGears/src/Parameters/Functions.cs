@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Linq;
 using VenusCore.FileReader;
 using VenusCore.Gears.FileReader;
-using VenusCore.Gears.Models;
 
 namespace VenusCore.Gears.Parameters
 {

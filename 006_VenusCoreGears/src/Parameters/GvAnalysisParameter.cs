@@ -1,23 +1,17 @@
 using System;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using VenusCore.Gears.Mode;
-using VenusCore.Gears.ModeBase;
 using VenusCore.Gears.ModeManager;
-using VenusCore.Util;
 using Microsoft.Practices.Prism.ViewModel;
 using Drameza.CalculationModule.FFT;
 using System.Xml.XPath;
 using System.Xml.Linq;
-using VenusCore.Properties;
 using Drameza.CalculationModule.IntegralDifferentialFilter;
 using Drameza.CalculationModule.FrequencyWeightProcess;
 using Drameza.CalculationModule.BandFilters;
 using System.Data;
-using VenusCore.Gears.Mode.StandardMode;
 using System.Xml.Schema;
 using VenusCore.FileReader;
 

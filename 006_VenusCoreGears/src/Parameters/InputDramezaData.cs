@@ -1,8 +1,6 @@
 using Haskellable;
 using System;
 using System.Windows;
-using System.Windows.Controls;
-using VenusCore.Gears.Extensions;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace VenusCore.Gears.Parameters

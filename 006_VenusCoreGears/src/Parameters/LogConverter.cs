@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.Samplings;
-using VenusCore.Gears.Etc;
 
 namespace VenusCore.Gears.Parameters
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using VenusCore.Gears.Samplings;
 
 namespace VenusCore.Gears.Parameters
 {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using VenusCore.Gears.Calculation;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.FileReader;
 using VenusCore.Gears.Parameters;

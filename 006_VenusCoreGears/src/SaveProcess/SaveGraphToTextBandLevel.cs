@@ -9,7 +9,6 @@ using VenusCore.Gears.Parameters;
 using Drameza.CalculationModule.BandFilters;
 using System.Threading;
 using System.IO;
-using VenusCore.Gears.Reader;
 using System.Collections.Concurrent;
 using VenusCore.Gears.ContextMaker.Oct.Interface;
 using VenusCore.Gears.Calculations.Actions;

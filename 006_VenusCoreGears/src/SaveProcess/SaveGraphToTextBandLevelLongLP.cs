@@ -6,20 +6,11 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using VenusCore;
-using VenusCore.Calc.Analysis;
-using VenusCore.Calc.Expansion;
-using VenusCore.Calc.Interface;
-using VenusCore.Calc.Modules;
-using VenusCore.Contents;
-using VenusCore.Extensions;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Calc.Interface;
 using VenusCore.Gears.Calibrator;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Renderers;
-using VenusCore.Gears.Result;
-using VenusCore.Resources;
 
 #endregion
 

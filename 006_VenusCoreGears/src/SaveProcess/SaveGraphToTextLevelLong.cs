@@ -5,12 +5,7 @@ using System.IO;
 using System.Threading;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.FileReader;
-using VenusCore.Gears.FileReader.LDATA;
-using VenusCore.Gears.FileReader.SXAReaderV3;
-using VenusCore.Gears.Project.Measuring;
-using VenusCore.Gears.FileReader.GainAdjust;
 using VenusCore.Gears.Calc;
-using VenusCore.Gears.SaveProcess.Text;
 
 
 namespace VenusCore.Gears.SaveProcess

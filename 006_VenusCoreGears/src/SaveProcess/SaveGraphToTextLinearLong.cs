@@ -8,7 +8,6 @@ using VenusCore.Gears.ContextMaker.Linear.Interface;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Saver;
 
 namespace VenusCore.Gears.SaveProcess
 {

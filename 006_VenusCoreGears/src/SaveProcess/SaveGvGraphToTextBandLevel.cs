@@ -6,15 +6,12 @@ using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Contexts;
 using System.IO;
 using System.Threading;
-using VenusCore.Gears.Calculations.Analysis;
 
 using VenusCore.Gears.ContextMaker.Oct.Interface;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.Calc.Interface;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Calibrator;
-using VenusCore.Gears.Setting.BandGraph;
-using VenusCore.Gears.Setting;
 
 namespace VenusCore.Gears.SaveProcess
 {

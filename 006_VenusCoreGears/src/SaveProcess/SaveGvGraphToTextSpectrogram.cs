@@ -4,12 +4,9 @@ namespace VenusCore.Gears.SaveProcess
     using System.IO;
     using System.Linq;
     using System.Text;
-    using Calculator;
     using Calibrator;
     using Contexts;
     using Parameters;
-    using Wrote;
-    using Type = Calculator.Type;
 
     /// <summary>
     /// 音声スペクトログラムデータを書き込みます

@@ -6,7 +6,7 @@ namespace VenusGraphController.UserControllers.CommonControls.ViewModel
     /// Holds the text for one label. Each Text assignment raises PropertyChanged, even when the
     /// value is unchanged.
     /// </summary>
-    public class UserLabelViewModel : Drameza.Mobius.Utils.IImpleNotifyPropertyChanged
+    public class UserLabelViewModel : IImpleNotifyPropertyChanged
     {
         public string Text
         {

@@ -7,7 +7,7 @@ namespace VenusGraphController.UserControllers.CommonControls.ViewModel
     /// Holds the values shown by one tool strip item. Each setter raises PropertyChanged for its
     /// property, even when the new value equals the old one.
     /// </summary>
-    public class UserToolStripItemViewModel : Drameza.Mobius.Utils.IImpleNotifyPropertyChanged
+    public class UserToolStripItemViewModel : IImpleNotifyPropertyChanged
     {
         public string Name
         {

@@ -17,7 +17,7 @@ using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Modules.AxisValues;
 using VenusCore.Gears.Calibrator;
 using VenusCore.Gears.Contexts;
-using Drameza.CalculationModule.BandFilters;
+using static Drameza.CalculationModule.BandFilters;
 using Drameza.CalculationModule.IntegralDifferentialFilter;
 
 namespace VenusGraphController.Controllers

@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Exceptions;
 
 namespace VenusCore.Gears.Calculations.Actions
 {

@@ -1,5 +1,4 @@
 using System;
-using VenusCore.Gears.Exceptions;
 
 namespace VenusCore.Gears.Calculations.Actions
 {

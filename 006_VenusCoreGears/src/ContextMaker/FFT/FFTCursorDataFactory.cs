@@ -3,7 +3,6 @@ using System.Linq;
 using VenusCore.Gears.ContextMaker.FFT.Interface;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.ContextMaker.Main;
-using VenusCore.Gears.ActStat.Interface;
 using VenusCore.Gears.Parameters;
 using Drameza.CalculationModule.IntegralDifferentialFilter;
 using VenusCore.Gears.Contexts;

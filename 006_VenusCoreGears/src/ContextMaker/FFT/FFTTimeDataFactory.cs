@@ -15,7 +15,6 @@ using System.Windows;
 using VenusCore.Gears.ContextMaker.Main;
 using VenusCore.Gears.ContextMaker.FFT.Interface;
 using VenusCore.Gears.Contexts;
-using R = VenusCore.Gears.Resources.Properties.Resources;
 using VenusCore.Gears.Calc;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;

@@ -9,7 +9,6 @@ using VenusCore.Gears.ContextMaker.Level.Interface;
 using VenusCore.Gears.ContextMaker.Main;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Data;
-using VenusCore.Gears.Modules.GraphViewModels.Level.Main;
 using VenusCore.Gears.Parameters;
 
 namespace VenusCore.Gears.ContextMaker.Level

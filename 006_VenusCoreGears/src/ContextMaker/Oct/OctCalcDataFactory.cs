@@ -8,7 +8,6 @@ using VenusCore.Gears.ContextMaker.Oct.Interface;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.ContextMaker.Main;
-using VenusCore.Gears.ActStat.Interface;
 using VenusCore.Gears.Parameters;
 
 namespace VenusCore.Gears.ContextMaker.Oct

@@ -1,4 +1,3 @@
-using VenusCore.Gears.Exceptions;
 
 namespace VenusCore.Gears.Parameters.Resolver
 {

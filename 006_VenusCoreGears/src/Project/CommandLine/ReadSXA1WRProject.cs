@@ -8,7 +8,6 @@ namespace VenusCore.Gears.Project.CommandLine
     using Haskellable.Code.Monads.Maybe;
     using VenusCore.Gears.Project.ProductOpen;
     using VenusCore.Gears.Project.ProductOpen.SXA1WR;
-    using VenusCore.Project.Framework.Functions;
     using ErrorsMessageSubscriber = System.Action<System.Exception>;
     using GetMessageFunc = System.Func<string, string>;
 

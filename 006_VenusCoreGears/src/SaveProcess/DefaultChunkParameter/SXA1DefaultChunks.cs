@@ -1,5 +1,4 @@
 using VenusCore.Gears.FileReader;
-using VenusCore.Gears.Utility;
 
 namespace VenusCore.Gears.SaveProcess.DefaultChunkParameter
 {

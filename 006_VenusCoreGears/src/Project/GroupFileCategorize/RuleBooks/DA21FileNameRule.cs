@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Shapes;
 
 namespace VenusCore.Gears.Project.GroupFileCategorize.RuleBooks
 {

@@ -5,7 +5,6 @@ namespace VenusCore.Gears.Project.GroupFileCategorize.RuleBooks
     using System.IO;
     using System.Linq;
     using System.Text.RegularExpressions;
-    using VenusCore.Gears.Properties;
     using VenusCore.Gears.Project.GroupFileCategorize;
 
     public class OtherFileNameRule : ICategorizeWeekRule<string>, ICategorizePairedRule<string>

@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using Haskellable.Code.Data;
 using Haskellable.Code.Functionals;
-using VenusCore.Gears.Project.ProductOpen.Shared;
 
 namespace VenusCore.Gears.Project.ProductOpen.SXA1WR
 {

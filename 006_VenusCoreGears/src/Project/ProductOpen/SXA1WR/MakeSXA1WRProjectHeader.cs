@@ -3,7 +3,6 @@ using System.Linq;
 using Haskellable.Code;
 using Haskellable.Code.Monads.Maybe;
 using VenusCore.Gears.FileReader;
-using VenusCore.Gears.Oldea.Interface;
 using VenusCore.Gears.Project;
 
 namespace VenusCore.Gears.Project.ProductOpen.SXA1WR

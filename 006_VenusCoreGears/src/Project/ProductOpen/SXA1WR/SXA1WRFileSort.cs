@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using VenusCore.Gears.Project.ProductOpen.SXA1WR;
 using SXA1WRSortItemList = System.Collections.Generic.IEnumerable<VenusCore.Gears.Project.ProductOpen.SXA1WR.ISXA1WRSortItem>;
-using SituationOrderFiles = System.Collections.Generic.IEnumerable<VenusCore.Gears.Project.ProductOpen.IGroupFileInfo>;
+using SituationOrderFiles = System.Collections.Generic.IEnumerable<VenusCore.Gears.Project.IGroupFileInfo>;
 namespace VenusCore.Gears.Project.ProductOpen.SXA1WR
 {
     /// <summary>

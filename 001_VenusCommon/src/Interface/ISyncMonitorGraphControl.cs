@@ -1,0 +1,9 @@
+namespace VenusCommon.Interface
+{
+	/// <summary>
+	/// モニタグラフの同期インターフェイス
+	/// </summary>
+	public interface ISyncMonitorGraphControl : ISyncGraphControl
+	{
+	}
+}

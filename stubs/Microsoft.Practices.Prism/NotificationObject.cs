@@ -1,0 +1,24 @@
+// Stand-in for Microsoft.Practices.Prism.ViewModel.NotificationObject: raises PropertyChanged by
+// name or by a property expression (() => Property).
+using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
+
+namespace Microsoft.Practices.Prism.ViewModel
+{
+    public abstract class NotificationObject : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void RaisePropertyChanged(string propertyName)
+        {
+            var handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        protected void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression)
+        {
+            RaisePropertyChanged(((MemberExpression)propertyExpression.Body).Member.Name);
+        }
+    }
+}

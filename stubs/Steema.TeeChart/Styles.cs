@@ -1,0 +1,199 @@
+// Stand-in for the TeeChart charting library: the series keep the points (X/Y values, colours) the parts add,
+// with the look settings they set, so that a graph's computed values can be read back.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using Steema.TeeChart.Drawing;
+
+namespace Steema.TeeChart.Styles
+{
+    public enum TreatNullsStyle { Ignore, DoNotPaint, Skip }
+
+    public enum PointerStyles { Rectangle, Circle, Triangle }
+
+    public enum DrawAllPointsStyle { Ignore, MinMax }
+
+    public enum ValueListOrder { None, Ascending, Descending }
+
+    public enum ShapeStyles { Rectangle, Circle }
+
+    public enum ShapeXYStyles { Pixels, Axis, AxisOrigin, Rectangle }
+
+    public enum ArrowHeadStyles { None, Line, Solid }
+
+    public enum ArrowHeadDirection { None, FromPoint, ToPoint }
+
+    /// <summary>One list of values of a series (its X or its Y values).</summary>
+    public class ValueList : IEnumerable<double>
+    {
+        double[] value = new double[0];
+
+        public int Count { get; private set; }
+        public string DataMember { get; set; }
+        public ValueListOrder Order { get; set; }
+
+        /// <summary>The values themselves, as an array exactly Count long.</summary>
+        public double[] Value
+        {
+            get { if (value.Length != Count) Array.Resize(ref value, Count); return value; }
+            set { this.value = value; Count = value.Length; }
+        }
+
+        public double this[int index] { get { return value[index]; } set { this.value[index] = value; } }
+        public double First { get { return value[0]; } }
+        public double Last { get { return value[Count - 1]; } }
+
+        internal void Add(double v)
+        {
+            if (Count == value.Length) Array.Resize(ref value, Math.Max(16, Count * 2));
+            value[Count++] = v;
+        }
+
+        internal void Clear() { value = new double[0]; Count = 0; }
+
+        public IEnumerator<double> GetEnumerator() { for (int i = 0; i < Count; i++) yield return value[i]; }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    public class Series : TeeBase
+    {
+        public ValueList XValues { get; } = new ValueList { DataMember = "X" };
+        public ValueList YValues => mandatory;
+        public ValueList mandatory = new ValueList { DataMember = "Y" };
+        public List<Color> Colors { get; } = new List<Color>();
+        public List<string> Labels { get; } = new List<string>();
+
+        public string Title { get; set; }
+        public bool Active { get; set; } = true;
+        public bool Visible { get { return Active; } set { Active = value; } }
+        public Color Color { get; set; } = Color.Red;
+        public bool ColorEach { get; set; }
+        public bool ShowInLegend { get; set; } = true;
+        public int ZOrder { get; set; }
+        public object Tag { get; set; }
+        public Axis CustomHorizAxis { get; set; }
+        public Axis CustomVertAxis { get; set; }
+        public ChartBrush bBrush { get; } = new ChartBrush();
+        public SeriesMarks Marks { get; } = new SeriesMarks();
+
+        public Axis GetHorizAxis { get { return CustomHorizAxis ?? Chart?.Axes.Bottom; } }
+        public Axis GetVertAxis { get { return CustomVertAxis ?? Chart?.Axes.Left; } }
+
+        public int Count { get { return mandatory.Count; } }
+
+        public int Add(double x, double y) { return Add(x, y, "", Color.Empty); }
+
+        public int Add(double x, double y, Color color) { return Add(x, y, "", color); }
+
+        public int Add(double x, double y, string text) { return Add(x, y, text, Color.Empty); }
+
+        public int Add(double x, double y, string text, Color color)
+        {
+            XValues.Add(x);
+            mandatory.Add(y);
+            Labels.Add(text);
+            Colors.Add(color);
+            return Count - 1;
+        }
+
+        public void Add(double[] x, double[] y)
+        {
+            for (int i = 0; i < x.Length; i++) Add(x[i], y[i]);
+        }
+
+        /// <summary>Adds a point per item, reading X and Y from the members named by the value lists' DataMember.</summary>
+        public void Add(IEnumerable source)
+        {
+            foreach (object item in source) Add(Member(item, XValues.DataMember), Member(item, mandatory.DataMember));
+        }
+
+        static double Member(object item, string name)
+        {
+            var t = item.GetType();
+            var p = t.GetProperty(name);
+            return Convert.ToDouble(p != null ? p.GetValue(item, null) : t.GetField(name).GetValue(item));
+        }
+
+        public void Clear()
+        {
+            XValues.Clear();
+            mandatory.Clear();
+            Labels.Clear();
+            Colors.Clear();
+        }
+
+        public void RefreshSeries() { Chart?.Parent?.Invalidate(); }
+    }
+
+    public class SeriesMarks
+    {
+        public bool Visible { get; set; }
+    }
+
+    public class SeriesPointer
+    {
+        public PointerStyles Style { get; set; }
+        public int HorizSize { get; set; } = 4;
+        public int VertSize { get; set; } = 4;
+        public bool Visible { get; set; } = true;
+        public bool Dark3D { get; set; } = true;
+        public bool Draw3D { get; set; } = true;
+        public ChartBrush Brush { get; } = new ChartBrush();
+        public ChartPen Pen { get; } = new ChartPen();
+    }
+
+    public class BaseLine : Series
+    {
+        public ChartPen LinePen { get; } = new ChartPen();
+        public TreatNullsStyle TreatNulls { get; set; }
+    }
+
+    public class CustomPoint : BaseLine
+    {
+        public SeriesPointer Pointer { get; } = new SeriesPointer();
+    }
+
+    public class Line : CustomPoint { }
+
+    public class Points : CustomPoint { }
+
+    public class FastLine : BaseLine
+    {
+        public bool DrawAllPoints { get; set; } = true;
+        public DrawAllPointsStyle DrawAllPointsStyle { get; set; }
+        public bool TreatNaNAsNull { get; set; }
+    }
+
+    public class Bar : Series
+    {
+        public int BarWidthPercent { get; set; } = 70;
+        public double Origin { get; set; }
+        public bool UseOrigin { get; set; }
+    }
+
+    /// <summary>A rectangle from (X0, Y0) to (X1, Y1).</summary>
+    public class Shape : Series
+    {
+        public ShapeStyles Style { get; set; }
+        public ShapeXYStyles XYStyle { get; set; }
+        public double X0 { get; set; }
+        public double Y0 { get; set; }
+        public double X1 { get; set; }
+        public double Y1 { get; set; }
+        public ChartPen Pen { get; } = new ChartPen();
+        public ChartBrush Brush { get; } = new ChartBrush();
+    }
+
+    public class Custom3DPalette : Series
+    {
+        public ChartPen Pen { get; } = new ChartPen();
+    }
+
+    /// <summary>A grid of coloured cells; here filled from a bitmap.</summary>
+    public class ColorGrid : Custom3DPalette
+    {
+        public bool IrregularGrid { get; set; }
+        public Bitmap Bitmap { get; set; }
+    }
+}
