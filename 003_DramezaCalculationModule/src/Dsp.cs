@@ -17,12 +17,13 @@ namespace Drameza.CalculationModule.Native
         public ErrorStatus SetCoefficients(double[] coe)
         {
             if (coe == null || coe.Length % 6 != 0) return ErrorStatus.ErrorParam;
-            c = new double[coe.Length];
+            var normalized = new double[coe.Length];
             for (int k = 0; k < coe.Length; k += 6)
             {
                 if (coe[k + 3] == 0) return ErrorStatus.ErrorParam;
-                for (int j = 0; j < 6; j++) c[k + j] = coe[k + j] / coe[k + 3];
+                for (int j = 0; j < 6; j++) normalized[k + j] = coe[k + j] / coe[k + 3];
             }
+            c = normalized;
             z = new double[coe.Length / 3];
             return ErrorStatus.Success;
         }
@@ -178,7 +179,7 @@ namespace Drameza.CalculationModule.Native
             var sec = new List<double[]>();
             for (int k = 0; k < order / 2; k++)
             {
-                double q = 1 / (2 * Math.Cos(Math.PI * (2 * k + 1) / (2 * order)));
+                double q = 1 / (2 * Math.Cos(Math.PI * (2 * k + 1 + order % 2) / (2 * order)));
                 sec.Add(highPass ? HP2(w, q) : LP2(w, q));
             }
             if (order % 2 == 1) sec.Add(highPass ? HP1(w) : LP1(w));
@@ -278,7 +279,6 @@ namespace Drameza.CalculationModule.Native
 
         public ErrorStatus Exec(double[] x, int n, FlgPersistent flg, double[][] y)
         {
-            if (bands.Length == 0) return ErrorStatus.ErrorParam;
             if (y == null || y.Length < bands.Length) return ErrorStatus.ErrorParam;
             for (int i = 0; i < bands.Length; i++)
             {
@@ -300,6 +300,7 @@ namespace Drameza.CalculationModule.Native
 
         public ErrorStatus SetParam(int bandsPerOctave, int lower, FilterType type)
         {
+            this.type = FilterType.INVALID;
             if (type == FilterType.INVALID || !Enum.IsDefined(typeof(FilterType), type)) return ErrorStatus.ErrorParam;
             this.bandsPerOctave = bandsPerOctave;
             this.lower = lower;
@@ -310,11 +311,12 @@ namespace Drameza.CalculationModule.Native
 
         public ErrorStatus Exec(double[] x, int n, double[] y)
         {
-            if (type == FilterType.INVALID || x == null || y == null || n > x.Length || n > y.Length) return ErrorStatus.ErrorParam;
-            if (gainDb.Length < n)
+            if (x == null || y == null || n > x.Length || n > y.Length) return ErrorStatus.ErrorParam;
+            // Without a valid filter the levels pass unchanged, so a caller that goes on with them keeps its data.
+            if (type != FilterType.INVALID && gainDb.Length < n)
                 gainDb = Enumerable.Range(0, n).Select(i => 20 * Math.Log10(Dsp.Gain((int)type, Dsp.MidBand(lower + i, bandsPerOctave)))).ToArray();
-            for (int i = 0; i < n; i++) y[i] = x[i] + gainDb[i];
-            return ErrorStatus.Success;
+            for (int i = 0; i < n; i++) y[i] = x[i] + (type == FilterType.INVALID ? 0 : gainDb[i]);
+            return type == FilterType.INVALID ? ErrorStatus.ErrorParam : ErrorStatus.Success;
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinTabControl;
 
-using Haskellable.Controller.Graph;
 
 using VenusCommon;
 

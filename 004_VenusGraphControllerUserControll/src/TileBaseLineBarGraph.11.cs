@@ -22,7 +22,6 @@ using VenusGraphController.Controllers;
 
 using VenusCore;
 
-using Haskellable.WinForm;
 
 namespace VenusGraphController.UserControllers
 {

@@ -15,7 +15,6 @@ using VenusCommon.Controllers;
 using VenusCommon.Interface;
 using System.Resources;
 using VenusCore.Gears.Calc;
-using Steema.TeeChart.Functions;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Calibrator;
 using Steema.TeeChart;

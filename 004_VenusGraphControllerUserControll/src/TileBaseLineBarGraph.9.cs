@@ -4,12 +4,11 @@
 using System;
 using System.Collections;
 using System.Linq;
-using Haskellable.Framework;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Drameza.CalculationModule;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
-using Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Contexts;
 using VenusCommon;

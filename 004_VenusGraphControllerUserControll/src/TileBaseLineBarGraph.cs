@@ -10,7 +10,6 @@ using VenusCore.Gears;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Parameters;
-using Steema.TeeChart.Themes;
 namespace VenusGraphController.UserControllers
 {
 	public partial class TileBaseLineBarGraph : UserControl, ISyncTimeGraphControl

@@ -9,12 +9,12 @@ namespace Win32Types
 {
     public enum FileDialogType { OpenFileDlg, SaveFileDlg }
 
-    public enum FolderViewMode { Default = 0, Icon, SmallIcon, List, Details, Thumbnails, Title, Thumbstrip }
+    public enum FolderViewMode { Default = 0, Details = 4 }
 }
 
 namespace FileDialogExtenders
 {
-    public enum AddonWindowLocation { Right = 0, Bottom = 1, BottomRight = 2 }
+    public enum AddonWindowLocation { Right = 0, Bottom = 1 }
 
     public class FileDialogControlBase : UserControl
     {
@@ -40,7 +40,7 @@ namespace FileDialogExtenders
         public string FileDlgFileName { get; set; }
 
         /// <summary>Shows the open or save dialog; on OK, FileDlgFileName is the chosen file.</summary>
-        public new DialogResult ShowDialog(IWin32Window owner)
+        public DialogResult ShowDialog(IWin32Window owner)
         {
             using (FileDialog dialog = FileDlgType == Win32Types.FileDialogType.SaveFileDlg
                 ? (FileDialog)new SaveFileDialog() : new OpenFileDialog())

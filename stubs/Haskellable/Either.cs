@@ -85,11 +85,3 @@ public static class EitherExtension
         }
     }
 }
-
-/// <summary>Gives a lambda a delegate type: Fn.New(() => ...) is a Func.</summary>
-public static class Fn
-{
-    public static Func<R> New<R>(Func<R> f) { return f; }
-    public static Func<T, R> New<T, R>(Func<T, R> f) { return f; }
-    public static Func<T1, T2, R> New<T1, T2, R>(Func<T1, T2, R> f) { return f; }
-}

@@ -79,12 +79,14 @@ namespace Infragistics.Win.Misc
             {
                 e.Graphics.FillRectangle(brush, header);
             }
-            TextRenderer.DrawText(e.Graphics, Text, Font, header, ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
             var image = app.Image as Image;
             if (image != null)
             {
-                e.Graphics.DrawImage(image, header.Right - image.Width - 2, (HeaderHeight - image.Height) / 2);
+                bool left = app.ImageHAlign == HAlign.Left;
+                e.Graphics.DrawImage(image, left ? 2 : header.Right - image.Width - 2, (HeaderHeight - image.Height) / 2);
+                if (left) header = new Rectangle(image.Width + 6, 0, Math.Max(0, header.Width - image.Width - 6), HeaderHeight);
             }
+            TextRenderer.DrawText(e.Graphics, Text, Font, header, ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
         }
 
         protected override void OnTextChanged(EventArgs e)
@@ -156,8 +158,6 @@ namespace Infragistics.Win.Misc
             foreach (var tile in tiles.ToArray()) Remove(tile);
         }
 
-        public bool Contains(UltraTile tile) { return tiles.Contains(tile); }
-
         public IEnumerator<UltraTile> GetEnumerator() { return tiles.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
@@ -206,7 +206,8 @@ namespace Infragistics.Win.Misc
 
         public void EndUpdate()
         {
-            updating = Math.Max(0, updating - 1);
+            if (updating == 0) { PerformLayout(); return; }
+            updating--;
             ResumeLayout(true);
         }
 

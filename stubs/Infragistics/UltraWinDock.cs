@@ -41,7 +41,6 @@ namespace Infragistics.Win.UltraWinDock
     public class DockablePanesCollection : IEnumerable<DockablePaneBase>
     {
         private readonly List<DockablePaneBase> list = new List<DockablePaneBase>();
-        public int Count { get { return list.Count; } }
         public DockablePaneBase this[int index] { get { return list[index]; } }
         public void Add(DockablePaneBase pane) { list.Add(pane); }
         public void AddRange(DockablePaneBase[] panes) { list.AddRange(panes); }
@@ -65,7 +64,6 @@ namespace Infragistics.Win.UltraWinDock
     public class DockAreasCollection : IEnumerable<DockAreaPane>
     {
         private readonly List<DockAreaPane> list = new List<DockAreaPane>();
-        public int Count { get { return list.Count; } }
         public DockAreaPane this[int index] { get { return list[index]; } }
         public void Add(DockAreaPane area) { list.Add(area); }
         public void AddRange(DockAreaPane[] areas) { list.AddRange(areas); }
@@ -99,7 +97,7 @@ namespace Infragistics.Win.UltraWinDock
         public DefaultableBoolean UseOsThemes { get; set; }
         public WindowStyle WindowStyle { get; set; }
 
-        /// <summary>Shows or hides the docking areas this manager owns.</summary>
+        /// <summary>Shows or hides the docking areas this manager owns and the controls of its panes.</summary>
         public bool Visible
         {
             get { return visible; }
@@ -107,7 +105,16 @@ namespace Infragistics.Win.UltraWinDock
             {
                 visible = value;
                 foreach (var area in areas) area.Visible = value;
+                foreach (var pane in DockAreas) Show(pane, value);
             }
+        }
+
+        private static void Show(DockablePaneBase pane, bool value)
+        {
+            var controlPane = pane as DockableControlPane;
+            if (controlPane != null && controlPane.Control != null) controlPane.Control.Visible = value;
+            var group = pane as DockableGroupPane;
+            if (group != null) foreach (var child in group.Panes) Show(child, value);
         }
 
         internal void Register(WindowDockingArea area) { if (!areas.Contains(area)) areas.Add(area); }

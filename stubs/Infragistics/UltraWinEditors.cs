@@ -11,7 +11,6 @@ namespace Infragistics.Win.UltraWinEditors
 
     public class UltraPictureBox : PictureBox
     {
-        public UltraPictureBox() { SizeMode = PictureBoxSizeMode.Zoom; }
         public Color BorderShadowColor { get; set; }
     }
 

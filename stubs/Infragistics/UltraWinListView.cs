@@ -9,7 +9,6 @@ namespace Infragistics.Win.UltraWinListView
 
     public abstract class UltraListViewColumnBase
     {
-        public string Key { get; set; }
         public Sorting Sorting { get; set; }
     }
 
@@ -52,8 +51,6 @@ namespace Infragistics.Win.UltraWinListView
 
     public class UltraListViewGroup
     {
-        public string Key { get; set; }
-        public string Text { get; set; }
         public object Tag { get; set; }
     }
 }

@@ -36,9 +36,6 @@ namespace Infragistics.Win.UltraWinTabControl
         private readonly List<UltraTab> list = new List<UltraTab>();
         internal UltraTabsCollection(UltraTabControl owner) { this.owner = owner; }
 
-        public int Count { get { return list.Count; } }
-        public UltraTab this[int index] { get { return list[index]; } }
-
         public void AddRange(UltraTab[] tabs)
         {
             list.AddRange(tabs);

@@ -74,7 +74,6 @@ namespace Infragistics.Win.UltraWinTree
         internal TreeNodesCollection(TreeNodeCollection nodes) { this.nodes = nodes; }
 
         public int Count { get { return nodes.Count; } }
-        public UltraTreeNode this[int index] { get { return (UltraTreeNode)nodes[index]; } }
         public UltraTreeNode this[string key] { get { return (UltraTreeNode)nodes[key]; } }
         public bool Exists(string key) { return nodes.ContainsKey(key); }
         public void Clear() { nodes.Clear(); }

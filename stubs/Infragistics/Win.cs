@@ -29,13 +29,7 @@ namespace Infragistics.Win
         public Image ImageBackground { get; set; }
         public HAlign ImageHAlign { get; set; }
         public VAlign ImageVAlign { get; set; }
-        public HAlign TextHAlign { get; set; }
-        public VAlign TextVAlign { get; set; }
-        public string TextHAlignAsString
-        {
-            get { return TextHAlign.ToString(); }
-            set { TextHAlign = (HAlign)Enum.Parse(typeof(HAlign), value); }
-        }
+        public string TextHAlignAsString { get; set; }
         public TextTrimming TextTrimming { get; set; }
     }
 

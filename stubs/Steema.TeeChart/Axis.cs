@@ -51,17 +51,17 @@ namespace Steema.TeeChart
     public class Axis
     {
         double minimum, maximum;
+        readonly bool otherSide;
 
         public Axis(bool horizontal, bool otherSide, Chart chart)
         {
             Horizontal = horizontal;
-            OtherSide = otherSide;
+            this.otherSide = otherSide;
             Chart = chart;
         }
 
         public Chart Chart { get; private set; }
         public bool Horizontal { get; private set; }
-        public bool OtherSide { get; private set; }
         public bool Visible { get; set; } = true;
         public bool Logarithmic { get; set; }
         public double LogarithmicBase { get; set; } = 10;
@@ -76,8 +76,9 @@ namespace Steema.TeeChart
         /// <summary>Pixel of the axis line: the plot area's bottom or left side, or the opposite side.</summary>
         public int Position
         {
-            get { Rectangle r = Chart.ChartRect; return Horizontal ? (OtherSide ? r.Top : r.Bottom) : (OtherSide ? r.Right : r.Left); }
+            get { Rectangle r = Chart.ChartRect; return Horizontal ? (otherSide ? r.Top : r.Bottom) : (otherSide ? r.Right : r.Left); }
         }
+
         public ChartPen AxisPen { get; } = new ChartPen();
         public ChartPen Grid { get; } = new ChartPen(Color.Gray);
         public ChartPen MinorTicks { get; } = new ChartPen();
@@ -109,13 +110,14 @@ namespace Steema.TeeChart
         IEnumerable<double> SeriesValues()
         {
             return Chart.Series.Where(s => s.Active && (Horizontal ? s.GetHorizAxis : s.GetVertAxis) == this)
-                .SelectMany(s => Horizontal ? s.XValues.Take(s.Count) : s.YValues.Take(s.Count));
+                .SelectMany(s => Horizontal ? s.XValues.Value : s.YValues.Value);
         }
 
-        public double MinXValue { get { return Chart.Axes.Bottom.Minimum; } }
-        public double MaxXValue { get { return Chart.Axes.Bottom.Maximum; } }
-        public double MinYValue { get { return Chart.Axes.Left.Minimum; } }
-        public double MaxYValue { get { return Chart.Axes.Left.Maximum; } }
+        /// <summary>The range of this axis, by the names a horizontal (X) or vertical (Y) axis uses.</summary>
+        public double MinXValue { get { return Minimum; } }
+        public double MaxXValue { get { return Maximum; } }
+        public double MinYValue { get { return Minimum; } }
+        public double MaxYValue { get { return Maximum; } }
 
         /// <summary>Pixel where the axis starts: its left end, or its top end when vertical.</summary>
         public int IStartPos
@@ -130,14 +132,19 @@ namespace Steema.TeeChart
 
         double Scale(double v) { return Logarithmic ? Math.Log(v, LogarithmicBase) : v; }
 
-        /// <summary>Pixel position of an axis value.</summary>
-        public int CalcPosValue(double value)
+        /// <summary>Value-to-pixel conversion for the axis range as it is now (the range is read once).</summary>
+        internal Func<double, double> Mapper()
         {
-            double min = Scale(Minimum), max = Scale(Maximum);
-            double f = max == min ? 0 : (Scale(value) - min) / (max - min);
-            if (!Horizontal) f = 1 - f;
-            return (int)Math.Round(IStartPos + f * (IEndPos - IStartPos));
+            double min = Scale(Minimum), max = Scale(Maximum), start = IStartPos, end = IEndPos;
+            return value =>
+            {
+                double f = max == min ? 0 : (Scale(value) - min) / (max - min);
+                return start + (Horizontal ? f : 1 - f) * (end - start);
+            };
         }
+
+        /// <summary>Pixel position of an axis value.</summary>
+        public int CalcPosValue(double value) { return (int)Math.Round(Mapper()(value)); }
 
         public int CalcXPosValue(double value) { return CalcPosValue(value); }
 

@@ -46,6 +46,7 @@ namespace Steema.TeeChart
         public Graphics3D Graphics3D { get { return Chart.Graphics3D; } }
         public Export.Exports Export { get { return Chart.Export; } }
 
+        public event PaintChartEventHandler BeforeDrawSeries;
         public event PaintChartEventHandler AfterDraw;
 
         /// <summary>The chart as it is drawn now, at the control's size.</summary>
@@ -59,6 +60,7 @@ namespace Steema.TeeChart
             Chart.Paint(e.Graphics);
         }
 
+        internal void RaiseBeforeDrawSeries(Graphics3D g) { BeforeDrawSeries?.Invoke(this, g); }
         internal void RaiseAfterDraw(Graphics3D g) { AfterDraw?.Invoke(this, g); }
 
         protected override void OnMouseDown(MouseEventArgs e) { Chart.MouseEvent(MouseEventKinds.Down, e); base.OnMouseDown(e); }
@@ -76,8 +78,6 @@ namespace Steema.TeeChart
     public class Chart : TeeBase
     {
         internal readonly TChart Parent;
-
-        public Chart() : this(null) { }
 
         internal Chart(TChart parent)
         {
@@ -105,8 +105,8 @@ namespace Steema.TeeChart
         public Graphics3D Graphics3D { get; private set; } = new Graphics3D(null);
         public Export.Exports Export { get; private set; }
 
-        public int Width { get { return Parent != null ? Parent.Width : 400; } }
-        public int Height { get { return Parent != null ? Parent.Height : 250; } }
+        public int Width { get { return Parent.Width; } }
+        public int Height { get { return Parent.Height; } }
 
         /// <summary>The plot area: the chart less the panel margins.</summary>
         public Rectangle ChartRect
@@ -122,16 +122,18 @@ namespace Steema.TeeChart
         internal void Paint(Graphics g)
         {
             Graphics3D = new Graphics3D(g);
-            Rectangle r = ChartRect;
+            Parent.RaiseBeforeDrawSeries(Graphics3D);
             foreach (Series s in Series)
             {
                 if (!s.Active || s.Count < 2) continue;
-                Axis h = s.GetHorizAxis, v = s.GetVertAxis;
-                using (var pen = new Pen(s.Color))
-                    for (int i = 1; i < s.Count; i++)
-                        g.DrawLine(pen, h.CalcPosValue(s.XValues[i - 1]), v.CalcPosValue(s.YValues[i - 1]), h.CalcPosValue(s.XValues[i]), v.CalcPosValue(s.YValues[i]));
+                Func<double, double> h = s.GetHorizAxis.Mapper(), v = s.GetVertAxis.Mapper();
+                Func<double, float> clamp = p => (float)Math.Max(-1e5, Math.Min(1e5, double.IsNaN(p) ? 0 : p));
+                var points = new PointF[s.Count];
+                for (int i = 0; i < points.Length; i++) points[i] = new PointF(clamp(h(s.XValues[i])), clamp(v(s.YValues[i])));
+                using (var pen = new Pen(s.Color)) g.DrawLines(pen, points);
             }
-            Parent?.RaiseAfterDraw(Graphics3D);
+            foreach (Axis a in new[] { Axes.Left, Axes.Top, Axes.Right, Axes.Bottom }) a.RaiseDrawLabels();
+            Parent.RaiseAfterDraw(Graphics3D);
         }
 
         internal void MouseEvent(MouseEventKinds kind, MouseEventArgs e)
@@ -170,7 +172,6 @@ namespace Steema.TeeChart
         public double MarginRight { get; set; } = 3;
         public double MarginBottom { get; set; } = 4;
         public bool Transparent { get; set; }
-        public Color Color { get; set; }
         public Gradient Gradient { get; } = new Gradient();
         public ChartPen Pen { get; } = new ChartPen();
         public Bevel Bevel { get; } = new Bevel();

@@ -20,9 +20,6 @@ namespace Steema.TeeChart.Drawing
     public class ChartBrush
     {
         public Color Color { get; set; } = Color.White;
-        public bool Visible { get; set; } = true;
-        public int Transparency { get; set; }
-        public Gradient Gradient { get; } = new Gradient();
         public Brush DrawingBrush { get { return new SolidBrush(Color); } }
     }
 

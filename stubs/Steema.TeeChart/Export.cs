@@ -32,7 +32,7 @@ namespace Steema.TeeChart.Export
                 var bmp = new Bitmap(System.Math.Max(1, chart.Width), System.Math.Max(1, chart.Height));
                 using (var g = Graphics.FromImage(bmp))
                 {
-                    g.Clear(chart.Parent != null ? chart.Parent.BackColor : Color.White);
+                    g.Clear(chart.Parent.BackColor);
                     chart.Paint(g);
                 }
                 return bmp;

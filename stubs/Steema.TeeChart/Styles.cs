@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using Steema.TeeChart.Drawing;
 
 namespace Steema.TeeChart.Styles
@@ -25,7 +26,7 @@ namespace Steema.TeeChart.Styles
     public enum ArrowHeadDirection { None, FromPoint, ToPoint }
 
     /// <summary>One list of values of a series (its X or its Y values).</summary>
-    public class ValueList : IEnumerable<double>
+    public class ValueList
     {
         double[] value = new double[0];
 
@@ -37,10 +38,9 @@ namespace Steema.TeeChart.Styles
         public double[] Value
         {
             get { if (value.Length != Count) Array.Resize(ref value, Count); return value; }
-            set { this.value = value; Count = value.Length; }
         }
 
-        public double this[int index] { get { return value[index]; } set { this.value[index] = value; } }
+        public double this[int index] { get { return value[index]; } }
         public double First { get { return value[0]; } }
         public double Last { get { return value[Count - 1]; } }
 
@@ -51,9 +51,6 @@ namespace Steema.TeeChart.Styles
         }
 
         internal void Clear() { value = new double[0]; Count = 0; }
-
-        public IEnumerator<double> GetEnumerator() { for (int i = 0; i < Count; i++) yield return value[i]; }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
     public class Series : TeeBase
@@ -61,8 +58,6 @@ namespace Steema.TeeChart.Styles
         public ValueList XValues { get; } = new ValueList { DataMember = "X" };
         public ValueList YValues => mandatory;
         public ValueList mandatory = new ValueList { DataMember = "Y" };
-        public List<Color> Colors { get; } = new List<Color>();
-        public List<string> Labels { get; } = new List<string>();
 
         public string Title { get; set; }
         public bool Active { get; set; } = true;
@@ -73,27 +68,31 @@ namespace Steema.TeeChart.Styles
         public int ZOrder { get; set; }
         public object Tag { get; set; }
         public Axis CustomHorizAxis { get; set; }
-        public Axis CustomVertAxis { get; set; }
         public ChartBrush bBrush { get; } = new ChartBrush();
         public SeriesMarks Marks { get; } = new SeriesMarks();
 
-        public Axis GetHorizAxis { get { return CustomHorizAxis ?? Chart?.Axes.Bottom; } }
-        public Axis GetVertAxis { get { return CustomVertAxis ?? Chart?.Axes.Left; } }
+        internal Axis GetHorizAxis { get { return CustomHorizAxis ?? Chart.Axes.Bottom; } }
+        internal Axis GetVertAxis { get { return Chart.Axes.Left; } }
 
         public int Count { get { return mandatory.Count; } }
 
-        public int Add(double x, double y) { return Add(x, y, "", Color.Empty); }
+        public SeriesXYPoint this[int index] { get { return new SeriesXYPoint { X = XValues[index], Y = mandatory[index] }; } }
 
-        public int Add(double x, double y, Color color) { return Add(x, y, "", color); }
+        /// <summary>Index of the first point inside the horizontal axis range, or -1.</summary>
+        public int FirstDisplayedIndex() { return Displayed().DefaultIfEmpty(-1).First(); }
 
-        public int Add(double x, double y, string text) { return Add(x, y, text, Color.Empty); }
+        public int LastDisplayedIndex() { return Displayed().DefaultIfEmpty(-1).Last(); }
 
-        public int Add(double x, double y, string text, Color color)
+        IEnumerable<int> Displayed()
+        {
+            double min = GetHorizAxis.Minimum, max = GetHorizAxis.Maximum;
+            return Enumerable.Range(0, Count).Where(i => XValues[i] >= min && XValues[i] <= max);
+        }
+
+        public int Add(double x, double y)
         {
             XValues.Add(x);
             mandatory.Add(y);
-            Labels.Add(text);
-            Colors.Add(color);
             return Count - 1;
         }
 
@@ -119,11 +118,15 @@ namespace Steema.TeeChart.Styles
         {
             XValues.Clear();
             mandatory.Clear();
-            Labels.Clear();
-            Colors.Clear();
         }
 
-        public void RefreshSeries() { Chart?.Parent?.Invalidate(); }
+        public void RefreshSeries() { Chart?.Parent.Invalidate(); }
+    }
+
+    public class SeriesXYPoint
+    {
+        public double X { get; set; }
+        public double Y { get; set; }
     }
 
     public class SeriesMarks
@@ -136,11 +139,9 @@ namespace Steema.TeeChart.Styles
         public PointerStyles Style { get; set; }
         public int HorizSize { get; set; } = 4;
         public int VertSize { get; set; } = 4;
-        public bool Visible { get; set; } = true;
         public bool Dark3D { get; set; } = true;
         public bool Draw3D { get; set; } = true;
         public ChartBrush Brush { get; } = new ChartBrush();
-        public ChartPen Pen { get; } = new ChartPen();
     }
 
     public class BaseLine : Series

@@ -73,8 +73,8 @@ namespace Steema.TeeChart.Tools
             int pos = Axis.Horizontal ? e.X : e.Y;
             if (kind == MouseEventKinds.Down && e.Button == MouseButtons.Left)
             {
-                StartLine.Dragging = ResizeStart && StartLine.AllowDrag && Math.Abs(pos - Axis.CalcPosValue(Start)) <= 3;
-                EndLine.Dragging = !StartLine.Dragging && ResizeEnd && EndLine.AllowDrag && Math.Abs(pos - Axis.CalcPosValue(End)) <= 3;
+                StartLine.Dragging = StartLine.AllowDrag && Math.Abs(pos - Axis.CalcPosValue(Start)) <= 3;
+                EndLine.Dragging = !StartLine.Dragging && EndLine.AllowDrag && Math.Abs(pos - Axis.CalcPosValue(End)) <= 3;
             }
             else if (kind == MouseEventKinds.Move && (StartLine.Dragging || EndLine.Dragging))
             {
@@ -151,7 +151,7 @@ namespace Steema.TeeChart.Tools
         {
             EndEdit();
             edit = new TextBox { Multiline = true, Text = Text, Bounds = new Rectangle(Left, Top, Width, Height) };
-            Chart?.Parent?.Controls.Add(edit);
+            Chart.Parent.Controls.Add(edit);
             edit.Focus();
         }
 

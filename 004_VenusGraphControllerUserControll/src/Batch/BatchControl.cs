@@ -10,7 +10,7 @@ using VenusCore.FileReader;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Project;
-using Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
 using VenusCore.Gears;
 using System.Threading;
 using VenusCore.Gears.ModeManager;

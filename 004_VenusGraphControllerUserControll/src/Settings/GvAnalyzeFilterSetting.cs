@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Windows.Forms;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using VenusCommon;
 using VenusCore.FileReader;
 using VenusCore.Gears;

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Haskellable;
-using Microsoft.Practices.Prism.Commands;
 using Venus.Views;
 using VenusCore.Gears;
 using Microsoft.DirectX.DirectSound;
-using Hyper.AS70.TimeControl;
 
 namespace Venus.Controllers
 {

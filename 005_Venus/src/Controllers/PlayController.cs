@@ -1,9 +1,7 @@
 using Haskellable;
-using Microsoft.Practices.Prism.Commands;
 using Venus.Views;
 using VenusCore.Gears;
 using Microsoft.DirectX.DirectSound;
-using Hyper.AS70.TimeControl;
 
 namespace Venus.Controllers
 {

@@ -6,18 +6,13 @@ using System.Threading.Tasks;
 
 using VenusCore.Gears;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Environment;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Calc.Interface;
 
 using Drameza.CalculationModule;
 using Microsoft.DirectX.DirectSound;
 using System.Windows.Forms;
-using VenusCore.Gears.Notification;
-using VenusCore.Gears.Properties;
 using VenusCore.Gears.Modules.EventAggregator;
-using VenusCore.Gears.Controls;
-using VenusCore.Gears.Drawers;
 using System.Collections;
 
 namespace Venus.Controllers

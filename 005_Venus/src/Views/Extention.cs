@@ -1,4 +1,3 @@
-using Hyper.AS70.TimeControl;
 using Venus.Views;
 using System;
 using Haskellable;

@@ -1,5 +1,3 @@
-using Hyper.AS70.TimeControl;
-using Microsoft.Practices.Prism.Commands;
 using VenusCore.Gears;
 using System.Windows.Forms;
 using Venus.Controllers;

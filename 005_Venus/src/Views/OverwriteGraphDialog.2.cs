@@ -11,19 +11,15 @@ using Steema.TeeChart.Styles;
 using Haskellable.Code.Guards;
 
 using VenusCommon;
-using VenusCommon.Core;
+using static VenusCommon.Core;
 using VenusCommon.Controllers;
-using VenusCommon.Models;
-using VenusCommon.Extensions;
 using Venus.Views;
 
 
 using VenusCore.Gears.Calculations.Actions;
-using VenusCore.Gears.Calculations.Results;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.Extensions;
+using static VenusCore.Gears.Extensions;
 using VenusCore.Gears.Parameters;
-using Drameza.CalculationModule.MathUtility;
 using VenusCore.Gears;
 
 namespace Venus.Views

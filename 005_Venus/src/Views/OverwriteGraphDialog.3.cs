@@ -13,10 +13,8 @@ using VenusCommon;
 using VenusCore.Gears;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Calibrator;
-using VenusCore.Gears.Calibrator.Models;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Utils;
 using VenusGraphController.Controllers;
 using VenusGraphController.UserControllers;
 

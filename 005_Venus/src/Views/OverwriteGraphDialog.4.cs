@@ -6,13 +6,11 @@ using System.Linq;
 using System.Windows.Forms;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Calculations.Actions;
-using VenusCore.Gears.Modules.Channel;
 using VenusCore.Gears.Modules.AxisValues;
 using Steema.TeeChart.Tools;
 using Steema.TeeChart;
 using Venus.Controllers;
 using VenusCore.Gears;
-using VenusCore.Gears.Language;
 
 namespace Venus.Views
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using VenusCommon.Controllers;
 using VenusCore.Gears.Parameters;
-using Drameza.CalculationModule.BandFilters;
+using static Drameza.CalculationModule.BandFilters;
 
 namespace Venus.Views
 {

@@ -5,9 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Calculations.Actions;
-using Common;
-using CommonController;
-using CommonDialogController;
 using VenusCore.Gears.Calibrator;
 
 namespace Venus.Views

@@ -9,21 +9,12 @@ using Steema.TeeChart;
 using Steema.TeeChart.Drawing;
 using Venus.Controllers;
 using VenusCommon.Controllers;
-using VenusCommon.Models;
-using VenusCommon.UserControls;
-using VenusController;
-using VenusCore.Directories;
 using VenusCore.FileReader;
-using VenusCore.FileWriter;
 using VenusCore.Gears;
 using VenusCore.Gears.Calculations.Actions;
-using VenusCore.Gears.Calibration;
-using VenusCore.Gears.Categories;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Parameters;
-using VenusCore.VenusFiles;
 using VenusGraphController.Controllers;
-using VenusGraphController.GraphParameters;
 using VenusGraphController.UserControllers;
 
 namespace Venus.Views

@@ -8,7 +8,6 @@ using VenusCore.Gears;
 using VenusCore.Gears.Contexts;
 using VenusCore.FileReader;
 using VenusCommon.Controllers;
-using VenusCommon.ExparessParse;
 
 
 namespace Venus.Views

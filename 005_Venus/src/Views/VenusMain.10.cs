@@ -7,8 +7,6 @@ using System.Windows.Forms;
 
 using VenusCommon;
 using VenusCommon.Controllers;
-using VenusCommon.ImportExport;
-using VenusCore.Framework.Xml.ReadXml;
 using VenusCore.Gears;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Data;

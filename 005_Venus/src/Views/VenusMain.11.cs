@@ -5,7 +5,6 @@ namespace Venus.Views
     using Infragistics.Win.UltraWinExplorerBar;
     using Infragistics.Win.UltraWinGrid;
     using Microsoft.Win32;
-    using Microsoft.Practices.Prism.Events;
     using System;
     using System.Collections.Generic;
     using System.Drawing.Design;

@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 
-using AS_70Common;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinGrid;
 
-using AS_70GraphController;
 using Venus.Controllers;
 using Venus.Views;
 using VenusCommon;

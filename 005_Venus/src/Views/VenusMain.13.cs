@@ -428,7 +428,7 @@ namespace Venus.Views
                 if (graphTilePanel.Tiles[nTile].Tag == VenusSettingData.GetInstance().activePanel)
                 {
                     VenusSettingData.GetInstance().activePanel = null;
-                    ChangeActiveGraph(graphTilePanel.Tiles[nTile], true);
+                    ChangeActiveGraph(graphTilePanel.Tiles[nTile], true, 1);
                     return;
                 }
             }

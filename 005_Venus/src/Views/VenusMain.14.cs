@@ -5,22 +5,14 @@ using System.Linq;
 using System.Windows.Forms;
 
 using VenusCommon;
-using VenusCommon.CommonConst;
+using static VenusCommon.CommonConst;
 using VenusCommon.Controllers;
 using VenusCommon.Interface;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Calc.Interface;
-using VenusCore.Gears.Calc.ThreadWork;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.Editing.Utility;
 using VenusCore.Gears.FileReader;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Parameters.AnalysisRangeCorrection;
-using VenusCore.Gears.Resource;
-using VenusCore.Gears.Renderables.Actions;
-using VenusCore.Gears.Wave;
-using VenusCore.Gears.StampingMonitor;
-using VenusCore.Gears.StampingMonitor.Try4;
 using SettingData = VenusCommon.Controllers.VenusSettingData;
 
 namespace Venus.Views {

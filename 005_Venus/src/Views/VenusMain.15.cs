@@ -3,25 +3,17 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using VenusCommon.Controllers;
 using VenusCommon;
-using VenusCommon.Controllers.CSV;
 using VenusCore.Gears;
 using VenusCore.Gears.Calculations.Actions;
-using VenusCommon.Controllers.Serialization;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.DataReaders;
 using Venus.Controllers;
-using VenusCore.Gears.Events;
 using VenusGraphController.UserControllers;
 using VenusCore.Gears.Parameters;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
-using VenusCommon.Controllers.Calibrate;
-using VenusCommon.Controllers.Authentication;
 using System.Diagnostics.CodeAnalysis;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Calc.Interface;
-using VenusCore.Gears.Calculations.Parameter;
-using VenusCommon.Controllers.UserSettings;
 
 namespace Venus.Views
 {

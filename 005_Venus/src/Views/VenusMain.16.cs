@@ -18,23 +18,18 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinExplorerBar;
 using VenusGraphController;
 using VenusGraphController.UserControllers;
-using VenusGraphController.UserControllers.PopupOperation;
 using VenusGraphController.UserControllers.Settings;
 using VenusGraphController.UserControllers.Batch;
 using VenusCommon;
 using VenusCommon.Controllers;
 using VenusCommon.Enum;
 using VenusCore;
-using VenusCore.Ccs;
-using VenusCore.CliFile;
 using VenusCore.FileReader;
 using VenusCore.Gears;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Peripherals;
 using VenusCore.Gears.Project;
-using VenusCore.Gears.Result;
 using Microsoft.DirectX.DirectSound;
 
 namespace Venus.Views

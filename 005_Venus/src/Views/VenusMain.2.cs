@@ -16,7 +16,6 @@ using Haskellable.Code.Monads.ExceptionalEither;
 using Haskellable.Code.Monads.Maybe;
 
 using Infragistics.Win;
-using Infragistics.Win.AppStyling;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinEditors;
@@ -28,51 +27,24 @@ using Venus.Controllers;
 
 using VenusCommon;
 using VenusCommon.Controllers;
-using VenusCommon.FileIO;
 
-using VenusCore.Calculator;
-using VenusCore.Calculator.Factories;
-using VenusCore.Calculator.Base;
 using VenusCore.FileReader;
-using VenusCore.FileWriter;
 using VenusCore.Gears;
-using VenusCore.Gears.Controllers;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.Core;
-using VenusCore.Gears.Extensions;
+using static VenusCore.Gears.Extensions;
 using VenusCore.Gears.ModeManager;
-using VenusCore.Gears.ModeManager.ProductMode;
-using VenusCore.Gears.ModeManager.ViewMode;
 using VenusCore.Gears.Modules.EventAggregator;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Peach;
 using VenusCore.Gears.Project;
-using VenusCore.Gears.Project.AppSetting;
 using VenusCore.Gears.Project.CommandLine;
-using VenusCore.Gears.Project.MarkerList;
 using VenusCore.Gears.Project.ProductOpen;
-using VenusCore.Gears.Project.ProjectSave;
-using VenusCore.Gears.Project.SensitivityControl;
-using VenusCore.Gears.Project.VenusProject;
 
 
 
-using VenusGraphController.Helpers.ReverbManager;
-using VenusGraphController.UserControls;
 using VenusGraphController.UserControllers;
-using VenusGraphController.UserControllers.PhaseGraphs;
 using VenusGraphController.UserControllers.Settings;
-using VenusGraphController.UserControllers.WaveGraphs;
-using VenusCore.Gears.Controllers.MDA;
-using VenusGraphController.UserControllers.LineGraphs;
 using Microsoft.Practices.Prism.ViewModel;
-using VenusCore.Gears.Controllers.Sync;
-using VenusCore.Gears.Project.LogViewer;
-using VenusCore.Gears.Controllers.FileMangement;
-using VenusCore.Gears.Controllers.FileMangement.Concrete;
 using GraphType= VenusCommon.Controllers.VenusInfo.GraphTypeKey;
-using VenusCore.Gears.Controllers.ColorConfig;
-using VenusCore.Gears.Modules.Log;
 
 #endregion
 

@@ -12,7 +12,7 @@ using VenusCore.Gears.Calc;
 using VenusCore.Gears.Project.CommandLine;
 
 using VenusGraphController.UserControllers.Settings;
-using VenusGraphController.UserControllers.TileBaseLineBarGraph;
+using static VenusGraphController.UserControllers.TileBaseLineBarGraph;
 using VenusGraphController.UserControllers.Batch;
 
 using VenusCommon.Controllers;
@@ -339,7 +339,7 @@ namespace Venus.Views
         {
             var index = GetCreateTilesIndex(VenusSettingData.GetInstance().activePanel);
 
-            if (PlayCtrl.State != Venus.Controllers.PlayState.Empty)
+            if (PlayCtrl.State != Venus.Controllers.PlayState.None)
             {
                 // The state is captured before PlayStop, because stopping changes it. Only a
                 // session that was playing is restarted; a paused one stays stopped at the new

@@ -16,9 +16,6 @@ using Infragistics.Win.UltraWinGrid;
 using Venus.Controllers;
 using VenusCommon;
 using VenusCommon.Controllers;
-using VenusCommon.Dialogs;
-using VenusCommon.Models;
-using VenusCommon.Models.EventAggregator;
 using VenusCore.FileReader;
 using VenusCore.Gears;
 using VenusCore.Gears.Calc;
@@ -26,7 +23,6 @@ using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Modules.Tonal;
 using VenusCore.Gears.Modules.Tonal.FunctionsWrapper;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Sqlite;
 using VenusGraphController.UserControllers;
 using VenusGraphController.UserControllers.Batch;
 using VenusGraphController.UserControllers.Settings;
@@ -494,7 +490,7 @@ namespace Venus.Views
 
 				// WillPlayStart is fired only when playback starts from the stopped state.
 				// Resuming after a pause does not fire it again.
-				if (this.PlayCtrl.State == PlayState.STOP)
+				if (this.PlayCtrl.State == PlayState.None)
 				{
 					VenusCommon.Core.Instance.EventAggregator.WillPlayStart.Fire();
 				}

@@ -7,27 +7,20 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinExplorerBar;
 using Microsoft.Practices.Prism;
-using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using VenusCommon;
-using VenusCommon.CommunicationStructure;
 using VenusCommon.Controllers;
-using VenusCommon.Controllers.VenusInfo;
-using VenusCommon.ExceptionHandling;
-using VenusCommon.Views;
+using static VenusCommon.Controllers.VenusInfo;
 using VenusCore.Gears;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.FileReader;
-using VenusCore.Gears.Message;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Project;
 using VenusCore.Gears.Project.ProductOpen;
-using VenusCore.Gears.Drameza;
 using VenusGraphController.UserControllers;
 using VenusGraphController.UserControllers.Settings;
 using Venus.Properties;
-using VenusCommon.Controllers.Dto;
 using System.Drawing;
 
 namespace Venus.Views

@@ -4,15 +4,10 @@ using System.Linq;
 using VenusCore.Gears;
 using Infragistics.Win.Misc;
 using System.Windows.Forms;
-using VenusCore.Gears.Graphs.Factory;
-using VenusCore.Gears.Graphs.Utility;
 using VenusCommon;
 using VenusCommon.Interface;
 using VenusCommon.Controllers;
-using VenusCommon.Classes;
-using VenusViewHandler;
 using VenusGraphController.UserControllers;
-using VenusCore.Gears.Number;
 
 namespace Venus.Views
 {

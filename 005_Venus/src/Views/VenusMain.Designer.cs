@@ -12,37 +12,18 @@ using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.Printing;
 using VenusCommon;
 using VenusCommon.Controllers;
-using VenusCommon.Queue;
-using VenusCommon.Data;
-using VenusCommon.Device;
 using VenusGraphController.UserControllers;
-using VenusSetupController.ViewControllers;
-using VenusDialogController.ViewController;
-using VenusDialogController.View;
-using VenusCommon.Controllers.Infomations;
 using VenusCore.Gears;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.Devices;
 using VenusCore.Gears.Parameters;
-using VenusCore.Gears.Parameters.Areas;
-using VenusCore.Gears.Parameters.MonitorArea;
-using VenusCore.Gears.TimeAdjustment;
-using Microsoft.Practices.ObjectBuilder2;
-using Drameza.CSMathLib;
-using Drameza.Standard.Core;
-using Drameza.Standard.Core.Calc;
 using Color = System.Drawing.Color;
-using VenusView.Interface;
 using VenusCore.FileReader;
-using VenusCore.Log;
-using VenusCore.ProcCompany;
-using VenusCore.Data;
 using VenusGraphController.UserControllers.Settings;
 using Drameza.CalculationModule;
+using Drameza.CalculationModule.FFT;
 
 namespace Venus.Views
 {
@@ -796,6 +777,7 @@ namespace Venus.Views
             this.menuDuplicateGraph.Name = "menuDuplicateGraph";
             this.menuDuplicateGraph.Click += new System.EventHandler(this.menuDuplicateGraph_Click);
             this.menuOverlayPlot.Name = "menuOverlayPlot";
+            this.menuOverlayPlot.Click += new System.EventHandler(this.menuEditOverWriteGraph_Click);
             this.menuUserMarker.Name = "menuUserMarker";
             this.menuUserMarker.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuAddUserMarker, this.menuEditUserMarkerNames});

@@ -13,7 +13,7 @@ namespace Venus.Views
 
     using VenusCommon;
     using VenusCommon.Controllers;
-    using VenusCommon.Controllers.VenusInfo;
+    using static VenusCommon.Controllers.VenusInfo;
     using VenusCore.Gears;
     using VenusCore.Gears.Contexts;
     using VenusCore.Gears.Parameters;

@@ -8,7 +8,7 @@ using Infragistics.Win.Misc;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Project.CommandLine;
 using VenusCommon;
-using VenusCommon.CommonConst;
+using static VenusCommon.CommonConst;
 using VenusCommon.Controllers;
 
 using VenusCore.Gears.Contexts;

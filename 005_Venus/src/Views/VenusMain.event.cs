@@ -10,25 +10,15 @@ using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinExplorerBar;
 
 using VenusCore.Gears;
-using VenusCore.Gears.Controls;
 using VenusCore.Gears.Contexts;
-using VenusCore.Gears.IO;
-using VenusCore.Gears.Lib;
 using VenusCore.Gears.Modules;
-using VenusCore.Gears.Modules.CalcFilter;
-using VenusCore.Gears.Modules.MicRec;
-using VenusCore.Gears.Modules.Render;
-using VenusCore.Gears.Modules.Render.Base;
 using VenusCore.Gears.Modules.Tonal;
 using VenusCore.Gears.Parameters;
 
 using VenusGraphController.UserControllers;
-using VenusGraphController.UserControllers.GraphControl;
-using VenusGraphController.UserControllers.Renderers;
 using VenusGraphController.UserControllers.Settings;
 using VenusCommon;
 using VenusCommon.Controllers;
-using VenusCommon.Controllers.GraphicsSetting;
 
 #endregion
 

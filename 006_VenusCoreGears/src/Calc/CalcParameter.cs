@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Drameza.CalculationModule.BandFilters;
+using static Drameza.CalculationModule.BandFilters;
 using Drameza.CalculationModule.FFT;
-using Drameza.CalculationModule.FrequencyWeightProcess;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using VenusCore.Gears.Calc.Interface;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Parameters;

@@ -58,7 +58,7 @@ namespace VenusCore.Gears.Calc
                                                 , 0
                                                 , parameter.HPFCutOff.ToString()
                                                 , null);
-            this.func12b = new BandLimitingFilterAction(parameter.SamplingRate, BandLimitingFilter.BandLimitingFilterType.PFBB, this.OneReadLength);
+            this.func12b = new BandLimitingFilterAction(parameter.SamplingRate, BandLimitingFilter.BandLimitingFilterType.Normal, this.OneReadLength);
             this.func13 = new FrequencyWeightProcessAction(parameter.SamplingRate, this.OneReadLength, parameter.FreqFrequencyWeighting);
             this.func04 = new FFTComplexAction(parameter.SamplingRate, this.OneReadLength, parameter.FrameLength, parameter.OverlapLength, parameter.WindowType, parameter.AllSamples);
             this.func05 = new FFTPostAction(parameter.SamplingRate
@@ -125,7 +125,7 @@ namespace VenusCore.Gears.Calc
             {
                 // The arbitrary filter is placed in the chain only when an attenuation is on;
                 // otherwise only integration/differentiation and weighting are applied.
-                if (parameter.HPFAttenuation !=HPFAttenuation.Off || parameter.LPFAttenuation != LPFAttenuation.Off)
+                if (parameter.HPFAttenuation !=Attenuation.None || parameter.LPFAttenuation != Attenuation.None)
                 {//HPFもしくは、LPFが利用される場合は、任意のフィルターで PFBB
                     filter = func12a.Join(func11.Join(func13));
                 }

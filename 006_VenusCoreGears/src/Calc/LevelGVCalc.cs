@@ -1,5 +1,5 @@
 using System.Linq;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using VenusCore.Gears.Calc.Interface;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.ContextMaker.ApproachZone;
@@ -49,7 +49,7 @@ namespace VenusCore.Gears.Calc
             func00 = new TypeConvertProcessAction(parameter.Bps, parameter.ChNum, parameter.Ch, OneReadLength);
             // The No option is passed on as null, which tells the integral/differential filter to
             // do nothing.
-            var t = parameter.IntegralDifferential != IntegralDifferential.No ? parameter.IntegralDifferential : null;
+            var t = parameter.IntegralDifferential != IntegralDifferential.None ? parameter.IntegralDifferential : null;
             func01 = new IntegralDifferentialFilterAction(parameter.SamplingRate, OneReadLength, t);
             func02 = new Vm56ArbitraryFilterAction(parameter.SamplingRate, OneReadLength, parameter.HPFAttenuation,
                 parameter.LPFAttenuation, parameter.HPFCutOff.ToString(), parameter.LPFCutOff.ToString());
@@ -101,7 +101,7 @@ namespace VenusCore.Gears.Calc
             // filter goes first, but only when either side is not Through. With neither, the chain
             // starts at the integral/differential stage.
             if (parameter.HPF_LPF_Pulldown == HPF_LPF_Pulldown.SBRB) upper=func03.Join(func01.Join(func04.Join(func05a, func05b)));
-            else if(parameter.HPFAttenuation != HPFAttenuation.Through || parameter.LPFAttenuation != LPFAttenuation.Through)
+            else if(parameter.HPFAttenuation != Attenuation.None || parameter.LPFAttenuation != Attenuation.None)
                  upper = func02.Join(func01.Join(func04.Join(func05a,func05b)));
             else upper = func01.Join(func04.Join(func05a, func05b));
             

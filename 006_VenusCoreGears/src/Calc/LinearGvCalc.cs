@@ -1,5 +1,5 @@
 using System.Linq;
-using Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
 using VenusCore.Gears.Calc.Interface;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.ContextMaker.ApproachZone;
@@ -30,7 +30,7 @@ namespace VenusCore.Gears.Calc
         {
             func00 = new TypeConvertProcessAction(parameter.Bps, parameter.ChNum, parameter.Ch, this.OneReadLength);
             // Through is passed as null to the filter.
-            func01 = new IntegralDifferentialFilterAction(parameter.SamplingRate, this.OneReadLength, parameter.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Through ? (Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential?)null : parameter.IntegralDifferential);
+            func01 = new IntegralDifferentialFilterAction(parameter.SamplingRate, this.OneReadLength, parameter.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.None ? (Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential?)null : parameter.IntegralDifferential);
             func02 = new Vm56ArbitraryFilterAction(parameter.SamplingRate, this.OneReadLength, (int)parameter.HPFAttenuation, (int)parameter.LPFAttenuation, parameter.HPFCutOff.ToString(), parameter.LPFCutOff.ToString());
             func03 = new BandLimitingFilterAction(parameter.SamplingRate, Drameza.CalculationModule.BandLimitingFilter.BandLimitingFilterType.Normal, this.OneReadLength);
             func04 = new FrequencyWeightProcessAction(parameter.SamplingRate, OneReadLength, parameter.TimeFrequencyWeighting);
@@ -69,7 +69,7 @@ namespace VenusCore.Gears.Calc
                 // filter is used only when one of its attenuations is not Through.
                 linGv =     func03.Join(new RollAction[] { func01.Join(new RollAction[] { func04 }) });
             }
-            else if(parameter.HPFAttenuation != Attenuation.Through || parameter.LPFAttenuation != Attenuation.Through)
+            else if(parameter.HPFAttenuation != Attenuation.None || parameter.LPFAttenuation != Attenuation.None)
             {
                 linGv =     func02.Join(new RollAction[] { func01.Join(new RollAction[] { func04 }) });
             }

@@ -6,8 +6,8 @@ using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.FileReader;
 using VenusCore.Gears;
 using VenusCore.Gears.ContextMaker;
-using Drameza.CalculationModule.BandLimitingFilter;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.BandLimitingFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using System.Threading.Tasks;
 
 namespace VenusCore.Gears.Calc
@@ -56,7 +56,7 @@ namespace VenusCore.Gears.Calc
             func01 = new IntegralDifferentialFilterAction(parameter.SamplingRate, OneReadLength, parameter.IntegralDifferential == IntegralDifferential.None ? null : parameter.IntegralDifferential);
             // Cut-off frequencies are passed as strings and the attenuations as integers.
             func02a = new Vm56ArbitraryFilterAction(parameter.SamplingRate, OneReadLength, (int)parameter.HPFAttenuation, (int)parameter.LPFAttenuation, parameter.HPFCutOff.ToString(), parameter.LPFCutOff.ToString());
-            func02b = new BandLimitingFilterAction(parameter.SamplingRate, BandLimitingFilterType.W_Weighting_Band, OneReadLength);
+            func02b = new BandLimitingFilterAction(parameter.SamplingRate, BandLimitingFilterType.Normal, OneReadLength);
             func03 = new FrequencyWeightProcessAction(parameter.SamplingRate, OneReadLength, parameter.FreqFrequencyWeighting);
             func04 = new BandFiltersAction(parameter.SamplingRate, OneReadLength, parameter.BandWidth, parameter.BandLower, parameter.BandUpper);
             // One time-weighting action and one Leq action per band, because each keeps its own

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Parameters;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
-using Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
 using System.Linq;
 
 namespace VenusCore.Gears.Calculations

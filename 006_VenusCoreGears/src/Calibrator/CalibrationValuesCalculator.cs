@@ -120,7 +120,7 @@ namespace VenusCore.Gears.Calibrator
             // Every device other than NL63, and an empty input type, is treated as AC.
             SignalType result = SignalType.AC;
 
-            if (device == SignalDevice.NL63 && !string.IsNullOrEmpty(inputType))
+            if (device == SignalDevice.NoiseMeter && !string.IsNullOrEmpty(inputType))
             {
                 // AC is checked before DC, so an input type containing both strings resolves to
                 // AC.

@@ -1,4 +1,4 @@
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 
 using System;
 using System.Linq;

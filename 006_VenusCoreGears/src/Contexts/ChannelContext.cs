@@ -23,9 +23,9 @@ using VenusCore.Gears.ContextMaker.Oct.Interface;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Project;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
-using Drameza.CalculationModule.FrequencyWeightProcess;
-using Drameza.CalculationModule.BandFilters;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.BandFilters;
 using Drameza.CalculationModule.FFT;
 
 namespace VenusCore.Gears.Contexts
@@ -944,7 +944,7 @@ namespace VenusCore.Gears.Contexts
             // Max statistics block the check only when an FFT calc context exists.
             bool PartMax = FreqFFTCalcContext != null && Parameter.StatsTypeFft == CalcTypeFft.Max;
             bool LinearDB = !Parameter.Axis.IsFreqAxisDBDisplay;
-            bool HannWindow = Parameter.Analysis.WindowType != WindowType.Hanning;
+            bool HannWindow = Parameter.Analysis.WindowType != WindowType.HANNING;
             bool AWeight = Parameter.Analysis.FreqFrequencyWeighting != FrequencyWeighting.A;
 
             // The condition requires FFT analysis, a fine enough frequency resolution, a non-zero

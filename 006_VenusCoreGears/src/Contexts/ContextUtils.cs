@@ -116,13 +116,13 @@ namespace VenusCore.Gears.Contexts
             // when its ReadType flag is set.
             return
                 this.GetCopyItemList(context, "{0:d2}mbk.monitor.info", "{0:d2}mbk{1:d2}.monitor.cache", 01, 07)
-                .Concat(this.GetCopyItemList(context, "{0:d2}mbk.linear.info", "{0:d2}mbk{1:d2}.linear.cache", 00, 07).Where(_ => (readType & ReadType.Linear) > 0))
+                .Concat(this.GetCopyItemList(context, "{0:d2}mbk.linear.info", "{0:d2}mbk{1:d2}.linear.cache", 00, 07).Where(_ => (readType & ReadType.Wave) > 0))
                 .Concat(this.GetCopyItemList(context, "{0:d2}mbk.level.info", "{0:d2}mbk{1:d2}.level.cache", 00, 07).Where(_ => (readType & ReadType.Level) > 0))
                 .Concat(this.GetCopyItemList(context, "{0:d2}leq.cache", "{0:d2}mbk{1:d2}.level.cache", 00, 00).Where(_ => (readType & ReadType.Level) > 0))
-                .Concat(this.GetCopyItemList(context, "{0:d2}band.info", "{0:d2}mbk{1:d2}.level.band.cache", 00, 07).Where(_ => (readType & ReadType.LevelBand) > 0))
-                .Concat(this.GetCopyItemList(context, "{0:d2}leq.band.cache", "{0:d2}mbk{1:d2}.level.band.cache", 00, 00).Where(_ => (readType & ReadType.LevelBand) > 0))
-                .Concat(this.GetCopyItemList(context, "{0:d2}mbk.spec.info", "{0:d2}mbk{1:d2}.spec.cache", 00, 07).Where(_ => (readType & ReadType.Spectrum) > 0))
-                .Concat(this.GetCopyItemList(context, "{0:d2}fft.cache", "{0:d2}mbk{1:d2}.spec.cache", 00, 00).Where(_ => (readType & ReadType.Spectrum) > 0))
+                .Concat(this.GetCopyItemList(context, "{0:d2}band.info", "{0:d2}mbk{1:d2}.level.band.cache", 00, 07).Where(_ => (readType & ReadType.Oct) > 0))
+                .Concat(this.GetCopyItemList(context, "{0:d2}leq.band.cache", "{0:d2}mbk{1:d2}.level.band.cache", 00, 00).Where(_ => (readType & ReadType.Oct) > 0))
+                .Concat(this.GetCopyItemList(context, "{0:d2}mbk.spec.info", "{0:d2}mbk{1:d2}.spec.cache", 00, 07).Where(_ => (readType & ReadType.FFT) > 0))
+                .Concat(this.GetCopyItemList(context, "{0:d2}fft.cache", "{0:d2}mbk{1:d2}.spec.cache", 00, 00).Where(_ => (readType & ReadType.FFT) > 0))
                 .ToArray();
         }
 

@@ -472,7 +472,7 @@ namespace VenusCore.Gears.Contexts
                 // Data-only means the Data flag is set but not every flag. In that case only the
                 // data is rebuilt on top of the existing SpectrogramContext, and the smaller image
                 // weight is used.
-                bool isDataOnly = (analyzeType & MakeType.Data) > 0 && analyzeType != MakeType.ALL;
+                bool isDataOnly = (analyzeType & MakeType.DataOnly) > 0 && analyzeType != MakeType.ALL;
                 if ((mask & ReadMask.Analyze) > 0)
                 {
                     nodes.Add(
@@ -504,7 +504,7 @@ namespace VenusCore.Gears.Contexts
             if ((calcType = parameterChangedContextFft.IsChangeParameterCalc(prm)) > 0)
             {
                 FFTCalcDataFactory calcFactory = new FFTCalcDataFactory();
-                bool isDataOnly = (calcType & MakeType.Data) > 0 && calcType != MakeType.ALL;
+                bool isDataOnly = (calcType & MakeType.DataOnly) > 0 && calcType != MakeType.ALL;
                 if ((mask & ReadMask.Calc) > 0)
                 {
                     nodes.Add(

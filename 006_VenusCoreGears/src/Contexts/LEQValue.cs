@@ -47,7 +47,7 @@ namespace VenusCore.Gears.Contexts
 
             // After the first block, later blocks add to the running Leq and LE instead of
             // starting over.
-            flg = FlgPersistent.FLG_PERSISTENT_ON;
+            flg = FlgPersistent.PERSISTENT_ON;
         }
 
 		public double GetValue(CalcTypeOct calcType)

@@ -52,22 +52,22 @@ namespace VenusCore.Gears.Contexts
 				, Ln);
 			// The first call starts from fresh state and later calls carry over from earlier
 			// blocks.
-			flg = FlgPersistent.FLG_PERSISTENT_ON;
+			flg = FlgPersistent.PERSISTENT_ON;
 
 			// LP keeps the first sample of the first block only.
 			if (double.IsNaN(LP)) LP = v[0]; 
 		}
 
-		public double GetValue(CalcTypeOct calcType, MaxType maxType = MaxType.TimeWave)
+		public double GetValue(CalcTypeOct calcType, MaxType maxType = MaxType.All)
 		{
 			switch (calcType)
 			{
 				case CalcTypeOct.Lp:
 					return LP;
 				case CalcTypeOct.Lmax:
-					return maxType == MaxType.TimeWave ? Max : VMax;
+					return maxType == MaxType.All ? Max : VMax;
 				case CalcTypeOct.Lmin:
-					return maxType == MaxType.TimeWave ? Min : VMin;
+					return maxType == MaxType.All ? Min : VMin;
 				case CalcTypeOct.LN1:
 					return Ln[0];
 				case CalcTypeOct.LN2:

@@ -69,7 +69,7 @@ namespace VenusCore.Gears.Data
                 this.cancelAction = () => calc.Cancel();
 
                 // ヘッダー情報を作成する
-                this.headInfo.Head = this.prm.SamplingRate.FixedSamplingRateTicks(order.Start);
+                this.headInfo.Head = Functions.FixedSamplingRateTicks(this.prm.SamplingRate, order.Start);
                 this.headInfo.Tail = order.End;
                 this.headInfo.Ratio = 1;
                 this.headInfo.Freq = new double[0];
@@ -86,7 +86,7 @@ namespace VenusCore.Gears.Data
                 var mbkRatios = MbkFilter.GetMbkRatio(prm.SamplingRate).Skip(1).ToArray();
 
                 // 保存用クラス
-                using (var mbkWriter = new MbkStreamArray(mbkfiles, prm.SamplingRate.FixedSamplingRateTicks(order.Start), mbkRatios, prm.SamplingRate))
+                using (var mbkWriter = new MbkStreamArray(mbkfiles, Functions.FixedSamplingRateTicks(prm.SamplingRate, order.Start), mbkRatios, prm.SamplingRate))
                 {
                     // フィルター
                     var mbk = Enumerable

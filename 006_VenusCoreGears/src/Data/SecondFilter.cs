@@ -1,9 +1,9 @@
 using System;
 using Drameza.CalculationModule;
-using Drameza.CalculationModule.BandFilters;
+using static Drameza.CalculationModule.BandFilters;
 using Drameza.CalculationModule.FFT;
-using Drameza.CalculationModule.FrequencyWeightProcess;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 
 namespace VenusCore.Gears.Data
 {
@@ -30,14 +30,14 @@ namespace VenusCore.Gears.Data
             this.integralfilter = new FreqencyDomainFilterForBandLevel();
             this.freqfilter = new FreqencyDomainFilterForBandLevel();
 
-            FreqencyDomainFilterForBandLevel.BandWidth w = width == BandWidth._1Oct ?
-                FreqencyDomainFilterForBandLevel.BandWidth._1OCT :
-                FreqencyDomainFilterForBandLevel.BandWidth._13OCT;
+            FreqencyDomainFilterForBandLevel.BandWidth w = width == BandWidth.OCTAVE_BAND ?
+                FreqencyDomainFilterForBandLevel.BandWidth.OCTAVE_BAND :
+                FreqencyDomainFilterForBandLevel.BandWidth.ONE_THIRD;
 
             // A null filter selection is mapped to NoUse before casting to the library's filter
             // type.
             FreqencyDomainFilterForBandLevel.FilterType signalFilter = (FreqencyDomainFilterForBandLevel.FilterType)(iFilter ??
-                    IntegralDifferential.NoUse);
+                    IntegralDifferential.None);
             // Weighting values are shifted by 3 to reach the weighting entries of the library's
             // filter type.
             FreqencyDomainFilterForBandLevel.FilterType frequencyFilter = (FreqencyDomainFilterForBandLevel.FilterType)weight + 3;
@@ -109,7 +109,7 @@ namespace VenusCore.Gears.Data
             this.integralfilter = new FreqencyDomainFilterForSpectrum();
             this.freqfilter = new FreqencyDomainFilterForSpectrum();
 
-            FilterType signalFilter = (FilterType)(iFilter ?? IntegralDifferential.NoUse);
+            FilterType signalFilter = (FilterType)(iFilter ?? IntegralDifferential.None);
             FilterType frequencyFilter = (FilterType)weight + 3;
 
             this.integralfilter.SetParam(type, frequencyResolution, frameSize, signalFilter);

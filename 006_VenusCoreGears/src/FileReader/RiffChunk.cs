@@ -47,7 +47,7 @@ namespace VenusCore.Gears.FileReader
         /// <param name="w">バイナリwriterクラスのインスタンス</param>
         protected override void WriteData(BinaryWriter w)
         {
-            w.Write(Format.ToBytes(4));
+            w.Write(Format.ToASCIIBytes(4));
         }
 
         /// <inheritdoc />

@@ -12,7 +12,7 @@ namespace VenusCore.Gears.FileReader
         /// <summary>
         /// Index = Ticks * (EventSamplingRate / EventRecordDataPoint) / 10000000.0
         /// </summary>
-        public static long TicksToIndex(long ticks, double fs, bool isLeftIndex, long relativeTicks = 0)
+        public static long TicksToIndex(long ticks, double fs, bool isLeftIndex = false, long relativeTicks = 0)
         {
             // Converting the relative part and the base separately keeps large absolute tick
             // values from dominating the rounding of the remainder.
@@ -49,7 +49,7 @@ namespace VenusCore.Gears.FileReader
         /// <summary>
         /// Ticks = Index * (10000000.0 / EventSamplingRate) * EventRecordDataPoint
         /// </summary>
-        public static long IndexToTicks(long index, double fs, bool isLeft, long relativeTicks = 0)
+        public static long IndexToTicks(long index, double fs, bool isLeft = false, long relativeTicks = 0)
         {
             // 相対Indexのとき
             var relidx = TicksToIndex(relativeTicks, fs, false);

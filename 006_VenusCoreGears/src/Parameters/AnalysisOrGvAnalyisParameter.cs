@@ -1,9 +1,9 @@
 namespace VenusCore.Gears.Parameters
 {
-    using Drameza.CalculationModule.BandFilters;
+    using static Drameza.CalculationModule.BandFilters;
     using Drameza.CalculationModule.FFT;
-    using Drameza.CalculationModule.FrequencyWeightProcess;
-    using Drameza.CalculationModule.IntegralDifferentialFilter;
+    using static Drameza.CalculationModule.FrequencyWeightProcess;
+    using static Drameza.CalculationModule.IntegralDifferentialFilter;
     using VenusCore.Gears.Calc;
     using VenusCore.Gears.Contexts;
     using VenusCore.Gears.Calc.Interface;

@@ -1,9 +1,9 @@
 namespace VenusCore.Gears.Parameters {
     using Microsoft.Practices.Prism.ViewModel;
-    using Drameza.CalculationModule.BandFilters;
+    using static Drameza.CalculationModule.BandFilters;
     using Drameza.CalculationModule.FFT;
-    using Drameza.CalculationModule.FrequencyWeightProcess;
-    using Drameza.CalculationModule.IntegralDifferentialFilter;
+    using static Drameza.CalculationModule.FrequencyWeightProcess;
+    using static Drameza.CalculationModule.IntegralDifferentialFilter;
     using System;
     using System.Linq;
     using System.Linq.Expressions;
@@ -80,17 +80,17 @@ namespace VenusCore.Gears.Parameters {
             FreqAnalysisType = Parameters.FreqAnalysisType.None;
             FreqFrequencyWeighting = FrequencyWeighting.A;
             FreqTimeWeighting = Parameters.TimeWeighting.F;
-            BandWidth = BandWidth.Octave;
-            MaxTypeOct = MaxType.Max;
-            MaxTypeFft = MaxType.Max;
+            BandWidth = BandWidth.OCTAVE_BAND;
+            MaxTypeOct = MaxType.All;
+            MaxTypeFft = MaxType.All;
             IsPOA = true;
-            WindowType = WindowType.Hanning;
+            WindowType = WindowType.HANNING;
             FrameLength = 1024;
             OverlapLength = 0;
             AverageCount = 1;
             PSDType = Parameters.PSDType.Power;
             MagType = Parameters.MagType.Magnitude;
-            AmplitudeType = AmplitudeType.Normalized;
+            AmplitudeType = AmplitudeType.RMS;
             HPFCutOff = 10.0;
             HPFAttenuation = Attenuation.None;
             LPFCutOff = 100;
@@ -677,13 +677,13 @@ namespace VenusCore.Gears.Parameters {
                 switch ((int)this.PSDType | (int)this.MagType)
                 {
                     case (int)PSDType.Power | (int)MagType.Magnitude:
-                        return SpectrumType.Linear;
-                    case (int)PSDType.Power | (int)MagType.dB:
-                        return SpectrumType.LogPower;
-                    case (int)PSDType.dB | (int)MagType.Magnitude:
-                        return SpectrumType.Log;
-                    case (int)PSDType.dB | (int)MagType.dB:
-                        return SpectrumType.Linear_Log;
+                        return SpectrumType.LinearAmplitude;
+                    case (int)PSDType.Power | (int)MagType.Power:
+                        return SpectrumType.LinearPower;
+                    case (int)PSDType.PSD | (int)MagType.Magnitude:
+                        return SpectrumType.PsdAmplitude;
+                    case (int)PSDType.PSD | (int)MagType.Power:
+                        return SpectrumType.PsdPower;
                     default:
                         throw new ArgumentException(
                             string.Format("unknown type {0} & {1}",

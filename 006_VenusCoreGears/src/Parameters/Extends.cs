@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using Drameza.DramezaFileFormat;
 using VenusCore.Gears.FileReader;
 using System.Runtime.Serialization.Formatters.Binary;
 using MarkerDB;
@@ -155,7 +154,7 @@ namespace VenusCore.Gears.Parameters
         /// Anything else is parsed with the application culture, which throws if that parse also
         /// fails.
         /// </summary>
-        public static double ParseDouble(string target)
+        public static double ParseDouble(this string target)
         {
             double data = 0;
             var french = new System.Globalization.CultureInfo("fr-FR");
@@ -225,7 +224,7 @@ namespace VenusCore.Gears.Parameters
         /// if it also fails. Because exponent and decimal point are allowed, "1E3" parses to 1000.
         /// Text with a nonzero fractional part does not parse as a long.
         /// </summary>
-        public static long ParseLong(string target)
+        public static long ParseLong(this string target)
         {
             long data = 0;
             var french = new System.Globalization.CultureInfo("fr-FR");

@@ -1,6 +1,6 @@
 using Drameza.CalculationModule;
 using Drameza.CalculationModule.FFT;
-using Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -72,7 +72,7 @@ namespace VenusCore.Gears.Parameters
             if (samplingRate >= 12000)
                 return true;            
 
-					FrequencyWeighting[] fws = { FrequencyWeighting.Hf, FrequencyWeighting.Hc, FrequencyWeighting.Hd };
+					FrequencyWeighting[] fws = { FrequencyWeighting.A, FrequencyWeighting.C, FrequencyWeighting.CtoA };
 
 					return !fws.Contains(weight);
         }
@@ -238,7 +238,7 @@ namespace VenusCore.Gears.Parameters
         public static double[] GetPoaRateFFT(int samplingRate, int frameSize, WindowType type, int overlapRate)
         {
             var calc = new FFTComplexSpectrum();
-            calc.SetParam(samplingRate, frameSize, WindowType.Hanning, overlapRate * 10);
+            calc.SetParam(samplingRate, frameSize, WindowType.HANNING, overlapRate * 10);
 
             double frequencyResolution = 0;
             calc.GetFrequencyResolution(ref frequencyResolution);
@@ -319,7 +319,7 @@ namespace VenusCore.Gears.Parameters
         /// <param name="lower">下限</param>
         /// <param name="upper">上限</param>
         /// <returns>総和</returns>
-        public static double GetPoa(double[] band, int lower, int upper)
+        public static double GetPoa(this double[] band, int lower, int upper)
         {
             double calcvalue = 0;
             for (int i = lower; i <= upper; i++)
@@ -738,7 +738,7 @@ namespace VenusCore.Gears.Parameters
             }
 
             var calc = new FFTPostProcess();
-            calc.SetParam(spectrumType, amplitudeType, windowType, AveType.Linear, averageCount, maxTypeFft, tmpFftUpper, tmpFftLower, GetFrequencyResolution(samplingRate, frameSize, windowType, overlapSize));
+            calc.SetParam(spectrumType, amplitudeType, windowType, AveType.NORMAL, averageCount, maxTypeFft, tmpFftUpper, tmpFftLower, GetFrequencyResolution(samplingRate, frameSize, windowType, overlapSize));
             double spectrumPower = 0;
             calc.GetPOA(poadata, poadata.Length, spectrumType, amplitudeType, upper, lower, ref spectrumPower);
 

@@ -8,9 +8,9 @@ using Microsoft.Practices.Prism.ViewModel;
 using Drameza.CalculationModule.FFT;
 using System.Xml.XPath;
 using System.Xml.Linq;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
-using Drameza.CalculationModule.FrequencyWeightProcess;
-using Drameza.CalculationModule.BandFilters;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.BandFilters;
 using System.Data;
 using System.Xml.Schema;
 using VenusCore.FileReader;
@@ -771,7 +771,7 @@ namespace VenusCore.Gears.Parameters
             this.Iso_Din = Standard.DIN;
             this.Dimensional = this.FreqDimensional = Dimmention.Acc;
 
-            this.IntegralDifferential = Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Acc;
+            this.IntegralDifferential = Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.None;
 
             this.TimeAnalysisType = TimeAnalysisType.Wave;
             this.DispTimeFrequencyWeighting = DispFrequencyWeighting.Z;
@@ -781,13 +781,13 @@ namespace VenusCore.Gears.Parameters
             this.FreqAnalysisType = FreqAnalysisType.None;
             this.DispFreqFrequencyWeighting = DispFrequencyWeighting.Z;
             this.FreqTimeWeighting = TimeWeighting.F;
-            this.BandWidth = BandWidth.FullBand;
-            this.MaxTypeOct = MaxType.MaximumHold;
-            this.MaxTypeFft = MaxType.MaximumHold;
+            this.BandWidth = BandWidth.OCTAVE_BAND;
+            this.MaxTypeOct = MaxType.All;
+            this.MaxTypeFft = MaxType.All;
 
             this.IsPOA = false;
 
-            this.WindowType = WindowType.Rectangular;
+            this.WindowType = WindowType.RECTANGLE;
             this.FrameLength = 4096;
             this.OverlapLength = 50;
             this.AverageCount = 1L;
@@ -795,7 +795,7 @@ namespace VenusCore.Gears.Parameters
             this.PSDType = PSDType.Power;  // Altitude
             this.MagType = MagType.Magnitude;  // LinearAmplitude
 
-            this.AmplitudeType = AmplitudeType.LevelDecibel;
+            this.AmplitudeType = AmplitudeType.RMS;
 
             // Both filters must be enabled before HPF, LPF, the attenuations and the pulldown are
             // set, because those setters drop values while a filter is disabled.
@@ -912,17 +912,17 @@ namespace VenusCore.Gears.Parameters
             // The integration setting is derived from the loaded time dimension rather than read
             // from the file: Dis gives null, Vel gives Acc, and any other dimension gives Vel. The
             // backing field is written directly, so no change notification is raised.
-            if (this.Dimensional == Dimmention.Dis)
+            if (this.Dimensional == Dimmention.Disp)
             {
                 this.integralDifferential = null;
             }
             else if (this.Dimensional == Dimmention.Vel)
             {
-                this.integralDifferential = Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Acc;
+                this.integralDifferential = Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.None;
             }
             else
             {
-                this.integralDifferential = Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Vel;
+                this.integralDifferential = Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1;
             }
         }
 

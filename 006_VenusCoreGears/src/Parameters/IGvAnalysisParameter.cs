@@ -1,9 +1,9 @@
 using System.ComponentModel;
 using System.Xml.Linq;
-using Drameza.CalculationModule.BandFilters;
+using static Drameza.CalculationModule.BandFilters;
 using Drameza.CalculationModule.FFT;
-using Drameza.CalculationModule.FrequencyWeightProcess;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using System.Data;
 
 namespace VenusCore.Gears.Parameters

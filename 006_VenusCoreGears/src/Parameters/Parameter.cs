@@ -126,7 +126,7 @@ namespace VenusCore.Gears.Parameters
 				    Analysis.PoaRangeOct3rd = new PoaRange(Functions.GetPoaRateOneThirdOct(SamplingRate).Min(), Functions.GetPoaRateOneThirdOct(SamplingRate).Max());
 				    Analysis.PoaRangeFft = new PoaRange(Functions.GetPoaRateFFT(SamplingRate, Analysis.FrameLength, Analysis.WindowType, Analysis.OverlapLength).Min(), Functions.GetPoaRateFFT(SamplingRate, Analysis.FrameLength, Analysis.WindowType, Analysis.OverlapLength).Max());
 
-					Analysis.AverageCount = Functions.ToFFTFrame(SamplingRate, Analysis.FrameLength, WindowType.Rectangular, Analysis.OverlapLength, TotalSec);
+					Analysis.AverageCount = Functions.ToFFTFrame(SamplingRate, Analysis.FrameLength, WindowType.RECTANGLE, Analysis.OverlapLength, TotalSec);
 				}
 			}
 			if (GvSamplingRate == source.GvSamplingRate)
@@ -144,7 +144,7 @@ namespace VenusCore.Gears.Parameters
 				    GvAnalysis.PoaRangeOct3rd = new PoaRange(Functions.GetPoaRateOneThirdOctGv(GvSamplingRate).Min(), Functions.GetPoaRateOneThirdOctGv(GvSamplingRate).Max());
 				    GvAnalysis.PoaRangeFft = new PoaRange(Functions.GetPoaRateFFT(GvSamplingRate, GvAnalysis.FrameLength, GvAnalysis.WindowType, GvAnalysis.OverlapLength).Min(), Functions.GetPoaRateFFT(GvSamplingRate, GvAnalysis.FrameLength, GvAnalysis.WindowType, GvAnalysis.OverlapLength).Max());
 
-					GvAnalysis.AverageCount = Functions.ToFFTFrame(GvSamplingRate, GvAnalysis.FrameLength, WindowType.Rectangular, GvAnalysis.OverlapLength, TotalSec);
+					GvAnalysis.AverageCount = Functions.ToFFTFrame(GvSamplingRate, GvAnalysis.FrameLength, WindowType.RECTANGLE, GvAnalysis.OverlapLength, TotalSec);
 				}
 			}
 
@@ -295,11 +295,11 @@ namespace VenusCore.Gears.Parameters
 		    // reduced when the data is shorter.
 		    if (isTemplateLoaded == false)
 			{
-				Analysis.AverageCount = Functions.ToFFTFrame(SamplingRate, Analysis.FrameLength, WindowType.Rectangular, Analysis.OverlapLength, TotalSec);
+				Analysis.AverageCount = Functions.ToFFTFrame(SamplingRate, Analysis.FrameLength, WindowType.RECTANGLE, Analysis.OverlapLength, TotalSec);
 			}
 			else
 			{
-				var average = Functions.ToFFTFrame(SamplingRate, Analysis.FrameLength, WindowType.Rectangular, Analysis.OverlapLength, TotalSec);
+				var average = Functions.ToFFTFrame(SamplingRate, Analysis.FrameLength, WindowType.RECTANGLE, Analysis.OverlapLength, TotalSec);
 				if (average < Analysis.AverageCount)
 				{
 					Analysis.AverageCount = average;
@@ -321,11 +321,11 @@ namespace VenusCore.Gears.Parameters
 
 		    if (isTemplateLoaded == false)
 			{
-				GvAnalysis.AverageCount = Functions.ToFFTFrame(GvSamplingRate, GvAnalysis.FrameLength, WindowType.Rectangular, GvAnalysis.OverlapLength, TotalSec);
+				GvAnalysis.AverageCount = Functions.ToFFTFrame(GvSamplingRate, GvAnalysis.FrameLength, WindowType.RECTANGLE, GvAnalysis.OverlapLength, TotalSec);
 			}
 			else
 			{
-				var average = Functions.ToFFTFrame(GvSamplingRate, GvAnalysis.FrameLength, WindowType.Rectangular, GvAnalysis.OverlapLength, TotalSec);
+				var average = Functions.ToFFTFrame(GvSamplingRate, GvAnalysis.FrameLength, WindowType.RECTANGLE, GvAnalysis.OverlapLength, TotalSec);
 				if (average < GvAnalysis.AverageCount)
 				{
 					GvAnalysis.AverageCount = average;
@@ -722,7 +722,7 @@ namespace VenusCore.Gears.Parameters
 				// Example: 94 with reference 2e-5 gives about 1.0.
 				c = Calibration.ReferenceValue * Math.Pow(10, Calibration.CalibrationValue / 20);
 			}
-			var r = Calibration.SignalType == SignalType.RMS ? Calibration.AValueRms : Calibration.AValueAve;
+			var r = Calibration.SignalType == SignalType.AC ? Calibration.AValueRms : Calibration.AValueAve;
 			// The recorded amplitude is in bits, and multiplying by volts per bit turns it into
 			// volts.
 			r *= vpb;
@@ -855,12 +855,12 @@ namespace VenusCore.Gears.Parameters
 
 			// The unit is shown unless GvAnalysis is on, the dimension is velocity and vibration
 			// weighting is used. Band level and spectrogram follow the frequency rule instead.
-			return GvAnalysis.IsEnabled == false || GvAnalysis.Dimensional != Dimmention.Vel || !(GvAnalysis.TimeFrequencyWeighting == FrequencyWeightProcess.FrequencyWeighting.FrequencyWeightingVibrate);
+			return GvAnalysis.IsEnabled == false || GvAnalysis.Dimensional != Dimmention.Vel || !(GvAnalysis.TimeFrequencyWeighting == FrequencyWeightProcess.FrequencyWeighting.Hv);
 		}
 
 		public bool FreqUnitVisible()
 		{
-			return GvAnalysis.IsEnabled == false || GvAnalysis.Dimensional != Dimmention.Vel || !(GvAnalysis.FreqFrequencyWeighting == FrequencyWeightProcess.FrequencyWeighting.FrequencyWeightingVibrate);
+			return GvAnalysis.IsEnabled == false || GvAnalysis.Dimensional != Dimmention.Vel || !(GvAnalysis.FreqFrequencyWeighting == FrequencyWeightProcess.FrequencyWeighting.Hv);
 		}
 
 		public CalcTypeOct ConvertCalcTypeOctFromGvValue(int comboValue)

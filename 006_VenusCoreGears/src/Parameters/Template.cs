@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
-using Drameza.CalculationModule.FrequencyWeightProcess;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using Microsoft.Practices.Prism.ViewModel;
 using System.ComponentModel;
 using System.Xml.Linq;

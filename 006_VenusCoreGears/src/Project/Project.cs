@@ -487,7 +487,7 @@ namespace VenusCore.Gears.Project
 			{
 				Comment = marker.Comment,
 				SelectRange = new SelectRange(marker.StartTime - basetime, marker.EndTime - basetime),
-				Type = marker.Category.Name.Equals("Memo", StringComparison.OrdinalIgnoreCase) ? MarkerType.VoiceMemo : MarkerType.Marker,
+				Type = marker.Category.Name.Equals("Memo", StringComparison.OrdinalIgnoreCase) ? MarkerType.VoiceMemo : MarkerType.UserMarker01,
 				VoiceMemoFilePath = marker.ToMaybeAs<IVoiceMemoMarker>().Select(m => m.VoiceMemoFilePath).Return(string.Empty)
 			};
 		}

@@ -13,8 +13,8 @@ using VenusCore.Gears.FileReader;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Project.SaveProcess;
 
-using Drameza.CalculationModule.FrequencyWeightProcess;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 
 namespace VenusCore.Gears.SaveProcess
 {
@@ -322,8 +322,8 @@ namespace VenusCore.Gears.SaveProcess
             cset.ChData[0] = data;
             data.ChxName = ctxt.Parameter.GraphName;
             data.ChxMeasureEnabled = 1;
-            data.ChxHPFCutoffFrequency = (short)(ctxt.Parameter.Analysis.HPFAttenuation == Drameza.CalculationModule.FilterFrequency.HPFAttenuation.INTGFLINEAR ? 0 : 100);
-            data.ChxLPFCutoffFrequency = (short)(ctxt.Parameter.Analysis.LPFAttenuation == Drameza.CalculationModule.FilterFrequency.LPFAttenuation.INTGLINEAR ? 0 : 100);
+            data.ChxHPFCutoffFrequency = (short)(ctxt.Parameter.Analysis.HPFAttenuation == Attenuation.None ? 0 : 100);
+            data.ChxLPFCutoffFrequency = (short)(ctxt.Parameter.Analysis.LPFAttenuation == Attenuation.None ? 0 : 100);
             data.ChxMeasurementUnit = ctxt.Parameter.Calibration.Unit;
             data.ChxValueperBit = ctxt.Parameter.CalibrationValue.ValuePerBit;
             data.ChxValuePerBitOffset = ctxt.Parameter.CalibrationValue.OffsetValue;
@@ -338,11 +338,11 @@ namespace VenusCore.Gears.SaveProcess
             oset.DataType = 0;                                      // デー型設定 RTバンドパワー
             oset.StoreInterval = 100;                               // Store間隔
             // 0 selects 1/3-octave bands. Any other bandwidth selects 1.
-            oset.OctaveMode = ctxt.Parameter.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.BAW3 ? (short)0 : (short)1;
+            oset.OctaveMode = ctxt.Parameter.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.ONE_THIRD ? (short)0 : (short)1;
             // Band fields are left at their defaults for level-only analysis.
             if (ctxt.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.BandLevel)
             {
-                oset.LMaxType = (short)(ctxt.Parameter.Analysis.MaxTypeOct == Drameza.CalculationModule.FFT.MaxType.Linear ? 0 : 1);
+                oset.LMaxType = (short)(ctxt.Parameter.Analysis.MaxTypeOct == Drameza.CalculationModule.FFT.MaxType.All ? 0 : 1);
                 oset.BandNumber = bandnumber;
                 oset.BandLower = (ushort)ctxt.Parameter.GetBandLower();
                 oset.BandUpper = (ushort)ctxt.Parameter.GetBandUpper();
@@ -475,11 +475,11 @@ namespace VenusCore.Gears.SaveProcess
                     data += 2;
                     break;
 
-                case FrequencyWeighting.Lin_flat:
+                case FrequencyWeighting.Z:
                     data += 1;
                     break;
 
-                case FrequencyWeighting.B:
+                case FrequencyWeighting.CtoA:
                     data += 3;
                     break;
 
@@ -487,18 +487,18 @@ namespace VenusCore.Gears.SaveProcess
                     data += 4;
                     break;
 
-                case FrequencyWeighting.KB3209:
+                case FrequencyWeighting.Hv:
                     data += 5;
                     break;
             }
 
             switch (chcontext.Parameter.StatsFrequencyWeighting)
             {
-                case FrequencyWeighting.Lin_flat:
+                case FrequencyWeighting.Z:
                     data += 101;
                     break;
 
-                case FrequencyWeighting.B:
+                case FrequencyWeighting.CtoA:
                     data += 103;
                     break;
 
@@ -506,27 +506,27 @@ namespace VenusCore.Gears.SaveProcess
                     data += 104;
                     break;
 
-                case FrequencyWeighting.D:
+                case FrequencyWeighting.A:
                     data += 100;
                     break;
 
-                case FrequencyWeighting.KB3209:
+                case FrequencyWeighting.Hv:
                     data += 105;
                     break;
             }
 
             switch (chcontext.Parameter.Analysis.IntegralDifferential)
             {
-                case IntegralDifferential.Disable:
+                case IntegralDifferential.Differential1:
                     data += 1000;
                     break;
-                case IntegralDifferential.Differntial:
+                case IntegralDifferential.Differential2:
                     data += 2000;
                     break;
-                case IntegralDifferential.IntegralLinear:
+                case IntegralDifferential.Integral1:
                     data += 3000;
                     break;
-                case IntegralDifferential.IntegralExponential:
+                case IntegralDifferential.Integral2:
                     data += 4000;
                     break;
                 default:
@@ -534,16 +534,16 @@ namespace VenusCore.Gears.SaveProcess
             }
             switch (chcontext.Parameter.StatsIntegralDifferential)
             {
-                case IntegralDifferential.Disable:
+                case IntegralDifferential.Differential1:
                     data += 5000;
                     break;
-                case IntegralDifferential.Differntial:
+                case IntegralDifferential.Differential2:
                     data += 6000;
                     break;
-                case IntegralDifferential.IntegralLinear:
+                case IntegralDifferential.Integral1:
                     data += 7000;
                     break;
-                case IntegralDifferential.IntegralExponential:
+                case IntegralDifferential.Integral2:
                     data += 8000;
                     break;
                 default:

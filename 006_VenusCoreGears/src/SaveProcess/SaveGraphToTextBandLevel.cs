@@ -6,7 +6,7 @@ using VenusCore.Gears.Calc.Interface;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.Parameters;
-using Drameza.CalculationModule.BandFilters;
+using static Drameza.CalculationModule.BandFilters;
 using System.Threading;
 using System.IO;
 using System.Collections.Concurrent;
@@ -64,7 +64,7 @@ namespace VenusCore.Gears.SaveProcess
 
                 // A one-octave bandwidth uses the octave POA range; any other bandwidth uses the
                 // third-octave range.
-                var a = ctxt.Parameter.Analysis.BandWidth == BandWidth.OneBand ? ctxt.Parameter.Analysis.PoaRangeOct : ctxt.Parameter.Analysis.PoaRangeOct3rd;
+                var a = ctxt.Parameter.Analysis.BandWidth == BandWidth.OCTAVE_BAND ? ctxt.Parameter.Analysis.PoaRangeOct : ctxt.Parameter.Analysis.PoaRangeOct3rd;
                 Write(settingText, "POA Upper Frequency", a.Max);
                 Write(settingText, "POA Lower Frequency", a.Min);
 

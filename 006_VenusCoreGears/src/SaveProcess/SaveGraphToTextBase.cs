@@ -518,7 +518,7 @@ namespace VenusCore.Gears.SaveProcess
 
         protected virtual string FromCutOff(From from, bool isdB, double v, Attenuation attenuation)
         {
-            if (attenuation == Attenuation.No)
+            if (attenuation == Attenuation.None)
             {
                 return "----";
             }
@@ -527,7 +527,7 @@ namespace VenusCore.Gears.SaveProcess
 
         protected string ToHPFString(double v, Attenuation attenuation, HPF_LPF_Pulldown hPFLPFPulldown)
         {
-            if (attenuation == Attenuation.No)
+            if (attenuation == Attenuation.None)
             {
                 return "----";
             }
@@ -540,7 +540,7 @@ namespace VenusCore.Gears.SaveProcess
 
         protected virtual string ToLPFString(double v, Attenuation attenuation, HPF_LPF_Pulldown hPFLPFPulldown)
         {
-            if (attenuation == Attenuation.No)
+            if (attenuation == Attenuation.None)
             {
                 return "----";
             }
@@ -582,7 +582,7 @@ namespace VenusCore.Gears.SaveProcess
 
         protected string FromOrder(Attenuation v)
         {
-            return (v == Attenuation.No ? this.GetXMLString("RESOURCE_BASIC_OFF") : string.Format("{0} dB/oct.", (int)v));
+            return (v == Attenuation.None ? this.GetXMLString("RESOURCE_BASIC_OFF") : string.Format("{0} dB/oct.", (int)v));
         }
 
         protected string FromStandard(Standard v)
@@ -623,15 +623,13 @@ namespace VenusCore.Gears.SaveProcess
             }
             switch (v)
             {
-                case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.NoIntegration:
+                case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Differential1:
                     return "1 Def";
-                case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.NoIntegrationOverall:
+                case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Differential2:
                     return "2 Def";
-                case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.OneIntegration:
-                case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.OneIntegrationLpCal:
+                case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1:
                     return "1 Int";
-                case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.TwoIntegration:
-                case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.TwoIntegrationLpCal:
+                case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral2:
                     return "2 Int";
             }
             throw new ArgumentOutOfRangeException();
@@ -738,9 +736,9 @@ namespace VenusCore.Gears.SaveProcess
         {
             switch (v)
             {
-                case Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE:
+                case Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE_BAND:
                     return "1/1 OCT";
-                case Drameza.CalculationModule.BandFilters.BandWidth.HALF_OCTAVE:
+                case Drameza.CalculationModule.BandFilters.BandWidth.ONE_THIRD:
                     return "1/3 OCT";
             }
             throw new ArgumentOutOfRangeException();

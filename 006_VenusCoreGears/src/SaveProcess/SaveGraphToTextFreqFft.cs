@@ -1,4 +1,4 @@
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using System;
 using System.Linq;
 using System.IO;
@@ -199,7 +199,7 @@ namespace VenusCore.Gears.SaveProcess
                 }
                 TPoint3D value = item;
                 // After one or two integrations the level is scaled by 1000 before it is written.
-                if (calcparam.IntegralDifferential == IntegralDifferential.OneTime || calcparam.IntegralDifferential == IntegralDifferential.TwoTimes)
+                if (calcparam.IntegralDifferential == IntegralDifferential.Integral1 || calcparam.IntegralDifferential == IntegralDifferential.Integral2)
                 {
                     value = new TPoint3D(item.X, item.Y, item.Z * 1000.0f);
                 }

@@ -181,7 +181,7 @@ namespace VenusCore.Gears.SaveProcess
                 var p = point;
                 // For 20 dB integration or differentiation, Z is scaled by 1000 before the level
                 // is computed.
-                if (calcParam.IntegralDifferential == IntegralDifferentialFilter.IntegralDifferential.Differential20dB || calcParam.IntegralDifferential == IntegralDifferentialFilter.IntegralDifferential.Integral20dB)
+                if (calcParam.IntegralDifferential == IntegralDifferentialFilter.IntegralDifferential.Integral1 || calcParam.IntegralDifferential == IntegralDifferentialFilter.IntegralDifferential.Integral2)
                 {
 
                     p = new TPoint3D(point.X, point.Y, point.Z * 1000d);

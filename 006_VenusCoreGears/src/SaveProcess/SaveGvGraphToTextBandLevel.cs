@@ -57,7 +57,7 @@ namespace VenusCore.Gears.SaveProcess
 
 				// Tshort output reports the time analysis type, and every other kind reports the
 				// frequency analysis type.
-				if (this.OutputKind == TimeFreqKind.Tshort) {
+				if (this.OutputKind == TimeFreqKind.Time) {
 					Write(settingText, "Analysis", ctxt.Parameter.GvAnalysis.TimeAnalysisType);
 				} else {
 					Write(settingText, "Analysis", ctxt.Parameter.GvAnalysis.FreqAnalysisType);
@@ -70,7 +70,7 @@ namespace VenusCore.Gears.SaveProcess
 
 				// The POA range depends on the band width: octave bands use the octave range, and
 				// any other width uses the 1/3-octave range.
-				var poa = ctxt.Parameter.GvAnalysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.Oct
+				var poa = ctxt.Parameter.GvAnalysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE_BAND
 					? ctxt.Parameter.GvAnalysis.PoaRangeOct
 					: ctxt.Parameter.GvAnalysis.PoaRangeOct3rd;
 
@@ -184,8 +184,8 @@ namespace VenusCore.Gears.SaveProcess
 				var cData = item.Z;
 				// For these two integral/differential settings, 20·log10(1000) = 60 dB is added to
 				// every value in the frame.
-				if (cp.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.OneMeterPerSecondSquare || 
-					    cp.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.OneMeterPerSecondGravityAcceleration)	{
+				if (cp.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1 || 
+					    cp.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral2)	{
 					cData += 20 * Math.Log10(1000.0);
 				}
 				// With 3 bands the frame length is 4: pos 0 holds the average, and pos 1..3 fill

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Calc.Interface;
 using VenusCore.Gears.Calibrator;
@@ -60,7 +60,7 @@ namespace VenusCore.Gears.SaveProcess
 
 			// Level
 			// KB-FastMax
-			if (pGv.IsEnabled && pGv.Iso_Din == Standard.Iso && pGv.Dimensional == Dimmention.Vel && pGv.DispTimeFrequencyWeighting == DispFrequencyWeighting.KB)
+			if (pGv.IsEnabled && pGv.Iso_Din == Standard.ISO && pGv.Dimensional == Dimmention.Vel && pGv.DispTimeFrequencyWeighting == DispFrequencyWeighting.KB)
 			{
 				this.WriteCalcKind = CalcKind.LevelKB;
 			}
@@ -161,7 +161,7 @@ namespace VenusCore.Gears.SaveProcess
 
 				// データ取得
 				double _y = x.Y;
-				if ((param.IntegralDifferential == IntegralDifferential.Integral) || (param.IntegralDifferential == IntegralDifferential.IntegralTwice))
+				if ((param.IntegralDifferential == IntegralDifferential.Integral1) || (param.IntegralDifferential == IntegralDifferential.Integral2))
 				{
 					// In dB the integration offset is added, not multiplied: 20 * log10(1000) = 60
 					// dB, matching the ×1000 used by the wave export.

@@ -1,4 +1,4 @@
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using System;
 using System.IO;
 using System.Text;
@@ -267,7 +267,7 @@ namespace VenusCore.Gears.SaveProcess
 				double _y = x.Y;
 				// After single or double integration the values are scaled by 1000, the linear
 				// counterpart of the +60 dB offset the level export adds.
-				if ((param.IntegralDifferential == IntegralDifferential.Integral) || (param.IntegralDifferential == IntegralDifferential.IntegralTwice))
+				if ((param.IntegralDifferential == IntegralDifferential.Integral1) || (param.IntegralDifferential == IntegralDifferential.Integral2))
 				{
 					_y *= 1000;
 				}

@@ -51,7 +51,7 @@ namespace VenusCore.Gears.SaveProcess
 				Write(settingText, "Band Width", FromBandWidth(ctxt.Parameter.Analysis.BandWidth));
 				Write(settingText, "Max Type", FromMaxType(ctxt.Parameter.Analysis.MaxTypeOct));
 				Write(settingText, "Calc POA", FromBoolOnOff(ctxt.Parameter.Analysis.IsPOA));
-				var selectedPoa = ctxt.Parameter.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.Octave
+				var selectedPoa = ctxt.Parameter.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE_BAND
 				                  	? ctxt.Parameter.Analysis.PoaRangeOct
 				                  	: ctxt.Parameter.Analysis.PoaRangeOct3rd;
 				Write(settingText, "POA Upper Frequency", selectedPoa.Max);

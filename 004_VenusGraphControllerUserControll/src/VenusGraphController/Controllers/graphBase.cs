@@ -18,7 +18,7 @@ using VenusCore.Gears.Modules.AxisValues;
 using VenusCore.Gears.Calibrator;
 using VenusCore.Gears.Contexts;
 using static Drameza.CalculationModule.BandFilters;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 
 namespace VenusGraphController.Controllers
 {

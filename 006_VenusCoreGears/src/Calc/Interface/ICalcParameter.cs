@@ -1,7 +1,7 @@
-using Drameza.CalculationModule.BandFilters;
+using static Drameza.CalculationModule.BandFilters;
 using Drameza.CalculationModule.FFT;
-using Drameza.CalculationModule.FrequencyWeightProcess;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using System;
 using System.Collections.Generic;
 using VenusCore.Gears.Calculations.Actions;

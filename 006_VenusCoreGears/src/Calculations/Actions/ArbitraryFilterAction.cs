@@ -114,7 +114,7 @@ namespace VenusCore.Gears.Calculations.Actions
             
             // After the first block the filters continue from their stored state, so blocks join
             // without restarting; ResetFunc starts them afresh.
-            this.flgPersistent = FlgPersistent.Persisten;
+            this.flgPersistent = FlgPersistent.PERSISTENT_ON;
 
             return new Output<double[]>() { data = buff, size = input.size };
         }
@@ -137,7 +137,7 @@ namespace VenusCore.Gears.Calculations.Actions
 
         protected override void ResetFunc()
         {
-            this.flgPersistent = FlgPersistent.First;
+            this.flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         public override void Dispose()

@@ -27,7 +27,7 @@ namespace VenusCore.Gears.Calculations.Actions
         /// <summary>
         /// 持続計算の有無
         /// </summary>
-        private Drameza.CalculationModule.FlgPersistent flgPersistent = Drameza.CalculationModule.FlgPersistent.Off;
+        private Drameza.CalculationModule.FlgPersistent flgPersistent = Drameza.CalculationModule.FlgPersistent.PERSISTENT_OFF;
         /// <summary>
         /// 1計算単位
         /// </summary>
@@ -52,13 +52,13 @@ namespace VenusCore.Gears.Calculations.Actions
             this.bandFilters = new Drameza.CalculationModule.BandFilters();
             // Freq holds the band centre frequencies; BandNum adds one more slot for the
             // unfiltered signal.
-            this.Freq = width == Drameza.CalculationModule.BandFilters.BandWidth.Octave
+            this.Freq = width == Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE_BAND
                             ? Functions.GetFreqsOct(lower, upper)
                             : Functions.GetFreqsOneThirdOct(lower, upper);
             // The module takes upper before lower, which is the reverse of this constructor's
             // argument order.
             this.bandFilters.SetParam(rate, width, upper, lower, false);
-            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.Off;
+            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.PERSISTENT_OFF;
         }
         #endregion
         #region メソッド
@@ -101,7 +101,7 @@ namespace VenusCore.Gears.Calculations.Actions
             // The first call in a run uses Off so the filters start fresh; every later call
             // carries state on until ResetFunc.
             this.bandFilters.Exec(input.data, input.size, this.flgPersistent, buff, ref resultSize);
-            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.On;
+            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.PERSISTENT_ON;
             var ret = new Output<double[]>[this.BandNum];
             // The last buffer is kept for a copy of the raw input, which becomes band 0; filtered
             // bands follow as ret[1..].
@@ -129,7 +129,7 @@ namespace VenusCore.Gears.Calculations.Actions
         /// </summary>
         protected override void ResetFunc()
         {
-            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.Off;
+            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.PERSISTENT_OFF;
         }
         /// <summary>
         /// リソース解放
@@ -161,7 +161,7 @@ namespace VenusCore.Gears.Calculations.Actions
         /// <returns>周波数[Hz]</returns>
         public static double[] GetFreqs(Parameter p)
         {
-            var freqHz = p.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.Octave
+            var freqHz = p.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE_BAND
                           ? Functions.GetFreqsOct(Functions.GetBandLower(p), Functions.GetBandUpper(p))
                           : Functions.GetFreqsOneThirdOct(Functions.GetBandLower(p), Functions.GetBandUpper(p));
             return freqHz;

@@ -29,7 +29,7 @@ namespace VenusCore.Gears.Calculations.Actions {
             : base(new RollAction[0]) {
             bandLimitingFilter = new BandLimitingFilter();
             bandLimitingFilter.SetParam(rate, type);
-            this.flgPersistent = FlgPersistent.FIRST;
+            this.flgPersistent = FlgPersistent.PERSISTENT_OFF;
 			oneBlockSize = size;
         }
 
@@ -38,13 +38,13 @@ namespace VenusCore.Gears.Calculations.Actions {
             var buff = this.GetBuff();
             bandLimitingFilter.Exec(input.data, input.size, this.flgPersistent, buff);
             // Later blocks continue the filter state from the previous one until ResetFunc.
-            this.flgPersistent = FlgPersistent.MIDDLE;
+            this.flgPersistent = FlgPersistent.PERSISTENT_ON;
             return new Output<double[]> { data = buff, size = input.size };
         }
 
         protected override void ResetFunc()
         {
-            this.flgPersistent = FlgPersistent.FIRST;
+            this.flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         private BandLimitingFilter bandLimitingFilter;

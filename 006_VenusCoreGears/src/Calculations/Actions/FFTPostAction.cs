@@ -49,7 +49,7 @@ namespace VenusCore.Gears.Calculations.Actions {
 									  .ToArray();
 
             // FIRST tells the process to start fresh; it switches to MIDDLE after the first call.
-            this.flgPersistent = FlgPersistent.FIRST;
+            this.flgPersistent = FlgPersistent.PERSISTENT_OFF;
 			
 			this.secondFilter = new SecondFilterFFT(spectrumType,
 				frequencyResolution, 
@@ -124,7 +124,7 @@ namespace VenusCore.Gears.Calculations.Actions {
                 }));
             }
 
-            this.flgPersistent = FlgPersistent.MIDDLE;
+            this.flgPersistent = FlgPersistent.PERSISTENT_ON;
 
             return (from x in Enumerable.Range(0, FreqArray.Length)
                     select new[]{
@@ -136,7 +136,7 @@ namespace VenusCore.Gears.Calculations.Actions {
 
         protected override void ResetFunc()
         {
-            this.flgPersistent = FlgPersistent.FIRST;
+            this.flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace VenusCore.Gears.Calculations.Actions
 
             // Reset makes the first Exec start from cleared filter state; later blocks use
             // Persistent to continue it.
-            flgPersistent = FlgPersistent.Reset;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         public override void InitBuff()
@@ -50,7 +50,7 @@ namespace VenusCore.Gears.Calculations.Actions
             process.Exec(input.data, input.size, flgPersistent, buffer);
             // After the first block the filter keeps its history, so consecutive blocks are
             // filtered as one signal.
-            flgPersistent = FlgPersistent.Persistent;
+            flgPersistent = FlgPersistent.PERSISTENT_ON;
             return new Output<double[]>()
             {
                 data = buffer,
@@ -66,7 +66,7 @@ namespace VenusCore.Gears.Calculations.Actions
 
         protected override void ResetFunc()
         {
-            flgPersistent = FlgPersistent.Reset;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         public override void Dispose()

@@ -42,7 +42,7 @@ namespace VenusCore.Gears.Calculations.Actions
 
             // The first block after construction or a reset runs with Reset so the filter starts
             // from a fresh state.
-            flgPersistent = FlgPersistent.Reset;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
             oneBlockSize = size;
         }
 
@@ -80,7 +80,7 @@ namespace VenusCore.Gears.Calculations.Actions
                 // After the first block, Persist carries the filter state across block boundaries
                 // so consecutive blocks filter as one signal.
                 filter.Exec(data.data, data.size, flgPersistent, outBuff);
-                flgPersistent = FlgPersistent.Persist;
+                flgPersistent = FlgPersistent.PERSISTENT_ON;
             } else {
                 // When the filter is disabled the input is copied through unchanged; the byte
                 // count is samples times eight.
@@ -109,7 +109,7 @@ namespace VenusCore.Gears.Calculations.Actions
         {
             // The next Func call will then restart the filter state instead of continuing from the
             // previous block.
-            flgPersistent = FlgPersistent.Reset;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         /// <summary>

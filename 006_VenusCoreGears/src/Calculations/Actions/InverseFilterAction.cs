@@ -32,7 +32,7 @@ namespace VenusCore.Gears.Calculations.Actions
         {
             inverseFilter = new InverseFilter();
             inverseFilter.SetParam(rate, type);
-            flgPersistent = FlgPersistent.eDisable;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
             oneBlockSize = size;
         }
 
@@ -77,7 +77,7 @@ namespace VenusCore.Gears.Calculations.Actions
             Output<double[]> inputData = (Output<double[]>)arg;
             double[] outputData = GetBuff();
             this.inverseFilter.Exec(inputData.data, inputData.size, this.flgPersistent, outputData);
-            flgPersistent = FlgPersistent.eEnable;
+            flgPersistent = FlgPersistent.PERSISTENT_ON;
             return new Output<double[]>()
             {
                 data = outputData,
@@ -90,7 +90,7 @@ namespace VenusCore.Gears.Calculations.Actions
         /// </summary>
         protected override void ResetFunc()
         {
-            this.flgPersistent = FlgPersistent.eDisable;
+            this.flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
 

@@ -26,7 +26,7 @@ namespace VenusCore.Gears.Calculations.Actions
             this.Ratio = inputAverageSample;
             // This value is computed but never used.
             var sensitivity = size / Ratio;
-            flgPersistent = FlgPersistent.Std;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         /// <summary>
@@ -82,14 +82,14 @@ namespace VenusCore.Gears.Calculations.Actions
 
             // After the first block, later calls continue the running average until ResetFunc
             // restarts it.
-            flgPersistent = FlgPersistent.Persist;
+            flgPersistent = FlgPersistent.PERSISTENT_ON;
             return new Output<double[]>[] { new Output<double[]>{ data = buff[0], size = input.size / Ratio}, new Output<double[]>{ data = buff[1], size = input.size / Ratio} };
 
         }
 
         protected override void ResetFunc()
         {
-            flgPersistent = FlgPersistent.Std;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         public int Ratio { get; private set; }
@@ -108,7 +108,7 @@ namespace VenusCore.Gears.Calculations.Actions
         public override void Dispose()
         {
             buff01 = buff02 = null;
-            flgPersistent = FlgPersistent.Std;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
     }
 }

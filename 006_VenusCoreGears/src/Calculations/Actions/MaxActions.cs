@@ -39,7 +39,7 @@ namespace VenusCore.Gears.Calculations.Actions
 
             int n = size / Ratio;
 
-            flgPersistent = FlgPersistent.FlgNonPersistent;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         public override void InitBuff()
@@ -85,7 +85,7 @@ namespace VenusCore.Gears.Calculations.Actions
 
             // Only the first block after construction or Reset starts fresh; later blocks carry
             // state forward.
-            flgPersistent = FlgPersistent.FlgPersistent;
+            flgPersistent = FlgPersistent.PERSISTENT_ON;
 
             return new Output<double[]>[2] {
 				new Output<double[]>() { data = buff[0], size = input.size / Ratio },
@@ -95,7 +95,7 @@ namespace VenusCore.Gears.Calculations.Actions
 
         protected override void ResetFunc()
         {
-            flgPersistent = FlgPersistent.FlgNonPersistent;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace VenusCore.Gears.Calculations.Actions
         public override void Dispose()
         {
             buff01 = buff02 = null;
-            flgPersistent = FlgPersistent.FlgNonPersistent;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         /// <summary>
@@ -180,8 +180,8 @@ namespace VenusCore.Gears.Calculations.Actions
         {
             this.peakProcess = new PeakProcess();
             peakProcess.SetParam(rate);
-            this.flgPersistent = FlgPersistent.FlgNonPersistent;
-            this.flgLastBlock = FlgLastBlock.FlgNonLastBlock;
+            this.flgPersistent = FlgPersistent.PERSISTENT_OFF;
+            this.flgLastBlock = FlgLastBlock.LAST_BLOCK_OFF;
         }
 
         /// <param name="arg"></param>
@@ -197,7 +197,7 @@ namespace VenusCore.Gears.Calculations.Actions
             // before the final block.
             peakProcess.Exec(input.data, input.size, flgPersistent, flgLastBlock, ref buff[0], ref buff[1], ref buff[2]);
 
-            flgPersistent = FlgPersistent.FlgPersistent;
+            flgPersistent = FlgPersistent.PERSISTENT_ON;
 
             return new Output<double[]>()
             {
@@ -208,13 +208,13 @@ namespace VenusCore.Gears.Calculations.Actions
 
         protected override void ResetFunc()
         {
-            flgPersistent = FlgPersistent.FlgNonPersistent;
-            flgLastBlock = FlgLastBlock.FlgNonLastBlock;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
+            flgLastBlock = FlgLastBlock.LAST_BLOCK_OFF;
         }
 
         public void SetFlgLastBlock()
         {
-            flgLastBlock = FlgLastBlock.FlgLastBlock;
+            flgLastBlock = FlgLastBlock.LAST_BLOCK_ON;
         }
 
         /// <summary>
@@ -278,8 +278,8 @@ namespace VenusCore.Gears.Calculations.Actions
             // The sampling rate is passed for both parameters.
             accRunningRmsProcess.SetParam(rate, rate);
 
-            this.flgPersistent = FlgPersistent.FlgNonPersistent;
-            this.flgLastBlock = FlgLastBlock.FlgNonLastBlock;
+            this.flgPersistent = FlgPersistent.PERSISTENT_OFF;
+            this.flgLastBlock = FlgLastBlock.LAST_BLOCK_OFF;
             this.oneBlockSize = size;
         }
 
@@ -290,7 +290,7 @@ namespace VenusCore.Gears.Calculations.Actions
             Output<double[]> input = (Output<double[]>)arg;
             double[] buff = this.GetBuff();
             accRunningRmsProcess.Exec(input.data, input.size, flgPersistent, flgLastBlock, buff, ref mtvv);
-            flgPersistent = FlgPersistent.FlgPersistent;
+            flgPersistent = FlgPersistent.PERSISTENT_ON;
 
             // The output size equals the input size, so each buffer must be at least as long as
             // the largest block.
@@ -299,8 +299,8 @@ namespace VenusCore.Gears.Calculations.Actions
 
         protected override void ResetFunc()
         {
-            flgPersistent = FlgPersistent.FlgNonPersistent;
-            flgLastBlock = FlgLastBlock.FlgNonLastBlock;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
+            flgLastBlock = FlgLastBlock.LAST_BLOCK_OFF;
             mtvv = 0;
         }
 
@@ -315,7 +315,7 @@ namespace VenusCore.Gears.Calculations.Actions
 
         public void SetFlgLastBlock()
         {
-            flgLastBlock = FlgLastBlock.FlgLastBlock;
+            flgLastBlock = FlgLastBlock.LAST_BLOCK_ON;
         }
 
         /// <summary>

@@ -174,7 +174,7 @@ namespace VenusCore.Gears.Calculations.Actions
             // The thinning rate comes from the process itself. Func divides by it, so it must be
             // non-zero.
             process.SetParam(rate, (int)weight, out outputThiningRate);
-            flgPersistent = FlgPersistent.Off;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         public TimeWeightProcessAction(
@@ -191,7 +191,7 @@ namespace VenusCore.Gears.Calculations.Actions
             process = MakeProcess(this.isRaw, isGv);
             outputThiningRate = 0;
             process.SetParam(rate, (int)weight, out outputThiningRate);
-            flgPersistent = FlgPersistent.Off;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         static ITimeWeightProcess MakeProcess(bool isRaw)
@@ -310,7 +310,7 @@ namespace VenusCore.Gears.Calculations.Actions
 
             // The first block after construction or Reset runs with the flag Off, and every later
             // block runs with it On.
-            flgPersistent = FlgPersistent.On;
+            flgPersistent = FlgPersistent.PERSISTENT_ON;
 
             var res = new[]
             {
@@ -331,7 +331,7 @@ namespace VenusCore.Gears.Calculations.Actions
         protected override void ResetFunc()
         {
             // Turning the flag Off makes the next block run as a first block again.
-            flgPersistent = FlgPersistent.Off;
+            flgPersistent = FlgPersistent.PERSISTENT_OFF;
         }
 
         public override void Dispose()

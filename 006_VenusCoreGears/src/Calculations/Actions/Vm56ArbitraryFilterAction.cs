@@ -9,7 +9,7 @@ namespace VenusCore.Gears.Calculations.Actions
     {
         // メンバー変数
         Drameza.CalculationModule.Vm56ArbitraryFilter vm56ArbitraryFilter = null;
-        private Drameza.CalculationModule.FlgPersistent flgPersistent = Drameza.CalculationModule.FlgPersistent.Off;
+        private Drameza.CalculationModule.FlgPersistent flgPersistent = Drameza.CalculationModule.FlgPersistent.PERSISTENT_OFF;
         private int oneBlockSize = 0;
         private double[] buff01 = null;
         private double[] buff02 = null; 
@@ -61,7 +61,7 @@ namespace VenusCore.Gears.Calculations.Actions
                 // integer division drops any remainder.
                 vm56ArbitraryFilter.SetParam(rate, hPFAttenuation / 6, lPFAttenuation / 6, hpfFu, lpfLo);
             }
-            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.Off;
+            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.PERSISTENT_OFF;
             this.oneBlockSize = size;
         }
         #region メソッド
@@ -77,14 +77,14 @@ namespace VenusCore.Gears.Calculations.Actions
             var buff = this.GetBuff();
             // フィルタ演算
             this.vm56ArbitraryFilter.Exec(input.data, input.size, this.flgPersistent, buff);
-            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.On;
+            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.PERSISTENT_ON;
             // 出力値をリターンする
             return new Output<double[]> { data = buff, size = input.size };
         }
 
         protected override void ResetFunc()
         {
-            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.Off;
+            this.flgPersistent = Drameza.CalculationModule.FlgPersistent.PERSISTENT_OFF;
         }
         /// <summary>
         /// リソース解放

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.IO;
 using System.Text.RegularExpressions;
-using Haskellable.Code.Monads.DelegateMonad;
 using Haskellable.Code.Monads.Maybe;
 
 namespace VenusCore.Gears.Calibrator.AutoCalibrator

@@ -4,7 +4,7 @@ using VenusCore.Gears.ContextMaker.FFT.Interface;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.ContextMaker.Main;
 using VenusCore.Gears.Parameters;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Calc;
@@ -90,7 +90,7 @@ namespace VenusCore.Gears.ContextMaker.FFT
             // This is the same layout the octave values use.
             double[] Graph_raw_data = new double[wavedata.Length+2];
 
-            if(prm.IntegralDifferential == IntegralDifferential.Integral || prm.IntegralDifferential == IntegralDifferential.Differential){
+            if(prm.IntegralDifferential == IntegralDifferential.Integral1 || prm.IntegralDifferential == IntegralDifferential.Integral2){
                 // Here the factor is applied to the linear amplitude, ×1000. That equals +60 dB
                 // once converted.
                 Lin_result *= 1000;
@@ -103,7 +103,7 @@ namespace VenusCore.Gears.ContextMaker.FFT
             for (var j = 0; j < wavedata.Length; j++)
             {
 
-                if (prm.IntegralDifferential == IntegralDifferential.Integral || prm.IntegralDifferential == IntegralDifferential.Differential)
+                if (prm.IntegralDifferential == IntegralDifferential.Integral1 || prm.IntegralDifferential == IntegralDifferential.Integral2)
                 {
                     wavedata[j].Y = wavedata[j].Y * 1000;
                 }

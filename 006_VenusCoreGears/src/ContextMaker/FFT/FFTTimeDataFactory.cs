@@ -349,8 +349,8 @@ namespace VenusCore.Gears.ContextMaker.FFT
 
                 // Integral and differential results are scaled by 1000 before the dB conversion.
                 // This unit scale is applied only for those two modes.
-                if (prm.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral ||
-                    prm.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Differential)
+                if (prm.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1 ||
+                    prm.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral2)
                     Item.Z = Item.Z * 1000;
 
                 Item.Z = Calibrator.Calibrator.ConvertdB(prm.MagType, From.FFT, prm.IsdBToFreq, Item.Z);

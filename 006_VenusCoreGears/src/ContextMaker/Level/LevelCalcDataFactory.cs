@@ -28,8 +28,8 @@ namespace VenusCore.Gears.ContextMaker.Level
             calc.Calc(prm, prm.TimeGraphCalcRange.Start, prm.TimeGraphCalcRange.End);
             var integral = prm.IntegralDifferential;
             // For any weighting other than C or none, the values are returned unchanged.
-            if (integral != Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.C_Weight 
-                && integral != Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.NoWeight)
+            if (integral != Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1 
+                && integral != Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral2)
             {
                 return new LevelCalcContext
                 {

@@ -59,8 +59,8 @@ namespace VenusCore.Gears.ContextMaker.Level
 
             var data = ((LevelData)cacheData).GetData(mbkNo, order, (x, y) =>
             {
-                if (prm.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.FirstIntegral
-                   || prm.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.SecondIntegral)
+                if (prm.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1
+                   || prm.IntegralDifferential == Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral2)
                 {
                     // For the first or second integral, 20·log10(1000) = 60 dB is added before
                     // calibration, which scales the linear value by 1000.

@@ -10,6 +10,7 @@ using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.Calibrator;
 using VenusCore.Gears.ContextMaker.Level.Interface;
 using VenusCore.Gears.ContextMaker.Main;
+using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.FileReader;
 using VenusCore.Gears.Parameters;

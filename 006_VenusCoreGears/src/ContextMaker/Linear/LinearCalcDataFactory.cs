@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.Calc.Interface;
 using VenusCore.Gears.Calculations.Actions;

@@ -52,8 +52,8 @@ namespace VenusCore.Gears.ContextMaker.Linear
                         // When the weighting is C or none, values are scaled by 1000 before
                         // conversion to dB. This is the same case in which LevelCalcDataFactory
                         // adds 60 dB.
-                        if (!(integral != Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.C_Weight 
-                            && integral != Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.NoWeight))
+                        if (!(integral != Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1 
+                            && integral != Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral2))
                         {
                             y *= 1000.0;
                         }

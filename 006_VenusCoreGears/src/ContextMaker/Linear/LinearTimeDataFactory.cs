@@ -8,7 +8,7 @@ using VenusCore.Gears.ContextMaker.Main;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.FileReader;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,7 +38,7 @@ namespace VenusCore.Gears.ContextMaker.Linear
             // data; the same condition later adds that second back so the output still begins at
             // the selected start.
             if (prm.GvIsEnabled
-                && (prm.IntegralDifferential == IntegralDifferential.Eliminate ||
+                && (prm.IntegralDifferential == IntegralDifferential.None ||
                     prm.IntegralDifferential == null)
                 && prm.MonitorSelectRange.Start >= TimeSpan.FromSeconds(1.0).Ticks)
             {
@@ -75,7 +75,7 @@ namespace VenusCore.Gears.ContextMaker.Linear
             if (!cacheData.MakeData(ssOrder)) return null;
 
             if (prm.GvIsEnabled
-                && (prm.IntegralDifferential == IntegralDifferential.Eliminate || prm.IntegralDifferential == null)
+                && (prm.IntegralDifferential == IntegralDifferential.None || prm.IntegralDifferential == null)
                 && prm.MonitorSelectRange.Start >= TimeSpan.FromSeconds(1.0).Ticks)
             {
                 ssOrder.Start += TimeSpan.FromSeconds(1.0).Ticks;
@@ -88,8 +88,8 @@ namespace VenusCore.Gears.ContextMaker.Linear
                 Y = Calibrator.Calibrator.ConvertdB(
                     prm.MagType, From.Wave,
                     prm.IsdBToTime,
-                    (prm.IntegralDifferential == IntegralDifferential.Differentiate1 ||
-                     prm.IntegralDifferential == IntegralDifferential.Differentiate2 ?
+                    (prm.IntegralDifferential == IntegralDifferential.Integral1 ||
+                     prm.IntegralDifferential == IntegralDifferential.Integral2 ?
                         y * 1000 :
                         y)),
             });

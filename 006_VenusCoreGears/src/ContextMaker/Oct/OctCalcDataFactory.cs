@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using VenusCore.Gears.Calibrator;
 using VenusCore.Gears.Calc.Interface;
 using VenusCore.Gears.Calculations.Actions;
@@ -51,8 +51,8 @@ namespace VenusCore.Gears.ContextMaker.Oct
             // Integration or differentiation shifts every level by 20*log10(1000) = 60 dB, a
             // factor of 1000 in amplitude. The same offset is added to the lines and bars, so all
             // outputs stay consistent.
-            if (prm.IntegralDifferential == IntegralDifferential.Integral ||
-                prm.IntegralDifferential == IntegralDifferential.Differential)
+            if (prm.IntegralDifferential == IntegralDifferential.Integral1 ||
+                prm.IntegralDifferential == IntegralDifferential.Integral2)
             {
 
                 var ret = new double[calc.leqValues.Length];
@@ -131,7 +131,7 @@ namespace VenusCore.Gears.ContextMaker.Oct
                     prm.MagType,
                     From.Level,
                     prm.IsdBToFreq,
-                    values[i + 2]+((prm.IntegralDifferential == IntegralDifferential.Integral || prm.IntegralDifferential == IntegralDifferential.Differential) ?Math.Log10(1000) * 20 : 0)
+                    values[i + 2]+((prm.IntegralDifferential == IntegralDifferential.Integral1 || prm.IntegralDifferential == IntegralDifferential.Integral2) ?Math.Log10(1000) * 20 : 0)
                     )
 
             }).ToArray();
@@ -150,7 +150,7 @@ namespace VenusCore.Gears.ContextMaker.Oct
 
             var values = calc.GetValue(prm.StatsTypeOct);
             double[] value = new double[2];
-            if (prm.IntegralDifferential == IntegralDifferential.Integral || prm.IntegralDifferential == IntegralDifferential.Differential)
+            if (prm.IntegralDifferential == IntegralDifferential.Integral1 || prm.IntegralDifferential == IntegralDifferential.Integral2)
             {
                 value[0] = values[0] + (20 * Math.Log10(1000));
                 value[1] = values[1] + (20 * Math.Log10(1000));

@@ -2,7 +2,7 @@ namespace VenusCore.Gears.ContextMaker.Oct
 {
     using System;
     using System.Linq;
-    using Drameza.CalculationModule.IntegralDifferentialFilter;
+    using static Drameza.CalculationModule.IntegralDifferentialFilter;
     using VenusCore.Gears.Calc.Interface;
     using VenusCore.Gears.Calculations;
     using VenusCore.Gears.Calculations.Actions;
@@ -78,7 +78,7 @@ namespace VenusCore.Gears.ContextMaker.Oct
 					bufX[i].X = octaveData.Freq[i - 1];
 				}
 
-				if (prm.IntegralDifferential == IntegralDifferential.Differential4 || prm.IntegralDifferential == IntegralDifferential.Differential5)
+				if (prm.IntegralDifferential == IntegralDifferential.Integral1 || prm.IntegralDifferential == IntegralDifferential.Integral2)
 				{
 					// Differential4/5 add 20·log10(1000) = 60 dB before calibration.
 					bufX[i].Y = bufX[i].Y + (20 * Math.Log10(1000));
@@ -92,7 +92,7 @@ namespace VenusCore.Gears.ContextMaker.Oct
 			// Differential4/5.
 			poaBar[0].Y = bufX[0].Y;
 
-			if (prm.IntegralDifferential == IntegralDifferential.Differential4 || prm.IntegralDifferential == IntegralDifferential.Differential5)
+			if (prm.IntegralDifferential == IntegralDifferential.Integral1 || prm.IntegralDifferential == IntegralDifferential.Integral2)
 			{
 				poa += 20 * Math.Log10(1000);
 			}

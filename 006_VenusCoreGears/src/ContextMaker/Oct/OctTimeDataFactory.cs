@@ -12,7 +12,7 @@ using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Data;
 using VenusCore.Gears.FileReader;
 using VenusCore.Gears.Parameters;
-using Drameza.CalculationModule.IntegralDifferentialFilter; 
+using static Drameza.CalculationModule.IntegralDifferentialFilter; 
 
 
 namespace VenusCore.Gears.ContextMaker.Oct
@@ -62,16 +62,16 @@ namespace VenusCore.Gears.ContextMaker.Oct
 					var z = point.Z;
 					// 20·log10(1000) adds 60 dB for velocity, the same offset as a unit factor of
 					// 1000.
-					if ( prm.IntegralDifferential == IntegralDifferential.Velocity_m
-					  || prm.IntegralDifferential == IntegralDifferential.Velocity_dB )
+					if ( prm.IntegralDifferential == IntegralDifferential.Integral1
+					  || prm.IntegralDifferential == IntegralDifferential.Integral2 )
 						z += 20 * Math.Log10( 1000 );
 
 					overall.Add( new TPoint() { X = point.X, Y = Calibrator.Calibrator.ConvertdB( prm.MagType , From.Level , prm.IsdBToFreq , z ) } );
 				} else {
 					//バンド数値の保存
 					var z = point.Z;
-					if ( prm.IntegralDifferential == IntegralDifferential.Velocity_m
-					  || prm.IntegralDifferential == IntegralDifferential.Velocity_dB )
+					if ( prm.IntegralDifferential == IntegralDifferential.Integral1
+					  || prm.IntegralDifferential == IntegralDifferential.Integral2 )
 						z += 20 * Math.Log10( 1000 );
 
 					bandPoints[i - 1].Add( new TPoint() { X = point.X, Y = Calibrator.Calibrator.ConvertdB( prm.MagType , From.Level , prm.IsdBToFreq , z ) } );
@@ -86,8 +86,8 @@ namespace VenusCore.Gears.ContextMaker.Oct
 				if ( count % c == 0 ) {
 					//POA計算
 					var p = Functions.GetPoa( poaBuff, prm.PoaLower, prm.PoaUpper );
-					if ( prm.IntegralDifferential == IntegralDifferential.Velocity_m
-					  || prm.IntegralDifferential == IntegralDifferential.Velocity_dB )
+					if ( prm.IntegralDifferential == IntegralDifferential.Integral1
+					  || prm.IntegralDifferential == IntegralDifferential.Integral2 )
 						p += 20 * Math.Log10( 1000 );
 
 					p = Calibrator.Calibrator.ConvertdB( prm.MagType , From.Level , prm.IsdBToFreq , p );

@@ -55,13 +55,13 @@ namespace VenusCore.Gears.Modules.AxisValues
             }
 
             // 時間軸以外のDB表示で範囲がダイナミックレンジを超える場合は最小値を制限する
-            if (isDB && from != From.TimeAxis && (tmpMax - tmpMin) > prm.CalibrationValue.DynamicRange)
+            if (isDB && from != From.Wave && (tmpMax - tmpMin) > prm.CalibrationValue.DynamicRange)
             {
                 tmpMin = tmpMax - prm.CalibrationValue.DynamicRange;
             }
 
             // 時間軸のDB表示の場合は0を中心に上下対称にする
-            if (isDB && from == From.TimeAxis)
+            if (isDB && from == From.Wave)
             {
                 // On the time axis in dB, the range is made symmetric about zero using the larger
                 // magnitude.
@@ -105,10 +105,10 @@ namespace VenusCore.Gears.Modules.AxisValues
         {
             // TimeLNp and AccRms use the time axis, Spectrogram the time-history axis, and every
             // other type the frequency axis.
-            var from = prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.TimeLNp ? From.TimeAxis : (prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.AccRms ? From.TimeAxis : (prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? From.TimeHistoryAxis : From.FreqAxis));
+            var from = prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave ? From.Wave : (prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.AccRms ? From.Wave : (prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? From.FFT : From.Level));
             // Level also uses the time-axis dB setting even though its axis kind comes from the
             // frequency branch.
-            var isDB = prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.TimeLNp ? prm.Axis.IsTimeAxisDBDisplay : (prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.AccRms ? prm.Axis.IsTimeAxisDBDisplay : (prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level ? prm.Axis.IsTimeAxisDBDisplay : prm.Axis.IsFreqAxisDBDisplay));
+            var isDB = prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave ? prm.Axis.IsTimeAxisDBDisplay : (prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.AccRms ? prm.Axis.IsTimeAxisDBDisplay : (prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level ? prm.Axis.IsTimeAxisDBDisplay : prm.Axis.IsFreqAxisDBDisplay));
             // 自動設定の場合
             var min = range.Min;
             var max = range.Max;

@@ -34,7 +34,7 @@ namespace VenusCore.Gears.Modules.AxisValues
             // 校正値の取得元
             var from = type == TimeAnalysisType.Wave ? Calibrator.From.Wave
                 : type == TimeAnalysisType.AccRms ? Calibrator.From.Wave
-                : type == TimeAnalysisType.Spectrogram ? Calibrator.From.Spectrogram
+                : type == TimeAnalysisType.Spectrogram ? Calibrator.From.FFT
                 : Calibrator.From.Level;
 
             // dB表示かどうか

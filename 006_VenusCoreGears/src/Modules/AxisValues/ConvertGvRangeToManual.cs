@@ -33,25 +33,25 @@ namespace VenusCore.Gears.Modules.AxisValues
         {
             // Waveform and AccRms use the time axis and Spectrogram uses its own source; all other
             // types fall back to the frequency axis.
-            var from = prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WaveForm
+            var from = prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave
                 || prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.AccRms
-                ? From.TimeAxisGV
+                ? From.Wave
                 : prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram
-                    ? From.Spectrogram : From.FreqAxisGV;
+                    ? From.FFT : From.Level;
 
             // Level uses the time axis dB flag even though its source is the frequency axis.
-            var db = (prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WaveForm
+            var db = (prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave
                       || prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.AccRms
                       || prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level
                       ? prm.Axis.IsTimeAxisDBDisplay : prm.Axis.IsFreqAxisDBDisplay);
 
-            var maxP = from == From.TimeAxisGV ? (db ? prm.Axis.TimeAxisYMax : prm.Axis.TimeAxisYMax)
+            var maxP = from == From.Wave ? (db ? prm.Axis.TimeAxisYMax : prm.Axis.TimeAxisYMax)
                 : prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level
                     ? prm.Axis.TimeAxisYMax : prm.Axis.FreqAxisYMax;
 
             // On the time axis in dB mode both ends start at the maximum; the real range is then
             // made symmetric below.
-            var minP = from == From.TimeAxisGV ? (db ? maxP : prm.Axis.TimeAxisYMin)
+            var minP = from == From.Wave ? (db ? maxP : prm.Axis.TimeAxisYMin)
                 : prm.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level
                     ? prm.Axis.TimeAxisYMin : prm.Axis.FreqAxisYMin;
 
@@ -63,7 +63,7 @@ namespace VenusCore.Gears.Modules.AxisValues
             var max = 0.0;
             var min = 0.0;
 
-            if (from == From.TimeAxisGV && db != false)
+            if (from == From.Wave && db != false)
             {
 
                 // In dB time mode the real range is symmetric around zero, so the real minimum is

@@ -56,12 +56,12 @@ namespace VenusCore.Gears.Modules.AxisValues
 
 			// In dB, except Relative, the span is capped at the calibration dynamic range,
 			// measured down from the maximum.
-			if (isDB && (from != From.Relative) && tmpMax - tmpMin > this.prm.CalibrationValue.DynamicRange)
+			if (isDB && (from != From.Wave) && tmpMax - tmpMin > this.prm.CalibrationValue.DynamicRange)
             {
 				tmpMin = tmpMax - this.prm.CalibrationValue.DynamicRange;
             }
 
-			if (from == From.Relative)
+			if (from == From.Wave)
             {
                 if (isDB)
                 {
@@ -100,12 +100,12 @@ namespace VenusCore.Gears.Modules.AxisValues
 		public IAxisRange<IAxisValue> Convert(IAxisRange<double> range)
 		{
 			// Symbol maps to Relative, Spectrogram to Spectrum, everything else to Level.
-			From convUnit = (From)(this.prm.Analysis.TimeAnalysisType == TimeAnalysisType.Symbol ?
-                      From.Relative : this.prm.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? From.Spectrum : From.Level);
+			From convUnit = (From)(this.prm.Analysis.TimeAnalysisType == TimeAnalysisType.Wave ?
+                      From.Wave : this.prm.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? From.FFT : From.Level);
 
 			// Symbol and Level use the time-axis dB flag; every other type uses the frequency-axis
 			// flag.
-			bool isDB = this.prm.Analysis.TimeAnalysisType == TimeAnalysisType.Symbol ?
+			bool isDB = this.prm.Analysis.TimeAnalysisType == TimeAnalysisType.Wave ?
 							this.prm.Axis.IsTimeAxisDBDisplay : this.prm.Analysis.TimeAnalysisType == TimeAnalysisType.Level ?
 							this.prm.Axis.IsTimeAxisDBDisplay : this.prm.Axis.IsFreqAxisDBDisplay;
 

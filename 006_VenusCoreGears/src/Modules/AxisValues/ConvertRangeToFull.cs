@@ -20,10 +20,10 @@ namespace VenusCore.Gears.Modules.AxisValues
         {
             // The From value passed to the calibrator is 0 for FFT, 2 for spectrogram and 1 for
             // every other analysis type.
-            var unit = (From)(prm.Analysis.TimeAnalysisType == TimeAnalysisType.Fft ? 0 : (prm.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram) ? 2 : 1);
+            var unit = (From)(prm.Analysis.TimeAnalysisType == TimeAnalysisType.Wave ? 0 : (prm.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram) ? 2 : 1);
             // FFT and Level use the time-axis dB flag, and every other type uses the
             // frequency-axis flag.
-            bool isDisplay = prm.Analysis.TimeAnalysisType == TimeAnalysisType.Fft ? prm.Axis.IsTimeAxisDBDisplay : prm.Analysis.TimeAnalysisType == TimeAnalysisType.Level ? prm.Axis.IsTimeAxisDBDisplay : prm.Axis.IsFreqAxisDBDisplay;
+            bool isDisplay = prm.Analysis.TimeAnalysisType == TimeAnalysisType.Wave ? prm.Axis.IsTimeAxisDBDisplay : prm.Analysis.TimeAnalysisType == TimeAnalysisType.Level ? prm.Axis.IsTimeAxisDBDisplay : prm.Axis.IsFreqAxisDBDisplay;
 
             return new AxisRange<IAxisValue>
             {

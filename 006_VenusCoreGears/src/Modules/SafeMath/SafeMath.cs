@@ -17,7 +17,7 @@ namespace VenusCore.Gears.Modules.SafeMath
             return SafeMathMethod(x, y, (a, b) => a + b, scale => scale);
         }
 
-        public static double SafeMinus(double x, double y)
+        public static double SafeMinus(this double x, double y)
         {
             return SafeMathMethod(x, y, (a, b) => a - b, scale => scale);
         }

@@ -45,7 +45,7 @@ namespace VenusCore.Gears.Parameters.Resolver
 			// resolved.
 			self.Version = "";
 
-			if (self.Analysis.TimeAnalysisType == AnalysisTimeEE.LEVEL &&
+			if (self.Analysis.TimeAnalysisType == TimeAnalysisType.Level &&
 				self.Axis.TimeAxisYScale == AxisScale.Manual)
 			{
 				// Makes a manual level axis symmetric around zero, for example a maximum of 20

@@ -2,8 +2,6 @@ using System.Linq;
 using System;
 using System.Collections.Generic;
 
-using Haskellable.Code.Functors;
-using Haskellable.Code.Applicatives;
 using VenusCore.Gears.Project.ProductOpen;
 using FileAndMarkers = VenusCore.Gears.Project.ProductOpen.OrderedFileAndMarkers;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Haskellable.Code.Data;
 using System.Collections;
 using VenusCore.Gears.Project.GroupFileCategorize.RuleBooks;
 

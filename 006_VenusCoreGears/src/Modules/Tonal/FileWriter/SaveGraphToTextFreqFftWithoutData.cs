@@ -68,7 +68,7 @@ namespace VenusCore.Gears.Modules.Tonal.FileWriter {
 		}
 		protected override string FromCutOff(Calibrator.From from, bool isdB, double v, Parameters.Attenuation attenuation) {
 			// When attenuation is off, a "----" placeholder is written instead of the value.
-			if (attenuation != Attenuation.Off)
+			if (attenuation != Attenuation.None)
 				// 小数点第6位
 				return v.ToString("0.000000",formatProvider);
 			else

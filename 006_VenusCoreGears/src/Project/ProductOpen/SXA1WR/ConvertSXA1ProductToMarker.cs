@@ -1,6 +1,4 @@
 using Haskellable.Code.Monads.Maybe;
-using Drameza.CalculationModule.ExSystem;
-using Drameza.CalculationModule.ExSystem.IO;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Haskellable.Code;
 using Haskellable.Code.Monads.Maybe;
-using Haskellable.Utility;
 
 namespace VenusCore.Gears.Project.ProductOpen.SXA1WR
 {

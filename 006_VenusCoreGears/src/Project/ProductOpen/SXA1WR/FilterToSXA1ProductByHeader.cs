@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using Haskellable.Code.Data;
-using Haskellable.Code.Functionals;
 
 namespace VenusCore.Gears.Project.ProductOpen.SXA1WR
 {
