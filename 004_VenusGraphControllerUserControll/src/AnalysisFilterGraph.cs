@@ -146,7 +146,7 @@ namespace VenusGraphController.UserControllers
                 double hpfX0 = ClientRectangle.Width * graphRectWidthRate;
                 // With DB6 both ends share one Y, so the slope is drawn as a flat line. Every
                 // other attenuation drops to the bottom axis at 0.8 of the height.
-                double hpfY1 = HpfType == Attenuation.DB6 ? hpfY0 
+                double hpfY1 = HpfType == Attenuation.db6 ? hpfY0 
                     : ClientRectangle.Height * (1f - marginHeightRate);
                 double hpfSelectionArea = graphRectWidthRate - titleMarginWidthRate;
                 double hpfAtenuationRectArea = hpfSelectionArea * atenuationMarginRate;
@@ -158,7 +158,7 @@ namespace VenusGraphController.UserControllers
                 // The HPF slope foot moves right by one step per attenuation index: 0.22 of the
                 // width for index 1, 0.27 for 2 and 0.32 for 3. DB6 instead runs flat to the left
                 // edge at 0.1.
-                double lowerShelbyStartPosition = HpfType == Attenuation.DB6 ? titleMarginWidthRate 
+                double lowerShelbyStartPosition = HpfType == Attenuation.db6 ? titleMarginWidthRate 
                     : titleMarginWidthRate + nonLinearSelectionAreaHPF + hpfAtenuationRectMarginSize * (hpfType - 1);
                 double hpfXPosition = ClientRectangle.Width * lowerShelbyStartPosition;
                 //draw
@@ -167,7 +167,7 @@ namespace VenusGraphController.UserControllers
                 //LPF
                 double lpfY0 = ClientRectangle.Height * graphRectHeightRate;
                 double lpfX0 = ClientRectangle.Width * selectAreaWidthRate;
-                double lpfY1 = LpfType == Attenuation.DB6 ? lpfY0
+                double lpfY1 = LpfType == Attenuation.db6 ? lpfY0
                     : ClientRectangle.Height * (1f - marginHeightRate);
                 // Here titleMarginHeightRate works as the right-hand margin, matching the right
                 // end of the top and bottom axes.
@@ -178,7 +178,7 @@ namespace VenusGraphController.UserControllers
                 // This mirrors the HPF rule from the right. The LPF slope foot moves left by one
                 // step per index: 0.78 of the width for index 1 and 0.73 for 2. DB6 runs flat to
                 // 0.9.
-                double upperShelbyStartPosition = LpfType == Attenuation.DB6 ? 1f - titleMarginHeightRate
+                double upperShelbyStartPosition = LpfType == Attenuation.db6 ? 1f - titleMarginHeightRate
                     : (1.0 - titleMarginHeightRate - nonLinearSelectionAreaLPF) - lpfAtenuationRectMarginSize * (lpfType - 1);
                 double lpfXPosition = ClientRectangle.Width * upperShelbyStartPosition;
                 //draw

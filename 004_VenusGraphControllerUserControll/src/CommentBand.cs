@@ -169,34 +169,34 @@ namespace VenusGraphController.UserControllers
             string name = "";
             switch (type)
             {
-                case MarkerType.Alarm:
+                case MarkerType.UserMarker01:
                     name = Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn01;
                     break;
-                case MarkerType.Analysis:
+                case MarkerType.UserMarker02:
                     name = Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn02;
                     break;
-                case MarkerType.Anomalous:
+                case MarkerType.UserMarker03:
                     name = Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn03;
                     break;
-                case MarkerType.Caution:
+                case MarkerType.UserMarker04:
                     name = Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn04;
                     break;
-                case MarkerType.Check:
+                case MarkerType.UserMarker05:
                     name = Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn05;
                     break;
-                case MarkerType.Defect:
+                case MarkerType.UserMarker06:
                     name = Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn06;
                     break;
-                case MarkerType.Equipment:
+                case MarkerType.UserMarker07:
                     name = Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn07;
                     break;
-                case MarkerType.Mall:
+                case MarkerType.UserMarker08:
                     name = Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn08;
                     break;
-                case MarkerType.Repair:
+                case MarkerType.UserMarker09:
                     name = Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn09;
                     break;
-                case MarkerType.Note:
+                case MarkerType.UserMarker10:
                     name = Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn10;
                     break;
             }

@@ -710,7 +710,7 @@ namespace VenusGraphController.UserControllers
             var value = ChContext.LinearCursorContext.CursorData.Value;
 
             bool isdb = ChContext.Parameter.Axis.IsTimeAxisDBDisplay;
-            From from = From.WAVE;
+            From from = From.Wave;
             long x = ChContext.Parameter.TimeGraphCursor.X;
             double y = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isdb, value.Y);
 
@@ -777,7 +777,7 @@ namespace VenusGraphController.UserControllers
             var value = ChContext.LevelCursorContext.CursorData.Value;
 
             bool isdb = ChContext.Parameter.Axis.IsTimeAxisDBDisplay;
-            From from = From.LEVEL;
+            From from = From.Level;
             long x = ChContext.Parameter.TimeGraphCursor.X;
             double y = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isdb, value.Y);
 
@@ -842,7 +842,7 @@ namespace VenusGraphController.UserControllers
             }
             FPoint[] data = ChContext.FreqOctCursorContext.Bar.Concat(ChContext.FreqOctCursorContext.Line).ToArray();
             bool isdb = ChContext.Parameter.Axis.IsTimeAxisDBDisplay;
-            From from = From.OCT;
+            From from = From.Level;
             var x = data[0].X;
             double frm_f = 0;
             double frm_y = 0;
@@ -950,7 +950,7 @@ namespace VenusGraphController.UserControllers
             }
             var posAveValue = !ChContext.Parameter.GvAnalysis.IsEnabled ? ChContext.Parameter.Analysis.IsPOA : ChContext.Parameter.GvAnalysis.IsPOA;
 
-            From from = From.OCT;
+            From from = From.Level;
             if (listGridCursor.FreqGrid.Rows.Count > 0 && listGridCursor.FreqGrid.Rows.Count <= data.Length)
             {
 
@@ -1510,7 +1510,7 @@ namespace VenusGraphController.UserControllers
             this.listGridCalc.TimeGrid.Rows[1].Cells[5].ToolTipText = string.Empty;
             this.listGridCalc.TimeGrid.Rows[1].Visible = true;
 
-            var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Max);
+            var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Max);
             this.listGridCalc.TimeGrid.Rows[2].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[2].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[2].Cells[5].ToolTipText = yUnit;
@@ -1520,7 +1520,7 @@ namespace VenusGraphController.UserControllers
             this.listGridCalc.TimeGrid.Rows[3].Cells[5].ToolTipText = string.Empty;
             this.listGridCalc.TimeGrid.Rows[3].Visible = true;
 
-            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Min);
+            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Min);
             this.listGridCalc.TimeGrid.Rows[4].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[4].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[4].Cells[5].ToolTipText = yUnit;
@@ -1530,14 +1530,14 @@ namespace VenusGraphController.UserControllers
             this.listGridCalc.TimeGrid.Rows[5].Cells[5].ToolTipText = string.Empty;
             this.listGridCalc.TimeGrid.Rows[5].Visible = true;
 
-            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Ave);
+            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Ave);
             this.listGridCalc.TimeGrid.Rows[6].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[6].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[6].Cells[5].ToolTipText = yUnit;
             this.listGridCalc.TimeGrid.Rows[6].Visible = true;
 
             double val = Math.Sqrt(ChContext.LinearCalcContext.Variance);
-            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, val);
+            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, val);
             string unit = yUnit;
             if (!isdb)
             {
@@ -1549,7 +1549,7 @@ namespace VenusGraphController.UserControllers
             this.listGridCalc.TimeGrid.Rows[7].Cells[5].ToolTipText = unit;
             this.listGridCalc.TimeGrid.Rows[7].Visible = true;
 
-            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Rms);
+            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Rms);
             this.listGridCalc.TimeGrid.Rows[8].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[8].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[8].Cells[5].ToolTipText = yUnit;
@@ -1608,43 +1608,43 @@ namespace VenusGraphController.UserControllers
             cnt = 0;
             this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], startTime, string.Empty, true);
             this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], endTime, string.Empty, true);
-            val = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Rms);
+            val = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Rms);
             this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], val, unitLabelTime, false);
-            if (ChContext.Parameter.GvAnalysis.Dimensional == Dimmention.A)
+            if (ChContext.Parameter.GvAnalysis.Dimensional == Dimmention.Acc)
             {
                 val = ChContext.LinearCalcContext.CrestFactor;
                 this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], val, string.Empty, false);
 
-                value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Mtvv);
+                value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Mtvv);
                 this.listGridCalc.TimeGrid.Rows[4].Visible = true;
                 this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], value, unitLabelTime, false);
-                value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Vdv);
+                value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Vdv);
                 this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], value, unitLabelFreq, false);
             }
-            else if (ChContext.Parameter.GvAnalysis.Dimensional == Dimmention.V)
+            else if (ChContext.Parameter.GvAnalysis.Dimensional == Dimmention.Vel)
             {
-                value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Ppv);
+                value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Ppv);
                 this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], value, unitLabelTime, false);
             }
             else
             {
-                value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.ZeroToPeak);
+                value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.ZeroToPeak);
                 this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], value, unitLabelTime, false);
-                value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.PeakToPeak);
+                value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.PeakToPeak);
                 this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], value, unitLabelTime, false);
             }
 
-            val = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Max);
+            val = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Max);
                 this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], val, unitLabelTime, false);
             this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], ChContext.LinearCalcContext.TimeOfMax, string.Empty, true);
-            val = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Min);
+            val = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Min);
             this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], val, unitLabelTime, false);
             this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], ChContext.LinearCalcContext.TimeOfMin, string.Empty, true);
-            val = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Ave);
+            val = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Ave);
             this.SetRowValue(this.listGridCalc.TimeGrid.Rows[cnt++], val, unitLabelTime, false);
             {
                 val2 = Math.Sqrt(ChContext.LinearCalcContext.Variance);
-                val = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, val2);
+                val = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, val2);
                 unit = unitLabelTime;
                 if (!isdb)
                 {
@@ -1710,7 +1710,7 @@ namespace VenusGraphController.UserControllers
                 row.Visible = false;
             }
 
-            var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.WAVE, isdb, ChContext.LinearCalcContext.Ppv);
+            var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Ppv);
             this.listGridCalc.TimeGrid.Rows[0].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[0].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[0].Cells[5].ToolTipText = yUnit;
@@ -1747,22 +1747,22 @@ namespace VenusGraphController.UserControllers
             this.listGridCalc.TimeGrid.Rows[1].Cells[5].ToolTipText = string.Empty;
             this.listGridCalc.TimeGrid.Rows[1].Visible = true;
 
-            var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.LEVEL, isdb, ChContext.LevelCalcContext.leqValues);
+            var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.leqValues);
             this.listGridCalc.TimeGrid.Rows[2].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[2].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[2].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[2].Visible = true;
-            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.LEVEL, isdb, ChContext.LevelCalcContext.leValues);
+            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.leValues);
             this.listGridCalc.TimeGrid.Rows[3].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[3].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[3].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[3].Visible = true;
-            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.LEVEL, isdb, ChContext.LevelCalcContext.lmaxValues);
+            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.lmaxValues);
             this.listGridCalc.TimeGrid.Rows[4].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[4].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[4].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[4].Visible = true;
-            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.LEVEL, isdb, ChContext.LevelCalcContext.lminValues);
+            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.lminValues);
             this.listGridCalc.TimeGrid.Rows[5].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[5].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[5].Cells[5].ToolTipText = unitLabel;
@@ -1794,7 +1794,7 @@ namespace VenusGraphController.UserControllers
                             break;
 
                     }
-                    value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.LEVEL, isdb, val);
+                    value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, val);
                     this.listGridCalc.TimeGrid.Rows[i].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
                     this.listGridCalc.TimeGrid.Rows[i].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
                     this.listGridCalc.TimeGrid.Rows[i].Cells[5].ToolTipText = unitLabel;
@@ -1847,19 +1847,19 @@ namespace VenusGraphController.UserControllers
             this.listGridCalc.TimeGrid.Rows[idx].Cells[5].ToolTipText = string.Empty;
             this.listGridCalc.TimeGrid.Rows[idx++].Visible = true;
 
-            var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.LEVEL, isdb, ChContext.LevelCalcContext.leqValues);
+            var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.leqValues);
             this.listGridCalc.TimeGrid.Rows[idx].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx++].Visible = true;
 
-            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.LEVEL, isdb, ChContext.LevelCalcContext.lmaxValues);
+            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.lmaxValues);
             this.listGridCalc.TimeGrid.Rows[idx].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx++].Visible = true;
 
-            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.LEVEL, isdb, ChContext.LevelCalcContext.lminValues);
+            value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.lminValues);
             this.listGridCalc.TimeGrid.Rows[idx].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx].Cells[5].ToolTipText = unitLabel;
@@ -1894,7 +1894,7 @@ namespace VenusGraphController.UserControllers
                 return;
             }
 
-            var value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.OCT, isdb, ChContext.FreqOctCalcContext.Bar[0].Y);
+            var value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.Level, isdb, ChContext.FreqOctCalcContext.Bar[0].Y);
             this.listGridCalc.FreqGrid.Rows[0].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value_indb) + yUnit;
             this.listGridCalc.FreqGrid.Rows[0].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value_indb) + yUnit;
             this.listGridCalc.FreqGrid.Rows[0].Cells[5].ToolTipText = yUnit;
@@ -1905,7 +1905,7 @@ namespace VenusGraphController.UserControllers
         string ap_unit = "";
             if (posAveValue)
             {
-                value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.OCT, isdb, ChContext.FreqOctCalcContext.Bar[1].Y);
+                value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.Level, isdb, ChContext.FreqOctCalcContext.Bar[1].Y);
                 ap_dispaly = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value_indb) + yUnit;
                 ap_tooltip = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value_indb) + yUnit;
                 ap_unit = yUnit;
@@ -1923,7 +1923,7 @@ namespace VenusGraphController.UserControllers
             {
                 if (listGridCalc.FreqGrid.RowCount > i + 2)
                 {
-                    value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.OCT, isdb, ChContext.FreqOctCalcContext.Line[i].Y);
+                    value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.Level, isdb, ChContext.FreqOctCalcContext.Line[i].Y);
                     ap_dispaly = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value_indb) + yUnit;
                     ap_tooltip = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value_indb) + yUnit;
                     ap_unit = yUnit;
@@ -2229,7 +2229,7 @@ namespace VenusGraphController.UserControllers
             row8.Cells[1].ToolTipText = m_xml.GetXMLString("CalcgridItem_Effective", IsJapanease);
             row8.Visible = false;
 
-            if (ChContext.Parameter.GvAnalysis.Dimensional == Dimmention.A)
+            if (ChContext.Parameter.GvAnalysis.Dimensional == Dimmention.Acc)
             {
                 DataGridViewRow row9 = listGridCalc.TimeGrid.Rows[listGridCalc.TimeGrid.Rows.Add()];
                 row9.Cells[1].Value = m_xml.GetXMLString("CalcgridItem_CF", IsJapanease);
@@ -2244,26 +2244,26 @@ namespace VenusGraphController.UserControllers
                 row11.Cells[1].ToolTipText = m_xml.GetXMLString("CalcgridItem_VDV", IsJapanease);
                 row11.Visible = false;
             }
-            else if (ChContext.Parameter.GvAnalysis.Dimensional == Dimmention.V)
+            else if (ChContext.Parameter.GvAnalysis.Dimensional == Dimmention.Vel)
             {
                 string Ppv = string.Empty;
-                if (ChContext.Parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.ISO2631_KB)
+                if (ChContext.Parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.KB)
                 {
                     Ppv = m_xml.GetXMLString("CalcgridItem_PpvKB", IsJapanease);
                 }
-                else if (ChContext.Parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.ISO2631_Hv)
+                else if (ChContext.Parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.Hv)
                 {
                     Ppv = m_xml.GetXMLString("CalcgridItem_PpvHv", IsJapanease);
                 }
-                else if (ChContext.Parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.ISO2631_Wb)
+                else if (ChContext.Parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.Wb)
                 {
                     Ppv = m_xml.GetXMLString("CalcgridItem_PpvWb", IsJapanease);
                 }
-                else if (ChContext.Parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.ISO2631_Wd)
+                else if (ChContext.Parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.Wd)
                 {
                     Ppv = m_xml.GetXMLString("CalcgridItem_PpvWd", IsJapanease);
                 }
-                else if (ChContext.Parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.ISO2631_Wm)
+                else if (ChContext.Parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.Wm)
                 {
                     Ppv = m_xml.GetXMLString("CalcgridItem_PpvWm", IsJapanease);
                 }
@@ -2416,7 +2416,7 @@ namespace VenusGraphController.UserControllers
             DataGridViewRow row3 = listGridCalc.TimeGrid.Rows[listGridCalc.TimeGrid.Rows.Add()];
             row3.Cells[1].Value = m_xml.GetXMLString("CalcgridItem_MaxValue", IsJapanease);
             row3.Cells[1].ToolTipText = m_xml.GetXMLString("CalcgridItem_MaxValue", IsJapanease);
-            if (ChContext.Parameter.GvAnalysis.Dimensional == Dimmention.V
+            if (ChContext.Parameter.GvAnalysis.Dimensional == Dimmention.Vel
                 && ChContext.Parameter.GvAnalysis.TimeFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.ISO2631_KB
                 && ChContext.Parameter.GvAnalysis.Iso_Din != Standard.GSG38)
             {
@@ -2780,16 +2780,16 @@ namespace VenusGraphController.UserControllers
         private void MakeSettingMarkerList()
         {
             m_SettingMarkerList.Clear();
-            m_SettingMarkerList.Add(MarkerType.Marker_01, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn01);
-            m_SettingMarkerList.Add(MarkerType.Marker_02, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn02);
-            m_SettingMarkerList.Add(MarkerType.Marker_03, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn03);
-            m_SettingMarkerList.Add(MarkerType.Marker_04, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn04);
-            m_SettingMarkerList.Add(MarkerType.Marker_05, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn05);
-            m_SettingMarkerList.Add(MarkerType.Marker_06, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn06);
-            m_SettingMarkerList.Add(MarkerType.Marker_07, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn07);
-            m_SettingMarkerList.Add(MarkerType.Marker_08, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn08);
-            m_SettingMarkerList.Add(MarkerType.Marker_09, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn09);
-            m_SettingMarkerList.Add(MarkerType.Marker_10, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn10);
+            m_SettingMarkerList.Add(MarkerType.UserMarker01, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn01);
+            m_SettingMarkerList.Add(MarkerType.UserMarker02, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn02);
+            m_SettingMarkerList.Add(MarkerType.UserMarker03, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn03);
+            m_SettingMarkerList.Add(MarkerType.UserMarker04, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn04);
+            m_SettingMarkerList.Add(MarkerType.UserMarker05, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn05);
+            m_SettingMarkerList.Add(MarkerType.UserMarker06, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn06);
+            m_SettingMarkerList.Add(MarkerType.UserMarker07, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn07);
+            m_SettingMarkerList.Add(MarkerType.UserMarker08, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn08);
+            m_SettingMarkerList.Add(MarkerType.UserMarker09, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn09);
+            m_SettingMarkerList.Add(MarkerType.UserMarker10, VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.MarkerTypeNameIn10);
         }
 
         public void DelMarkerGridData(Marker marker)

@@ -107,12 +107,12 @@ namespace VenusGraphController.UserControllers
         {
             get
             {
-                var rtn = m_Mode == CM.DEFAULT ? ChContext.Parameter.MonitorSelectRange : ChContext.Parameter.MonitorSelectRangeTemp;
+                var rtn = m_Mode == CM.MODE_MAIN ? ChContext.Parameter.MonitorSelectRange : ChContext.Parameter.MonitorSelectRangeTemp;
                 return rtn;
             }
             set
             {
-                if (m_Mode == CM.DEFAULT)
+                if (m_Mode == CM.MODE_MAIN)
                     ChContext.Parameter.MonitorSelectRange = value;
                 else
                     ChContext.Parameter.MonitorSelectRangeTemp = value;
@@ -189,13 +189,13 @@ namespace VenusGraphController.UserControllers
             // typed value that matches the band at millisecond precision counts as unchanged. In
             // default mode a differing value is shown in red with a fixed marker cursor until the
             // update button applies it.
-            if (this.m_Mode == CM.DEFAULT && (Int64)ControlColorBand.Start / 10000 * 10000 != s)
+            if (this.m_Mode == CM.MODE_MAIN && (Int64)ControlColorBand.Start / 10000 * 10000 != s)
             {
                 txttemp.ForeColor = Color.Red;
                 if (StartPositionCursor == null) this.StartPositionCursor = graphBase.AddUnmovableCursor(this.tChart1, Color.Red);
                 StartPositionCursor.XValue = s;
             }
-            else if (this.m_Mode == CM.DEFAULT)
+            else if (this.m_Mode == CM.MODE_MAIN)
             {
                 txttemp.ForeColor = Color.Black;
                 if (StartPositionCursor != null)
@@ -248,13 +248,13 @@ namespace VenusGraphController.UserControllers
                 return;
             }
             var txttemp = sender as DateTimeTextBox;
-            if (this.m_Mode == CM.DEFAULT && (Int64)ControlColorBand.End / 10000 * 10000 != e2)
+            if (this.m_Mode == CM.MODE_MAIN && (Int64)ControlColorBand.End / 10000 * 10000 != e2)
             {
                 txttemp.ForeColor = Color.Red;
                 if (EndPositionCursor == null) this.EndPositionCursor = graphBase.AddUnmovableCursor(this.tChart1, Color.Red);
                 EndPositionCursor.XValue = e2;
             }
-            else if (this.m_Mode == CM.DEFAULT)
+            else if (this.m_Mode == CM.MODE_MAIN)
             {
                 txttemp.ForeColor = Color.Black;
                 if (EndPositionCursor != null)
@@ -302,20 +302,20 @@ namespace VenusGraphController.UserControllers
         {
             // Outside default mode typed values take effect at once; in default mode they wait for
             // the update button.
-            if (this.m_Mode != CM.DEFAULT)
+            if (this.m_Mode != CM.MODE_MAIN)
             {
                 ControlColorBand.Start = s;
                 ControlColorBand.End = e;
                 AjustColorBand(false);
             }
 
-            if (this.m_Mode == CM.ANALYZE)
+            if (this.m_Mode == CM.MODE_ANALYSIS)
             {
                 OnChangeSelectRange((Int64)this.ControlColorBand.Start, (Int64)this.ControlColorBand.End);
                 SetMonitorSelectRange();
                 SetRangeTime((Int64)ControlColorBand.Start, (Int64)ControlColorBand.End);
             }
-            else if (this.m_Mode == CM.CALIBRATE)
+            else if (this.m_Mode == CM.MODE_CARIBLATION)
             {
                 OnChangeSelectRange((Int64)this.ControlColorBand.Start, (Int64)this.ControlColorBand.End);
                 SetRangeTime((Int64)ControlColorBand.Start, (Int64)ControlColorBand.End);
@@ -382,7 +382,7 @@ namespace VenusGraphController.UserControllers
         /// <param name="chcontext"></param>
         public void ChangeGraphTitle(ChannelContext chcontext)
         {
-            FormatcmbGaphInfo(CM.DEFAULT, chcontext);
+            FormatcmbGaphInfo(CM.MODE_MAIN, chcontext);
         }
 
         /// <summary>
@@ -426,7 +426,7 @@ namespace VenusGraphController.UserControllers
             this.cmbGaphInfo.DisplayMember = "Key";
             this.cmbGaphInfo.ValueMember = "Value";
             this.cmbGaphInfo.DataSource = lsGraphName;
-            if (mode == CM.DEFAULT)
+            if (mode == CM.MODE_MAIN)
             {
                 if (chcontext != null)
                     this.cmbGaphInfo.SelectedValue = chcontext;
@@ -548,7 +548,7 @@ namespace VenusGraphController.UserControllers
                 }
                 this.UpdateTimeFormat();
                 // In calibrate mode the band starts empty instead of taking the stored selection.
-                if (this.m_Mode != CM.CALIBRATE)
+                if (this.m_Mode != CM.MODE_CARIBLATION)
                 {
                     ControlColorBand.Start = this.LocalSelectRange.Start;
                     ControlColorBand.End = this.LocalSelectRange.End;
@@ -726,7 +726,7 @@ namespace VenusGraphController.UserControllers
             // mode; it is restored below for that mode only.
             SelectRange sr = new SelectRange((Int64)ControlColorBand.Start, (Int64)ControlColorBand.End);
             ChangeMonitorRange(min, max);
-            if (this.m_Mode == CM.CALIBRATE)
+            if (this.m_Mode == CM.MODE_CARIBLATION)
             {
                 ControlColorBand.Start = sr.Start;
                 ControlColorBand.End = sr.End;
@@ -771,30 +771,30 @@ namespace VenusGraphController.UserControllers
             // rejected and the band put back to the stored selection.
             if (!CommonFunction.GetInstance().Is100MilliSecondsIncludeRange(this.ChContext, this.ChContext.Parameter.ToCalcParameter(this.ChContext.Project), s, e))
             {
-                if (this.m_Mode != CM.CALIBRATE && this.m_Mode != CM.ANALYZE)
+                if (this.m_Mode != CM.MODE_CARIBLATION && this.m_Mode != CM.MODE_ANALYSIS)
                 {
                     ret = false;
                     MessageBox.Show(this, m_xml.GetXMLString("MESSAGE_TEXT_TOO_SHORT_MONITORSELECT", japanease), m_xml.GetXMLString("MESSAGE_TITLE_COMMON", japanease), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     ControlColorBand.Start = LocalSelectRange.Start;
                     ControlColorBand.End = LocalSelectRange.End;
                     SetRangeTime(LocalSelectRange.Start, LocalSelectRange.End);
-                    if (!this.IsDisableSync && this.m_Mode == CM.ANALYZE)
+                    if (!this.IsDisableSync && this.m_Mode == CM.MODE_ANALYSIS)
                         VenusSynchro.Instance.SyncMonitorSelectRangeForAnalyze(this, (Int64)ControlColorBand.Start, (Int64)ControlColorBand.End);
                     return ret;
                 }
             }
 
             // In analyze mode the point-count check is skipped.
-            if (!CommonFunction.GetInstance().IsPointInRange(ChContext, this.ChContext.Parameter.ToCalcParameter(this.ChContext.Project), s, e, false, true, this.IsCalibRange) && this.m_Mode != CM.ANALYZE)
+            if (!CommonFunction.GetInstance().IsPointInRange(ChContext, this.ChContext.Parameter.ToCalcParameter(this.ChContext.Project), s, e, false, true, this.IsCalibRange) && this.m_Mode != CM.MODE_ANALYSIS)
             {
                 ret = false;
                 var xml = VenusCommon.Controllers.VenusSettingData.GetInstance().IsJapanease;
-                string str = (this.m_Mode == CM.CALIBRATE) ? m_xml.GetXMLString("MESSAGE_TEXT_NOT_EXISTS_MULTI_POINT_CALIBRATIONSELECT", xml) : m_xml.GetXMLString("MESSAGE_TEXT_NOT_EXISTS_MULTI_POINT_MONITORSELECT", xml);
+                string str = (this.m_Mode == CM.MODE_CARIBLATION) ? m_xml.GetXMLString("MESSAGE_TEXT_NOT_EXISTS_MULTI_POINT_CALIBRATIONSELECT", xml) : m_xml.GetXMLString("MESSAGE_TEXT_NOT_EXISTS_MULTI_POINT_MONITORSELECT", xml);
                 MessageBox.Show(this, str, m_xml.GetXMLString("MESSAGE_TITLE_COMMON", xml), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 ControlColorBand.Start = LocalSelectRange.Start;
                 ControlColorBand.End = LocalSelectRange.End;
                 SetRangeTime(LocalSelectRange.Start, LocalSelectRange.End);
-                if (!this.IsDisableSync && this.m_Mode == CM.ANALYZE)
+                if (!this.IsDisableSync && this.m_Mode == CM.MODE_ANALYSIS)
                     VenusSynchro.Instance.SyncMonitorSelectRangeForAnalyze(this, (Int64)ControlColorBand.Start, (Int64)ControlColorBand.End);
             }
             // Every accepted range is backed up through the project.
@@ -889,7 +889,7 @@ namespace VenusGraphController.UserControllers
             }
             // In default mode the band is pushed to the other graphs on every mouse move, not only
             // on release.
-            if ((!this.IsDisableSync) && this.m_Mode == CM.DEFAULT)
+            if ((!this.IsDisableSync) && this.m_Mode == CM.MODE_MAIN)
                 VenusSynchro.Instance.SyncMonitorSelectRangeForAnalyze(this, (Int64)ControlColorBand.Start, (Int64)ControlColorBand.End);
 
             tChart1.Refresh();
@@ -930,7 +930,7 @@ namespace VenusGraphController.UserControllers
             ControlColorBand.Start = Tspan;
             ControlColorBand.End = tspan;
             AjustColorBand(false);
-            if (this.m_Mode == CM.DEFAULT)
+            if (this.m_Mode == CM.MODE_MAIN)
             {
                 // The change event is raised after the current click has finished.
                 Action evUpdate = delegate()
@@ -982,7 +982,7 @@ namespace VenusGraphController.UserControllers
             {
                 SetRangeTime((Int64)ControlColorBand.Start, (Int64)ControlColorBand.End);
 
-                if (this.m_Mode == CM.DEFAULT)
+                if (this.m_Mode == CM.MODE_MAIN)
                 {
                     if ((Int64)ControlColorBand.Start != this.LocalSelectRange.Start || (Int64)ControlColorBand.End != this.LocalSelectRange.End)
                     {
@@ -992,7 +992,7 @@ namespace VenusGraphController.UserControllers
 
                     }
                 }
-                else if (this.m_Mode != CM.DEFAULT)
+                else if (this.m_Mode != CM.MODE_MAIN)
                 {
 
                     OnChangeSelectRange((Int64)ControlColorBand.Start, (Int64)ControlColorBand.End);
@@ -1016,7 +1016,7 @@ namespace VenusGraphController.UserControllers
             if (this.LocalSelectRange != selectRange)
             {
                 this.LocalSelectRange = selectRange;
-                if (this.m_Mode == CM.DEFAULT)
+                if (this.m_Mode == CM.MODE_MAIN)
                 {
                     VenusSynchro.Instance.SyncMonitorSelectRange(this, this.LocalSelectRange.Start, this.LocalSelectRange.End);
                     return;
@@ -1161,20 +1161,20 @@ namespace VenusGraphController.UserControllers
             if (this.ChangeSelectRange == null) return;
 
             //LocalSelectRangeでタグ確認してるためPCのモニタ設定が残った
-            if (this.m_Mode == CM.DEFAULT && this.m_isClorBandDrag)
+            if (this.m_Mode == CM.MODE_MAIN && this.m_isClorBandDrag)
                 if ((Int64)ControlColorBand.Start != this.LocalSelectRange.Start || (Int64)ControlColorBand.End != this.LocalSelectRange.End)
                 {
                     this.SetMonitorSelectRange();
                     this.ChangeSelectRange(this, new ChangeSelectRangeEventArgs(start, end));
                     return;
                 }
-            if (this.m_Mode == CM.DEFAULT && !this.m_isClorBandDrag)
+            if (this.m_Mode == CM.MODE_MAIN && !this.m_isClorBandDrag)
             {
                 this.SetMonitorSelectRange();
                 this.ChangeSelectRange(this, new ChangeSelectRangeEventArgs(start, end));
                 return;
             }
-            if (this.m_Mode != CM.DEFAULT)
+            if (this.m_Mode != CM.MODE_MAIN)
             {
                 this.SetMonitorSelectRange();
                 this.ChangeSelectRange(this, new ChangeSelectRangeEventArgs(start, end));

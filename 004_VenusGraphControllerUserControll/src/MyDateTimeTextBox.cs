@@ -181,7 +181,7 @@ namespace VenusGraphController.UserControllers
             {
                 // Shown when there is no value; the separator matches the decimal sign of the
                 // chosen culture.
-                ret = this.separatorType == SeparatorType.Colony ? "--:--:--.-" : "--:--:--,-";
+                ret = this.separatorType == SeparatorType.Dot ? "--:--:--.-" : "--:--:--,-";
                 return ret;
             }
 
@@ -223,13 +223,13 @@ namespace VenusGraphController.UserControllers
                 }
 
                 ret = string.Format("{0}d {1}", dayText,
-                    this.separatorType == SeparatorType.Colony ? d.ToString("HH:mm:ss.fff") : d.ToString("HH:mm:ss,fff"));
+                    this.separatorType == SeparatorType.Dot ? d.ToString("HH:mm:ss.fff") : d.ToString("HH:mm:ss,fff"));
             }
 
             // The short form is only used for painting while unfocused.
             if (isInformal)
             {
-                if (this.simpleType == SimpleDisplayType.OpticalPathAssembly)
+                if (this.simpleType == SimpleDisplayType.MonitorGraph)
                 {
                     // Drops the last four characters, the separator and milliseconds, and adds
                     // "...".
@@ -475,7 +475,7 @@ namespace VenusGraphController.UserControllers
             }
             set
             {
-                if (value == SeparatorType.Colony)
+                if (value == SeparatorType.Dot)
                 {
                     var culture = ApplicationConfig.Instance.CultureInfo;
                     this.Culture = culture;
@@ -561,7 +561,7 @@ namespace VenusGraphController.UserControllers
 
         public static string GetString(DateTime d, SeparatorType separatorType)
         {
-            return separatorType == SeparatorType.Colony ? d.ToString("yyyy/MM/dd HH:mm:ss.fff") :
+            return separatorType == SeparatorType.Dot ? d.ToString("yyyy/MM/dd HH:mm:ss.fff") :
                 d.ToString("yyyy/MM/dd HH:mm:ss,fff");
         }
     }
@@ -594,7 +594,7 @@ namespace VenusGraphController.UserControllers
 
         public static string GetString(DateTime d, SeparatorType separatorType)
         {
-            return separatorType == SeparatorType.Colony ? d.ToString("dd/MM/yyyy HH:mm:ss.fff") :
+            return separatorType == SeparatorType.Dot ? d.ToString("dd/MM/yyyy HH:mm:ss.fff") :
                 d.ToString("dd/MM/yyyy HH:mm:ss,fff");
         }
     }
@@ -627,7 +627,7 @@ namespace VenusGraphController.UserControllers
 
         public static string GetString(DateTime d, SeparatorType separatorType)
         {
-            return separatorType == SeparatorType.Colony ? d.ToString("MM/dd/yyyy HH:mm:ss.fff") :
+            return separatorType == SeparatorType.Dot ? d.ToString("MM/dd/yyyy HH:mm:ss.fff") :
                 d.ToString("MM/dd/yyyy HH:mm:ss,fff");
         }
     }

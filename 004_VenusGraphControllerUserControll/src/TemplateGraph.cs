@@ -12,6 +12,7 @@ using VenusCore.Gears.Parameters;
 
 
 using VenusGraphController.Controllers;
+using static VenusCommon.Controllers.VenusInfo;
 
 namespace VenusGraphController.UserControllers
 {
@@ -83,7 +84,7 @@ namespace VenusGraphController.UserControllers
             // The preview is display-only; disabling it keeps the user from editing the template
             // graph here.
             main.Enabled = false;
-            main.SettingGraphTypeControl(GraphTypeKey.BASELINE_BARGRAPH, false);
+            main.SettingGraphTypeControl(GraphTypeKey.LineAndBar, false);
 
             // The cast relies on SettingGraphTypeControl having created a baseline bar graph for
             // BASELINE_BARGRAPH.

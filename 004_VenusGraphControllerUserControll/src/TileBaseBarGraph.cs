@@ -186,8 +186,8 @@ namespace VenusGraphController.UserControllers {
             }
 
             var isfft   = ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.FFT;
-            var isocta  = ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT && ChContext.Parameter.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.Band1;
-            var ispoct3 = ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT && ChContext.Parameter.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.Band3;
+            var isocta  = ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT && ChContext.Parameter.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE_BAND;
+            var ispoct3 = ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT && ChContext.Parameter.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.ONE_THIRD;
             var fft     = Extensions.GetName(() => ChContext.Parameter.Analysis.PoaRangeFft);
             var octa    = Extensions.GetName(() => ChContext.Parameter.Analysis.PoaRangeOct);
             var poct3   = Extensions.GetName(() => ChContext.Parameter.Analysis.PoaRangeOct3rd);
@@ -262,8 +262,8 @@ namespace VenusGraphController.UserControllers {
             }
 
             var isfft   = ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT;
-            var isocta  = ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT && ChContext.Parameter.GvAnalysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.Band1;
-            var ispoct3 = ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT && ChContext.Parameter.GvAnalysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.Band3;
+            var isocta  = ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT && ChContext.Parameter.GvAnalysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE_BAND;
+            var ispoct3 = ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT && ChContext.Parameter.GvAnalysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.ONE_THIRD;
             var fft     = Extensions.GetName(() => ChContext.Parameter.GvAnalysis.PoaRangeFft);
             var octa    = Extensions.GetName(() => ChContext.Parameter.GvAnalysis.PoaRangeOct);
             var poct3   = Extensions.GetName(() => ChContext.Parameter.GvAnalysis.PoaRangeOct3rd);
@@ -620,9 +620,9 @@ namespace VenusGraphController.UserControllers {
         private void UpdateLabels(double xvalue) {
             var parameter = ChContext.Parameter;
             var isdB = ChContext.Parameter.Axis.IsFreqAxisDBDisplay;
-            var from = ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.FreqFFT : From.FreqOctA;
+            var from = ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.FFT : From.Level;
             if (ChContext.Parameter.GvAnalysis.IsEnabled) {
-                from = ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.FreqFFT : From.FreqOctA;
+                from = ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.FFT : From.Level;
             }
             Func<double, double> calibrator = v => Calibrator.GetCalibrationValue(this.ChContext.Parameter, from, isdB, v);
 
@@ -1349,10 +1349,10 @@ namespace VenusGraphController.UserControllers {
                     double startRange = 0;
                     double endRange = 0;
 
-                    if(parameter.BandWidth == BandWidth.Band1) {
+                    if(parameter.BandWidth == BandWidth.OCTAVE_BAND) {
                         startRange = parameter.PoaRangeOct.Min;
                         endRange = parameter.PoaRangeOct.Max;
-                    } else if(parameter.BandWidth == BandWidth.Band3) {
+                    } else if(parameter.BandWidth == BandWidth.ONE_THIRD) {
                         startRange = parameter.PoaRangeOct3rd.Min;
                         endRange = parameter.PoaRangeOct3rd.Max;
                     }
@@ -1904,7 +1904,7 @@ namespace VenusGraphController.UserControllers {
                     //帯域このぽどっちか取ってきて、
                     //で値に設定
 
-                    var range = bandWidth == BandWidth.Band1 ? ctx.PoaRangeOct : ctx.PoaRangeOct3rd;
+                    var range = bandWidth == BandWidth.OCTAVE_BAND ? ctx.PoaRangeOct : ctx.PoaRangeOct3rd;
                     if (range.Min != start) {
                         range.Min = start;
                         change = true;
@@ -1916,7 +1916,7 @@ namespace VenusGraphController.UserControllers {
                     }
 
                     if (change) { 
-                        if (bandWidth == BandWidth.Band1) {
+                        if (bandWidth == BandWidth.OCTAVE_BAND) {
                             ctx.PoaRangeOct = range;
                             if (ChContext.Parameter.GvAnalysis.IsEnabled) {
                                 ChContext.Parameter.GvAnalysis.PoaRangeOct = range;

@@ -98,7 +98,7 @@ namespace VenusGraphController.UserControllers
                                                     OnChangeCalcType(cmbCalcType.SelectedValue.ToString());               
                                                 });
 
-                DataContextController.ReadAndCalc(new ChannelContext[] { ChContext }, func, ReadMask.FREQDATA, true);
+                DataContextController.ReadAndCalc(new ChannelContext[] { ChContext }, func, ReadMask.Calc, true);
             }
             else if (type == FreqAnalysisType.OCT)
             {
@@ -130,7 +130,7 @@ namespace VenusGraphController.UserControllers
                     OnChangeCalcType(ChContext.Parameter.StatsTypeOct.ToString());
                 });
 
-                DataContextController.ReadAndCalc(new ChannelContext[] { ChContext }, func, ReadMask.FREQDATA, true);
+                DataContextController.ReadAndCalc(new ChannelContext[] { ChContext }, func, ReadMask.Calc, true);
             }
             SelectedIndexChanged.Fire();
         }

@@ -485,11 +485,11 @@ namespace VenusGraphController.UserControllers
             // is always shown.
             if (display == DisplayType.None)
             {
-                display = DisplayType.Hz;
+                display = DisplayType.Freq;
             }
             // In the small size only one graph fits. The box just checked (time) wins over the one
             // already shown.
-            if (display == (DisplayType.Hz | DisplayType.Time) && m_GraphSizeSmall)
+            if (display == (DisplayType.Freq | DisplayType.Time) && m_GraphSizeSmall)
             {
                 display = DisplayType.Time;
             }
@@ -507,9 +507,9 @@ namespace VenusGraphController.UserControllers
                 display = DisplayType.Time;
             }
             // In the small size the frequency box just checked wins.
-            if (display == (DisplayType.Hz | DisplayType.Time) && m_GraphSizeSmall)
+            if (display == (DisplayType.Freq | DisplayType.Time) && m_GraphSizeSmall)
             {
-                display = DisplayType.Hz;
+                display = DisplayType.Freq;
             }
 
             SetDisplayType(display);
@@ -531,9 +531,9 @@ namespace VenusGraphController.UserControllers
                 chkUpGraph.CheckedChanged -= chkUpGraph_CheckedChanged;
                 chkDownGraph.CheckedChanged -= chkDownGraph_CheckedChanged;
                 chkUpGraph.Checked = (displayType == DisplayType.Time) ||
-                                    (displayType == (DisplayType.Hz | DisplayType.Time));
-                chkDownGraph.Checked = (displayType == DisplayType.Hz) ||
-                                    (displayType == (DisplayType.Hz | DisplayType.Time));
+                                    (displayType == (DisplayType.Freq | DisplayType.Time));
+                chkDownGraph.Checked = (displayType == DisplayType.Freq) ||
+                                    (displayType == (DisplayType.Freq | DisplayType.Time));
                 panelLine.Visible = chkUpGraph.Checked;
                 panelBar.Visible = chkDownGraph.Checked;
                 chkUpGraph.Image = chkUpGraph.Checked ? m_xml.GetIconImage("graphdisp_time") : m_xml.GetIconImage("graphdisp_time2");

@@ -358,27 +358,27 @@ namespace VenusGraphController.UserControllers
                         // Comment and selection types are drawn as comments and listed in the
                         // grid. Level-adjusting types appear only as color bars, not in the grid.
                         // Any other type is ignored.
-                        case MarkerType.UserComment:
-                        case MarkerType.SelectLine:
-                        case MarkerType.SelectArea:
-                        case MarkerType.SelectTime:
-                        case MarkerType.Comment:
-                        case MarkerType.Cross:
-                        case MarkerType.Line:
-                        case MarkerType.Area:
-                        case MarkerType.GuideTriple:
-                        case MarkerType.Box:
+                        case MarkerType.UserMarker01:
+                        case MarkerType.UserMarker02:
+                        case MarkerType.UserMarker03:
+                        case MarkerType.UserMarker04:
+                        case MarkerType.UserMarker05:
+                        case MarkerType.UserMarker06:
+                        case MarkerType.UserMarker07:
+                        case MarkerType.UserMarker08:
+                        case MarkerType.UserMarker09:
+                        case MarkerType.UserMarker10:
                             tChart1.AddComment(n, true);//コメントの追加
                             listCtrl.AddMarkerGridData(n);
                             break;
 
-                        case MarkerType.Elevate:
-                        case MarkerType.Equalize:
-                        case MarkerType.Threshold:
-                        case MarkerType.Below:
-                        case MarkerType.Upper:
-                        case MarkerType.AdjustPower:
-                        case MarkerType.AdjustLevel:
+                        case MarkerType.StoreDataMarker1:
+                        case MarkerType.StoreDataMarker2:
+                        case MarkerType.StoreDataMarker3:
+                        case MarkerType.UnderMarker:
+                        case MarkerType.OverMarker:
+                        case MarkerType.StoreDataMarker4:
+                        case MarkerType.VoiceMemo:
                             tChart1.AddMarkerColorBar(n);
                             break;
                     }

@@ -28,6 +28,7 @@ using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Tools;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win;
+using static VenusCommon.Project.ResourceControl;
 #endregion
 
 namespace VenusGraphController.UserControllers {
@@ -280,10 +281,10 @@ namespace VenusGraphController.UserControllers {
                             case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.None:
                                 integralDifferentialMenuItemIndex = 1;
                                 break;
-                            case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Differential:
+                            case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Differential1:
                                 integralDifferentialMenuItemIndex = 3;
                                 break;
-                            case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral:
+                            case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1:
                                 integralDifferentialMenuItemIndex = 0;
                                 break;
                             case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral4th:

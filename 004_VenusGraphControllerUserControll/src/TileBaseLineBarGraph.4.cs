@@ -145,7 +145,7 @@ namespace VenusGraphController.UserControllers
                 yScale = this.ChContext.Parameter.Axis.TimeAxisYScale;
             else
                 yScale = this.ChContext.Parameter.Axis.FreqAxisYScale;
-            if (yScale != AxisScale.Fixed) return false;
+            if (yScale != AxisScale.Manual) return false;
 
             // Ticks are 100 ns, so 10,000,000 ticks make one second; e.g. Start = 5,000,000 gives
             // startSecond 0.

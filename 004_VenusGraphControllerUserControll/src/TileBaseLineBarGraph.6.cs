@@ -264,25 +264,25 @@ namespace VenusGraphController.UserControllers
                     // states are read from the header tile's own context.
                     if (!ChContext.Parameter.GvAnalysis.IsEnabled)
                     {
-                        if (tileContext.Parameter.Analysis.HPFAttenuation != Attenuation.Off)
+                        if (tileContext.Parameter.Analysis.HPFAttenuation != Attenuation.None)
                         {
                             // HPF sits 5 pixels right of the sync icon and LPF 5 pixels right of
                             // the HPF slot, so an icon's position does not change when the other
                             // one is off.
                             gr.DrawImage(hpfIcon, new Point(syncIcon.Width + 5, 0));
                         }
-                        if (tileContext.Parameter.Analysis.LPFAttenuation != Attenuation.Off)
+                        if (tileContext.Parameter.Analysis.LPFAttenuation != Attenuation.None)
                         {
                             gr.DrawImage(lpfIcon, new Point(syncIcon.Width + hpfIcon.Width + 10, 0));
                         }
                     }
                     else
                     {
-                        if (tileContext.Parameter.GvAnalysis.HPFAttenuation != Attenuation.Off)
+                        if (tileContext.Parameter.GvAnalysis.HPFAttenuation != Attenuation.None)
                         {
                             gr.DrawImage(hpfIcon, new Point(syncIcon.Width + 5, 0));
                         }
-                        if (tileContext.Parameter.GvAnalysis.LPFAttenuation != Attenuation.Off)
+                        if (tileContext.Parameter.GvAnalysis.LPFAttenuation != Attenuation.None)
                         {
                             gr.DrawImage(lpfIcon, new Point(syncIcon.Width + hpfIcon.Width + 10, 0));
                         }

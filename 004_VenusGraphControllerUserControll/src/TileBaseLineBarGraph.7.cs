@@ -172,20 +172,20 @@ namespace VenusGraphController.UserControllers
                     // shown.
                     switch (parameter.Axis.TimeAxisYScale)
                     {
-                        case AxisScale.Specified:
+                        case AxisScale.Full:
                             break;
-                        case AxisScale.AllAverages:
+                        case AxisScale.Auto:
                             // SignalMonitor results are excluded from the dynamic range limit.
                             From from1 = (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FrequencyResponse) ? From.FFT :
-                                         (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.SignalMonitor) ? From.MixdAll : From.TimeAll;
+                                         (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.SignalMonitor) ? From.Level : From.Wave;
 
                             // In dB display the lower limit is raised so the span is at most
                             // DynamicRange. Example: yMax 120, yMin 20, DynamicRange 80 gives yMin
                             // 40.
-                            if (parameter.Axis.IsTimeAxisDBDisplay && from1 != From.MixdAll && (yMax - yMin) > parameter.CalibrationValue.DynamicRange)
+                            if (parameter.Axis.IsTimeAxisDBDisplay && from1 != From.Level && (yMax - yMin) > parameter.CalibrationValue.DynamicRange)
                                 yMin = yMax - parameter.CalibrationValue.DynamicRange;
                             break;
-                        case AxisScale.Fixed:
+                        case AxisScale.Manual:
                             yMax = parameter.Axis.TimeAxisYMax;
                             yMin = parameter.Axis.TimeAxisYMin;
                             break;
@@ -202,15 +202,15 @@ namespace VenusGraphController.UserControllers
                     yUnit = "Hz";
                     switch (parameter.Axis.FreqAxisYScale)
                     {
-                        case AxisScale.Specified:
+                        case AxisScale.Full:
                             break;
-                        case AxisScale.AllAverages:
+                        case AxisScale.Auto:
                             if (parameter.Axis.IsTimeAxisDBDisplay && (yMax - yMin) > parameter.CalibrationValue.DynamicRange)
                                 yMin = yMax - parameter.CalibrationValue.DynamicRange;
 
 
                             break;
-                        case AxisScale.Fixed:
+                        case AxisScale.Manual:
                             yMax = parameter.Axis.FreqAxisYMax;
                             yMin = parameter.Axis.FreqAxisYMin;
 
@@ -244,16 +244,16 @@ namespace VenusGraphController.UserControllers
                     }
                     switch (parameter.Axis.TimeAxisYScale)
                     {
-                        case AxisScale.Specified:
+                        case AxisScale.Full:
                             break;
-                        case AxisScale.AllAverages:
+                        case AxisScale.Auto:
                             From from1 = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FrequencyResponse) ? From.FFT :
-                                         (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.SignalMonitor) ? From.MixdAll : From.TimeAll;
+                                         (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.SignalMonitor) ? From.Level : From.Wave;
 
-                            if (parameter.Axis.IsTimeAxisDBDisplay && from1 != From.MixdAll && (yMax - yMin) > parameter.CalibrationValue.DynamicRange)
+                            if (parameter.Axis.IsTimeAxisDBDisplay && from1 != From.Level && (yMax - yMin) > parameter.CalibrationValue.DynamicRange)
                                 yMin = yMax - parameter.CalibrationValue.DynamicRange;
                             break;
-                        case AxisScale.Fixed:
+                        case AxisScale.Manual:
                             yMax = parameter.Axis.TimeAxisYMax;
                             yMin = parameter.Axis.TimeAxisYMin;
                             break;
@@ -275,13 +275,13 @@ namespace VenusGraphController.UserControllers
 
                     switch (parameter.Axis.FreqAxisYScale)
                     {
-                        case AxisScale.Specified:
+                        case AxisScale.Full:
                             break;
-                        case AxisScale.AllAverages:
+                        case AxisScale.Auto:
                             if (parameter.Axis.IsTimeAxisDBDisplay && (yMax - yMin) > parameter.CalibrationValue.DynamicRange)
                                 yMin = yMax - parameter.CalibrationValue.DynamicRange;
                             break;
-                        case AxisScale.Fixed:
+                        case AxisScale.Manual:
                             yMax = parameter.Axis.FreqAxisYMax;
                             yMin = parameter.Axis.FreqAxisYMin;
                             break;
@@ -351,10 +351,10 @@ namespace VenusGraphController.UserControllers
             {
                 //V0.0.0.1330 ここから
                 //表示用時間重み付け、表示用周波数重み付けによって、適用を分ける。
-                int iDispTimeWeight = parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.NotCorrected ? (int)DispFrequencyWeighting_Ex.NotCorrected : (int)parameter.GvAnalysis.DispTimeFrequencyWeighting;
+                int iDispTimeWeight = parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.Flat ? (int)DispFrequencyWeighting_Ex.NotCorrected : (int)parameter.GvAnalysis.DispTimeFrequencyWeighting;
                 // NotCorrected is mapped to the value in DispFrequencyWeighting_Ex so the resource
                 // lookup finds its text; other values are used as they are.
-                int iDispFreqWeight = parameter.GvAnalysis.DispFreqFrequencyWeighting == DispFrequencyWeighting.NotCorrected ? (int)DispFrequencyWeighting_Ex.NotCorrected : (int)parameter.GvAnalysis.DispFreqFrequencyWeighting;
+                int iDispFreqWeight = parameter.GvAnalysis.DispFreqFrequencyWeighting == DispFrequencyWeighting.Flat ? (int)DispFrequencyWeighting_Ex.NotCorrected : (int)parameter.GvAnalysis.DispFreqFrequencyWeighting;
                 //V0.0.0.1330 ここまで
 
                 switch (parameter.GvAnalysis.TimeAnalysisType)
@@ -574,8 +574,8 @@ namespace VenusGraphController.UserControllers
             {
                 if (ChContext.Parameter.GvAnalysis.IsEnabled)
                 {
-                    if (ChContext.Parameter.GvAnalysis.HPFAttenuation != Attenuation.Off ||
-                        ChContext.Parameter.GvAnalysis.LPFAttenuation != Attenuation.Off)
+                    if (ChContext.Parameter.GvAnalysis.HPFAttenuation != Attenuation.None ||
+                        ChContext.Parameter.GvAnalysis.LPFAttenuation != Attenuation.None)
                     {
                         // The filter text is drawn into a 200 by 20 bitmap and placed at the
                         // bottom left of the chart.
@@ -605,18 +605,18 @@ namespace VenusGraphController.UserControllers
 
                             // With both filters on, HPF goes on the upper line and LPF on the
                             // lower; a single filter always uses the lower line at y 9.
-                            if (ChContext.Parameter.GvAnalysis.HPFAttenuation != Attenuation.Off &&
-                                ChContext.Parameter.GvAnalysis.LPFAttenuation != Attenuation.Off)
+                            if (ChContext.Parameter.GvAnalysis.HPFAttenuation != Attenuation.None &&
+                                ChContext.Parameter.GvAnalysis.LPFAttenuation != Attenuation.None)
                             {
                                 //文字を描く
                                 grp.DrawString("HPF " + strHPF + " Hz", drawFont, Brushes.Red, new Point(0, 0));
                                 grp.DrawString("LPF " + strLPF + " Hz", drawFont, Brushes.Red, new Point(0, 9));
                             }
-                            else if (ChContext.Parameter.GvAnalysis.HPFAttenuation != Attenuation.Off)
+                            else if (ChContext.Parameter.GvAnalysis.HPFAttenuation != Attenuation.None)
                             {
                                 grp.DrawString("HPF " + strHPF + " Hz", drawFont, Brushes.Red, new Point(0, 9));
                             }
-                            else if (ChContext.Parameter.GvAnalysis.LPFAttenuation != Attenuation.Off)
+                            else if (ChContext.Parameter.GvAnalysis.LPFAttenuation != Attenuation.None)
                             {
                                 grp.DrawString("LPF " + strLPF + " Hz", drawFont, Brushes.Red, new Point(0, 9));
                             }

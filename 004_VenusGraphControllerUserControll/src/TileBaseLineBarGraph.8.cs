@@ -463,7 +463,7 @@ namespace VenusGraphController.UserControllers
                             }
                             this.SelectedIndexChanged_Event();
                         };
-            VenusCore.Gears.Contexts.DataContextController.ReadAndCalc(new[] { this.ChContext }, actionAferCalc, ReadMask.CalcParameters);
+            VenusCore.Gears.Contexts.DataContextController.ReadAndCalc(new[] { this.ChContext }, actionAferCalc, ReadMask.Calc);
         }
 
         private void tileBaseBarGraphCalc_ChangeCalcType(string type)
@@ -627,7 +627,7 @@ namespace VenusGraphController.UserControllers
 
                 // With a custom FFT range the step is clamped to the bins nearest FreqAxisXMin and
                 // FreqAxisXMax. Otherwise the whole frequency array is allowed.
-                if (ChContext.Parameter.Axis.FreqFFTRange == FreqFFTRange.CUSTOM)
+                if (ChContext.Parameter.Axis.FreqFFTRange == FreqFFTRange.Manual)
                 {
                     // FFT結果より範囲インデックスを算出
                     Functions.SearchApproximateValue(freqArray, ChContext.Parameter.Axis.FreqAxisXMin, ref minIndex);

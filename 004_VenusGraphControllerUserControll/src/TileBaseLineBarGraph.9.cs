@@ -481,7 +481,7 @@ namespace VenusGraphController.UserControllers
                 c.SyncProcZoomUndoPre(true);
             });
 
-            DataContextController.ReadAndCalc(reads, onCompleted, ReadMask.All);
+            DataContextController.ReadAndCalc(reads, onCompleted, ReadMask.ALL);
         }
         #region バックアップとアンドゥーメニュー処理
 
@@ -671,7 +671,7 @@ namespace VenusGraphController.UserControllers
         {
             ArrayList param = new ArrayList();
             param.Add("∫∫");
-            param.Add(IntegralDifferential.TwoTimesIntegral);
+            param.Add(IntegralDifferential.Integral2);
             this.OnmenuGraphClick(sender, param);
         }
 
@@ -679,7 +679,7 @@ namespace VenusGraphController.UserControllers
         {
             ArrayList param = new ArrayList();
             param.Add("∫");
-            param.Add(IntegralDifferential.OnceIntegral);
+            param.Add(IntegralDifferential.Integral1);
             this.OnmenuGraphClick(sender, param);
         }
 
@@ -697,7 +697,7 @@ namespace VenusGraphController.UserControllers
         {
             ArrayList param = new ArrayList();
             param.Add("δ");
-            param.Add(IntegralDifferential.OnceDifferential);
+            param.Add(IntegralDifferential.Differential1);
             this.OnmenuGraphClick(sender, param);
         }
 
@@ -705,7 +705,7 @@ namespace VenusGraphController.UserControllers
         {
             ArrayList param = new ArrayList();
             param.Add("δδ");
-            param.Add(IntegralDifferential.TwoTimesDifferential);
+            param.Add(IntegralDifferential.Differential2);
             this.OnmenuGraphClick(sender, param);
         }
 
@@ -753,14 +753,14 @@ namespace VenusGraphController.UserControllers
                 }
                 );
 
-            DataContextController.ReadAndCalc(context, onCompleted, ReadMask.All);
+            DataContextController.ReadAndCalc(context, onCompleted, ReadMask.ALL);
         }
 
         private void tsmiNoneWeighting_Click(object sender, EventArgs e)
         {
             ArrayList param = new ArrayList();
             param.Add("");
-            param.Add(FrequencyWeighting.None);
+            param.Add(FrequencyWeighting.Z);
             this.OnmenuGraphClick(sender, param);
         }
 
@@ -768,7 +768,7 @@ namespace VenusGraphController.UserControllers
         {
             ArrayList param = new ArrayList();
             param.Add("A");
-            param.Add(FrequencyWeighting.A_Weighting);
+            param.Add(FrequencyWeighting.A);
             this.OnmenuGraphClick(sender, param);
         }
 
@@ -776,7 +776,7 @@ namespace VenusGraphController.UserControllers
         {
             ArrayList param = new ArrayList();
             param.Add("C");
-            param.Add(FrequencyWeighting.C_Weighting);
+            param.Add(FrequencyWeighting.C);
             this.OnmenuGraphClick(sender, param);
         }
 
@@ -784,7 +784,7 @@ namespace VenusGraphController.UserControllers
         {
             ArrayList param = new ArrayList();
             param.Add("G");
-            param.Add(FrequencyWeighting.G_Weighting);
+            param.Add(FrequencyWeighting.G);
             this.OnmenuGraphClick(sender, param);
         }
 
@@ -792,7 +792,7 @@ namespace VenusGraphController.UserControllers
         {
             ArrayList param = new ArrayList();
             param.Add("Lvz");
-            param.Add(FrequencyWeighting.Lvz_Weighting);
+            param.Add(FrequencyWeighting.LvV);
             this.OnmenuGraphClick(sender, param);
         }
 
@@ -800,7 +800,7 @@ namespace VenusGraphController.UserControllers
         {
             ArrayList param = new ArrayList();
             param.Add("Lvxy");
-            param.Add(FrequencyWeighting.Lvxy_Weighting);
+            param.Add(FrequencyWeighting.LvH);
             this.OnmenuGraphClick(sender, param);
         }
 
@@ -808,7 +808,7 @@ namespace VenusGraphController.UserControllers
         {
             ArrayList param = new ArrayList();
             param.Add("CA");
-            param.Add(FrequencyWeighting.CA_Weighting);
+            param.Add(FrequencyWeighting.CtoA);
             this.OnmenuGraphClick(sender, param);
         }
 
@@ -842,7 +842,7 @@ namespace VenusGraphController.UserControllers
                 }
                 );
 
-            DataContextController.ReadAndCalc(context, onCompleted, ReadMask.All);
+            DataContextController.ReadAndCalc(context, onCompleted, ReadMask.ALL);
         }
 
         #region ISyncGraphControlのメンバ

@@ -56,7 +56,7 @@ namespace VenusGraphController.UserControllers
                     graph = tileBaseLine;
 
                     break;
-                case GraphTypeKey.LineBar:
+                case GraphTypeKey.LineAndBar:
                     TileBaseLineBarGraph tileBaseBarLine = new TileBaseLineBarGraph();
                     graph = tileBaseBarLine;
                     break;
@@ -70,7 +70,7 @@ namespace VenusGraphController.UserControllers
                     TileBaseLineBarGraph tileBaseBarLine3 = new TileBaseLineBarGraph();
                     graph = tileBaseBarLine3;
                     break;
-                case GraphTypeKey.Monitor:
+                case GraphTypeKey.MonitorControl:
                     MonitorControl monitorControl = new MonitorControl();
                     monitorControl.IsCalibRange = isCalibRange;
                     graph = monitorControl;
@@ -98,7 +98,7 @@ namespace VenusGraphController.UserControllers
                     TileBaseLineGraph tileBaseLine = (TileBaseLineGraph)panelGraph.Controls[0];
                     tileBaseLine.MakeLine(IsMinMax);
                     break;
-                case GraphTypeKey.LineBar:
+                case GraphTypeKey.LineAndBar:
                     TileBaseLineBarGraph tileBaseBarLine = (TileBaseLineBarGraph)panelGraph.Controls[0];
                     // The flag is set on every call because LineBar and Spectrogram share one
                     // control type.
@@ -113,7 +113,7 @@ namespace VenusGraphController.UserControllers
                     tileBaseBarLine2.MakeLineWithClearZoom();
                     break;
                 // Monitor ignores both IsMinMax and chcontext.
-                case GraphTypeKey.Monitor:
+                case GraphTypeKey.MonitorControl:
                     MonitorControl monitorControl = (MonitorControl)panelGraph.Controls[0];
                     monitorControl.MakeLine();
                     break;
@@ -136,11 +136,11 @@ namespace VenusGraphController.UserControllers
                     TileBaseLineGraph tileBaseLine = (TileBaseLineGraph)panelGraph.Controls[0];
                     tileBaseLine.SetCalibrationYaxis(val, lable);
                     break;
-                case GraphTypeKey.LineBar:
+                case GraphTypeKey.LineAndBar:
                     TileBaseLineBarGraph tileBaseBarLine = (TileBaseLineBarGraph)panelGraph.Controls[0];
                     tileBaseBarLine.SetCalibrationYaxis(val, lable);
                     break;
-                case GraphTypeKey.Monitor:
+                case GraphTypeKey.MonitorControl:
                     MonitorControl monitorControl = new MonitorControl();
                     monitorControl.SetCalibrationYaxis(val, lable);
                     break;
@@ -159,7 +159,7 @@ namespace VenusGraphController.UserControllers
             {
                 case GraphTypeKey.Line:
                     break;
-                case GraphTypeKey.LineBar:
+                case GraphTypeKey.LineAndBar:
                     TileBaseLineBarGraph tileBaseBarLine = (TileBaseLineBarGraph)panelGraph.Controls[0];
                     break;
                 case GraphTypeKey.Spectrogram:

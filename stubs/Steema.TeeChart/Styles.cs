@@ -1,4 +1,4 @@
-// Stand-in for the TeeChart charting library: the series keep the points (X/Y values, colours) the parts add,
+// Stand-in for the TeeChart charting library: the series keep the points (X/Y values) and the colour the parts give them,
 // with the look settings they set, so that a graph's computed values can be read back.
 using System;
 using System.Collections;

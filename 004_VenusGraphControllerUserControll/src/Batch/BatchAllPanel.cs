@@ -31,7 +31,7 @@ namespace VenusGraphController.UserControllers.Batch
         public BatchAllPanel(BatchControl.GetSettingCallBack getSetting, BatchMode batchMode, Type settingType)
         {
             DicSettingCtrl = new Dictionary<Type, SettingBase>();
-            var names = batchMode == BatchMode.Calc ? new[] { "AnalyzeSetting", "GvAnalyzeSetting" } : new string[] { null };
+            var names = batchMode == BatchMode.Analysis ? new[] { "AnalyzeSetting", "GvAnalyzeSetting" } : new string[] { null };
             foreach (var name in names)
             {
                 var ctrl = getSetting(name);

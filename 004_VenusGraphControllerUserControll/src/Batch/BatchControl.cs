@@ -85,14 +85,14 @@ namespace VenusGraphController.UserControllers.Batch
                 BatchChildPanel childPanel;
                 switch (batchMode)
                 {
-                    case BatchMode.Linkage:
-                    case BatchMode.MonitorSelect:
+                    case BatchMode.Calibration:
+                    case BatchMode.Axis:
                         // Linkage and MonitorSelect ask for the callback's default setting
                         // control, so every channel shares one kind of panel whatever its analysis
                         // state.
                         childPanel = new BatchChildPanel(getSetting(), batchMode);
                         break;
-                    case BatchMode.Calc:
+                    case BatchMode.Analysis:
                         // A channel with GvAnalysis enabled gets the Gv analysis panel only when
                         // the HASP key is present; without the key it falls back to a disabled
                         // plain analysis panel whose checkbox cannot be ticked, so batch edits
@@ -294,7 +294,7 @@ namespace VenusGraphController.UserControllers.Batch
                 this.allSetting = new BatchAllPanel(getSetting, this.batchMode, childList[0].settingCtrl.GetType());  //设定种类从第一个Item获取
                 AnalyzeSetting allChildAnalysis = null;
                 GvAnalyzeSetting allChildGvAnalysis = null;
-                if (batchMode == BatchMode.Calc)
+                if (batchMode == BatchMode.Analysis)
                 {
                     // In Calc mode the batch panel holds both analysis controls in DicSettingCtrl,
                     // and each is switched to the HASP-dependent mode on its own.
@@ -657,7 +657,7 @@ namespace VenusGraphController.UserControllers.Batch
                 }
                 if (!ok100ms)
                 {
-                    string errorText = (this.batchMode == BatchMode.Calc ? "MESSAGE_TEXT_NOT_EXISTS_MULTI_POINT_CALC" : "MESSAGE_TEXT_NOT_EXISTS_MULTI_POINT_MONITORSELECT");
+                    string errorText = (this.batchMode == BatchMode.Analysis ? "MESSAGE_TEXT_NOT_EXISTS_MULTI_POINT_CALC" : "MESSAGE_TEXT_NOT_EXISTS_MULTI_POINT_MONITORSELECT");
                     MsgBox.Show(errorText, MessageBoxButtons.OK, MessageBoxIcon.Warning, "");
                     return;
                 }
@@ -670,7 +670,7 @@ namespace VenusGraphController.UserControllers.Batch
                 }
             }
 
-            if (this.batchMode == BatchMode.Calc)
+            if (this.batchMode == BatchMode.Analysis)
             {
                 foreach (var item in this.childList)
                 {
@@ -745,16 +745,16 @@ namespace VenusGraphController.UserControllers.Batch
                                     || item.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.RMS
                                     || item.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.RSS)
                                     &&
-                                    (item.Setting.View.GvAnalysis.TimeFrequencyWeighting == FrequencyWeighting.M_WEIGHTING
-                                    || item.Setting.View.GvAnalysis.TimeFrequencyWeighting == FrequencyWeighting.D_WEIGHTING
+                                    (item.Setting.View.GvAnalysis.TimeFrequencyWeighting == FrequencyWeighting.Wm
+                                    || item.Setting.View.GvAnalysis.TimeFrequencyWeighting == FrequencyWeighting.Wd
                                     || item.Setting.View.GvAnalysis.TimeFrequencyWeighting == FrequencyWeighting.F_WEIGHTING)
                                     )
                                 {
                                     isErrorData = true;
                                 }
                                 if (item.Setting.View.GvAnalysis.FreqAnalysisType != FreqAnalysisType.OFF
-                                    && (item.Setting.View.GvAnalysis.FreqFrequencyWeighting == FrequencyWeighting.M_WEIGHTING
-                                    || item.Setting.View.GvAnalysis.FreqFrequencyWeighting == FrequencyWeighting.D_WEIGHTING
+                                    && (item.Setting.View.GvAnalysis.FreqFrequencyWeighting == FrequencyWeighting.Wm
+                                    || item.Setting.View.GvAnalysis.FreqFrequencyWeighting == FrequencyWeighting.Wd
                                     || item.Setting.View.GvAnalysis.FreqFrequencyWeighting == FrequencyWeighting.F_WEIGHTING))
                                 {
                                     isErrorData = true;
@@ -857,8 +857,8 @@ namespace VenusGraphController.UserControllers.Batch
                                 }
                                 else if (item.Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
                                 {
-                                    item.Setting.View.Axis.FreqOCTRange = FreqOCTRange.WideRange;
-                                    item.Setting.Org.Axis.FreqOCTRange = FreqOCTRange.WideRange;
+                                    item.Setting.View.Axis.FreqOCTRange = FreqOCTRange.All;
+                                    item.Setting.Org.Axis.FreqOCTRange = FreqOCTRange.All;
                                     item.Setting.View.Axis.IsFreqAxisDBDisplay = true;
                                     item.Setting.Org.Axis.IsFreqAxisDBDisplay = true;
                                 }
@@ -899,8 +899,8 @@ namespace VenusGraphController.UserControllers.Batch
                                 }
                                 else if (item.Setting.View.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                                 {
-                                    item.Setting.View.Axis.FreqOCTRange = FreqOCTRange.WideRange;
-                                    item.Setting.Org.Axis.FreqOCTRange = FreqOCTRange.WideRange;
+                                    item.Setting.View.Axis.FreqOCTRange = FreqOCTRange.All;
+                                    item.Setting.Org.Axis.FreqOCTRange = FreqOCTRange.All;
                                 }
                             }
                             //Get xml value of unit
@@ -908,12 +908,12 @@ namespace VenusGraphController.UserControllers.Batch
                             // The Gv time axis unit follows the dimension: doubly integrated,
                             // integrated, otherwise the original value unit, each read from the
                             // XML resources.
-                            if (item.Setting.View.GvAnalysis.Dimensional == Dimmention.Doubly_Integrated)
+                            if (item.Setting.View.GvAnalysis.Dimensional == Dimmention.Disp)
                             {
                                 item.Setting.View.CalibrationValue.Unit = xml.GetXMLString("RESOURCE_BASIC_MMS", true);
                                 item.Setting.Org.CalibrationValue.Unit = xml.GetXMLString("RESOURCE_BASIC_MMS", true);
                             }
-                            else if (item.Setting.View.GvAnalysis.Dimensional == Dimmention.Integrated)
+                            else if (item.Setting.View.GvAnalysis.Dimensional == Dimmention.Vel)
                             {
                                 item.Setting.View.CalibrationValue.Unit = xml.GetXMLString("RESOURCE_BASIC_MM", true);
                                 item.Setting.Org.CalibrationValue.Unit = xml.GetXMLString("RESOURCE_BASIC_MM", true);
@@ -990,13 +990,13 @@ namespace VenusGraphController.UserControllers.Batch
                                     string unitStr;
                                     switch (item.Setting.Org.GvAnalysis.Dimensional)
                                     {
-                                        case Dimmention.Doubly_Integrated:
+                                        case Dimmention.Disp:
                                             unitStr = xml.GetXMLString("RESOURCE_BASIC_MMS", true);
                                             break;
-                                        case Dimmention.Integrated:
+                                        case Dimmention.Vel:
                                             unitStr = xml.GetXMLString("RESOURCE_BASIC_MM", true);
                                             break;
-                                        case Dimmention.Original_value:
+                                        case Dimmention.Acc:
                                             unitStr = xml.GetXMLString("RESOURCE_BASIC_MS2", true);
                                             break;
                                         default: throw new Exception();
@@ -1007,7 +1007,7 @@ namespace VenusGraphController.UserControllers.Batch
                                 item.Setting.View.Axis.FreqAxisYScale = item.Setting.Org.Axis.FreqAxisYScale = AxisScale.Manual;
 
                                 string[] db = { xml.GetXMLString("RESOURCE_BASIC_DB", true), xml.GetXMLString("RESOURCE_BASIC_VALUE_1V_PA", true) };
-                                string unit = item.Setting.View.Calibration.CalibrationType == CalibrationType.Sensitivity_Acceleration ?
+                                string unit = item.Setting.View.Calibration.CalibrationType == CalibrationType.Sensitivity ?
                                     item.Setting.View.Calibration.SensitivityUnit : item.Setting.View.Calibration.CalibrationUnit;
                                 // Time axis dB display is on only when the active unit is one of
                                 // the dB or 1 V per Pa resource strings.
@@ -1139,7 +1139,7 @@ namespace VenusGraphController.UserControllers.Batch
             {
                 // Gv channels without the HASP key are left out of the check outside Linkage mode;
                 // if all are left out the button state is not changed.
-                if (item.Parameter.GvAnalysis.IsEnabled && !HaspInfo.Instance().IsHaspKey && this.batchMode != BatchMode.Linkage)
+                if (item.Parameter.GvAnalysis.IsEnabled && !HaspInfo.Instance().IsHaspKey && this.batchMode != BatchMode.Calibration)
                 {
                     sunNum ++;
                     continue;
@@ -1435,10 +1435,10 @@ namespace VenusGraphController.UserControllers.Batch
                 {
                     case SignalDevice.VIB_ACC:
                     case SignalDevice.VIB_VEL:
-                    case SignalDevice.MIC:
+                    case SignalDevice.Microphone:
                     case SignalDevice.LAF_INFRASOUND:
                     case SignalDevice.LAF:
-                        if (cType == CalibrationType.Sensitivity_Acceleration)
+                        if (cType == CalibrationType.Sensitivity)
                         {
                             result = destPrm.Calibration.CalibrationType;
                         }
@@ -1465,7 +1465,7 @@ namespace VenusGraphController.UserControllers.Batch
                 {
                     case SignalDevice.VIB_ACC:
                     case SignalDevice.VIB_VEL:
-                    case SignalDevice.MIC:
+                    case SignalDevice.Microphone:
                     case SignalDevice.ANGULAR_VEL:
                         result = destPrm.Calibration.ReferenceValue;
                         break;
@@ -1507,11 +1507,11 @@ namespace VenusGraphController.UserControllers.Batch
                 // standard off; ISO 2631 keeps the channel's dimension unless the new one is the
                 // original value.
                 if ((destPrm.GvAnalysis.Iso_Din == Standard.JIS_X_9212
-                    || destPrm.GvAnalysis.Iso_Din == Standard.ISO_5349_1) && vals != Dimmention.Doubly_Integrated)
+                    || destPrm.GvAnalysis.Iso_Din == Standard.ISO_5349_1) && vals != Dimmention.Disp)
                 {
                     destPrm.GvAnalysis.Iso_Din = Standard.OFF;
                 }
-                else if (destPrm.GvAnalysis.Iso_Din == Standard.ISO_2631 && vals != Dimmention.Original_value)
+                else if (destPrm.GvAnalysis.Iso_Din == Standard.ISO_2631 && vals != Dimmention.Acc)
                 {
                     result = destPrm.GvAnalysis.Dimensional;
                 }
@@ -1520,7 +1520,7 @@ namespace VenusGraphController.UserControllers.Batch
             {
                 TimeAnalysisType vals = (TimeAnalysisType)v;
                 // RSS is refused unless the dimension is the original value.
-                if (destPrm.GvAnalysis.Dimensional != Dimmention.Original_value && vals == TimeAnalysisType.RSS)
+                if (destPrm.GvAnalysis.Dimensional != Dimmention.Acc && vals == TimeAnalysisType.RSS)
                 {
                     result = destPrm.GvAnalysis.TimeAnalysisType;
                 }
@@ -1534,7 +1534,7 @@ namespace VenusGraphController.UserControllers.Batch
                 {
                     switch (vals)
                     {
-                        case DispFrequencyWeighting.OFF:
+                        case DispFrequencyWeighting.Z:
                         case DispFrequencyWeighting.KCS_9610_1_2_Linear:
                             break;
                         default:
@@ -1546,7 +1546,7 @@ namespace VenusGraphController.UserControllers.Batch
                 {
                     switch (vals)
                     {
-                        case DispFrequencyWeighting.OFF:
+                        case DispFrequencyWeighting.Z:
                         case DispFrequencyWeighting.CUSTOM:
                             break;
                         default:
@@ -1558,10 +1558,10 @@ namespace VenusGraphController.UserControllers.Batch
                 {
                     switch (vals)
                     {
-                        case DispFrequencyWeighting.OFF:
+                        case DispFrequencyWeighting.Z:
                         case DispFrequencyWeighting.F_WEIGHTING:
-                        case DispFrequencyWeighting.D_WEIGHTING:
-                        case DispFrequencyWeighting.M_WEIGHTING:
+                        case DispFrequencyWeighting.Wd:
+                        case DispFrequencyWeighting.Wm:
                             break;
                         default:
                             result = destPrm.GvAnalysis.DispTimeFrequencyWeighting;
@@ -1576,7 +1576,7 @@ namespace VenusGraphController.UserControllers.Batch
                 {
                     switch (vals)
                     {
-                        case DispFrequencyWeighting.OFF:
+                        case DispFrequencyWeighting.Z:
                         case DispFrequencyWeighting.KCS_9610_1_2_Linear:
                             break;
                         default:
@@ -1588,7 +1588,7 @@ namespace VenusGraphController.UserControllers.Batch
                 {
                     switch (vals)
                     {
-                        case DispFrequencyWeighting.OFF:
+                        case DispFrequencyWeighting.Z:
                         case DispFrequencyWeighting.CUSTOM:
                             break;
                         default:
@@ -1600,10 +1600,10 @@ namespace VenusGraphController.UserControllers.Batch
                 {
                     switch (vals)
                     {
-                        case DispFrequencyWeighting.OFF:
+                        case DispFrequencyWeighting.Z:
                         case DispFrequencyWeighting.F_WEIGHTING:
-                        case DispFrequencyWeighting.D_WEIGHTING:
-                        case DispFrequencyWeighting.M_WEIGHTING:
+                        case DispFrequencyWeighting.Wd:
+                        case DispFrequencyWeighting.Wm:
                             break;
                         default:
                             result = destPrm.GvAnalysis.DispFreqFrequencyWeighting;
@@ -1619,20 +1619,20 @@ namespace VenusGraphController.UserControllers.Batch
                 if (vals == Standard.JIS_X_9212 && this.allSetting.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.RMS)
                 {
                     destPrm.GvAnalysis.DispTimeFrequencyWeighting = DispFrequencyWeighting.KCS_9610_1_2_Linear;
-                    destPrm.GvAnalysis.Dimensional = Dimmention.Doubly_Integrated;
+                    destPrm.GvAnalysis.Dimensional = Dimmention.Disp;
                 }
                 else if (vals == Standard.ISO_5349_1 && this.allSetting.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.RMS)
                 {
                     destPrm.GvAnalysis.DispTimeFrequencyWeighting = DispFrequencyWeighting.CUSTOM;
-                    destPrm.GvAnalysis.Dimensional = Dimmention.Doubly_Integrated;
+                    destPrm.GvAnalysis.Dimensional = Dimmention.Disp;
                 }
                 else if (vals == Standard.JIS_X_9212 || vals == Standard.ISO_5349_1)
                 {
-                    destPrm.GvAnalysis.Dimensional = Dimmention.Doubly_Integrated;
+                    destPrm.GvAnalysis.Dimensional = Dimmention.Disp;
                 }
                 else if (vals == Standard.ISO_2631 || vals == Standard.OFF)
                 {
-                    destPrm.GvAnalysis.Dimensional = Dimmention.Original_value;
+                    destPrm.GvAnalysis.Dimensional = Dimmention.Acc;
                 }
             }
             return result;

@@ -57,9 +57,9 @@ namespace VenusGraphController.UserControllers.Settings
             this.scaleSource = new System.Data.DataTable();
             this.scaleSource.Columns.Add("Value").DataType = typeof(AxisScale);
             this.scaleSource.Columns.Add("Display");
-            this.scaleSource.Rows.Add(new object[] { AxisScale.AUTO, AxisScale.AUTO.ToString() });
-            this.scaleSource.Rows.Add(new object[] { AxisScale.FULL, AxisScale.FULL.ToString() });
-            this.scaleSource.Rows.Add(new object[] { AxisScale.MANUAL, AxisScale.MANUAL.ToString() });
+            this.scaleSource.Rows.Add(new object[] { AxisScale.Auto, AxisScale.Auto.ToString() });
+            this.scaleSource.Rows.Add(new object[] { AxisScale.Full, AxisScale.Full.ToString() });
+            this.scaleSource.Rows.Add(new object[] { AxisScale.Manual, AxisScale.Manual.ToString() });
             this.comboBox2.DataSource = this.scaleSource;
             this.comboBox2.ValueMember = "Value";
             this.comboBox2.DisplayMember = "Display";
@@ -193,7 +193,7 @@ namespace VenusGraphController.UserControllers.Settings
                 {
                     // FULL scale recomputes both limits from the data range; any other scale
                     // restores the original limits.
-                    if (this.Setting.View.Axis.TimeAxisYScale == AxisScale.FULL)
+                    if (this.Setting.View.Axis.TimeAxisYScale == AxisScale.Full)
                     {
                         this.ResetManualScale();
                     }
@@ -209,7 +209,7 @@ namespace VenusGraphController.UserControllers.Settings
             {
                 if (!this.AllMode)
                 {
-                    if (this.Setting.View.Axis.TimeAxisYScale == AxisScale.FULL)
+                    if (this.Setting.View.Axis.TimeAxisYScale == AxisScale.Full)
                     {
                         this.ResetManualScale();
                     }
@@ -225,7 +225,7 @@ namespace VenusGraphController.UserControllers.Settings
             {
                 // Switching dB display on or off always resets the scale to AUTO, because limits
                 // in dB and linear units use different ranges.
-                this.Setting.View.Axis.TimeAxisYScale = AxisScale.AUTO;
+                this.Setting.View.Axis.TimeAxisYScale = AxisScale.Auto;
                 this.ViewControls();
             }
             else if (name.Equals(Extensions.GetName<TimeAnalysisType>(() => this.Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType)))
@@ -310,18 +310,18 @@ namespace VenusGraphController.UserControllers.Settings
                 return -upperAxis;
             }
             // Analysis types not listed, including RESPONSE_WAVE here, keep the WAVE default.
-            From from = From.WAVE;
+            From from = From.Wave;
             switch (Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType)
             {
                 case TimeAnalysisType.TIME_ANALYSYS:
-                    from = From.WAVE;
+                    from = From.Wave;
                     break;
                 case TimeAnalysisType.FFT_ANALYSIS:
                 case TimeAnalysisType.OCTAVE_ANALYSIS:
-                    from = From.DFT;
+                    from = From.FFT;
                     break;
                 case TimeAnalysisType.SPECTROGRAM:
-                    from = From.SPECTROGRAM;
+                    from = From.FFT;
                     break;
                 default:
                     break;
@@ -345,19 +345,19 @@ namespace VenusGraphController.UserControllers.Settings
                 if (isDB) upperAxis = Calibrator.Log(upperAxis, 20d);
                 return upperAxis;
             }
-            From from = From.WAVE;
+            From from = From.Wave;
             switch (Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType)
             {
                 case TimeAnalysisType.TIME_ANALYSYS:
                 case TimeAnalysisType.RESPONSE_WAVE:
-                    from = From.WAVE;
+                    from = From.Wave;
                     break;
                 case TimeAnalysisType.FFT_ANALYSIS:
                 case TimeAnalysisType.OCTAVE_ANALYSIS:
-                    from = From.DFT;
+                    from = From.FFT;
                     break;
                 case TimeAnalysisType.SPECTROGRAM:
-                    from = From.SPECTROGRAM;
+                    from = From.FFT;
                     break;
                 default:
                     break;
@@ -375,16 +375,16 @@ namespace VenusGraphController.UserControllers.Settings
             this.comboBox2.SelectedValue = Setting.View.Axis.TimeAxisYScale;
             this.Setting.View.AnalysisOrGvAnalysis = new AnalysisOrGvAnalyisParameter(this.Setting.View);
             // The upper limit is editable only in MANUAL scale.
-            this.textBox1.Enabled = this.Setting.View.Axis.TimeAxisYScale == AxisScale.MANUAL;
+            this.textBox1.Enabled = this.Setting.View.Axis.TimeAxisYScale == AxisScale.Manual;
             if (this.AllMode)
             {
-                this.textBox2.Enabled = this.Setting.View.Axis.TimeAxisYScale == AxisScale.MANUAL;
+                this.textBox2.Enabled = this.Setting.View.Axis.TimeAxisYScale == AxisScale.Manual;
             }
             else
             {
                 // Outside AllMode the lower limit is also locked for time analysis shown in dB.
                 this.textBox2.Enabled = (this.Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType != TimeAnalysisType.TIME_ANALYSYS ||
-                    !Setting.View.Axis.IsTimeAxisDBDisplay) && this.Setting.View.Axis.TimeAxisYScale == AxisScale.MANUAL;
+                    !Setting.View.Axis.IsTimeAxisDBDisplay) && this.Setting.View.Axis.TimeAxisYScale == AxisScale.Manual;
             }
             // Box ranges are ±6000 in dB display and ±2147483648 in linear display.
             this.textBox1.MinValue = (Setting.View.Axis.IsTimeAxisDBDisplay ? -6000 : -2147483648.0f);
@@ -431,7 +431,7 @@ namespace VenusGraphController.UserControllers.Settings
                                                                                                                               this.Setting.View.Axis.TimeAxisYMin.ToString()));
             var unitDB = this.xml.GetXMLString("RESOURCE_BASIC_DB", true);
             var unitW = this.xml.GetXMLString("RESOURCE_BASIC_VALUE_1V_PA", true);
-            string calibrationValue = this.Setting.View.Calibration.CalibrationType == CalibrationType.CALIBRATION ? //較正か感度か
+            string calibrationValue = this.Setting.View.Calibration.CalibrationType == CalibrationType.Signal ? //較正か感度か
                                       this.Setting.View.Calibration.CalibrationUnit : this.Setting.View.Calibration.SensitivityUnit;
             // The handler is detached while Checked is synced so that setting it from code does
             // not write back and trigger the reset to AUTO scale.
@@ -549,13 +549,13 @@ namespace VenusGraphController.UserControllers.Settings
                 string xmlvalue;
                 switch (parameter.GvAnalysis.Dimensional)
                 {
-                    case Dimmention.VELOCITY:
+                    case Dimmention.Vel:
                         xmlvalue = xml.GetXMLString("RESOURCE_BASIC_MMS", true);
                         break;
-                    case Dimmention.DISPLACEMENT:
+                    case Dimmention.Disp:
                         xmlvalue = xml.GetXMLString("RESOURCE_BASIC_MM", true);
                         break;
-                    case Dimmention.ACCELERATION:
+                    case Dimmention.Acc:
                         xmlvalue = xml.GetXMLString("RESOURCE_BASIC_MS2", true);
                         break;
                     default:

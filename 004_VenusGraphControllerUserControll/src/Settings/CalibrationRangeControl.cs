@@ -150,7 +150,7 @@ namespace VenusGraphController.UserControllers.Settings
                 var g = graph.GraphControl as MonitorControl;
                 // Sync is disabled so selecting here does not move other synced graphs.
                 g.IsDisableSync = true;
-                g.SettingData(CommonConst.MONITOR_GRAPH_MODE.LIVE, item);
+                g.SettingData(CommonConst.MONITOR_GRAPH_MODE.MODE_CARIBLATION, item);
 
                 Action MakeGraph = () =>
                 {
@@ -195,7 +195,7 @@ namespace VenusGraphController.UserControllers.Settings
                     var graph = t.Control as TileMainGraph;
                     var g = graph.GraphControl as MonitorControl;
                     g.IsDisableSync = true;
-                    g.SettingData(CommonConst.MONITOR_GRAPH_MODE.LIVE, item);
+                    g.SettingData(CommonConst.MONITOR_GRAPH_MODE.MODE_CARIBLATION, item);
                     graph.MakeGraphData(true, item);
                     g.ClearSelection();
                     g.ChangeSelectRange += g_ChangeSelectRange;
@@ -225,7 +225,7 @@ namespace VenusGraphController.UserControllers.Settings
         private UltraTileEx AddTile()
         {
             var graph = new TileMainGraph();
-            graph.SettingGraphTypeControl(VenusInfo.GraphTypeKey.LIVE, true);
+            graph.SettingGraphTypeControl(VenusInfo.GraphTypeKey.MonitorControl, true);
             var tile = new UltraTileEx();
             tile.Control = graph;
             tile.IsSync = false;

@@ -65,11 +65,11 @@ namespace VenusGraphController.UserControllers.Settings
             this.label2 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
-            this.textBox1 = new VenusGraphController.UserControllers.Settings.FilterTextBox();
-            this.textBox2 = new VenusGraphController.UserControllers.Settings.FilterTextBox();
+            this.textBox1 = new VenusGraphController.UserControllers.FilterTextBox();
+            this.textBox2 = new VenusGraphController.UserControllers.FilterTextBox();
             this.comboBox1 = new System.Windows.Forms.ComboBox();
             this.comboBox2 = new System.Windows.Forms.ComboBox();
-            this.analysisFilterGraph1 = new VenusGraphController.UserControllers.Settings.AnalysisFilterGraph();
+            this.analysisFilterGraph1 = new VenusGraphController.UserControllers.AnalysisFilterGraph();
             this.label5 = new System.Windows.Forms.Label();
             this.comboBox3 = new System.Windows.Forms.ComboBox();
             this.groupBox1.SuspendLayout();
@@ -252,10 +252,10 @@ namespace VenusGraphController.UserControllers.Settings
             this.tableLayoutPanel1.SetColumnSpan(this.analysisFilterGraph1, 2);
             this.analysisFilterGraph1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.analysisFilterGraph1.HpfFreq = 0;
-            this.analysisFilterGraph1.HpfType = VenusCore.Gears.Parameters.Attenuation.Db0;
+            this.analysisFilterGraph1.HpfType = VenusCore.Gears.Parameters.Attenuation.None;
             this.analysisFilterGraph1.Location = new System.Drawing.Point(5, 183);
             this.analysisFilterGraph1.LpfFreq = 0;
-            this.analysisFilterGraph1.LpfType = VenusCore.Gears.Parameters.Attenuation.Db0;
+            this.analysisFilterGraph1.LpfType = VenusCore.Gears.Parameters.Attenuation.None;
             this.analysisFilterGraph1.Margin = new System.Windows.Forms.Padding(5);
             this.analysisFilterGraph1.Name = "analysisFilterGraph1";
             this.analysisFilterGraph1.Size = new System.Drawing.Size(341, 209);
@@ -367,10 +367,10 @@ namespace VenusGraphController.UserControllers.Settings
                 DataTable dt = new DataTable();
                 dt.Columns.Add("Value").DataType = typeof(Attenuation);
                 dt.Columns.Add("Display");
-                dt.Rows.Add(Attenuation.Db6, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_6", true));
-                dt.Rows.Add(Attenuation.Db12, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_12", true));
-                dt.Rows.Add(Attenuation.Db18, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_18", true));
-                dt.Rows.Add(Attenuation.Db24, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_24", true));
+                dt.Rows.Add(Attenuation.db6, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_6", true));
+                dt.Rows.Add(Attenuation.db12, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_12", true));
+                dt.Rows.Add(Attenuation.db18, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_18", true));
+                dt.Rows.Add(Attenuation.db24, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_24", true));
                 comboBox1.ValueMember = "Value";
                 comboBox1.DisplayMember = "Display";
                 comboBox1.DataSource = dt;
@@ -382,11 +382,11 @@ namespace VenusGraphController.UserControllers.Settings
                 DataTable dt = new DataTable();
                 dt.Columns.Add("Value").DataType = typeof(Attenuation);
                 dt.Columns.Add("Display");
-                dt.Rows.Add(Attenuation.Db0, xml.GetXMLString("RESOURCE_BASIC_NONE", true));
-                dt.Rows.Add(Attenuation.Db6, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_6", true));
-                dt.Rows.Add(Attenuation.Db12, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_12", true));
-                dt.Rows.Add(Attenuation.Db18, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_18", true));
-                dt.Rows.Add(Attenuation.Db24, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_24", true));
+                dt.Rows.Add(Attenuation.None, xml.GetXMLString("RESOURCE_BASIC_NONE", true));
+                dt.Rows.Add(Attenuation.db6, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_6", true));
+                dt.Rows.Add(Attenuation.db12, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_12", true));
+                dt.Rows.Add(Attenuation.db18, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_18", true));
+                dt.Rows.Add(Attenuation.db24, xml.GetXMLString("RESOURCE_BASIC_DB_OCT_24", true));
                 comboBox2.ValueMember = "Value";
                 comboBox2.DisplayMember = "Display";
                 comboBox2.DataSource = dt;
@@ -398,15 +398,15 @@ namespace VenusGraphController.UserControllers.Settings
                 dt.Columns.Add("Display");
                 // The labels for the presets carry decimal numbers, so they are converted to the
                 // decimal separator chosen for display.
-                dt.Rows.Add(HPF_LPF_Pulldown.FilterManual, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_MANUAL", true)));
+                dt.Rows.Add(HPF_LPF_Pulldown.Manual, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_MANUAL", true)));
                 dt.Rows.Add(HPF_LPF_Pulldown.FilterAdjust, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_05", true)));
-                dt.Rows.Add(HPF_LPF_Pulldown.Filter_10_080, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_10080", true)));
-                dt.Rows.Add(HPF_LPF_Pulldown.Filter_10_315, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_10315", true)));
-                dt.Rows.Add(HPF_LPF_Pulldown.Filter_40_315, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_40315", true)));
-                dt.Rows.Add(HPF_LPF_Pulldown.Filter_45_250, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_45250", true)));
-                dt.Rows.Add(HPF_LPF_Pulldown.Filter_40_200, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_40200", true)));
-                dt.Rows.Add(HPF_LPF_Pulldown.Filter_SBR_A, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_SBRA", true)));
-                dt.Rows.Add(HPF_LPF_Pulldown.Filter_SBR_B, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_SBRB", true)));
+                dt.Rows.Add(HPF_LPF_Pulldown.HPF1LPF80, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_10080", true)));
+                dt.Rows.Add(HPF_LPF_Pulldown.HPF1LPF315, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_10315", true)));
+                dt.Rows.Add(HPF_LPF_Pulldown.HPF4LPF315, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_40315", true)));
+                dt.Rows.Add(HPF_LPF_Pulldown.HPF4_5LPF250, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_45250", true)));
+                dt.Rows.Add(HPF_LPF_Pulldown.HPF4LPF200, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_40200", true)));
+                dt.Rows.Add(HPF_LPF_Pulldown.SBRA, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_SBRA", true)));
+                dt.Rows.Add(HPF_LPF_Pulldown.SBRB, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_SBRB", true)));
                 comboBox4.ValueMember = "Value";
                 comboBox4.DisplayMember = "Display";
                 comboBox4.DataSource = dt;
@@ -496,10 +496,10 @@ namespace VenusGraphController.UserControllers.Settings
         {
             Action<Tuple<Control, Func<bool>>> action = item => { item.Item1.ForeColor = item.Item2() ? Color.Red : SystemColors.ControlText; };
             action(new Tuple<Control, Func<bool>>(label1, () =>
-                (((Template)Setting.View).GvAnalysis.HPF != ((Template)Setting.Org).GvAnalysis.HPF || (((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.Filter_SBR_B) != (((Template)Setting.Org).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.Filter_SBR_B))
+                (((Template)Setting.View).GvAnalysis.HPF != ((Template)Setting.Org).GvAnalysis.HPF || (((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.SBRB) != (((Template)Setting.Org).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.SBRB))
             ));
             action(new Tuple<Control, Func<bool>>(label2, () => ((Template)Setting.View).GvAnalysis.HPFAttenuation != ((Template)Setting.Org).GvAnalysis.HPFAttenuation));
-            action(new Tuple<Control, Func<bool>>(label3, () => (((Template)Setting.View).GvAnalysis.LPF != ((Template)Setting.Org).GvAnalysis.LPF || (((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.Filter_SBR_B) != (((Template)Setting.Org).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.Filter_SBR_B))));
+            action(new Tuple<Control, Func<bool>>(label3, () => (((Template)Setting.View).GvAnalysis.LPF != ((Template)Setting.Org).GvAnalysis.LPF || (((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.SBRB) != (((Template)Setting.Org).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.SBRB))));
             action(new Tuple<Control, Func<bool>>(label4, () => ((Template)Setting.View).GvAnalysis.LPFAttenuation != ((Template)Setting.Org).GvAnalysis.LPFAttenuation));
         }
 
@@ -548,7 +548,7 @@ namespace VenusGraphController.UserControllers.Settings
         private string ConvertFilterValue(string filterValue, Attenuation attenuation)
         {
             // With no attenuation the filter is off, whatever frequency is stored.
-            if (attenuation == Attenuation.Db0)
+            if (attenuation == Attenuation.None)
             {
                 return "off";
             }
@@ -606,7 +606,7 @@ namespace VenusGraphController.UserControllers.Settings
         private double adaptWithinRange(double value, Attenuation attenuation)
         {
             // なしの場合はいかなる場合も有効とする
-            if(attenuation == Attenuation.Db0)
+            if(attenuation == Attenuation.None)
             {
                 // With no attenuation every input is accepted and stored as 0.
                 return 0;
@@ -617,9 +617,9 @@ namespace VenusGraphController.UserControllers.Settings
             if (selectValue < HPF_LPF_MIN || HPF_LPF_MAX < selectValue)
             {
                 // 設定値が異常な値の場合は設定可能な最大値から現状の設定値との距離が最も近いものを返す
-                if (attenuation != Attenuation.Db12 || selectValue != HPF_LPF_EXTRA_VALUE)
+                if (attenuation != Attenuation.db12 || selectValue != HPF_LPF_EXTRA_VALUE)
                 {
-                    var excludeValues = (attenuation == Attenuation.Db12)
+                    var excludeValues = (attenuation == Attenuation.db12)
                         ? new double[] { HPF_LPF_EXTRA_VALUE, HPF_LPF_MIN, HPF_LPF_MAX }
                         : new double[] { HPF_LPF_MIN, HPF_LPF_MAX };
 
@@ -648,7 +648,7 @@ namespace VenusGraphController.UserControllers.Settings
             workingObje = textBox1;
             // The "SBR B 1" display text cannot be parsed, so it is recognised as the preset and
             // HPF is set to 1 without leaving SBR B.
-            if (((HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.Filter_SBR_B) && (textBox1.Text == "SBR B 1"))
+            if (((HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.SBRB) && (textBox1.Text == "SBR B 1"))
             {
                 ((Template)Setting.View).GvAnalysis.HPF = 1;
             }
@@ -660,9 +660,9 @@ namespace VenusGraphController.UserControllers.Settings
                 // Any edit made while SBR B is selected switches to manual, even if the number is
                 // the same, because the "SBR B" prefix was removed from the text.
                 if (((Template)Setting.View).GvAnalysis.HPF != textValue
-                    || (HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.Filter_SBR_B)
+                    || (HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.SBRB)
                 {
-                    ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown = HPF_LPF_Pulldown.FilterManual;
+                    ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown = HPF_LPF_Pulldown.Manual;
                     ((Template)Setting.View).GvAnalysis.HPF = textValue;
                     ViewControls();
                 }
@@ -682,7 +682,7 @@ namespace VenusGraphController.UserControllers.Settings
             }
             workingObje = textBox2;
             // Same rule as textBox1_Leave, with "SBR B 80" mapping to an LPF of 80.
-            if (((HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.Filter_SBR_B) && (textBox2.Text == "SBR B 80"))
+            if (((HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.SBRB) && (textBox2.Text == "SBR B 80"))
             {
                 ((Template)Setting.View).GvAnalysis.LPF = 80;
             }
@@ -691,9 +691,9 @@ namespace VenusGraphController.UserControllers.Settings
                 double textValue = 0;
                 double.TryParse(textBox2.Text, out textValue);
                 if (((Template)Setting.View).GvAnalysis.LPF != textValue
-                    || (HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.Filter_SBR_B)
+                    || (HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.SBRB)
                 {
-                    ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown = HPF_LPF_Pulldown.FilterManual;
+                    ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown = HPF_LPF_Pulldown.Manual;
                     ((Template)Setting.View).GvAnalysis.LPF = textValue;
                     ViewControls();
                 }
@@ -734,12 +734,12 @@ namespace VenusGraphController.UserControllers.Settings
             if (beforeHPFAtternuation != null)
             {
                 // 切り替え前がなしの場合は減衰に応じてデフォルト値へ
-                if ((HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.FilterManual
-                    && beforeHPFAtternuation == Attenuation.Db0)
+                if ((HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.Manual
+                    && beforeHPFAtternuation == Attenuation.None)
                 {
                     // Leaving "none" in manual mode starts from the lowest allowed value for the
                     // new slope: 0.5 for Db12 and 1 for the others.
-                    if (Value == Attenuation.Db12)
+                    if (Value == Attenuation.db12)
                         hpfValue = HPF_LPF_EXTRA_VALUE;
                     else
                         hpfValue = HPF_LPF_MIN;
@@ -749,7 +749,7 @@ namespace VenusGraphController.UserControllers.Settings
             // 値を減衰毎の範囲内に調整
             hpfValue = adaptWithinRange(hpfValue, Value);
 
-            ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown = HPF_LPF_Pulldown.FilterManual;
+            ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown = HPF_LPF_Pulldown.Manual;
             ((Template)Setting.View).GvAnalysis.HPFAttenuation = Value;
             ((Template)Setting.View).GvAnalysis.HPF = hpfValue;
             // Kept up to date, so a second change without re-entering the combo compares against
@@ -770,20 +770,20 @@ namespace VenusGraphController.UserControllers.Settings
 
             if (beforeLPFAtternuation != null)
             {
-                if ((HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.FilterManual
-                    && beforeLPFAtternuation == Attenuation.Db0
-                    && Value != Attenuation.Db0)
+                if ((HPF_LPF_Pulldown)comboBox4.SelectedValue == HPF_LPF_Pulldown.Manual
+                    && beforeLPFAtternuation == Attenuation.None
+                    && Value != Attenuation.None)
                 {
                     // Leaving "none" for the LPF starts at the upper limit, 800.
                     hpfValue = HPF_LPF_MAX;
                 }
             }
             // A Db0 attenuation makes the LPF frequency meaningless, so it cannot be edited.
-            textBox2.Enabled = (Value == Attenuation.Db0) ? false : true;
+            textBox2.Enabled = (Value == Attenuation.None) ? false : true;
             // 値を減衰毎の範囲内に調整
             hpfValue = adaptWithinRange(hpfValue, Value);
 
-            ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown = HPF_LPF_Pulldown.FilterManual;
+            ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown = HPF_LPF_Pulldown.Manual;
             ((Template)Setting.View).GvAnalysis.LPFAttenuation = Value;
             ((Template)Setting.View).GvAnalysis.LPF = hpfValue;
             beforeLPFAtternuation = Value;
@@ -821,39 +821,39 @@ namespace VenusGraphController.UserControllers.Settings
                 var LPFTextBox = string.Empty;
                 switch (selectValue)
                 {
-                    case HPF_LPF_Pulldown.FilterManual:
+                    case HPF_LPF_Pulldown.Manual:
                     // Manual and Adjust reset the HPF to 0.5 with Db12, and the LPF to "none"
                     // (index 0 of the LPF list is Db0). The LPF text is left empty.
                     case HPF_LPF_Pulldown.FilterAdjust:
                         HPFTextBox = "0.5";
                         comboBox2.SelectedIndex = 0;
                         break;
-                    case HPF_LPF_Pulldown.Filter_10_080:
+                    case HPF_LPF_Pulldown.HPF1LPF80:
                         HPFTextBox = "1";
                         LPFTextBox = "80";
                         break;
-                    case HPF_LPF_Pulldown.Filter_10_315:
+                    case HPF_LPF_Pulldown.HPF1LPF315:
                         HPFTextBox = "1";
                         LPFTextBox = "315";
                         break;
-                    case HPF_LPF_Pulldown.Filter_40_315:
+                    case HPF_LPF_Pulldown.HPF4LPF315:
                         HPFTextBox = "4";
                         LPFTextBox = "315";
                         break;
-                    case HPF_LPF_Pulldown.Filter_45_250:
+                    case HPF_LPF_Pulldown.HPF4_5LPF250:
                         HPFTextBox = "4.5";
                         LPFTextBox = "250";
                         break;
-                    case HPF_LPF_Pulldown.Filter_40_200:
+                    case HPF_LPF_Pulldown.HPF4LPF200:
                         HPFTextBox = "4";
                         LPFTextBox = "200";
                         break;
 
-                    case HPF_LPF_Pulldown.Filter_SBR_A:
+                    case HPF_LPF_Pulldown.SBRA:
                         HPFTextBox = "1";
                         LPFTextBox = "100";
                         break;
-                    case HPF_LPF_Pulldown.Filter_SBR_B:
+                    case HPF_LPF_Pulldown.SBRB:
                         // SBR B shows labelled text and stores HPF 1 / LPF 80, both at Db24.
                         HPFTextBox = "SBR B 1";
                         LPFTextBox = "SBR B 80";
@@ -871,7 +871,7 @@ namespace VenusGraphController.UserControllers.Settings
                     textBox2.Text = LPFTextBox;
                     textBox1.Text = HPFTextBox;
                     textBox2.Text = LPFTextBox;
-                    if (selectValue != HPF_LPF_Pulldown.Filter_SBR_B)
+                    if (selectValue != HPF_LPF_Pulldown.SBRB)
                     {
                         double dou1 = 0;
                         double dou2 = 0;
@@ -879,24 +879,24 @@ namespace VenusGraphController.UserControllers.Settings
                         double.TryParse(LPFTextBox, out dou2);
                         ((Template)Setting.View).GvAnalysis.HPF = dou1;
                         ((Template)Setting.View).GvAnalysis.LPF = dou2;
-                        ((Template)Setting.View).GvAnalysis.HPFAttenuation = Attenuation.Db12;
+                        ((Template)Setting.View).GvAnalysis.HPFAttenuation = Attenuation.db12;
                         // The numbered presets use Db12 for both filters. Manual and Adjust turn
                         // the LPF off.
-                        if (selectValue != HPF_LPF_Pulldown.FilterAdjust && selectValue != HPF_LPF_Pulldown.FilterManual)
+                        if (selectValue != HPF_LPF_Pulldown.FilterAdjust && selectValue != HPF_LPF_Pulldown.Manual)
                         {
-                            ((Template)Setting.View).GvAnalysis.LPFAttenuation = Attenuation.Db12;
+                            ((Template)Setting.View).GvAnalysis.LPFAttenuation = Attenuation.db12;
                         }
                         else
                         {
-                            ((Template)Setting.View).GvAnalysis.LPFAttenuation = Attenuation.Db0;
+                            ((Template)Setting.View).GvAnalysis.LPFAttenuation = Attenuation.None;
                         }
                     }
                     else
                     {
                         ((Template)Setting.View).GvAnalysis.HPF = 1;
                         ((Template)Setting.View).GvAnalysis.LPF = 80;
-                        ((Template)Setting.View).GvAnalysis.HPFAttenuation = Attenuation.Db24;
-                        ((Template)Setting.View).GvAnalysis.LPFAttenuation = Attenuation.Db24;
+                        ((Template)Setting.View).GvAnalysis.HPFAttenuation = Attenuation.db24;
+                        ((Template)Setting.View).GvAnalysis.LPFAttenuation = Attenuation.db24;
                     }
                     // Must run before comboBox1 is given a value, so the "none" row exists or is
                     // removed to match.
@@ -969,8 +969,8 @@ namespace VenusGraphController.UserControllers.Settings
 
             // A frequency box is editable only when its filter is enabled and its attenuation is
             // not Db0.
-            this.textBox1.Enabled = ((Template)Setting.View).GvAnalysis.HPFEnabled && (((Template)Setting.View).GvAnalysis.HPFAttenuation != Attenuation.Db0);
-            this.textBox2.Enabled = ((Template)Setting.View).GvAnalysis.LPFEnabled && (((Template)Setting.View).GvAnalysis.LPFAttenuation != Attenuation.Db0);
+            this.textBox1.Enabled = ((Template)Setting.View).GvAnalysis.HPFEnabled && (((Template)Setting.View).GvAnalysis.HPFAttenuation != Attenuation.None);
+            this.textBox2.Enabled = ((Template)Setting.View).GvAnalysis.LPFEnabled && (((Template)Setting.View).GvAnalysis.LPFAttenuation != Attenuation.None);
             this.comboBox1.Enabled = ((Template)Setting.View).GvAnalysis.HPFEnabled;
             this.comboBox2.Enabled = ((Template)Setting.View).GvAnalysis.LPFEnabled;
             // Presets set both filters, so the preset list needs both to be enabled.
@@ -1018,7 +1018,7 @@ namespace VenusGraphController.UserControllers.Settings
                     if ((HPF_LPF_Pulldown)comboBox4.SelectedValue != ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown)
                     {
                         comboBox4.SelectedValue = ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown;
-                        if (((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.FilterManual)
+                        if (((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Manual)
                         {
                             HpfLpfPulldownChanged(comboBox4);
                         }
@@ -1037,15 +1037,15 @@ namespace VenusGraphController.UserControllers.Settings
             // so "none" can be shown but not chosen from the HPF list otherwise.
             DataTable dt = comboBox1.DataSource as DataTable;
 
-            DataRow addRow = dt.AsEnumerable().Where(x => x.RowState != DataRowState.Detached).FirstOrDefault(x => (Attenuation)x["Value"] == Attenuation.Db0);
-            if (((Template)Setting.View).GvAnalysis.HPFAttenuation == Attenuation.Db0 &&
+            DataRow addRow = dt.AsEnumerable().Where(x => x.RowState != DataRowState.Detached).FirstOrDefault(x => (Attenuation)x["Value"] == Attenuation.None);
+            if (((Template)Setting.View).GvAnalysis.HPFAttenuation == Attenuation.None &&
                 addRow == null)
             {
-                dt.Rows.Add(Attenuation.Db0, xml.GetXMLString("RESOURCE_BASIC_NONE", true));
+                dt.Rows.Add(Attenuation.None, xml.GetXMLString("RESOURCE_BASIC_NONE", true));
                 // Reassigning the DataSource refreshes the bound list after the row change.
                 comboBox1.DataSource = dt;
             }
-            else if (((Template)Setting.View).GvAnalysis.HPFAttenuation != Attenuation.Db0 &&
+            else if (((Template)Setting.View).GvAnalysis.HPFAttenuation != Attenuation.None &&
                 addRow != null)
             {
                 dt.Rows.Remove(addRow);
@@ -1093,7 +1093,7 @@ namespace VenusGraphController.UserControllers.Settings
                 : ((Template)Setting.View).GvAnalysis.HPF.ToString();
 
             if (!string.IsNullOrWhiteSpace(current) &&
-                ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.Filter_SBR_B)
+                ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.SBRB)
             {
                 // The prefix yields "SBR B 1", which is the textBox1 ExcludeValue and the text
                 // that textBox1_Leave recognises as the preset.
@@ -1110,7 +1110,7 @@ namespace VenusGraphController.UserControllers.Settings
                 : ((Template)Setting.View).GvAnalysis.LPF.ToString();
 
             if (!string.IsNullOrWhiteSpace(current) &&
-                ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.Filter_SBR_B)
+                ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.SBRB)
             {
                 // The prefix yields "SBR B 80", matching the textBox2 ExcludeValue and the text
                 // that textBox2_Leave checks for.

@@ -226,7 +226,7 @@ namespace VenusGraphController.UserControllers.Settings
                 Org.Template.Axis.FreqFFTRange = View.Template.Axis.FreqFFTRange;
 
                 double frequency = View.Template.GvAnalysis.LPF;
-                if (View.Template.GvAnalysis.LPFAttenuation != Attenuation.NON_USE)
+                if (View.Template.GvAnalysis.LPFAttenuation != Attenuation.None)
                 {
                     int index = CommonFunction.GetInstance().GetFftPoaIndex(poaRate, frequency.ToString());
                     // The upper limit is the bin nearest the LPF cut-off when that is above the

@@ -149,7 +149,7 @@ namespace VenusGraphController.UserControllers.Settings
             {
                 // Full-octave and third-octave keep separate ranges. A drag changes only the one
                 // for the current bandwidth.
-                if (Setting.Org.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.FullOctave)
+                if (Setting.Org.Analysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE_BAND)
                 {
                     Setting.View.Analysis.PoaRangeOct = Setting.Org.Analysis.PoaRangeOct = new PoaRange(min, max);
                 }
@@ -166,7 +166,7 @@ namespace VenusGraphController.UserControllers.Settings
             }
             else if (Setting.Org.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Oct)
             {
-                if (Setting.Org.GvAnalysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.FullOctave)
+                if (Setting.Org.GvAnalysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE_BAND)
                 {
                     Setting.View.GvAnalysis.PoaRangeOct = Setting.Org.GvAnalysis.PoaRangeOct = new PoaRange(min, max);
                 }
@@ -231,10 +231,10 @@ namespace VenusGraphController.UserControllers.Settings
             }
             this.Setting.View.Axis.TimeAxisYScale
                 = this.Setting.Org.Axis.TimeAxisYScale
-                = AxisScale.Linear;
+                = AxisScale.Auto;
             this.Setting.View.Axis.FreqAxisYScale
                 = this.Setting.Org.Axis.FreqAxisYScale
-                = AxisScale.Linear;
+                = AxisScale.Auto;
 
             String[] dbText = {
                 xml.GetXMLString("RESOURCE_BASIC_DB")
@@ -425,7 +425,7 @@ namespace VenusGraphController.UserControllers.Settings
         {
             // For this device an empty calibration value cannot be recalibrated, so the run stops
             // before any state is touched.
-            if (Setting.View.Calibration.Device == SignalDevice.VM56orVX56WR
+            if (Setting.View.Calibration.Device == SignalDevice.VM56_VX56WR
                     && Setting.View.CalibrationValue.IsEmpty)
             {
                 MsgBox.Show("MESSAGE_TEXT_FAILED_VM-56_VX-56WR_CALIBRATION", MessageBoxButtons.OK, MessageBoxIcon.Hand, "");
@@ -629,23 +629,23 @@ namespace VenusGraphController.UserControllers.Settings
             // 時間演算変更
             if (Setting.View.Analysis.TimeAnalysisType != Setting.Org.Analysis.TimeAnalysisType)
             {
-                Setting.View.Axis.TimeAxisYScale = AxisScale.Linear;
-                Setting.Org.Axis.TimeAxisYScale = AxisScale.Linear;
+                Setting.View.Axis.TimeAxisYScale = AxisScale.Auto;
+                Setting.Org.Axis.TimeAxisYScale = AxisScale.Auto;
                 axisSetting1.ViewControls();
             }
 
             // 周波数演算変更
             if (Setting.View.Analysis.FreqAnalysisType != Setting.Org.Analysis.FreqAnalysisType)
             {
-                Setting.View.Axis.FreqAxisYScale = AxisScale.Linear;
-                Setting.Org.Axis.FreqAxisYScale = AxisScale.Linear;
+                Setting.View.Axis.FreqAxisYScale = AxisScale.Auto;
+                Setting.Org.Axis.FreqAxisYScale = AxisScale.Auto;
 
                 // The range mode switches to user-defined only for the new FFT or Oct type. Other
                 // types keep their range mode and only get the linear scale reset.
                 if (Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.Fft)
                 {
-                    Setting.View.Axis.FreqFFTRange = FreqFFTRange.UserDefined;
-                    Setting.Org.Axis.FreqFFTRange = FreqFFTRange.UserDefined;
+                    Setting.View.Axis.FreqFFTRange = FreqFFTRange.Manual;
+                    Setting.Org.Axis.FreqFFTRange = FreqFFTRange.Manual;
                 }
                 else if (Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.Oct)
                 {
@@ -870,21 +870,21 @@ namespace VenusGraphController.UserControllers.Settings
             // 時間演算変更
             if (Setting.View.GvAnalysis.TimeAnalysisType != Setting.Org.GvAnalysis.TimeAnalysisType)
             {
-                Setting.View.Axis.TimeAxisYScale = AxisScale.Linear;
-                Setting.Org.Axis.TimeAxisYScale = AxisScale.Linear;
+                Setting.View.Axis.TimeAxisYScale = AxisScale.Auto;
+                Setting.Org.Axis.TimeAxisYScale = AxisScale.Auto;
                 axisSetting1.ViewControls();
             }
 
             // 周波数演算変更
             if (Setting.View.GvAnalysis.FreqAnalysisType != Setting.Org.GvAnalysis.FreqAnalysisType)
             {
-                Setting.View.Axis.FreqAxisYScale = AxisScale.Linear;
-                Setting.Org.Axis.FreqAxisYScale = AxisScale.Linear;
+                Setting.View.Axis.FreqAxisYScale = AxisScale.Auto;
+                Setting.Org.Axis.FreqAxisYScale = AxisScale.Auto;
 
                 if (Setting.View.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Fft)
                 {
-                    Setting.View.Axis.FreqFFTRange = FreqFFTRange.UserDefined;
-                    Setting.Org.Axis.FreqFFTRange = FreqFFTRange.UserDefined;
+                    Setting.View.Axis.FreqFFTRange = FreqFFTRange.Manual;
+                    Setting.Org.Axis.FreqFFTRange = FreqFFTRange.Manual;
                 }
                 else if (Setting.View.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Oct)
                 {
@@ -899,11 +899,11 @@ namespace VenusGraphController.UserControllers.Settings
 
             #region Gv次元に基づくy軸単位の表示の切替
             // 単位を表示する
-            if (Setting.View.GvAnalysis.Dimensional == Dimmention.Velocity)
+            if (Setting.View.GvAnalysis.Dimensional == Dimmention.Vel)
             {
                 this.Setting.View.CalibrationValue.Unit = xml.GetXMLString("RESOURCE_BASIC_MMS");
             }
-            else if (Setting.View.GvAnalysis.Dimensional == Dimmention.Displacement)
+            else if (Setting.View.GvAnalysis.Dimensional == Dimmention.Disp)
             {
                 this.Setting.View.CalibrationValue.Unit = xml.GetXMLString("RESOURCE_BASIC_MM");
             }
@@ -917,8 +917,8 @@ namespace VenusGraphController.UserControllers.Settings
 
             // GV results use FFT statistics on both View and Org, regardless of the previous
             // choice.
-            this.Setting.View.StatsTypeFft = CalcTypeFft.FFT;
-            this.Setting.Org.StatsTypeFft = CalcTypeFft.FFT;
+            this.Setting.View.StatsTypeFft = CalcTypeFft.Lin;
+            this.Setting.Org.StatsTypeFft = CalcTypeFft.Lin;
             #endregion
             //　値反映
             Setting.SaveGvAnalysis();

@@ -67,8 +67,8 @@ namespace VenusGraphController.UserControllers.Settings
 
             var context = Tag as ChannelContext;
 
-            var HPF = Attenuation.BLOCK;
-            var LPF = Attenuation.BLOCK;
+            var HPF = Attenuation.None;
+            var LPF = Attenuation.None;
             // With no loaded context the header text is a single space and both filters count as
             // BLOCK, so only the sync icon shows.
             this.Text = " ";
@@ -100,11 +100,11 @@ namespace VenusGraphController.UserControllers.Settings
                 g.DrawImage(res1, new Point(0, 0));
                 // A filter whose attenuation is BLOCK leaves its slot blank, so the sync icon and
                 // the remaining filter keep fixed positions.
-                if (HPF != Attenuation.BLOCK)
+                if (HPF != Attenuation.None)
                 {
                     g.DrawImage(res2, new Point(res1.Width + 5, 0));
                 }
-                if (LPF != Attenuation.BLOCK)
+                if (LPF != Attenuation.None)
                 {
                     // Offset assumes the HPF and LPF icons share a width, so LPF starts after
                     // sync, a 5-pixel gap, one filter icon and another gap.

@@ -49,7 +49,7 @@ namespace Venus.Views
             if (!this.cluster.IsRunning())
             {
                 this.timer.Stop();
-                this.Hide();
+                this.DialogResult = DialogResult.OK;
                 return;
             }
             double rate = this.cluster.GetProgress();

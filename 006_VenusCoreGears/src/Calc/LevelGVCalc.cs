@@ -51,9 +51,9 @@ namespace VenusCore.Gears.Calc
             // do nothing.
             var t = parameter.IntegralDifferential != IntegralDifferential.None ? parameter.IntegralDifferential : null;
             func01 = new IntegralDifferentialFilterAction(parameter.SamplingRate, OneReadLength, t);
-            func02 = new Vm56ArbitraryFilterAction(parameter.SamplingRate, OneReadLength, parameter.HPFAttenuation,
-                parameter.LPFAttenuation, parameter.HPFCutOff.ToString(), parameter.LPFCutOff.ToString());
-            func03 = new BandLimitingFilterAction(parameter.SamplingRate,GetFreqRange(parameter),OneReadLength);
+            func02 = new Vm56ArbitraryFilterAction(parameter.SamplingRate, OneReadLength, (int)parameter.HPFAttenuation,
+                (int)parameter.LPFAttenuation, parameter.HPFCutOff.ToString(), parameter.LPFCutOff.ToString());
+            func03 = new BandLimitingFilterAction(parameter.SamplingRate,Drameza.CalculationModule.BandLimitingFilter.BandLimitingFilterType.Normal,OneReadLength);
             func04 = new FrequencyWeightProcessAction(parameter.SamplingRate, OneReadLength, parameter.TimeFrequencyWeighting);
             func05a = new TimeWeightProcessAction(parameter.SamplingRate, OneReadLength, parameter.TimeWeighting, parameter.IsRawLevel, parameter.GvIsEnabled);
             func05b = new Vm56LeqProcessAction(parameter.SamplingRate, OneReadLength, Ratio);

@@ -174,7 +174,7 @@ namespace VenusCore.Gears.Calibrator {
 		/// <summary>
 		///  Twaveと同様の表示値を返す
 		/// </summary>
-		public static double ConvertdB(MagType magType, From f, bool isdB, double v) {
+		public static double ConvertdB(this MagType magType, From f, bool isdB, double v) {
 			v = Calibrator.dBDataConvert(from: f, isdB: isdB,
 						   isPower: magType == MagType.Power, v: v);
 			return v;

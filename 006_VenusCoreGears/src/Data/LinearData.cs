@@ -26,7 +26,7 @@ namespace VenusCore.Gears.Data
         /// </summary>
         public override void Clear()
         {
-            prm.RenameCache(prm.HashName, x => x.EndsWith("linear.cache") && x.StartsWith(string.Format("{0:d2}", prm.Ch)), x => x.EndsWith("linear.info") && x.StartsWith(string.Format("{0:d2}", prm.Ch)));
+            prm.RenameCache(prm.HashName, new Func<string, bool>[] { x => x.EndsWith("linear.cache") && x.StartsWith(string.Format("{0:d2}", prm.Ch)), x => x.EndsWith("linear.info") && x.StartsWith(string.Format("{0:d2}", prm.Ch)) });
         }
 
         /// <summary>

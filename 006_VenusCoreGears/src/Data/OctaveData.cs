@@ -49,7 +49,7 @@ namespace VenusCore.Gears.Data
         {
             // Only files whose names start with this channel's two-digit number are renamed, which
             // leaves other channels' caches intact.
-            prm.RenameCache(prm.HashName, x => x.EndsWith("band.cache") && x.StartsWith(string.Format("{0:d2}", prm.Ch)), x => x.EndsWith("band.info") && x.StartsWith(string.Format("{0:d2}", prm.Ch)));
+            prm.RenameCache(prm.HashName, new Func<string, bool>[] { x => x.EndsWith("band.cache") && x.StartsWith(string.Format("{0:d2}", prm.Ch)), x => x.EndsWith("band.info") && x.StartsWith(string.Format("{0:d2}", prm.Ch)) });
         }
 
         /// <summary>

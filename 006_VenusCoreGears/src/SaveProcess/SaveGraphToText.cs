@@ -131,10 +131,10 @@ namespace VenusCore.Gears.SaveProcess
                         new SaveGraphToTextLinearLong { Culture = Thread.CurrentThread.CurrentCulture, CharCode = charcode, TextType = texttype, SuccessivelyTime = successivelyTime, GetXMLString = ctxt.Project.GetXMLString }.Save(timeFolder, ctxt, appSetting, calibrateTxt, NotifyCompleteSave, true);
                         return;
                     case TimeAnalysisType.Level:
-                        new SaveGvGraphToTextLevelLong { Culture = Thread.CurrentThread.CurrentCulture, CharCode = charcode, TextType = texttype, SuccessivelyTime = successivelyTime, GetXMLString = ctxt.Project.GetXMLString }.Save(timeFolder, ctxt, appSetting, calibrateTxt, NotifyCompleteSave, true);
+                        new SaveGraphToTextLevelLong { Culture = Thread.CurrentThread.CurrentCulture, CharCode = charcode, TextType = texttype, SuccessivelyTime = successivelyTime, GetXMLString = ctxt.Project.GetXMLString }.Save(timeFolder, ctxt, appSetting, calibrateTxt, NotifyCompleteSave, true);
                         return;
                     case TimeAnalysisType.BandLevel:
-                        new SaveGvGraphToTextBandLevelLong { Culture = Thread.CurrentThread.CurrentCulture, CharCode = charcode, TextType = texttype, SuccessivelyTime = successivelyTime, GetXMLString = ctxt.Project.GetXMLString }.Save(timeFolder, ctxt, appSetting, calibrateTxt, NotifyCompleteSave, true);
+                        new SaveGraphToTextBandLevelLongLP { Culture = Thread.CurrentThread.CurrentCulture, CharCode = charcode, TextType = texttype, SuccessivelyTime = successivelyTime, GetXMLString = ctxt.Project.GetXMLString }.Save(timeFolder, ctxt, appSetting, calibrateTxt, NotifyCompleteSave, true);
                         return;
                     default:
                         throw new ArgumentOutOfRangeException("TimeAnalysisType is unknown");

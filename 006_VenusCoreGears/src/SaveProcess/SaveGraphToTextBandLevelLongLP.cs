@@ -160,7 +160,7 @@ namespace VenusCore.Gears.SaveProcess
 
         protected override double GetRatio()
         {
-            return SaveGraphToText.RATIO_TEXT_BANDLEVEL_LONGLP;
+            return SaveGraphToTextBase.RATIO_TEXT_BANDLEVEL_LONGLP;
         }
 
         protected override string GetWriteFilePath(int index, ChannelContext ctxt, string extension)

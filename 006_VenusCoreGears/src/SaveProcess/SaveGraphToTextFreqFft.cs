@@ -45,7 +45,7 @@ namespace VenusCore.Gears.SaveProcess
                 Write(settingText, "Sampling Frequency", ctxt.Parameter.SamplingRate);
                 Write(settingText, "Calibration", this.FromBoolCalibration(!ctxt.Parameter.CalibrationValue.IsEmpty));
                 Write(settingText, "Y Label", ctxt.Parameter.Axis.IsFreqAxisDBDisplay ? chcontext.Project.GetXMLString("RESOURCE_BASIC_DB") :
-                    Calibrator.Calibrator.GetYUnit(ctxt.Parameter, isdB, withRange:false));
+                    Calibrator.Calibrator.GetYUnit(ctxt.Parameter, isdB, isTime:false));
 
                 // Data Time is the span of the monitor selection; a range from 2.0 to 5.5 gives an
                 // elapsed 3.5.

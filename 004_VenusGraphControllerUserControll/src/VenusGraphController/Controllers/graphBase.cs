@@ -233,7 +233,7 @@ namespace VenusGraphController.Controllers
                 var facade = new AxisValueFactoryFacade(
                     Fn.New<double, double>(v => v),
                     Fn.New<double, double>(v => v),
-                    AxisValueFactoryType.Log);
+                    AxisValueFactoryType.FFTLog);
 
                 var axisItems = facade.Make(range);
                 var f = graph.Axes.Left.Labels.Items;
@@ -291,7 +291,7 @@ namespace VenusGraphController.Controllers
                 {
                     axis.Grid.Visible = false;
 
-                    var dayOtherLogLabels = new AxisValueFactoryFacade(x => x, x => x, AxisValueFactoryType.OtherLog).Make(new AxisRange<IAxisValue>()
+                    var dayOtherLogLabels = new AxisValueFactoryFacade(x => x, x => x, AxisValueFactoryType.FFTLog).Make(new AxisRange<IAxisValue>()
                     {
                         Min = new AxisValue() { RealValue = dXMinValue, ViewValue = dXMinValue },
                         Max = new AxisValue() { RealValue = dXMaxValue, ViewValue = dXMaxValue }
@@ -799,12 +799,12 @@ namespace VenusGraphController.Controllers
                         isChangeForm = parameter.Axis.IsTimeAxisDBDisplay;
                         from = parameter.Analysis.TimeAnalysisType ==
                                           TimeAnalysisType.WAV ? From.Wave :
-                            From.Fft;
+                            From.FFT;
                     }
                     else
                     {
                         isMicPa = true;
-                        from = From.Oct;
+                        from = From.Level;
                     }
 
                     //ÉΩÅ[É`Éñ
@@ -855,12 +855,12 @@ namespace VenusGraphController.Controllers
                         isChangeForm = parameter.Axis.IsTimeAxisDBDisplay;
                         from = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ||
                                 parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV
-                            ) ? From.Wave : From.Fft;
+                            ) ? From.Wave : From.FFT;
                     }
                     else
                     {
                         isMicPa = true;
-                        from = From.Oct;
+                        from = From.Level;
                     }
                     if (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ||
                         parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV)
@@ -929,12 +929,12 @@ namespace VenusGraphController.Controllers
                         isChangeForm = parameter.Axis.IsTimeAxisDBDisplay;
                         from = parameter.Analysis.TimeAnalysisType ==
                                           TimeAnalysisType.WAV ? From.Wave :
-                            From.Fft;
+                            From.FFT;
                     }
                     else
                     {
                         isMicPa = true;
-                        from = From.Oct;
+                        from = From.Level;
                     }
                     //ÉΩÅ[É`Éñ
                     if (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.WAV &&
@@ -998,12 +998,12 @@ namespace VenusGraphController.Controllers
                         isChangeForm = parameter.Axis.IsTimeAxisDBDisplay;
                         from = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ||
                                 parameter.GvAnalysis.TimeAnalysisType ==
-                                TimeAnalysisType.GatingWAV) ? From.Wave : From.Fft;
+                                TimeAnalysisType.GatingWAV) ? From.Wave : From.FFT;
                     }
                     else
                     {
                         isMicPa = true;
-                        from = From.Oct;
+                        from = From.Level;
                     }
                     //ÉΩÅ[É`Éñ
                     if ((parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ||
@@ -2103,7 +2103,7 @@ namespace VenusGraphController.Controllers
                         axis.Grid.Visible = false;
                         var dayOtherLogLabels = new AxisValueFactoryFacade(
                             x => x, x => x,
-                            AxisValueFactoryType.OtherLog)
+                            AxisValueFactoryType.FFTLog)
                             .Make(new AxisRange<IAxisValue>()
                             {
                                 Min = new AxisValue() { RealValue = minF, ViewValue = minF },
@@ -2232,7 +2232,7 @@ namespace VenusGraphController.Controllers
                 dXMaxValue = (int)(iSamplingRate / dRatio);
             }
 
-            if (parameter.Axis.FreqFFTRange == FreqFFTRange.NormalFreqRange)
+            if (parameter.Axis.FreqFFTRange == FreqFFTRange.All)
             {
                 dXMaxValue = dXMax;
             }
@@ -2359,8 +2359,8 @@ namespace VenusGraphController.Controllers
             if (!parameter.GvAnalysis.IsEnabled)
             {
                 var from = parameter.Analysis.TimeAnalysisType == TimeAnalysisType.WAV ? From.Wave
-                    : parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? From.Oct
-                    : From.Fft;
+                    : parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? From.Level
+                    : From.FFT;
 
                 var isdB = parameter.Analysis.TimeAnalysisType == TimeAnalysisType.WAV ? parameter.Axis.IsTimeAxisDBDisplay
                     : parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FFT ? parameter.Axis.IsTimeAxisDBDisplay
@@ -2370,7 +2370,7 @@ namespace VenusGraphController.Controllers
                 Func<double, double> calibration = v => VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isdB, v);
 
                 var dB = parameter.Analysis.TimeAnalysisType == TimeAnalysisType.WAV && parameter.Axis.IsTimeAxisDBDisplay;
-                var items = new AxisValueFactoryFacade(reverse, calibration, dB ? AxisValueFactoryType.dB : AxisValueFactoryType.Normal).Make(range);
+                var items = new AxisValueFactoryFacade(reverse, calibration, dB ? AxisValueFactoryType.dBWave : AxisValueFactoryType.FluentFeeling).Make(range);
                 var labels = graph.Axes.Left.Labels.Items;
                 foreach (var item in items)
                 {
@@ -2392,8 +2392,8 @@ namespace VenusGraphController.Controllers
             {
                 var from = parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ? From.Wave
                     : parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV ? From.Wave
-                    : parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? From.Oct
-                    : From.Fft;
+                    : parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? From.Level
+                    : From.FFT;
 
                 var isdB = parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ? parameter.Axis.IsTimeAxisDBDisplay
                     : parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV ? parameter.Axis.IsTimeAxisDBDisplay
@@ -2404,7 +2404,7 @@ namespace VenusGraphController.Controllers
                 Func<double, double> calibration = v => VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isdB, v);
 
                 var dB = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV || parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV) && parameter.Axis.IsTimeAxisDBDisplay;
-                var items = new AxisValueFactoryFacade(reverse, calibration, dB ? AxisValueFactoryType.dB : AxisValueFactoryType.Normal).Make(range);
+                var items = new AxisValueFactoryFacade(reverse, calibration, dB ? AxisValueFactoryType.dBWave : AxisValueFactoryType.FluentFeeling).Make(range);
                 var labels = graph.Axes.Left.Labels.Items;
                 foreach (var item in items)
                 {
@@ -2414,7 +2414,7 @@ namespace VenusGraphController.Controllers
                 }
 
                 // Nouse is mapped to null so that the title gets no prefix symbol.
-                var gvOption = parameter.GvAnalysis.IntegralDifferential != IntegralDifferential.Nouse ? parameter.GvAnalysis.IntegralDifferential : null;
+                var gvOption = parameter.GvAnalysis.IntegralDifferential != IntegralDifferential.None ? parameter.GvAnalysis.IntegralDifferential : null;
                 graph.Axes.Left.Title.Text = MakeLeftAxisTitle(isdB, gvOption, parameter.Axis.TimeAxisYUnit, parameter, true);
                 graph.Axes.Left.Title.Font.Brush.Color = System.Drawing.Color.Black;
             }
@@ -2473,8 +2473,8 @@ namespace VenusGraphController.Controllers
         public void AxisCreateFreqYManual(TChart graph, double dYMaxAxis, double dYMinAxis, double dYMaxValue, double dYMinValue, Parameter parameter)
         {
             var from = !parameter.GvAnalysis.IsEnabled
-                ? parameter.Analysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.Fft : From.Oct
-                : parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.Fft : From.Oct;
+                ? parameter.Analysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.FFT : From.Level
+                : parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.FFT : From.Level;
             var isdB = parameter.Axis.IsFreqAxisDBDisplay;
 
             Func<double, double> reverse = v => VenusCore.Gears.Calibrator.Calibrator.ReverseCalibrationValue(parameter, from, isdB, v);
@@ -2485,7 +2485,7 @@ namespace VenusGraphController.Controllers
                 Min = new AxisValue() { RealValue = dYMinValue, ViewValue = dYMinAxis },
                 Max = new AxisValue() { RealValue = dYMaxValue, ViewValue = dYMaxAxis }
             };
-            var facade = new AxisValueFactoryFacade(reverse, calibration, AxisValueFactoryType.Normal);
+            var facade = new AxisValueFactoryFacade(reverse, calibration, AxisValueFactoryType.FluentFeeling);
 
             // The local range is unused here. The overload rebuilds the same range from the same
             // numbers.
@@ -2534,7 +2534,7 @@ namespace VenusGraphController.Controllers
             }
             else
             {
-                var gvOption = parameter.GvAnalysis.IntegralDifferential != IntegralDifferential.Nouse ? parameter.GvAnalysis.IntegralDifferential : null;
+                var gvOption = parameter.GvAnalysis.IntegralDifferential != IntegralDifferential.None ? parameter.GvAnalysis.IntegralDifferential : null;
                 graph.Axes.Left.Title.Text = MakeLeftAxisTitle(parameter.Axis.IsFreqAxisDBDisplay, gvOption, VenusCore.Gears.Calibrator.Calibrator.GetYUnit(parameter, parameter.Axis.IsFreqAxisDBDisplay, false), parameter, false);
                 graph.Axes.Left.Title.Font.Brush.Color = System.Drawing.Color.Black;
             }
@@ -2563,8 +2563,8 @@ namespace VenusGraphController.Controllers
             dMaxYValue = OATempMax > FreqTempMax ? OATempMax : FreqTempMax;
 
             var from = !prm.GvAnalysis.IsEnabled
-                ? prm.Analysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.Fft : From.Oct
-                : prm.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.Fft : From.Oct;
+                ? prm.Analysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.FFT : From.Level
+                : prm.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT ? From.FFT : From.Level;
             var isdB = prm.Axis.IsFreqAxisDBDisplay;
             switch (prm.Axis.FreqAxisYScale)
             {
@@ -2642,7 +2642,7 @@ namespace VenusGraphController.Controllers
 
             switch (freqOCTRange)
             {
-                case FreqOCTRange.MaxRange:
+                case FreqOCTRange.All:
                     double[] arr = xarr;
                     // Takes the first and last X as the range, so pointFreq must be in ascending
                     // frequency order.
@@ -2653,13 +2653,13 @@ namespace VenusGraphController.Controllers
                     break;
                 case FreqOCTRange.NoblePhonics:
                     //ÉIÉNÉ^Å[Éuîgwính : 500 Å` 0.5 Å@(Hz)
-                    if (bandWidth == BandWidth.OCTAVE)
+                    if (bandWidth == BandWidth.OCTAVE_BAND)
                     {
                         dMaxXValue = 500;
                         dMinXValue = 0.5;
                     }
                     //ã‚ãåîgwính : 630 Å` 0.4
-                    else if (bandWidth == BandWidth.THIRD)
+                    else if (bandWidth == BandWidth.ONE_THIRD)
                     {
                         dMaxXValue = 630;
                         dMinXValue = 0.4;
@@ -2679,13 +2679,13 @@ namespace VenusGraphController.Controllers
                     break;
                 case FreqOCTRange.OpticalFreqRange:
                     //ÉIÉNÉ^Å[Éuîgwính : 16000 Å` 16 Å@(Hz)
-                    if (bandWidth == BandWidth.OCTAVE)
+                    if (bandWidth == BandWidth.OCTAVE_BAND)
                     {
                         dMaxXValue = 16000;
                         dMinXValue = 16;
                     }
                     //ã‚ãåîgwính : 20000 Å` 12.5
-                    else if (bandWidth == BandWidth.THIRD)
+                    else if (bandWidth == BandWidth.ONE_THIRD)
                     {
                         dMaxXValue = 20000;
                         dMinXValue = 12.5;
@@ -2717,12 +2717,12 @@ namespace VenusGraphController.Controllers
         {
             switch (freqFFTRange)
             {
-                case VenusCore.Gears.Parameters.FreqFFTRange.Nyquist:
+                case VenusCore.Gears.Parameters.FreqFFTRange.All:
                     // The Nyquist range uses the full data X span.
                     dMinX = pointFreq.AsParallel().Min(x => x.X);
                     dMaxX = pointFreq.AsParallel().Max(x => x.X);
                     break;
-                case VenusCore.Gears.Parameters.FreqFFTRange.NormalFreqRange:
+                case VenusCore.Gears.Parameters.FreqFFTRange.All:
                     Functions.SearchApproximateValue(pointFreq.Select(x => x.X).ToArray(), dFreqAxisXMin, ref dMinX);
                     Functions.SearchApproximateValue(pointFreq.Select(x => x.X).ToArray(), dFreqAxisXMax, ref dMaxX);
                     break;

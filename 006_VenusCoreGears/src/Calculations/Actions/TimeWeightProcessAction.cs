@@ -249,6 +249,9 @@ namespace VenusCore.Gears.Calculations.Actions
             }
         }
 
+        /// <summary>出力バッファの並び（線形、レベル）とその数</summary>
+        private enum OutputType { Raw, Level, Total }
+
         public override void InitBuff()
         {
             buff01 = new double[(int)OutputType.Total][];

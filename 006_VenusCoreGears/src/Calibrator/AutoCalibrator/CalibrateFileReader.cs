@@ -161,7 +161,7 @@ namespace VenusCore.Gears.Calibrator.AutoCalibrator
             if (!validater.IsValidatedDBReference(items[5], ref dbRef)) return false;
 
             // Every parsed calibration is created as active.
-            dest = new Tuple<int, ICalibration>(ch, new Calibration(Active: true) { Unit = unit, ValuePerBit = value_per_Bit, ValuePerVolt = value_per_Vot, OffsetValue = offset, DBRef = dbRef });
+            dest = new Tuple<int, ICalibration>(ch, new Calibration(isNotEmpty: true) { Unit = unit, ValuePerBit = value_per_Bit, ValuePerVolt = value_per_Vot, OffsetValue = offset, DBRef = dbRef });
 
             return true;
         }

@@ -73,7 +73,7 @@ namespace VenusCore.Gears.ContextMaker.FFT
 
         private void UpdateLine( double[] freq, int maxLine, ICalcParameter prm, IFFTCalcContext context )
         {
-            double[] points = prm.StatsTypeFft == StatisticsType.Ave ? context.Ave : context.Max;
+            double[] points = prm.StatsTypeFft == CalcTypeFft.Lin ? context.Ave : context.Max;
             // Bar holds the overall and partial values and Line the MaxLine spectrum lines after
             // them, both converted by the dB setting; StatsTypeFft picks the average or max
             // spectrum.

@@ -29,8 +29,8 @@ namespace VenusCore.Gears.ContextMaker.Linear
 
             cacheData = new LinearData(prm);
 
-            cacheData.AnalyzeProgress += (s, e) => SetAnalyzeProgress(e.Progress);
-            cacheData.CalcProgress += (s, e) => SetCalcProgress(e.Progress);
+            cacheData.AnalyzeProgress += (o, e) => SetAnalyzeProgress(e.Progress);
+            cacheData.CalcProgress += (o, e) => SetCalcProgress(e.Progress);
 
             var ssStartSample = prm.MonitorSelectRange.Start;
 

@@ -17,7 +17,7 @@ namespace VenusCore.Gears.Modules.AxisValues
             // Any type not matched below, including Linear, falls back to the fluent-number
             // factory; dBWave is the only choice that also uses the view converter.
             this.factory = axisType.ToGuards().When(t => t == AxisValueFactoryType.dBWave,
-                                           _ => new dBWaveAxisValueFactory(toRealConverter, toViewConverter))
+                                           _ => (IAxisValueFactory)new dBWaveAxisValueFactory(toRealConverter, toViewConverter))
                                            .When(t => t == AxisValueFactoryType.MinMaxHalf,
                                            _ => new AxisValueFactory(new GetMinMaxHalfNumbers(), toRealConverter))
                                            .When(t => t == AxisValueFactoryType.FFTLog,

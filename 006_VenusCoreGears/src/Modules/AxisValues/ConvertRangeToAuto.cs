@@ -113,8 +113,8 @@ namespace VenusCore.Gears.Modules.AxisValues
 			var maxViewValue = range.Max;
 			this.ToAddedMargin(ref minViewValue, ref maxViewValue, isDB, convUnit);
 
-			var minRealValue = Calibrator.Calibrator.GetCalibrationValue(this.prm, convUnit, isDB, minViewValue);
-			var maxRealValue = Calibrator.Calibrator.GetCalibrationValue(this.prm, convUnit, isDB, maxViewValue);
+			var minRealValue = Calibrator.GetCalibrationValue(this.prm, convUnit, isDB, minViewValue);
+			var maxRealValue = Calibrator.GetCalibrationValue(this.prm, convUnit, isDB, maxViewValue);
 
 			// RealValue gets the view value and ViewValue gets the calibrated value.
 			return new AxisRange<IAxisValue>

@@ -7,7 +7,7 @@ namespace VenusCore.Gears.Parameters.Resolver
     {
         IEnumerable<IResolver<T, T2>> resolvers;
 
-		public CompatibilityResolveDirector(IEnumerable<IResolver<T, T2>> resolvers)
+		public CompatibilityResolveDirector(params IResolver<T, T2>[] resolvers)
 		{
 			this.resolvers = resolvers;
 		}

@@ -15,7 +15,7 @@ namespace VenusCore.Gears.Project.GroupFileCategorize
     {
         private IEnumerable<ICategorizeRuleBook<T, Tout>> ruleBooks;
 
-        public GroupFileCategorizer(IEnumerable<ICategorizeRuleBook<T,Tout>> ruleBooks)
+        public GroupFileCategorizer(params ICategorizeRuleBook<T,Tout>[] ruleBooks)
         {
             this.ruleBooks = ruleBooks;
         }

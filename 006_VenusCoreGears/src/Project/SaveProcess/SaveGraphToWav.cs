@@ -109,7 +109,7 @@ namespace VenusCore.Gears.Project.SaveProcess
                     {
                         switch (channels[i].Parameter.GvAnalysis.Dimensional)
                         {
-                            case Analysis.DimensionalType.Plane:
+                            case Dimmention.Acc:
                                 sw.WriteLine(ToCsv(
                                        i + 1,
                                        p.CalibrationValue.Unit,

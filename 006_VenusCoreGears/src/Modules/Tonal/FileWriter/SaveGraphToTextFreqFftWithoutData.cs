@@ -34,9 +34,9 @@ namespace VenusCore.Gears.Modules.Tonal.FileWriter {
 			GetStream(ctxt, 0, extension, isTLong);
 
 			Extensions.TraceLog(this, "start Write DataBlock");
-			AfterFunc(isCancel: false);
+			AfterFunc(usedCancel: false);
 
-			yf = null;
+			settingText = null;
 			calcText = null;
 		}
 		/// <summary>
