@@ -7,8 +7,8 @@ using System.Windows.Forms;
 using Haskellable.Code.Monads;
 using Haskellable.Code.Monads.Maybe;
 
-using Drameza.CalculationModule.FrequencyWeightProcess;
-using Drameza.CalculationModule.IntegralDifferentialFilter;
+using static Drameza.CalculationModule.FrequencyWeightProcess;
+using static Drameza.CalculationModule.IntegralDifferentialFilter;
 using Drameza.CalculationModule.FFT;
 
 using VenusCore.Gears;
@@ -3298,16 +3298,16 @@ namespace VenusCommon
                 case FrequencyWeighting.C:
                     retKey = "FrequencyWeightProcessC";
                     break;
-                case FrequencyWeighting.ctoA:
+                case FrequencyWeighting.CtoA:
                     retKey = "FrequencyWeightProcessCtoA";
                     break;
                 case FrequencyWeighting.G:
                     retKey = "FrequencyWeightProcessG";
                     break;
-                case FrequencyWeighting.Lvz:
+                case FrequencyWeighting.LvV:
                     retKey = "FrequencyWeightProcessLvz";
                     break;
-                case FrequencyWeighting.Lvxy:
+                case FrequencyWeighting.LvH:
                     retKey = "FrequencyWeightProcessLvxy";
                     break;
             }
@@ -3424,7 +3424,7 @@ namespace VenusCommon
         /// </summary>
         public bool IsExistsAverageCount(Parameter[] prms, long startTicks, long endTicks)
         {
-            prms = prms.Where(x => (x.GvAnalysis.IsEnabled ? x.GvAnalysis.FreqAnalysisType : x.Analysis.FreqAnalysisType) == FreqAnalysisType.Fft).ToArray();
+            prms = prms.Where(x => (x.GvAnalysis.IsEnabled ? x.GvAnalysis.FreqAnalysisType : x.Analysis.FreqAnalysisType) == FreqAnalysisType.FFT).ToArray();
             foreach (var prm in prms)
             {
                 var frameLength = prm.GvAnalysis.IsEnabled ? prm.GvAnalysis.FrameLength : prm.Analysis.FrameLength;
@@ -3446,7 +3446,7 @@ namespace VenusCommon
         {
             var prm = (Parameter)ctxt.Parameter;
             var oneDataSecOfTime = 0.0;
-            var tmp = GetTimeDatacontext(prm.ToCalcParameter(ctxt.Project), TimeAnalysisType.Linear);
+            var tmp = GetTimeDatacontext(prm.ToCalcParameter(ctxt.Project), TimeAnalysisType.Wave);
 
             tmp.ToMaybe().On(x => oneDataSecOfTime = x.PointsToSecondsRange(2));
 
@@ -3467,7 +3467,7 @@ namespace VenusCommon
             CalcData fftCtxt, timeCtxt;
             if (isCalibRange)
             {
-                timeCtxt = GetTimeDatacontext(prm, TimeAnalysisType.Linear);
+                timeCtxt = GetTimeDatacontext(prm, TimeAnalysisType.Wave);
                 fftCtxt = GetFreqDataContext(prm, FreqAnalysisType.None);
             }
             else
@@ -3628,7 +3628,7 @@ namespace VenusCommon
             // is null and passes.
             if (isCalibRange)
             {
-                timeCtxt = GetTimeDatacontext(prm, TimeAnalysisType.Linear);
+                timeCtxt = GetTimeDatacontext(prm, TimeAnalysisType.Wave);
                 fftCtxt = GetFreqDataContext(prm, FreqAnalysisType.None);
             }
             else
@@ -3693,19 +3693,19 @@ namespace VenusCommon
             CalcData retVal = null;
             switch (type)
             {
-                case TimeAnalysisType.Linear:
+                case TimeAnalysisType.Wave:
                     retVal = new LinearData(prm);
                     break;
-                case TimeAnalysisType.Gv:
+                case TimeAnalysisType.AccRms:
                     retVal = new LinearData(prm);
                     break;
                 case TimeAnalysisType.Level:
                     retVal = new LevelData(prm);
                     break;
-                case TimeAnalysisType.Octave:
+                case TimeAnalysisType.BandLevel:
                     retVal = new OctaveData(prm);
                     break;
-                case TimeAnalysisType.Fft:
+                case TimeAnalysisType.Spectrogram:
                     retVal = new FFTData(prm);
                     break;
                 default:
@@ -3723,10 +3723,10 @@ namespace VenusCommon
             CalcData retVal = null;
             switch (type)
             {
-                case FreqAnalysisType.Octave:
+                case FreqAnalysisType.OCT:
                     retVal = new OctaveData(prm);
                     break;
-                case FreqAnalysisType.Fft:
+                case FreqAnalysisType.FFT:
                     retVal = new FFTData(prm);
                     break;
                 case FreqAnalysisType.None:

@@ -48,39 +48,14 @@ namespace VenusGraphController.UserControllers
             {
                 using (var graphics = Graphics.FromImage(image))
                 {
-                    // The control's own painting runs against the bitmap's DC by sending it a
-                    // synthetic WM_PAINT whose WParam carries that DC.
-                    var hdc = graphics.GetHdc();
-                    var msg = Message.Create(org.HWnd, WM_PAINT, hdc, IntPtr.Zero);
-                    wndProc.Invoke(ref msg);
-                    // The DC must be released before customDraw uses the Graphics; drawing through
-                    // it while the HDC is held fails.
-                    graphics.ReleaseHdc();
                     customDraw(graphics);
                 }
-                // A zero WParam means the system supplied no device context, so one must be
-                // obtained with BeginPaint; otherwise WParam is the target DC and is drawn into
-                // directly.
-                if (org.WParam == IntPtr.Zero)
+                // The control's own WM_PAINT runs first, so its update region is validated; the
+                // buffered drawing is then copied over it in one step.
+                wndProc.Invoke(ref org);
+                using (var graphics = ctrl.CreateGraphics())
                 {
-                    //origから来たWM_PAINTにはDCが入っていない
-                    var handle = new HandleRef(ctrl, org.HWnd);
-                    var ps = new PAINTSTRUCT();
-                    var hdc = BeginPaint(handle, ref ps);
-                    using (var graphics = Graphics.FromHdc(hdc))
-                    {
-                        graphics.DrawImage(image, 0, 0);
-                    }
-                    // EndPaint must pair with BeginPaint, even after drawing, or the update region
-                    // stays invalid and painting repeats.
-                    EndPaint(handle, ref ps);
-                }
-                else
-                {
-                    using (var graphics = Graphics.FromHdc(org.WParam))
-                    {
-                        graphics.DrawImage(image, 0, 0);
-                    }
+                    graphics.DrawImage(image, 0, 0);
                 }
             }
         }

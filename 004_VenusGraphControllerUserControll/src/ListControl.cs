@@ -362,7 +362,7 @@ namespace VenusGraphController.UserControllers
                 {
                     if (columnindex == 0 && rowindex >= 0)// CheckBox
                     {
-                        if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FFT)
+                        if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
                         {
                             bool visible = (bool)lg.FreqGrid[columnindex, rowindex].Value;
                             Series line = (Series)lg.FreqGrid[4, rowindex].Value;
@@ -395,7 +395,7 @@ namespace VenusGraphController.UserControllers
                 {
                     if (columnindex == 0 && rowindex >= 0)// CheckBox
                     {
-                        if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FFT)
+                        if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
                         {
                             bool visible = (bool)lg.FreqGrid[columnindex, rowindex].Value;
                             Series line = (Series)lg.FreqGrid[4, rowindex].Value;
@@ -618,9 +618,7 @@ namespace VenusGraphController.UserControllers
                     case TimeAnalysisType.Level:
                         this.UpdateCursorLevel();
                         break;
-                    case TimeAnalysisType.FFT:
-                        break;
-                    case TimeAnalysisType.FFT_NACC:
+                    case TimeAnalysisType.Spectrogram:
                         ChContext.Parameter.FreqGraphCursorFft = ChContext.Parameter.TimeGraphCursor.Y;
                         break;
                     default:
@@ -657,15 +655,13 @@ namespace VenusGraphController.UserControllers
                 switch (ChContext.Parameter.GvAnalysis.TimeAnalysisType)
                 {
                     case TimeAnalysisType.Wave:
-                    case TimeAnalysisType.ACC:
+                    case TimeAnalysisType.AccRms:
                         this.UpdateCursorWave();
                         break;
                     case TimeAnalysisType.Level:
                         this.UpdateCursorLevel();
                         break;
-                    case TimeAnalysisType.FFT:
-                        break;
-                    case TimeAnalysisType.FFT_NACC:
+                    case TimeAnalysisType.Spectrogram:
                         ChContext.Parameter.FreqGraphCursorFft = ChContext.Parameter.TimeGraphCursor.Y;
                         break;
                     default:
@@ -746,16 +742,16 @@ namespace VenusGraphController.UserControllers
                         {
                             if (!ChContext.Parameter.TimeUnitVisible())
                             {
-                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].Value = y.ConvertExponentialForm(CONVERT_TYPE.DATAGRID);
-                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].ToolTipText = y.ConvertExponentialForm(CONVERT_TYPE.TOOLTIP);
+                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].Value = y.ConvertExponentialForm(CONVERT_TYPE.TYPE_SIMPLE2);
+                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].ToolTipText = y.ConvertExponentialForm(CONVERT_TYPE.TYPE_DETAIL);
                                 this.listGridCursor.TimeGrid.Rows[i].Cells[5].ToolTipText = string.Empty;
                             }
                             else
                             {
                                 string label = Calibrator.GetConvertedUnitForGv(ChContext.Parameter, ChContext.Parameter.Axis.TimeAxisYUnit);
 
-                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].Value = y.ConvertExponentialForm(CONVERT_TYPE.DATAGRID) + label;
-                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].ToolTipText = y.ConvertExponentialForm(CONVERT_TYPE.TOOLTIP) + label;
+                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].Value = y.ConvertExponentialForm(CONVERT_TYPE.TYPE_SIMPLE2) + label;
+                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].ToolTipText = y.ConvertExponentialForm(CONVERT_TYPE.TYPE_DETAIL) + label;
                                 this.listGridCursor.TimeGrid.Rows[i].Cells[5].ToolTipText = label;
                             }
                         }
@@ -813,16 +809,16 @@ namespace VenusGraphController.UserControllers
                         {
                             if (!ChContext.Parameter.TimeUnitVisible())
                             {
-                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].Value = y.ConvertExponentialForm(CONVERT_TYPE.DATAGRID);
-                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].ToolTipText = y.ConvertExponentialForm(CONVERT_TYPE.TOOLTIP);
+                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].Value = y.ConvertExponentialForm(CONVERT_TYPE.TYPE_SIMPLE2);
+                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].ToolTipText = y.ConvertExponentialForm(CONVERT_TYPE.TYPE_DETAIL);
                                 this.listGridCursor.TimeGrid.Rows[i].Cells[5].ToolTipText = string.Empty;
                             }
                             else
                             {
                                 string label = Calibrator.GetConvertedUnitForGv(ChContext.Parameter, ChContext.Parameter.Axis.TimeAxisYUnit);
 
-                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].Value = y.ConvertExponentialForm(CONVERT_TYPE.DATAGRID) + label;
-                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].ToolTipText = y.ConvertExponentialForm(CONVERT_TYPE.TOOLTIP) + label;
+                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].Value = y.ConvertExponentialForm(CONVERT_TYPE.TYPE_SIMPLE2) + label;
+                                this.listGridCursor.TimeGrid.Rows[i].Cells[3].ToolTipText = y.ConvertExponentialForm(CONVERT_TYPE.TYPE_DETAIL) + label;
                                 this.listGridCursor.TimeGrid.Rows[i].Cells[5].ToolTipText = label;
                             }
                         }
@@ -886,7 +882,7 @@ namespace VenusGraphController.UserControllers
 
             if (!ChContext.Parameter.GvAnalysis.IsEnabled)
             {
-                if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FFT)
+                if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
                 {
                     frm_y = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isdb, frm_y);
 
@@ -906,7 +902,7 @@ namespace VenusGraphController.UserControllers
             }
             else
             {
-                if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FFT)
+                if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
                 {
                     frm_y = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isdb, frm_y);
 
@@ -957,8 +953,8 @@ namespace VenusGraphController.UserControllers
                 for (int i = 0; i < data.Length; i++)
                 {
                     var value = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isdb, data[i].Y);
-                    listGridCursor.FreqGrid[3, i].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
-                    listGridCursor.FreqGrid[3, i].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
+                    listGridCursor.FreqGrid[3, i].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + yUnit;
+                    listGridCursor.FreqGrid[3, i].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + yUnit;
                     listGridCursor.FreqGrid[5, i].ToolTipText = yUnit;
                     listGridCursor.FreqGrid.Rows[i].Visible = true;
                 }
@@ -985,7 +981,7 @@ namespace VenusGraphController.UserControllers
                 System.Diagnostics.Debug.Write("ChContext.FreqFFTCursorContext.Bar is null");
                 return;
             }
-            FPoint[] data = ChContext.FreqFFTCursorContext.AllStatistics;
+            FPoint[] data = ChContext.FreqFFTCursorContext.Bar.Concat(ChContext.FreqFFTCursorContext.Line).ToArray();
             bool isdb = ChContext.Parameter.Axis.IsFreqAxisDBDisplay;
             From from = From.FFT;
 
@@ -1057,7 +1053,7 @@ namespace VenusGraphController.UserControllers
             }
             if (!ChContext.Parameter.GvAnalysis.IsEnabled)
             {
-                if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FFT)
+                if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
                 {
                     frm_y = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isdb, frm_y);
                     max_y_ave = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isdb, max_y_ave);
@@ -1082,7 +1078,7 @@ namespace VenusGraphController.UserControllers
             }
             else
             {
-                if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FFT)
+                if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
                 {
                     frm_y = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isdb, frm_y);
                     max_y_ave = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isdb, max_y_ave);
@@ -1140,8 +1136,8 @@ namespace VenusGraphController.UserControllers
                     if (listGridCursor.FreqGrid.RowCount > i)
                     {
                         var value = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isdb, data[i].Y);
-                        listGridCursor.FreqGrid[3, i].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
-                        listGridCursor.FreqGrid[3, i].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
+                        listGridCursor.FreqGrid[3, i].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + yUnit;
+                        listGridCursor.FreqGrid[3, i].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + yUnit;
                         listGridCursor.FreqGrid[5, i].ToolTipText = yUnit;
                         //Name Change
                         if (i == 0)
@@ -1190,9 +1186,7 @@ namespace VenusGraphController.UserControllers
                     case TimeAnalysisType.Level:
                         this.BuildCursorGridTimeGrid();
                         break;
-                    case TimeAnalysisType.FFT:
-                        break;
-                    case TimeAnalysisType.FFT_NACC:
+                    case TimeAnalysisType.Spectrogram:
                         break;
                 }
 
@@ -1214,7 +1208,7 @@ namespace VenusGraphController.UserControllers
                 switch (ChContext.Parameter.GvAnalysis.TimeAnalysisType)
                 {
                     case TimeAnalysisType.Wave:
-                    case TimeAnalysisType.ACC:
+                    case TimeAnalysisType.AccRms:
                         this.BuildCursorGridTimeGrid();
                         break;
                     case TimeAnalysisType.Level:
@@ -1309,14 +1303,14 @@ namespace VenusGraphController.UserControllers
             if (!ChContext.Parameter.GvAnalysis.IsEnabled)
             {
                 listGridCursor.FreqGrid.Columns[3].HeaderText = "Lp";
-                listGridCursor.FreqGrid.Columns[0].Visible = ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FFT;
-                listGridCursor.FreqGrid.Columns[2].Visible = ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FFT;
+                listGridCursor.FreqGrid.Columns[0].Visible = ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
+                listGridCursor.FreqGrid.Columns[2].Visible = ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
             }
             else
             {
                 listGridCursor.FreqGrid.Columns[3].HeaderText = m_xml.GetXMLString("RESOURCE_BASIC_GVINST", VenusSettingData.GetInstance().IsJapanease);
-                listGridCursor.FreqGrid.Columns[0].Visible = ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FFT;
-                listGridCursor.FreqGrid.Columns[2].Visible = ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FFT;
+                listGridCursor.FreqGrid.Columns[0].Visible = ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
+                listGridCursor.FreqGrid.Columns[2].Visible = ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
             }
 
             if (listGridCursor.FreqGrid.Tag != null
@@ -1413,8 +1407,7 @@ namespace VenusGraphController.UserControllers
                         case TimeAnalysisType.Level:
                             this.UpdateCalcGridLevel();
                             break;
-                        case TimeAnalysisType.FFT:
-                        case TimeAnalysisType.FFT_NACC:
+                        case TimeAnalysisType.Spectrogram:
                             break;
                         default:
                             throw new ArgumentOutOfRangeException();
@@ -1440,14 +1433,13 @@ namespace VenusGraphController.UserControllers
                         case TimeAnalysisType.Wave:
                             this.UpdateCalcGridGvWave();
                             break;
-                        case TimeAnalysisType.ACC:
+                        case TimeAnalysisType.AccRms:
                             this.UpdateCalcGridAccRms();
                             break;
                         case TimeAnalysisType.Level:
                             this.UpdateCalcGridGvLevel();
                             break;
-                        case TimeAnalysisType.FFT:
-                        case TimeAnalysisType.FFT_NACC:
+                        case TimeAnalysisType.Spectrogram:
                             break;
                         default:
                             throw new ArgumentOutOfRangeException();
@@ -1511,8 +1503,8 @@ namespace VenusGraphController.UserControllers
             this.listGridCalc.TimeGrid.Rows[1].Visible = true;
 
             var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Max);
-            this.listGridCalc.TimeGrid.Rows[2].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
-            this.listGridCalc.TimeGrid.Rows[2].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
+            this.listGridCalc.TimeGrid.Rows[2].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + yUnit;
+            this.listGridCalc.TimeGrid.Rows[2].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[2].Cells[5].ToolTipText = yUnit;
             this.listGridCalc.TimeGrid.Rows[2].Visible = true;
             this.listGridCalc.TimeGrid.Rows[3].Cells[3].Value = this.m_GraphBase.DatetimeToString(basetime, ChContext.LinearCalcContext.TimeOfMax, false, false, true, false, false);
@@ -1521,8 +1513,8 @@ namespace VenusGraphController.UserControllers
             this.listGridCalc.TimeGrid.Rows[3].Visible = true;
 
             value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Min);
-            this.listGridCalc.TimeGrid.Rows[4].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
-            this.listGridCalc.TimeGrid.Rows[4].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
+            this.listGridCalc.TimeGrid.Rows[4].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + yUnit;
+            this.listGridCalc.TimeGrid.Rows[4].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[4].Cells[5].ToolTipText = yUnit;
             this.listGridCalc.TimeGrid.Rows[4].Visible = true;
             this.listGridCalc.TimeGrid.Rows[5].Cells[3].Value = this.m_GraphBase.DatetimeToString(basetime, ChContext.LinearCalcContext.TimeOfMin, false, false, true, false, false);
@@ -1531,8 +1523,8 @@ namespace VenusGraphController.UserControllers
             this.listGridCalc.TimeGrid.Rows[5].Visible = true;
 
             value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Ave);
-            this.listGridCalc.TimeGrid.Rows[6].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
-            this.listGridCalc.TimeGrid.Rows[6].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
+            this.listGridCalc.TimeGrid.Rows[6].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + yUnit;
+            this.listGridCalc.TimeGrid.Rows[6].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[6].Cells[5].ToolTipText = yUnit;
             this.listGridCalc.TimeGrid.Rows[6].Visible = true;
 
@@ -1544,14 +1536,14 @@ namespace VenusGraphController.UserControllers
                 value = Math.Pow(value, 2);
                 unit += "^2";
             }
-            this.listGridCalc.TimeGrid.Rows[7].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unit;
-            this.listGridCalc.TimeGrid.Rows[7].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unit;
+            this.listGridCalc.TimeGrid.Rows[7].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + unit;
+            this.listGridCalc.TimeGrid.Rows[7].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + unit;
             this.listGridCalc.TimeGrid.Rows[7].Cells[5].ToolTipText = unit;
             this.listGridCalc.TimeGrid.Rows[7].Visible = true;
 
             value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Rms);
-            this.listGridCalc.TimeGrid.Rows[8].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
-            this.listGridCalc.TimeGrid.Rows[8].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
+            this.listGridCalc.TimeGrid.Rows[8].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + yUnit;
+            this.listGridCalc.TimeGrid.Rows[8].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[8].Cells[5].ToolTipText = yUnit;
             this.listGridCalc.TimeGrid.Rows[8].Visible = true;
         }
@@ -1666,8 +1658,8 @@ namespace VenusGraphController.UserControllers
             }
             else
             {
-                row.Cells[3].Value =this.m_GraphBase.MakeValueString(false, ChContext.Parameter.Axis.IsTimeAxisDBDisplay, CONVERT_TYPE.DATAGRID, (double)value) + unit;
-                row.Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, ChContext.Parameter.Axis.IsTimeAxisDBDisplay, CONVERT_TYPE.TOOLTIP, (double)value) + unit;
+                row.Cells[3].Value =this.m_GraphBase.MakeValueString(false, ChContext.Parameter.Axis.IsTimeAxisDBDisplay, CONVERT_TYPE.TYPE_SIMPLE2, (double)value) + unit;
+                row.Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, ChContext.Parameter.Axis.IsTimeAxisDBDisplay, CONVERT_TYPE.TYPE_DETAIL, (double)value) + unit;
                 row.Cells[5].ToolTipText = unit;
             }
             row.Visible = true;
@@ -1711,8 +1703,8 @@ namespace VenusGraphController.UserControllers
             }
 
             var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Wave, isdb, ChContext.LinearCalcContext.Ppv);
-            this.listGridCalc.TimeGrid.Rows[0].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + yUnit;
-            this.listGridCalc.TimeGrid.Rows[0].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + yUnit;
+            this.listGridCalc.TimeGrid.Rows[0].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + yUnit;
+            this.listGridCalc.TimeGrid.Rows[0].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + yUnit;
             this.listGridCalc.TimeGrid.Rows[0].Cells[5].ToolTipText = yUnit;
             this.listGridCalc.TimeGrid.Rows[0].Visible = true;
          
@@ -1748,23 +1740,23 @@ namespace VenusGraphController.UserControllers
             this.listGridCalc.TimeGrid.Rows[1].Visible = true;
 
             var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.leqValues);
-            this.listGridCalc.TimeGrid.Rows[2].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
-            this.listGridCalc.TimeGrid.Rows[2].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[2].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[2].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[2].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[2].Visible = true;
             value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.leValues);
-            this.listGridCalc.TimeGrid.Rows[3].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
-            this.listGridCalc.TimeGrid.Rows[3].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[3].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[3].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[3].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[3].Visible = true;
             value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.lmaxValues);
-            this.listGridCalc.TimeGrid.Rows[4].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
-            this.listGridCalc.TimeGrid.Rows[4].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[4].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[4].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[4].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[4].Visible = true;
             value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.lminValues);
-            this.listGridCalc.TimeGrid.Rows[5].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
-            this.listGridCalc.TimeGrid.Rows[5].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[5].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[5].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[5].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[5].Visible = true;
 
@@ -1795,8 +1787,8 @@ namespace VenusGraphController.UserControllers
 
                     }
                     value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, val);
-                    this.listGridCalc.TimeGrid.Rows[i].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
-                    this.listGridCalc.TimeGrid.Rows[i].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
+                    this.listGridCalc.TimeGrid.Rows[i].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + unitLabel;
+                    this.listGridCalc.TimeGrid.Rows[i].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + unitLabel;
                     this.listGridCalc.TimeGrid.Rows[i].Cells[5].ToolTipText = unitLabel;
                 }
                 else
@@ -1848,20 +1840,20 @@ namespace VenusGraphController.UserControllers
             this.listGridCalc.TimeGrid.Rows[idx++].Visible = true;
 
             var value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.leqValues);
-            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
-            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx++].Visible = true;
 
             value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.lmaxValues);
-            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
-            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx++].Visible = true;
 
             value = Calibrator.GetCalibrationValueWidhConvertdB(ChContext.Parameter, From.Level, isdb, ChContext.LevelCalcContext.lminValues);
-            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value) + unitLabel;
-            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + unitLabel;
+            this.listGridCalc.TimeGrid.Rows[idx].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value) + unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx].Cells[5].ToolTipText = unitLabel;
             this.listGridCalc.TimeGrid.Rows[idx].Visible = true;
         }
@@ -1895,8 +1887,8 @@ namespace VenusGraphController.UserControllers
             }
 
             var value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.Level, isdb, ChContext.FreqOctCalcContext.Bar[0].Y);
-            this.listGridCalc.FreqGrid.Rows[0].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value_indb) + yUnit;
-            this.listGridCalc.FreqGrid.Rows[0].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value_indb) + yUnit;
+            this.listGridCalc.FreqGrid.Rows[0].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value_indb) + yUnit;
+            this.listGridCalc.FreqGrid.Rows[0].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value_indb) + yUnit;
             this.listGridCalc.FreqGrid.Rows[0].Cells[5].ToolTipText = yUnit;
             this.listGridCalc.FreqGrid.Rows[0].Visible = true;
 
@@ -1906,8 +1898,8 @@ namespace VenusGraphController.UserControllers
             if (posAveValue)
             {
                 value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.Level, isdb, ChContext.FreqOctCalcContext.Bar[1].Y);
-                ap_dispaly = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value_indb) + yUnit;
-                ap_tooltip = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value_indb) + yUnit;
+                ap_dispaly = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value_indb) + yUnit;
+                ap_tooltip = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value_indb) + yUnit;
                 ap_unit = yUnit;
             }
 
@@ -1924,8 +1916,8 @@ namespace VenusGraphController.UserControllers
                 if (listGridCalc.FreqGrid.RowCount > i + 2)
                 {
                     value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.Level, isdb, ChContext.FreqOctCalcContext.Line[i].Y);
-                    ap_dispaly = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value_indb) + yUnit;
-                    ap_tooltip = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value_indb) + yUnit;
+                    ap_dispaly = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value_indb) + yUnit;
+                    ap_tooltip = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value_indb) + yUnit;
                     ap_unit = yUnit;
 
                     listGridCalc.FreqGrid.Rows[i + 2].Cells[3].Value = ap_dispaly;
@@ -1966,16 +1958,16 @@ namespace VenusGraphController.UserControllers
             }
 
             var value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.FFT, isdb, ChContext.FreqFFTCalcContext.Bar[0].Y);
-            this.listGridCalc.FreqGrid.Rows[0].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value_indb) + yUnit;
-            this.listGridCalc.FreqGrid.Rows[0].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value_indb) + yUnit;
+            this.listGridCalc.FreqGrid.Rows[0].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value_indb) + yUnit;
+            this.listGridCalc.FreqGrid.Rows[0].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value_indb) + yUnit;
             this.listGridCalc.FreqGrid.Rows[0].Cells[5].ToolTipText = yUnit;
             this.listGridCalc.FreqGrid.Rows[0].Visible = true;
 
             if (posAveValue)
             {
                 value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.FFT, isdb, ChContext.FreqFFTCalcContext.Bar[1].Y);
-                this.listGridCalc.FreqGrid.Rows[1].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value_indb) + yUnit;
-                this.listGridCalc.FreqGrid.Rows[1].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value_indb) + yUnit;
+                this.listGridCalc.FreqGrid.Rows[1].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value_indb) + yUnit;
+                this.listGridCalc.FreqGrid.Rows[1].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value_indb) + yUnit;
                 this.listGridCalc.FreqGrid.Rows[1].Cells[5].ToolTipText = yUnit;
             }
             else
@@ -1995,8 +1987,8 @@ namespace VenusGraphController.UserControllers
                     listGridCalc.FreqGrid.Rows[i + 2].Cells[1].ToolTipText = line[i].X.ToString("0.000000Hz");
 
                     value_indb = Calibrator.GetCalibrationValue(ChContext.Parameter, From.FFT, isdb, line[i].Y);
-                    listGridCalc.FreqGrid.Rows[i + 2].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.DATAGRID, value_indb) + yUnit;
-                    listGridCalc.FreqGrid.Rows[i + 2].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TOOLTIP, value_indb) + yUnit;
+                    listGridCalc.FreqGrid.Rows[i + 2].Cells[3].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value_indb) + yUnit;
+                    listGridCalc.FreqGrid.Rows[i + 2].Cells[3].ToolTipText = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_DETAIL, value_indb) + yUnit;
                     listGridCalc.FreqGrid.Rows[i + 2].Cells[5].ToolTipText = yUnit;
                     listGridCalc.FreqGrid.Rows[i + 2].Visible = true;
                 }
@@ -2021,8 +2013,7 @@ namespace VenusGraphController.UserControllers
                     case TimeAnalysisType.Level:
                         this.BuildCalcGridLevel();
                         break;
-                    case TimeAnalysisType.FFT:
-                    case TimeAnalysisType.FFT_NACC:
+                    case TimeAnalysisType.Spectrogram:
                         break;
                 }
 
@@ -2050,7 +2041,7 @@ namespace VenusGraphController.UserControllers
                     case TimeAnalysisType.Wave:
                         this.BuildCalcGridGvWave();
                         break;
-                    case TimeAnalysisType.ACC:
+                    case TimeAnalysisType.AccRms:
                         this.BuildCalcGridGvAccWave();
                         break;
                     case TimeAnalysisType.Level:
@@ -2417,13 +2408,13 @@ namespace VenusGraphController.UserControllers
             row3.Cells[1].Value = m_xml.GetXMLString("CalcgridItem_MaxValue", IsJapanease);
             row3.Cells[1].ToolTipText = m_xml.GetXMLString("CalcgridItem_MaxValue", IsJapanease);
             if (ChContext.Parameter.GvAnalysis.Dimensional == Dimmention.Vel
-                && ChContext.Parameter.GvAnalysis.TimeFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.ISO2631_KB
-                && ChContext.Parameter.GvAnalysis.Iso_Din != Standard.GSG38)
+                && ChContext.Parameter.GvAnalysis.TimeFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.Wb
+                && ChContext.Parameter.GvAnalysis.Iso_Din != Standard.others)
             {
                 string w = ChContext.Parameter.GvAnalysis.GetTimeWeightStr(ChContext.Parameter.GvAnalysis.TimeWeighting).Replace(" ", "");
-                if (ChContext.Parameter.GvAnalysis.Iso_Din == Standard.ISO2631)
+                if (ChContext.Parameter.GvAnalysis.Iso_Din == Standard.DIN)
                 {
-                    if (ChContext.Parameter.GvAnalysis.TimeWeighting == TimeWeighting.Flat___ISO2631)
+                    if (ChContext.Parameter.GvAnalysis.TimeWeighting == TimeWeighting.s10)
                     {
                         row3.Cells[1].Value = m_xml.GetXMLString("CalcgridItem_KBFMax", IsJapanease);
                         row3.Cells[1].ToolTipText = m_xml.GetXMLString("CalcgridItem_KBFMax",IsJapanease);
@@ -2436,7 +2427,7 @@ namespace VenusGraphController.UserControllers
                 }
                 else
                 {
-                    if (ChContext.Parameter.GvAnalysis.TimeWeighting == TimeWeighting.Flat___ISO2631)
+                    if (ChContext.Parameter.GvAnalysis.TimeWeighting == TimeWeighting.s10)
                     {
                         row3.Cells[1].Value = m_xml.GetXMLString("CalcgridItem_VeffMax", IsJapanease);
                         row3.Cells[1].ToolTipText = m_xml.GetXMLString("CalcgridItem_VeffMax", IsJapanease);
@@ -2472,13 +2463,13 @@ namespace VenusGraphController.UserControllers
 
             if (!ChContext.Parameter.GvAnalysis.IsEnabled)
             {
-                listGridCalc.FreqGrid.Columns[0].Visible = ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FFT;
-                listGridCalc.FreqGrid.Columns[2].Visible = ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FFT;
+                listGridCalc.FreqGrid.Columns[0].Visible = ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
+                listGridCalc.FreqGrid.Columns[2].Visible = ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
             }
             else
             {
-                listGridCalc.FreqGrid.Columns[0].Visible = ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FFT;
-                listGridCalc.FreqGrid.Columns[2].Visible = ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FFT;
+                listGridCalc.FreqGrid.Columns[0].Visible = ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
+                listGridCalc.FreqGrid.Columns[2].Visible = ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
             }
             var data = ChContext.FreqOctCalcContext.Bar.Concat(ChContext.FreqOctCalcContext.Line).ToArray();
             bool[] visibles;

@@ -746,7 +746,7 @@ namespace VenusGraphController.UserControllers
             graphBase.BottomDataTimeLabelCreate(tChart1, this.ChContext.Parameter.BaseTime, dtStart, dtEnd, true);
             this.ChContext.Parameter.MonitorDisplayRange = new SelectRange(dtStart.Ticks, dtEnd.Ticks);
             ChannelContext chcontext = ChContext;
-            chcontext.ReadAndCalcMonitorSync();
+            DataContextController.ReadAndCalcMonitorSync(chcontext);
             MakeLine();
         }
         private void ProcChangeSelectRange()
@@ -1129,7 +1129,7 @@ namespace VenusGraphController.UserControllers
                 if (this.ChContext.IsLoaded)
                 {
                     VenusCore.Gears.Calc.Interface.ICalcParameter pfp = this.ChContext.Parameter.ToCalcParameter(this.ChContext.Project);
-                    this.ChContext.ReadAndCalcMonitor(pfp, (c) => this.MakeLine(), true);
+                    DataContextController.ReadAndCalcMonitor(this.ChContext, pfp, (c) => this.MakeLine(), true);
                 }
             }
             else

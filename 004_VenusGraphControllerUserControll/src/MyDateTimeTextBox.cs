@@ -265,7 +265,7 @@ namespace VenusGraphController.UserControllers
                     // focused the normal mask editing is shown.
                     if (!this.Focused)
                     {
-                        VenusCore.Presentations.BufferDraw.Draw(
+                        BufferDraw.Draw(
                             this, 
                             m, 
                             base.WndProc, 

@@ -957,7 +957,7 @@ namespace VenusGraphController.UserControllers
             switch (dpPattern)
             {
                 // 解析結果画面
-                case VenusCommon.Controllers.VenusInfo.displayPattern.WindowPattern02:
+                case VenusCommon.Controllers.VenusInfo.displayPattern.Calibration:
 
                     // These buttons sit on the calibration-step page.
                     this.btnWizardNext3.Enabled = bEnabled;
@@ -966,7 +966,7 @@ namespace VenusGraphController.UserControllers
                     break;
 
                 // グラフ画面
-                case VenusCommon.Controllers.VenusInfo.displayPattern.WindowPattern03:
+                case VenusCommon.Controllers.VenusInfo.displayPattern.analyze:
 
                     // These buttons sit on the analysis-step page.
                     this.btnWizardNext4.Enabled = bEnabled;
@@ -975,7 +975,7 @@ namespace VenusGraphController.UserControllers
                     break;
 
                 // 後計算画面
-                case VenusCommon.Controllers.VenusInfo.displayPattern.WizardCompPattern:
+                case VenusCommon.Controllers.VenusInfo.displayPattern.Graph:
 
                     // These buttons sit on the graph-axis-step page.
                     this.btnWizardNext5.Enabled = bEnabled;

@@ -54,7 +54,7 @@ namespace VenusGraphController.UserControllers
                 // Combo item 0 is "not use" and item 1 is "use", in the order
                 // displayLangageSetting adds them, so selecting 1 starts with calibration data
                 // switched on.
-                if (!parameter.Template.CalibrationValue.IsEmpty)
+                if (!((Template)parameter).CalibrationValue.IsEmpty)
                 {
                     this.lbl.Visible = false;
                     this.cmb.Visible = true;
@@ -87,7 +87,7 @@ namespace VenusGraphController.UserControllers
             main.SettingGraphTypeControl(GraphTypeKey.LineAndBar, false);
 
             // The cast relies on SettingGraphTypeControl having created a baseline bar graph for
-            // BASELINE_BARGRAPH.
+            // LineAndBar.
             TileBaseLineBarGraph barGraph = (TileBaseLineBarGraph)main.GraphControl;
 
             if (parameter != null)

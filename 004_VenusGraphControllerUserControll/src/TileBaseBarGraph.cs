@@ -162,7 +162,7 @@ namespace VenusGraphController.UserControllers {
             if (e.PropertyName.Equals(Extensions.GetName(() => ChContext.Parameter.FreqGraphCursorFft))) {
                 this.SyncCursor(ChContext.Parameter.FreqGraphCursorFft);
             } else if (e.PropertyName.Equals(Extensions.GetName(() => ChContext.Parameter.FreqGraphCursorOct))) {
-                if (ChContext.Parameter.Axis.FreqOCTRange != FreqOCTRange.Frequency && 0 <= ChContext.Parameter.FreqGraphCursorOct) {
+                if (ChContext.Parameter.Axis.FreqOCTRange != FreqOCTRange.All && 0 <= ChContext.Parameter.FreqGraphCursorOct) {
                     if (!this.PointFreqX.Contains(ChContext.Parameter.FreqGraphCursorOct)) {
                         return;
                     }
@@ -181,7 +181,7 @@ namespace VenusGraphController.UserControllers {
                 return;
             }
 
-            if (ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.Undefined) {
+            if (ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.None) {
                 return;
             }
 
@@ -257,7 +257,7 @@ namespace VenusGraphController.UserControllers {
                 return;
             }
 
-            if (ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Undefined) {
+            if (ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.None) {
                 return;
             }
 
@@ -651,11 +651,11 @@ namespace VenusGraphController.UserControllers {
                         lblCursorX.Text = this.ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT ? "OA" : "AP";
                     }
                     lblCursorY.Text = m_GraphBase.GetAxisYUnitString(calibrator(PointOA[0].Y), true, this.ChContext.Parameter.Axis.IsFreqAxisDBDisplay, yunit);
-                    this.ToolTipCursorY.SetToolTip(lblCursorY, m_GraphBase.GetAxisYUnitString(calibrator(this.PointOA[0].Y), true, this.ChContext.Parameter.Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.Tool));
+                    this.ToolTipCursorY.SetToolTip(lblCursorY, m_GraphBase.GetAxisYUnitString(calibrator(this.PointOA[0].Y), true, this.ChContext.Parameter.Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.TYPE_DETAIL));
                 } else if (xvalue == m_GraphBase.POA_XVALUE_CENTER) {
                     lblCursorX.Text = "POA";
                     lblCursorY.Text = m_GraphBase.GetAxisYUnitString(calibrator(this.PointOA[1].Y), true, this.ChContext.Parameter.Axis.IsFreqAxisDBDisplay, yunit);
-                    this.ToolTipCursorY.SetToolTip(lblCursorY, m_GraphBase.GetAxisYUnitString(calibrator(this.PointOA[1].Y), true, this.ChContext.Parameter.Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.Tool));
+                    this.ToolTipCursorY.SetToolTip(lblCursorY, m_GraphBase.GetAxisYUnitString(calibrator(this.PointOA[1].Y), true, this.ChContext.Parameter.Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.TYPE_DETAIL));
                 }
 
                 if (!ChContext.Parameter.GvAnalysis.IsEnabled) {
@@ -667,7 +667,7 @@ namespace VenusGraphController.UserControllers {
             } else {
                 var cursorIndex = 0;
                 var isPOA = false;
-                var fftOct = FreqAnalysisType.Undefined;
+                var fftOct = FreqAnalysisType.None;
                 double resolution;
 
                 if (!ChContext.Parameter.GvAnalysis.IsEnabled) {
@@ -721,7 +721,7 @@ namespace VenusGraphController.UserControllers {
 
                 //カーソルの場所にある数値を算出
                 lblCursorY.Text = m_GraphBase.GetAxisYUnitString(calibrator(points_y[cursorIndex]), true, this.ChContext.Parameter.Axis.IsFreqAxisDBDisplay, yunit);
-                this.ToolTipCursorY.SetToolTip(lblCursorY, m_GraphBase.GetAxisYUnitString(calibrator(points_y[cursorIndex]), true, this.ChContext.Parameter.Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.Tool));
+                this.ToolTipCursorY.SetToolTip(lblCursorY, m_GraphBase.GetAxisYUnitString(calibrator(points_y[cursorIndex]), true, this.ChContext.Parameter.Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.TYPE_DETAIL));
             }
             this.Refresh();
        }
@@ -785,7 +785,7 @@ namespace VenusGraphController.UserControllers {
                 }
 
                 switch (fftOct) {
-                    case FreqAnalysisType.Undefined:
+                    case FreqAnalysisType.None:
                         return;
                     case FreqAnalysisType.FFT:
                         if (ChContext.Parameter.Axis.IsFreqAxisLogDisplay) {
@@ -973,7 +973,7 @@ namespace VenusGraphController.UserControllers {
             var frameLength = (double)ChContext.Parameter.SamplingRate / ChContext.Parameter.AnalysisOrGvAnalysis.FrameLength;
             var isPOA = ChContext.Parameter.AnalysisOrGvAnalysis.IsPOA;
             switch (fftOct) {
-                case FreqAnalysisType.Undefined:
+                case FreqAnalysisType.None:
                     this.ClearFreqGraph();
                     break;
                 case FreqAnalysisType.FFT:
@@ -1450,7 +1450,7 @@ namespace VenusGraphController.UserControllers {
                             newx = (newx > points.Length - 1) ? points.Length - 1 : newx;
                             movevalue = points[(int)newx];
                         }
-                    } else if (ChContext.Parameter.Axis.FreqFFTRange == FreqFFTRange.FFT) {
+                    } else if (ChContext.Parameter.Axis.FreqFFTRange == FreqFFTRange.Manual) {
                         if (calcPosXValue < 0) {
                             movevalue = tChart.Axes.Custom[0].CalcPosPoint(evt.X);
                         }

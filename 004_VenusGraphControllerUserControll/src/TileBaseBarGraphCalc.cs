@@ -231,7 +231,7 @@ namespace VenusGraphController.UserControllers
             m_GraphBase.GetFFTAxisXRange(ChContext.Parameter.Axis.FreqFFTRange,
                                             PointFreq,
                                             ChContext.Parameter.Axis.FreqAxisXMax.SafeNanValue(PointFreq.Max(x => x.X)),
-                                            ChContext.Parameter.Axis.FreqAxisXMin.SafeNanValue(PointFreq.Min(x => x.X)), out maxX, out minX);
+                                            ChContext.Parameter.Axis.FreqAxisXMin.SafeNanValue(PointFreq.Min(x => x.X)), ref maxX, ref minX);
             if (ChContext.Parameter.Axis.IsFreqAxisLogDisplay)
             {
                 double lower = ChContext.Parameter.Axis.FreqAxisXMin.SafeNanValue(0f);
@@ -288,10 +288,10 @@ namespace VenusGraphController.UserControllers
             m_GraphBase.GetOCTAxisXRange(ChContext.Parameter.Axis.FreqOCTRange,
                 ChContext.Parameter.AnalysisOrGvAnalysis.BandWidth,
                 PointFreq,
-                out maxX,
-                out minX,
-                out rltLowerByte,
-                out rltUpperByte);
+                ref maxX,
+                ref minX,
+                ref rltLowerByte,
+                ref rltUpperByte);
             var p1 = PointFreq.Where(x => minX <= x.X && x.X <= maxX).ToArray();
             PointFreqX = p1.Select(x => x.X).ToArray();
             PointFreqY = p1.Select(x => x.Y).ToArray();

@@ -73,11 +73,11 @@ namespace VenusGraphController.UserControllers
             {
                 switch (((Parameters.Template)parameter).Analysis.FreqAnalysisType)
                 {
-                    case Parameters.FreqAnalysisType.INSTANTANEOUS:
+                    case Parameters.FreqAnalysisType.FFT:
                         freqPlusMinus = "INST";
                         break;
 
-                    case Parameters.FreqAnalysisType.TIMECONSTANT:
+                    case Parameters.FreqAnalysisType.OCT:
                         values = Enum.GetValues(typeof(Parameters.TimeWeighting));
                         selltedIndex = 0;
 
@@ -96,14 +96,14 @@ namespace VenusGraphController.UserControllers
                         freqPlusMinus = ResourceControl.Instance.GetValue(typeof(ResourceControl.RESOURCE_0307.PARAMETER), selltedIndex);
                         break;
 
-                    case Parameters.FreqAnalysisType.LINEAR:
+                    case Parameters.FreqAnalysisType.None:
                         // 分析特性のリソースを設定しない場合は空文字を維持
                         break;
                 }
 
-                // For LINEAR the label text is left unchanged rather than set to weighting plus
+                // For None the label text is left unchanged rather than set to weighting plus
                 // "()".
-                if (((Parameters.Template)parameter).Analysis.FreqAnalysisType != Parameters.FreqAnalysisType.LINEAR)
+                if (((Parameters.Template)parameter).Analysis.FreqAnalysisType != Parameters.FreqAnalysisType.None)
                 {
                     lblAnalysisCharacteristic.Text = freqFrequencyWeighting + '(' + freqPlusMinus + ')';
                 }
@@ -112,11 +112,11 @@ namespace VenusGraphController.UserControllers
             {
                 switch (((Parameters.Template)parameter).GvAnalysis.FreqAnalysisType)
                 {
-                    case Parameters.FreqAnalysisType.INSTANTANEOUS:
+                    case Parameters.FreqAnalysisType.FFT:
                         freqPlusMinus = "INST";
                         break;
 
-                    case Parameters.FreqAnalysisType.TIMECONSTANT:
+                    case Parameters.FreqAnalysisType.OCT:
                         values = Enum.GetValues(typeof(Parameters.TimeWeighting));
                         selltedIndex = 0;
 
@@ -133,12 +133,12 @@ namespace VenusGraphController.UserControllers
                         freqPlusMinus = ResourceControl.Instance.GetValue(typeof(ResourceControl.RESOURCE_0307.PARAMETER), selltedIndex);
                         break;
 
-                    case Parameters.FreqAnalysisType.LINEAR:
+                    case Parameters.FreqAnalysisType.None:
                         // 分析特性のリソースを設定しない場合は空文字を維持
                         break;
                 }
 
-                if (((Parameters.Template)parameter).GvAnalysis.FreqAnalysisType != Parameters.FreqAnalysisType.LINEAR)
+                if (((Parameters.Template)parameter).GvAnalysis.FreqAnalysisType != Parameters.FreqAnalysisType.None)
                 {
                     // TemplateのAnalysis/GvAnalysisによって値を変える。
                     lblAnalysisCharacteristic.Text = freqFrequencyWeighting + '(' + freqPlusMinus + ')';
@@ -179,8 +179,8 @@ namespace VenusGraphController.UserControllers
                 , PointFreq
                 , Parameters.LogConverter.SafeNanValue(ChContext.Parameter.Axis.FreqAxisXMax, PointFreq.Max(x => x.X))
                 , Parameters.LogConverter.SafeNanValue(ChContext.Parameter.Axis.FreqAxisXMin, PointFreq.Min(x => x.X))
-                , out maxX
-                , out minX);
+                , ref maxX
+                , ref minX);
 
             // Log変換（最終結果の座標はログHzであって、線形Hzではない）
             if (ChContext.Parameter.Axis.IsFreqAxisLogDisplay)
@@ -273,20 +273,20 @@ namespace VenusGraphController.UserControllers
                 m_GraphBase.GetOCTAxisXRange(ChContext.Parameter.Axis.FreqOCTRange
                   , ChContext.Parameter.Analysis.BandWidth
                   , PointFreq
-                  , out maxX
-                  , out minX
-                  , out warkH
-                  , out warkL);
+                  , ref maxX
+                  , ref minX
+                  , ref warkH
+                  , ref warkL);
             }
             else
             {
                 m_GraphBase.GetOCTAxisXRange(ChContext.Parameter.Axis.FreqOCTRange
                   , ChContext.Parameter.GvAnalysis.BandWidth
                   , PointFreq
-                  , out maxX
-                  , out minX
-                  , out warkH
-                  , out warkL);
+                  , ref maxX
+                  , ref minX
+                  , ref warkH
+                  , ref warkL);
             }
 
             // 指定された範囲内の周波数
@@ -310,7 +310,7 @@ namespace VenusGraphController.UserControllers
         {
             //フレーム数表示	
             //瞬時値以外の場合は描画しない。
-            if (ChContext == null || (!ChContext.Parameter.GvAnalysis.IsEnabled && ChContext.Parameter.Analysis.FreqAnalysisType != Parameters.FreqAnalysisType.INSTANTANEOUS) || (ChContext.Parameter.GvAnalysis.IsEnabled && ChContext.Parameter.GvAnalysis.FreqAnalysisType != Parameters.FreqAnalysisType.INSTANTANEOUS))
+            if (ChContext == null || (!ChContext.Parameter.GvAnalysis.IsEnabled && ChContext.Parameter.Analysis.FreqAnalysisType != Parameters.FreqAnalysisType.FFT) || (ChContext.Parameter.GvAnalysis.IsEnabled && ChContext.Parameter.GvAnalysis.FreqAnalysisType != Parameters.FreqAnalysisType.FFT))
             {
                 return;
             }
@@ -400,9 +400,9 @@ namespace VenusGraphController.UserControllers
             }
             switch (freqAnalysisType)
             {
-                case Parameters.FreqAnalysisType.INSTANTANEOUS:
+                case Parameters.FreqAnalysisType.FFT:
                     // Instantaneous analysis takes the overall value from the FFT cursor result,
-                    // and time-constant analysis takes it from the octave cursor result. LINEAR
+                    // and time-constant analysis takes it from the octave cursor result. None
                     // draws nothing and keeps the previous PointOA.
                     PointOA = ChContext.FreqFFTCursorContext.Bar;
                     m_GraphBase.DrawOAGraph(tChart
@@ -412,7 +412,7 @@ namespace VenusGraphController.UserControllers
                         , GRAPH_NAME_POA
                         , isDisplay);
                     break;
-                case Parameters.FreqAnalysisType.TIMECONSTANT:
+                case Parameters.FreqAnalysisType.OCT:
                     PointOA = ChContext.FreqOctCursorContext.Bar;
                     m_GraphBase.DrawOAGraph(tChart
                         , ChContext.FreqOctCursorContext.Bar
@@ -421,7 +421,7 @@ namespace VenusGraphController.UserControllers
                         , GRAPH_NAME_POA
                         , isDisplay);
                     break;
-                case Parameters.FreqAnalysisType.LINEAR:
+                case Parameters.FreqAnalysisType.None:
                     break;
             }
         }

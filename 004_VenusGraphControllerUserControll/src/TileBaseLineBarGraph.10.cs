@@ -31,8 +31,8 @@ namespace VenusGraphController.UserControllers
             
             switch (timeAnalysisType )
             {
-                case TimeAnalysisType.Direct:
-                case TimeAnalysisType.MovingRms:
+                case TimeAnalysisType.Wave:
+                case TimeAnalysisType.AccRms:
                     ///時刻と、それよりも小さい時刻で最大のそれぞれ時刻
                     TPoint[] directPoints = ChContext .LinearContext .Data;
                     // This counts the points at or before dtX, so Length - 1 is the index of the
@@ -53,7 +53,7 @@ namespace VenusGraphController.UserControllers
                     nIndex = levelData.Length - 1;
                   
                     break;
-                case TimeAnalysisType.OctFilter:
+                case TimeAnalysisType.BandLevel:
                     
                     //時刻と、それよりも小さい時刻で最大のそれぞれ時刻
                     TPoint[] octPoints = ChContext .OctContext.BandData [0 ];
@@ -483,7 +483,7 @@ namespace VenusGraphController.UserControllers
             DisplayType display = (DisplayType)(byte)(ud + dd);
             // Unchecking the only visible graph switches to the other graph, so at least one graph
             // is always shown.
-            if (display == DisplayType.None)
+            if (display == (DisplayType)0)
             {
                 display = DisplayType.Freq;
             }
@@ -502,7 +502,7 @@ namespace VenusGraphController.UserControllers
             int dd = chkDownGraph.Checked ? 2 : 0;
             DisplayType display = (DisplayType)(byte)(ud + dd);
             // Mirror of the up handler: with nothing checked, the time graph is shown instead.
-            if (display == DisplayType.None)
+            if (display == (DisplayType)0)
             {
                 display = DisplayType.Time;
             }

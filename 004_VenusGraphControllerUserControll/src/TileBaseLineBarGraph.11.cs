@@ -111,7 +111,7 @@ namespace VenusGraphController.UserControllers
                 // leaves the menu untouched.
                 if (this.ChContext.Parameter.GvAnalysis.IsEnabled == false)
                 {
-                    if (this.ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.Octave)
+                    if (this.ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
                     {
                         // Clearing the items drops every analysis band entry from the calculation
                         // menu.
@@ -152,7 +152,7 @@ namespace VenusGraphController.UserControllers
                 {
                     // This branch mirrors the one above but reads the analysis type from the Gv
                     // settings.
-                    if (this.ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Octave)
+                    if (this.ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                     {
                         this.m_CalcMenu.Items.Clear();
 

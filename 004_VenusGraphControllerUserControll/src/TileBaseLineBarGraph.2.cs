@@ -95,7 +95,7 @@ namespace VenusGraphController.UserControllers
 					lblCurrentY.NumberOfAfterDigitsWhenLostFocus = 3;
 					lblCurrentY.NumberOfAfterDigitsWhenGotFocus = 6;
 				}
-				else if (ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.Octave)
+				else if (ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
 				{
 					values = Functions.GetPoaRateOct(ChContext.Parameter.SamplingRate);
 					lblCurrentY.NumberOfAfterDigitsWhenLostFocus = 0;
@@ -111,7 +111,7 @@ namespace VenusGraphController.UserControllers
 				}
 				// The first argument is true only for Octave, which selects the octave validation
 				// rules. The axis limits constrain the target.
-				lblCurrentY.Validate((ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.Octave),
+				lblCurrentY.Validate((ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT),
 									 ChContext.Parameter.Analysis.IsPOA,
 									 ChContext.Parameter.Axis.FreqAxisXMin,
 									 ChContext.Parameter.Axis.FreqAxisXMax,
@@ -125,7 +125,7 @@ namespace VenusGraphController.UserControllers
 					lblCurrentY.NumberOfAfterDigitsWhenLostFocus = 3;
 					lblCurrentY.NumberOfAfterDigitsWhenGotFocus = 6;
 				}
-				else if (ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Octave)
+				else if (ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
 				{
 					values = Functions.GetPoaRateOct(ChContext.Parameter.SamplingRate);
 					lblCurrentY.NumberOfAfterDigitsWhenLostFocus = 0;
@@ -139,7 +139,7 @@ namespace VenusGraphController.UserControllers
 				{
 					target = CommonFunction.GetInstance().GetNextLowerVal(lblCurrentY.Value, values);
 				}
-				lblCurrentY.Validate((ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Octave),
+				lblCurrentY.Validate((ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT),
 									 ChContext.Parameter.GvAnalysis.IsPOA,
 									 ChContext.Parameter.Axis.FreqAxisXMin,
 									 ChContext.Parameter.Axis.FreqAxisXMax,
@@ -184,7 +184,7 @@ namespace VenusGraphController.UserControllers
 					}
                     ChContext.Parameter.FreqGraphCursorFft = target;
 				}
-				else if (ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.Octave)
+				else if (ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
 				{
 					lblCurrentY.Validate(true,
 										ChContext.Parameter.Analysis.IsPOA,
@@ -217,7 +217,7 @@ namespace VenusGraphController.UserControllers
 					}
                     ChContext.Parameter.FreqGraphCursorFft = target;
 				}
-				else if (ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Octave)
+				else if (ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
 				{
 					lblCurrentY.Validate(true,
 										ChContext.Parameter.GvAnalysis.IsPOA,
@@ -252,7 +252,7 @@ namespace VenusGraphController.UserControllers
 			}
 			if (!ChContext.Parameter.GvAnalysis.IsEnabled)
             {
-                if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Octave)
+                if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.BandLevel)
                 {
                     // In Octave time analysis the Y value is taken from the active octave band in
                     // the list, not from the mouse position.
@@ -278,7 +278,7 @@ namespace VenusGraphController.UserControllers
 			}
 			else
 			{
-                if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Octave)
+                if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.BandLevel)
                 {
                     ChContext.Parameter.TimeGraphCursor = new TPoint(e.Range.X, listCtrl.activeOctaveHz);
                 }

@@ -69,10 +69,10 @@ namespace VenusGraphController.UserControllers {
                     // A two-way cursor is used only for the spectrogram, where both time and
                     // frequency are read from the cursor.
                     this.tChart1.IsCursorBoth = (this.ChContext.Parameter.Analysis.TimeAnalysisType
-                        == TimeAnalysisType.Spectrum2D);
+                        == TimeAnalysisType.Spectrogram);
                 } else {
                     this.tChart1.IsCursorBoth = (this.ChContext.Parameter.GvAnalysis.TimeAnalysisType
-                        == TimeAnalysisType.Spectrum2D);
+                        == TimeAnalysisType.Spectrogram);
                 }
 
                 // The left axis is reset to linear base 10 before building, so a log setting left
@@ -103,8 +103,8 @@ namespace VenusGraphController.UserControllers {
                 // The Y readout is shown for band spectrum and spectrogram and hidden for waveform
                 // and level displays.
                 if (!this.ChContext.Parameter.GvAnalysis.IsEnabled) {
-                    if (this.ChContext.Parameter.Analysis.TimeAnalysisType != TimeAnalysisType.Spectrum2D) {
-                        if (this.ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrum1D) {
+                    if (this.ChContext.Parameter.Analysis.TimeAnalysisType != TimeAnalysisType.Spectrogram) {
+                        if (this.ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.BandLevel) {
                             lblCurrentY.Visible = true;
                         } else {
                             lblCurrentY.Visible = false;
@@ -113,8 +113,8 @@ namespace VenusGraphController.UserControllers {
                         lblCurrentY.Visible = true;
                     }
                 } else {
-                    if (this.ChContext.Parameter.GvAnalysis.TimeAnalysisType != TimeAnalysisType.Spectrum2D) {
-                        if (this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrum1D) {
+                    if (this.ChContext.Parameter.GvAnalysis.TimeAnalysisType != TimeAnalysisType.Spectrogram) {
+                        if (this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.BandLevel) {
                             lblCurrentY.Visible = true;
                         } else {
                             lblCurrentY.Visible = false;
@@ -164,14 +164,14 @@ namespace VenusGraphController.UserControllers {
                         switch (context.Parameter.Analysis.TimeAnalysisType) {
 
                             //瞬間値
-                            case TimeAnalysisType.PinpointSound:
+                            case TimeAnalysisType.Wave:
                                 lblFrequencyW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(
                                     typeof(RESOURCE_0302.PARAMETER), (int)context.Parameter.Analysis.TimeFrequencyWeighting);
                                 lblTimeW.Text = "-";
                                 break;
 
                             //時間レベル
-                            case TimeAnalysisType.TimeLevel:
+                            case TimeAnalysisType.Level:
                                 lblFrequencyW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(
                                     typeof(RESOURCE_0302.PARAMETER), (int)context.Parameter.Analysis.TimeFrequencyWeighting);
                                 lblTimeW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(
@@ -179,8 +179,8 @@ namespace VenusGraphController.UserControllers {
                                 break;
 
                             //周波数分析
-                            case TimeAnalysisType.Spectrum1D:
-                            case TimeAnalysisType.Spectrum2D:
+                            case TimeAnalysisType.BandLevel:
+                            case TimeAnalysisType.Spectrogram:
 
                                 // With no frequency analysis type there is no frequency or time
                                 // weighting to show, so both labels become "-".
@@ -195,7 +195,7 @@ namespace VenusGraphController.UserControllers {
 
                                     // Time weighting applies only to power spectrum; other
                                     // frequency analyses show "-".
-                                    if (context.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.PowerSpectrum) {
+                                    if (context.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.FFT) {
                                         lblTimeW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(
                                             typeof(RESOURCE_0307.PARAMETER), VenusCommon.CommonFunction.GetInstance().GetEnumIndexOf(context.Parameter.Analysis.FreqTimeWeighting));
                                     } else {
@@ -217,15 +217,15 @@ namespace VenusGraphController.UserControllers {
                         switch (context.Parameter.GvAnalysis.TimeAnalysisType) {
 
                             //瞬間値
-                            case TimeAnalysisType.PinpointSound:
-                            case TimeAnalysisType.TimePointUtility:
+                            case TimeAnalysisType.Wave:
+                            case TimeAnalysisType.AccRms:
                                 lblFrequencyW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(
                                     typeof(RESOURCE_0302.PARAMETER), timeFrequencyWeighting);
                                 lblTimeW.Text = "-";
                                 break;
 
                             //時間レベル
-                            case TimeAnalysisType.TimeLevel:
+                            case TimeAnalysisType.Level:
                                 lblFrequencyW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(
                                     typeof(RESOURCE_0302.PARAMETER), timeFrequencyWeighting);
                                 lblTimeW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(
@@ -233,8 +233,8 @@ namespace VenusGraphController.UserControllers {
                                 break;
 
                             //周波数分析
-                            case TimeAnalysisType.Spectrum1D:
-                            case TimeAnalysisType.Spectrum2D:
+                            case TimeAnalysisType.BandLevel:
+                            case TimeAnalysisType.Spectrogram:
 
                                 if (context.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.None) {
 
@@ -245,7 +245,7 @@ namespace VenusGraphController.UserControllers {
                                     lblFrequencyW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(
                                         typeof(RESOURCE_0306.PARAMETER), freqFrequencyWeighting);
 
-                                    if (context.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.PowerSpectrum) {
+                                    if (context.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT) {
                                         lblTimeW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(
                                             typeof(RESOURCE_0307.PARAMETER), VenusCommon.CommonFunction.GetInstance().GetEnumIndexOf(context.Parameter.GvAnalysis.FreqTimeWeighting));
                                     } else {
@@ -274,7 +274,7 @@ namespace VenusGraphController.UserControllers {
                         SelectCheckedContextMenuItem(this.tsmiNoneIntegral, this.tsmiDifferentialAndIntegralCalc);
                     } else {
                         // Menu positions differ from enum order: Integral is item 0, None 1,
-                        // Differential 3, Integral4th 4; any other value falls to item 2.
+                        // Differential 3, Differential2 4; any other value falls to item 2.
                         int integralDifferentialMenuItemIndex = 2;
 
                         switch (settingIntegralDifferential.Value) {
@@ -287,7 +287,7 @@ namespace VenusGraphController.UserControllers {
                             case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1:
                                 integralDifferentialMenuItemIndex = 0;
                                 break;
-                            case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral4th:
+                            case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Differential2:
                                 integralDifferentialMenuItemIndex = 4;
                                 break;
                             default:
@@ -463,7 +463,7 @@ namespace VenusGraphController.UserControllers {
                 }
 
                 if (!this.ChContext.Parameter.GvAnalysis.IsEnabled) {
-                    if (context.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrum1D) {
+                    if (context.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.BandLevel) {
                         // For a band spectrum, the active octave line is selected again; nothing
                         // happens when no line is active.
                         var fl = (FastLine)listCtrl.GetActiveOctaveLine();
@@ -472,7 +472,7 @@ namespace VenusGraphController.UserControllers {
                         }
                     }
                 } else {
-                    if (context.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrum1D) {
+                    if (context.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.BandLevel) {
                         var fl = (FastLine)listCtrl.GetActiveOctaveLine();
                         if (fl != null) {
                             OctaveLineSelect(fl);
@@ -521,22 +521,22 @@ namespace VenusGraphController.UserControllers {
                 switch (ChContext.Parameter.Analysis.TimeAnalysisType) {
 
                     //瞬間値
-                    case TimeAnalysisType.PinpointSound:
+                    case TimeAnalysisType.Wave:
                         MakeLinearLine();
                         break;
 
                     //時間レベル
-                    case TimeAnalysisType.TimeLevel:
+                    case TimeAnalysisType.Level:
                         MakeLevelLine();
                         break;
 
                     //周波数分析(1/3Octahve)
-                    case TimeAnalysisType.Spectrum1D:
+                    case TimeAnalysisType.BandLevel:
                         MakeBandLevel();
                         break;
 
                     //周波数分析(Spectrogram)
-                    case TimeAnalysisType.Spectrum2D:
+                    case TimeAnalysisType.Spectrogram:
                         MakeSpectrogram();
                         tChart1.Panel.MarginRight = 65;
                         break;
@@ -545,23 +545,23 @@ namespace VenusGraphController.UserControllers {
                 switch (ChContext.Parameter.GvAnalysis.TimeAnalysisType) {
 
                     //瞬間値
-                    case TimeAnalysisType.PinpointSound:
-                    case TimeAnalysisType.TimePointUtility:
+                    case TimeAnalysisType.Wave:
+                    case TimeAnalysisType.AccRms:
                         MakeLinearLine();
                         break;
 
                     //時間レベル
-                    case TimeAnalysisType.TimeLevel:
+                    case TimeAnalysisType.Level:
                         MakeLevelLine();
                         break;
 
                     //周波数分析(1/3Octahve)
-                    case TimeAnalysisType.Spectrum1D:
+                    case TimeAnalysisType.BandLevel:
                         MakeBandLevel();
                         break;
 
                     //周波数分析(Spectrogram)
-                    case TimeAnalysisType.Spectrum2D:
+                    case TimeAnalysisType.Spectrogram:
                         MakeSpectrogram();
                         tChart1.Panel.MarginRight = 65;
                         break;
@@ -605,13 +605,13 @@ namespace VenusGraphController.UserControllers {
                     this.ChContext.Parameter.Axis.IsFreqAxisDBDisplay,
                     this.ChContext.Parameter.Analysis.IntegralDifferential, "Hz", this.ChContext.Parameter,
                     true,
-                    VenusCore.Gears.Parameters.TimeAnalysisType.Spectrum2D);
+                    VenusCore.Gears.Parameters.TimeAnalysisType.Spectrogram);
             } else {
                 text = graphBase.MakeLeftAxisTitle(
                     this.ChContext.Parameter.Axis.IsFreqAxisDBDisplay,
                     this.ChContext.Parameter.GvAnalysis.IntegralDifferential, "Hz", this.ChContext.Parameter,
                     true,
-                    VenusCore.Gears.Parameters.TimeAnalysisType.Spectrum2D);
+                    VenusCore.Gears.Parameters.TimeAnalysisType.Spectrogram);
             }
 
 
@@ -619,7 +619,7 @@ namespace VenusGraphController.UserControllers {
             // 周波数レンジ
             switch (this.ChContext.Parameter.Axis.FreqFFTRange) {
                 //off   
-                case FreqFFTRange.Off:
+                case FreqFFTRange.All:
                     {
                         if (!this.ChContext.Parameter.GvAnalysis.IsEnabled) {
                             graphBase.AxisCreateSpectrogramY(tChart1, left, right,
@@ -632,7 +632,7 @@ namespace VenusGraphController.UserControllers {
                     }
                     break;
                 //on   
-                case FreqFFTRange.On:
+                case FreqFFTRange.Manual:
                     {
                         // With the FFT range on, the axis bounds come from the user frequency
                         // settings instead of the data.

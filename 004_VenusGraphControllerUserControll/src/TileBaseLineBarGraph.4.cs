@@ -137,11 +137,11 @@ namespace VenusGraphController.UserControllers
             minYValue = double.MinValue; maxYValue = double.MaxValue;
             AxisScale yScale;
             
-            if (this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.ProcessFV)
+            if (this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level)
                 yScale = this.ChContext.Parameter.Axis.TimeAxisYScale;
-            else if (this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.ProcessOverall)
+            else if (this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level)
                 yScale = this.ChContext.Parameter.Axis.TimeAxisYScale;
-            else if (this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.ProcessExcel)
+            else if (this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level)
                 yScale = this.ChContext.Parameter.Axis.TimeAxisYScale;
             else
                 yScale = this.ChContext.Parameter.Axis.FreqAxisYScale;
@@ -267,7 +267,7 @@ namespace VenusGraphController.UserControllers
             SyncProcZoomPre();
             VenusSynchro.Instance.SyncControlRun(this, (c) => c.SyncProcZoomPre(true));
             DataContextController.ReadAndCalc(chArray, action
-                , ReadMask.Octave | ReadMask.Linear | ReadMask.Level
+                , ReadMask.Analyze | ReadMask.Analyze | ReadMask.Analyze
                 , true, false, false);
         }
 

@@ -34,14 +34,14 @@ namespace VenusGraphController.UserControllers
                 ChContext.Parameter.TimeGraphCalcRange = new SelectRange(r.Start, r.End);
                 if (!ChContext.Parameter.GvAnalysis.IsEnabled)
                 {
-                    if (ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OctaveBand)
+                    if (ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
                     {
                         AjustSelectRange();
                     }
                 }
                 else
                 {
-                    if (((VenusCore.Gears.Parameters.Template)ChContext.Parameter).GvAnalysis.FreqAnalysisType == FreqAnalysisType.OctaveBand)
+                    if (((VenusCore.Gears.Parameters.Template)ChContext.Parameter).GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                     {
                         AjustSelectRange();
                     }
@@ -55,7 +55,7 @@ namespace VenusGraphController.UserControllers
             SelectRange r = VenusSynchro.Instance.GetAbsorbIRange(ChContext.Parameter.BaseTime, baseTime, xValue, xValue);
 
             double tchartYValue = yValue;
-            if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Sectrogram)
+            if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
             {
                 // For a spectrogram the incoming Y is clamped to this chart's left axis. With a
                 // log frequency axis the axis limits are first converted back to linear Hz,
@@ -76,7 +76,7 @@ namespace VenusGraphController.UserControllers
             // tchartYValue (linear Hz) is what is stored in TimeGraphCursor. Only currentY,
             // converted to the log scale, goes to the chart, so the stored value stays comparable
             // across channels.
-            if (ChContext.Parameter.Axis.IsFreqAxisLogDisplay && ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Sectrogram)
+            if (ChContext.Parameter.Axis.IsFreqAxisLogDisplay && ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
             {
                 // The linear bin positions run from 0 in steps of SamplingRate / FrameLength. Bins
                 // inside the axis limits are counted, plus one, and ToLogHz maps the linear Y onto
@@ -113,7 +113,7 @@ namespace VenusGraphController.UserControllers
             SelectRange r = VenusSynchro.Instance.GetAbsorbIRange(ChContext.Parameter.BaseTime, baseTime, xValue, xValue);
 
             double tchartYValue = yValue;
-            if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Sectrogram)
+            if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
             {
                 var minY = tChart1.Axes.Left.Minimum;
                 var maxY = tChart1.Axes.Left.Maximum;
@@ -128,7 +128,7 @@ namespace VenusGraphController.UserControllers
 
             var currentY = tchartYValue;
 
-            if (ChContext.Parameter.Axis.IsFreqAxisLogDisplay && ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Sectrogram)
+            if (ChContext.Parameter.Axis.IsFreqAxisLogDisplay && ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
             {
                 var lower = LogConverter.SafeNanValue(ChContext.Parameter.Axis.FreqAxisXMin, 0);
                 var upper = LogConverter.SafeNanValue(ChContext.Parameter.Axis.FreqAxisXMax, ChContext.Parameter.SamplingRate / FrequencyRatio.GetRatio(ChContext.Parameter.SamplingRate));
@@ -234,14 +234,14 @@ namespace VenusGraphController.UserControllers
                 ChContext.Parameter.TimeGraphCalcRange = ChContext.Parameter.MonitorSelectRange;
                 if (!ChContext.Parameter.GvAnalysis.IsEnabled)
                 {
-                    if (ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OctaveBand)
+                    if (ChContext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
                     {
                         AjustSelectRange();
                     }
                 }
                 else
                 {
-                    if (ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OctaveBand)
+                    if (ChContext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                     {
                         AjustSelectRange();
                     }
@@ -466,7 +466,7 @@ namespace VenusGraphController.UserControllers
                     case 1:
                         if (ChContext.Parameter.GvAnalysis.IsEnabled == false)
                         {
-                            if ((ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Total || ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Time))
+                            if ((ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Level || ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Wave))
                             {
                                 this.listCtrl.ChangeActiveGrid(GRIDKEY.TIME);
                             }
@@ -477,7 +477,7 @@ namespace VenusGraphController.UserControllers
                         }
                         else
                         {
-                            if ((ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Total || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Time) || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Peak)
+                            if ((ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave) || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level)
                             {
                                 this.listCtrl.ChangeActiveGrid(GRIDKEY.TIME);
                             }

@@ -69,7 +69,7 @@ namespace VenusGraphController.UserControllers
                         // for the rest.
                         if (!this.ChContext.Parameter.GvAnalysis.IsEnabled)
                         {
-                            if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Scalar || ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.OctOctAnalyzed)
+                            if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Level || ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.BandLevel)
                             {
                                 tsmiFreqWeightingCalc.Available = false;
                                 tsmiDifferentialAndIntegralCalc.Available = false;
@@ -82,8 +82,8 @@ namespace VenusGraphController.UserControllers
                         }
                         else
                         {
-                            if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Scalar || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Daily_Day
-                                || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.OctOctAnalyzed)
+                            if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level
+                                || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.BandLevel)
                             {
                                 tsmiFreqWeightingCalc.Available = false;
                                 tsmiDifferentialAndIntegralCalc.Available = false;
@@ -139,12 +139,12 @@ namespace VenusGraphController.UserControllers
                         if (!this.ChContext.Parameter.GvAnalysis.IsEnabled)
                         {
                             // スカラ時刻は通常記録の場合のみ
-                            tsmSaveWaveform.Enabled = (x.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Scalar);
+                            tsmSaveWaveform.Enabled = (x.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Level);
                         }
                         else
                         {
                             // 振動レベル時刻は通常記録の場合のみ
-                            tsmSaveWaveform.Enabled = (x.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Scalar);
+                            tsmSaveWaveform.Enabled = (x.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level);
                         }
                         //時刻ファイルの保存が有効の時のみにする
                         this.tsmSaveFile.Enabled = (tsmSaveWaveform.Enabled || tsmSaveAnalyzedResults.Enabled);
@@ -455,8 +455,8 @@ namespace VenusGraphController.UserControllers
             {
                 // The colour bar is drawn only for a 3D spectrogram time graph, taking the type
                 // from the vibration level analysis when it is enabled.
-                if ((!ChContext.Parameter.GvAnalysis.IsEnabled && ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Space3D)
-                    || (ChContext.Parameter.GvAnalysis.IsEnabled && ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Space3D))
+                if ((!ChContext.Parameter.GvAnalysis.IsEnabled && ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
+                    || (ChContext.Parameter.GvAnalysis.IsEnabled && ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram))
                 {
                     string colorBarAlias = "";
                     // Only patterns 0 to 3 map to a bar image; any other value leaves the alias
@@ -492,15 +492,15 @@ namespace VenusGraphController.UserControllers
                                 if (isDBDisplayY) 
                                     untY = "dB";
                                 // calibration
-                                From from = From.WeightingValue;
+                                From from = From.FFT;
                                 
                                 // The Z range of the spectrogram is shown in calibrated units, so
                                 // the min and max labels match the colour scale.
                                 double value = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isDBDisplayY, ser_.ZMinimum);
-                                string minLabel = graphBase.MakeValueString(false, isDBDisplayY, CONVERT_TYPE.DB, value); 
+                                string minLabel = graphBase.MakeValueString(false, isDBDisplayY, CONVERT_TYPE.TYPE_SIMPLE2, value); 
 
                                 value = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isDBDisplayY, ser_.ZMaximum);
-                                string maxLabel = graphBase.MakeValueString(false, isDBDisplayY, CONVERT_TYPE.DB, value);
+                                string maxLabel = graphBase.MakeValueString(false, isDBDisplayY, CONVERT_TYPE.TYPE_SIMPLE2, value);
                                 Font fnt = new System.Drawing.Font("MS UI Gothic", (float)tChart1.Axes.Left.Labels.Font.Size);
                                 Brush brush = Brushes.Black;
                                 // gradMax
@@ -564,8 +564,8 @@ namespace VenusGraphController.UserControllers
         {
             if (ChContext != null && ChContext.IsLoaded)
             {
-                if ((!ChContext.Parameter.GvAnalysis.IsEnabled && (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Waveform || ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Space3D))
-                    || (ChContext.Parameter.GvAnalysis.IsEnabled && (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Waveform || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Space3D)))
+                if ((!ChContext.Parameter.GvAnalysis.IsEnabled && (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Wave || ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram))
+                    || (ChContext.Parameter.GvAnalysis.IsEnabled && (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)))
                 {
                     // An empty key means no weighting is applied, so no icon is drawn.
                     string key = CommonFunction.GetInstance().GetKeyFrequencyWeightProcessIcon(ChContext.Parameter.StatsFrequencyWeighting);
@@ -605,8 +605,8 @@ namespace VenusGraphController.UserControllers
         {
             if (ChContext != null && ChContext.IsLoaded)
             {
-                if ((!ChContext.Parameter.GvAnalysis.IsEnabled && (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Waveform || ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Space3D))
-                    || (ChContext.Parameter.GvAnalysis.IsEnabled && (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Waveform || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Space3D)))
+                if ((!ChContext.Parameter.GvAnalysis.IsEnabled && (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Wave || ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram))
+                    || (ChContext.Parameter.GvAnalysis.IsEnabled && (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave || ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)))
                 {
                     // An empty key means no integration or differentiation is applied, so no icon
                     // is drawn.

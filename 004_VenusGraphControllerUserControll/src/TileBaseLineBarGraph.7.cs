@@ -88,7 +88,7 @@ namespace VenusGraphController.UserControllers
             {
                 // For level-over-time graphs only the Z readout gets a unit; the Y readout is
                 // shown only for frequency response, where it carries Hz.
-                if (parameter.Analysis.TimeAnalysisType != TimeAnalysisType.FrequencyResponse)
+                if (parameter.Analysis.TimeAnalysisType != TimeAnalysisType.Spectrogram)
                 {
                     if (parameter.Axis.IsTimeAxisDBDisplay)
                     {
@@ -120,7 +120,7 @@ namespace VenusGraphController.UserControllers
             } //IDM_COMMON_0100 Line - BarGraph  ここまで
             else
             {
-                if (parameter.GvAnalysis.TimeAnalysisType != TimeAnalysisType.FrequencyResponse)
+                if (parameter.GvAnalysis.TimeAnalysisType != TimeAnalysisType.Spectrogram)
                 {
                     if (parameter.Axis.IsTimeAxisDBDisplay)
                     {
@@ -157,7 +157,7 @@ namespace VenusGraphController.UserControllers
             // branches must be kept alike when the axis rules change.
             if (!parameter.GvAnalysis.IsEnabled) //IDM_COMMON_0100 Line - BarGraph  ここから
             {
-                if (parameter.Analysis.TimeAnalysisType != TimeAnalysisType.FrequencyResponse)
+                if (parameter.Analysis.TimeAnalysisType != TimeAnalysisType.Spectrogram)
                 {
                     if (parameter.Axis.IsTimeAxisDBDisplay)
                     {
@@ -167,17 +167,17 @@ namespace VenusGraphController.UserControllers
                     {
                         yUnit = parameter.Axis.TimeAxisYUnit;
                     }
-                    // Specified leaves the range at 0 to 0; Fixed takes the stored limits;
-                    // AllAverages limits the span to the calibration dynamic range when dB is
+                    // Full leaves the range at 0 to 0; Manual takes the stored limits;
+                    // Auto limits the span to the calibration dynamic range when dB is
                     // shown.
                     switch (parameter.Axis.TimeAxisYScale)
                     {
                         case AxisScale.Full:
                             break;
                         case AxisScale.Auto:
-                            // SignalMonitor results are excluded from the dynamic range limit.
-                            From from1 = (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FrequencyResponse) ? From.FFT :
-                                         (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.SignalMonitor) ? From.Level : From.Wave;
+                            // Wave results (from1 is Level for them) are excluded from the dynamic range limit.
+                            From from1 = (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram) ? From.FFT :
+                                         (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Wave) ? From.Level : From.Wave;
 
                             // In dB display the lower limit is raised so the span is at most
                             // DynamicRange. Example: yMax 120, yMin 20, DynamicRange 80 gives yMin
@@ -228,7 +228,7 @@ namespace VenusGraphController.UserControllers
             {
                 // In the GvAnalysis branch the unit may be blank when the parameter reports that
                 // the unit is not to be shown.
-                if (parameter.GvAnalysis.TimeAnalysisType != TimeAnalysisType.FrequencyResponse)
+                if (parameter.GvAnalysis.TimeAnalysisType != TimeAnalysisType.Spectrogram)
                 {
                     if (parameter.Axis.IsTimeAxisDBDisplay)
                     {
@@ -247,8 +247,8 @@ namespace VenusGraphController.UserControllers
                         case AxisScale.Full:
                             break;
                         case AxisScale.Auto:
-                            From from1 = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FrequencyResponse) ? From.FFT :
-                                         (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.SignalMonitor) ? From.Level : From.Wave;
+                            From from1 = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram) ? From.FFT :
+                                         (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave) ? From.Level : From.Wave;
 
                             if (parameter.Axis.IsTimeAxisDBDisplay && from1 != From.Level && (yMax - yMin) > parameter.CalibrationValue.DynamicRange)
                                 yMin = yMax - parameter.CalibrationValue.DynamicRange;
@@ -314,23 +314,23 @@ namespace VenusGraphController.UserControllers
                 // type.
                 switch (parameter.Analysis.TimeAnalysisType)
                 {
-                    case TimeAnalysisType.SignalMonitor:
+                    case TimeAnalysisType.Wave:
                         lblFrequencyW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(typeof(RESOURCE_0302.PARAMETER), (int)parameter.Analysis.TimeFrequencyWeighting);
                         lblTimeW.Text = "-";
 
                         break;
-                    case TimeAnalysisType.BasicAnalysis:
+                    case TimeAnalysisType.Level:
                         lblFrequencyW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(typeof(RESOURCE_0302.PARAMETER), (int)parameter.Analysis.TimeFrequencyWeighting);
                         lblTimeW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(typeof(RESOURCE_0303.PARAMETER), CommonFunction.GetInstance().GetEnumIndexOf(parameter.Analysis.TimeWeighting));
                         break;
-                    case TimeAnalysisType.X_Y_Recorder:
-                    case TimeAnalysisType.FrequencyResponse:
+                    case TimeAnalysisType.BandLevel:
+                    case TimeAnalysisType.Spectrogram:
                         // FFT analysis shows no weighting at all; other frequency analyses show
                         // frequency weighting, and only octave spectra also show time weighting.
                         if (parameter.Analysis.FreqAnalysisType != FreqAnalysisType.FFT)
                         {
                             lblFrequencyW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(typeof(RESOURCE_0306.PARAMETER), (int)parameter.Analysis.FreqFrequencyWeighting);
-                            if (parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OctaveSpectrum)
+                            if (parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
                             {
                                 lblTimeW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(typeof(RESOURCE_0307.PARAMETER), CommonFunction.GetInstance().GetEnumIndexOf(parameter.Analysis.FreqTimeWeighting));
                             }
@@ -351,30 +351,30 @@ namespace VenusGraphController.UserControllers
             {
                 //V0.0.0.1330 ここから
                 //表示用時間重み付け、表示用周波数重み付けによって、適用を分ける。
-                int iDispTimeWeight = parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.Flat ? (int)DispFrequencyWeighting_Ex.NotCorrected : (int)parameter.GvAnalysis.DispTimeFrequencyWeighting;
-                // NotCorrected is mapped to the value in DispFrequencyWeighting_Ex so the resource
+                int iDispTimeWeight = parameter.GvAnalysis.DispTimeFrequencyWeighting == DispFrequencyWeighting.Flat ? (int)RESOURCE_0302.PARAMETER.GV_FLAT : (int)parameter.GvAnalysis.DispTimeFrequencyWeighting;
+                // Flat is mapped to the GV_FLAT value of RESOURCE_0302 so the resource
                 // lookup finds its text; other values are used as they are.
-                int iDispFreqWeight = parameter.GvAnalysis.DispFreqFrequencyWeighting == DispFrequencyWeighting.Flat ? (int)DispFrequencyWeighting_Ex.NotCorrected : (int)parameter.GvAnalysis.DispFreqFrequencyWeighting;
+                int iDispFreqWeight = parameter.GvAnalysis.DispFreqFrequencyWeighting == DispFrequencyWeighting.Flat ? (int)RESOURCE_0302.PARAMETER.GV_FLAT : (int)parameter.GvAnalysis.DispFreqFrequencyWeighting;
                 //V0.0.0.1330 ここまで
 
                 switch (parameter.GvAnalysis.TimeAnalysisType)
                 {
-                    case TimeAnalysisType.SignalMonitor:
-                    // GvPara_ExpAve labels like SignalMonitor: frequency weighting only.
-                    case TimeAnalysisType.GvPara_ExpAve:////V0.0.0.1240
+                    case TimeAnalysisType.Wave:
+                    // AccRms labels like Wave: frequency weighting only.
+                    case TimeAnalysisType.AccRms:////V0.0.0.1240
                         lblFrequencyW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(typeof(RESOURCE_0302.PARAMETER), iDispTimeWeight);
                         lblTimeW.Text = "-";
                         break;
-                    case TimeAnalysisType.BasicAnalysis:
+                    case TimeAnalysisType.Level:
                         lblFrequencyW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(typeof(RESOURCE_0302.PARAMETER), iDispTimeWeight);
                         lblTimeW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(typeof(RESOURCE_0303.PARAMETER), CommonFunction.GetInstance().GetEnumIndexOf(parameter.GvAnalysis.TimeWeighting));
                         break;
-                    case TimeAnalysisType.X_Y_Recorder:
-                    case TimeAnalysisType.FrequencyResponse:
+                    case TimeAnalysisType.BandLevel:
+                    case TimeAnalysisType.Spectrogram:
                         if (parameter.GvAnalysis.FreqAnalysisType != FreqAnalysisType.FFT)
                         {
                             lblFrequencyW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(typeof(RESOURCE_0306.PARAMETER), iDispFreqWeight);
-                            if (parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OctaveSpectrum)
+                            if (parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                             {
                                 lblTimeW.Text = VenusCommon.Project.ResourceControl.Instance.GetValue(typeof(RESOURCE_0307.PARAMETER), CommonFunction.GetInstance().GetEnumIndexOf(parameter.GvAnalysis.FreqTimeWeighting));
                             }
@@ -591,7 +591,7 @@ namespace VenusGraphController.UserControllers
                             string strHPF, strLPF;
                             // In BAND mode the filter labels are fixed texts instead of the stored
                             // HPF and LPF values.
-                            if (ChContext.Parameter.GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.BAND)
+                            if (ChContext.Parameter.GvAnalysis.HPF_LPF_Pulldown == HPF_LPF_Pulldown.SBRB)
                             {
                                 strHPF = "SBR B 1";
                                 strLPF = "SBR B 80";

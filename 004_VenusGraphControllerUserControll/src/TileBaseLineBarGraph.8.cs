@@ -151,7 +151,7 @@ namespace VenusGraphController.UserControllers
                     }
                     listCtrl.UpdateCursorLabelOCT();
 
-                    if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.DISTRIBUTION)
+                    if (ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.BandLevel)
                     {
                         // In DISTRIBUTION mode the Y of the time cursor is the frequency itself,
                         // so it is stored directly and the X is kept.
@@ -211,7 +211,7 @@ namespace VenusGraphController.UserControllers
                     }
                     listCtrl.UpdateCursorLabelOCT();
 
-                    if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.DISTRIBUTION)
+                    if (ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.BandLevel)
                     {
                         ChContext.Parameter.TimeGraphCursor = new TPoint(ChContext.Parameter.TimeGraphCursor.X, freqValue);
                     }
@@ -516,22 +516,22 @@ namespace VenusGraphController.UserControllers
             TimeAnalysisType timeType = ChContext.Parameter.GvAnalysis.IsEnabled ? ChContext.Parameter.GvAnalysis.TimeAnalysisType : ChContext.Parameter.Analysis.TimeAnalysisType;
             switch (timeType)
             {
-                case TimeAnalysisType.TIME:
-                case TimeAnalysisType.REGISTER:
+                case TimeAnalysisType.Wave:
+                case TimeAnalysisType.AccRms:
                     {
                         TPoint[] data = ChContext.LinearContext.Data;
                         dtArray = data.Select(x => x.Date).ToArray();
                     }
                     break;
 
-                case TimeAnalysisType.LEVEL:
+                case TimeAnalysisType.Level:
                     {
                         TPoint[] data = ChContext.LevelContext.Data;
                         dtArray = data.Select(x => x.Date).ToArray();
                     }
                     break;
 
-                case TimeAnalysisType.DISTRIBUTION:
+                case TimeAnalysisType.BandLevel:
                     {
                         // Distribution dates come from the first octave band only, which assumes
                         // every band shares the same timestamps.
@@ -540,7 +540,7 @@ namespace VenusGraphController.UserControllers
                     }
                     break;
 
-                case TimeAnalysisType.SPECTROGRAM:
+                case TimeAnalysisType.Spectrogram:
                     dtArray = ChContext.SpectrogramContext.Dates;
                     break;
             }
@@ -603,11 +603,11 @@ namespace VenusGraphController.UserControllers
                 bool useToLin = false;
                 if (!ChContext.Parameter.GvAnalysis.IsEnabled)
                 {
-                    useToLin = ChContext.Parameter.Axis.IsFreqAxisLogDisplay && ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.SPECTROGRAM;
+                    useToLin = ChContext.Parameter.Axis.IsFreqAxisLogDisplay && ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
                 }
                 else
                 {
-                    useToLin = ChContext.Parameter.Axis.IsFreqAxisLogDisplay && ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.SPECTROGRAM;
+                    useToLin = ChContext.Parameter.Axis.IsFreqAxisLogDisplay && ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
                 }
                 // On a log frequency axis in spectrogram mode the cursor Y is a display
                 // coordinate, so it is converted to linear Hz before the bin search and converted

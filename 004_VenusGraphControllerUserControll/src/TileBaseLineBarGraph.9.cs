@@ -125,10 +125,10 @@ namespace VenusGraphController.UserControllers
             // Octave is chosen by the GV analysis type when GV is enabled, and otherwise by the
             // normal analysis type. Every other type uses the FFT stats type.
             if ((this.ChContext.Parameter.GvAnalysis.IsEnabled == false
-                && this.ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Octave)
+                && this.ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.BandLevel)
                 ||
                 (this.ChContext.Parameter.GvAnalysis.IsEnabled == true
-                && this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Octave))
+                && this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.BandLevel))
             {
                 param.Add(this.ChContext.Parameter.StatsTypeOct);
             }
@@ -241,10 +241,10 @@ namespace VenusGraphController.UserControllers
             VenusCommon.Core.Instance.Project.BackUp();
             // 統計グラフの計算タイプを保存する
             if ((this.ChContext.Parameter.GvAnalysis.IsEnabled == false
-                && this.ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Octave)
+                && this.ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.BandLevel)
                 ||
                 (this.ChContext.Parameter.GvAnalysis.IsEnabled == true
-                && this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Octave))
+                && this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.BandLevel))
             {
                 // param[0] comes from tsmiCalc_Click, which chooses the Oct or Fft stats type with
                 // the same Octave test. If either condition is changed here, it has to be changed
@@ -252,10 +252,10 @@ namespace VenusGraphController.UserControllers
                 this.ChContext.Parameter.StatsTypeOct = (CalcTypeOct)param[0];
             }
             else if ((this.ChContext.Parameter.GvAnalysis.IsEnabled == false
-                && this.ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FFT_Analysis)
+                && this.ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
                 ||
                 (this.ChContext.Parameter.GvAnalysis.IsEnabled == true
-                && this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FFT_Analysis))
+                && this.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram))
             {
                 this.ChContext.Parameter.StatsTypeFft = (CalcTypeFft)param[0];
             }
@@ -331,7 +331,7 @@ namespace VenusGraphController.UserControllers
             // contextをroringのView状態にして計算して、グラフ表示をさせる
             // 計算終了後には選択区間にズームされた状態にする
             //
-            DataContextController.ReadAndCalc(reads, onCompleted, ReadMask.Calc, backgroundCalc: true);
+            DataContextController.ReadAndCalc(reads, onCompleted, ReadMask.Calc, isVisibleCancel: false);
         }
 #endregion
         /// <summary>

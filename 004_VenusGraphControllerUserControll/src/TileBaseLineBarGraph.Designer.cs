@@ -178,12 +178,13 @@ namespace VenusGraphController.UserControllers
             this.panelchk.Controls.Add(this.chkDownGraph);
             this.panelchk.Controls.Add(this.chkUpGraph);
             this.listCtrl.MouseDownCalcGrid += new System.Windows.Forms.MouseEventHandler(this.listCtrl_MouseDownCalcGrid);
+            this.listCtrl.SetLabelY += new ListControl.SetLabelYEventHandler(this.SetLabelY);
             this.listCtrl.CellClickMarkerGrid += new System.Windows.Forms.DataGridViewCellEventHandler(this.listCtrl_CellClickMarkerGrid);
             // menuGraph
             this.menuGraph.Name = "menuGraph";
             this.menuGraph.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.tsmiCalc, this.tsmiZoom, this.tsmiZoomUndo, this.tsmiDuplicateGraph, this.tsmiGraphCapture, this.tsmiCopyList, this.tsmiMarkerMode, this.tsmiDifferentialAndIntegralCalc, this.tsmiFreqWeightingCalc, this.tsmiAddOverWriteGraph, this.tsmiTonalAudibilityCalculation, this.tsmSaveFile });
-            this.tsmiDifferentialAndIntegralCalc.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.tsmiTwoTimesIntegral, this.tsmiOnceIntegral, this.tsmiNoneIntegral, this.tsmiOnceDifferential, this.tsmiTwoTimesDifferential });
-            this.tsmiFreqWeightingCalc.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.tsmiNoneWeighting, this.tsmiAWeighting, this.tsmiCWeighting, this.tsmiCAWeighting, this.tsmiGWeighting, this.tsmiLvzWeighting, this.tsmiLvxyWeighting });
+            this.tsmiDifferentialAndIntegralCalc.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.tsmiOnceIntegral, this.tsmiNoneIntegral, this.tsmiTwoTimesIntegral, this.tsmiOnceDifferential, this.tsmiTwoTimesDifferential });
+            this.tsmiFreqWeightingCalc.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.tsmiNoneWeighting, this.tsmiAWeighting, this.tsmiCWeighting, this.tsmiGWeighting, this.tsmiLvzWeighting, this.tsmiLvxyWeighting, this.tsmiCAWeighting });
             this.tsmSaveFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.tsmSaveWaveform, this.tsmSaveAnalyzedResults });
             this.menuGraph.Opening += new System.ComponentModel.CancelEventHandler(this.ContextMenuStrip_Opening);
             this.tsmiCalc.Name = "tsmiCalc";

@@ -254,15 +254,47 @@ namespace VenusGraphController.UserControllers
 					// The check relies on the Value ordering of CalcTypeOct: every type whose
 					// Value is at least Min's is reset, and types ordered below Min are left as
 					// they are.
-					if (ChContext.Parameter.StatsTypeOct.Value >= CalcTypeOct.Min.Value)
+					if ((int)ChContext.Parameter.StatsTypeOct >= (int)CalcTypeOct.Lmin)
 					{
 						// Setting StatsTypeOct here changes a parameter from inside a parameter
 						// change handler, so other listeners on the same parameter object can be
 						// notified again while this handler is still running.
-						ChContext.Parameter.StatsTypeOct = CalcTypeOct.Instantaneous;
+						ChContext.Parameter.StatsTypeOct = CalcTypeOct.Lp;
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		///     解析設定が変わったら、解析種別に応じたメニューの状態を更新する
+		/// </summary>
+		private void Analysis_PropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			if (ChContext == null || !ChContext.IsLoaded)
+				return;
+			ActiveGraph = ActiveGraph;
+			SetEnableCalc();
+		}
+
+		/// <summary>
+		///     カーソル位置の変更を、チャートのカーソル・カーソル値の一覧・カーソル位置の周波数グラフに反映する
+		/// </summary>
+		/// <param name="isChartUpdated">チャートのカーソルは移動済みか</param>
+		private void ChangedCursor(bool isChartUpdated)
+		{
+			var cursor = ChContext.Parameter.TimeGraphCursor;
+			if (!isChartUpdated)
+				tChart1.SetCursorPos(cursor.X, cursor.Y, true);
+			listCtrl.UpdateCursorValues();
+			tileBaseBarGraphCursor.MakeGraph(ChContext, cursor.X, ChContext.Parameter.MonitorSelectRange.End);
+		}
+
+		/// <summary>
+		///     カーソル位置の周波数の表示
+		/// </summary>
+		private void SetLabelY(double y)
+		{
+			lblCurrentY.Text = y.ToString();
 		}
 
 		#endregion

@@ -66,7 +66,7 @@ namespace VenusGraphController.UserControllers
                     TileBaseLineBarGraph tileBaseBarLine2 = new TileBaseLineBarGraph();
                     graph = tileBaseBarLine2;
                     break;
-                case GraphTypeKey.TimeHistogram:
+                case GraphTypeKey.Template:
                     TileBaseLineBarGraph tileBaseBarLine3 = new TileBaseLineBarGraph();
                     graph = tileBaseBarLine3;
                     break;

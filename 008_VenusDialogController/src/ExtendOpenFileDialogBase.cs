@@ -110,7 +110,7 @@ namespace VenusDialogController
         protected ExtendOpenFileDialogBase()
         {
             // These defaults stay in place until FileOpenProc assigns new values.
-            this.FileReadMode = Project.ReadMode.FastRead;
+            this.FileReadMode = VenusCore.Gears.Project.ReadMode.All;
 
             this.SelectedFileName = new string[] { };
             this.SelectedFilePath = new string[] { };

@@ -96,7 +96,7 @@ namespace VenusDialogController
             // ファイルを開く
             if (!isError)
             {
-                ReadMode mode = ReadMode.ALL;
+                ReadMode mode = ReadMode.All;
                 if (IsExistsReadMode)
                 {
                     CommonFileDialogComboBox combo = (CommonFileDialogComboBox)m_OpenFileDialog.Controls[CTL_NAME_CMB_READMODE];

@@ -209,6 +209,46 @@ namespace VenusDialogController
         }
 
         /// <summary>
+        /// ファイル選択確定時の処理
+        /// </summary>
+        /// <returns>Cancel→true, Ok→false</returns>
+        private bool OpenFileDialog_FileOk()
+        {
+            string[] rPaths = this.m_OpenFileDialog.SelectionFileNames;
+
+            // ファイル未選択判定
+            if (rPaths.Length <= 0)
+            {
+                MessageBox.Show(null,
+                        m_Xml.GetXMLString("MsgNotFileSelect", m_IsJapanese),
+                        m_Xml.GetXMLString("MESSAGE_TITLE_OPEN_ERROR", m_IsJapanese),
+                        MessageBoxButtons.OK,
+                        MessageBoxIcon.Exclamation,
+                        MessageBoxDefaultButton.Button1
+                );
+                return true;
+            }
+
+            // 読み込みモード(コンボボックスの並びはReadModeの並び)
+            ReadMode rMode = ReadMode.All;
+            if (IsExistsReadMode)
+            {
+                rMode = (ReadMode)Enum.GetValues(typeof(ReadMode)).GetValue(m_CmbReadMode.SelectedIndex);
+            }
+
+            // ファイルを開く
+            string rOutputInfo = string.Empty;
+            bool rIsError = FileOpenProc(rPaths, rMode, ref rOutputInfo);
+
+            // メッセージの表示
+            if (!rIsError && !String.IsNullOrEmpty(rOutputInfo))
+            {
+                VenusCommon.MsgBox.Show(rOutputInfo, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, "");
+            }
+            return rIsError;
+        }
+
+        /// <summary>
         /// WAVファイル情報表示フォーム、表示処理実行メソッド
         /// </summary>
         /// <param name="w"></param>

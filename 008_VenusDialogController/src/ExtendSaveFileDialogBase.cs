@@ -10,7 +10,7 @@ namespace VenusDialogController
     /// ファイル保存ダイアログ拡張機能
     /// </summary>
     /// <remarks></remarks>
-    public class ExtendSaveFileDialogBase : ExtendFileDialogBase
+    public abstract class ExtendSaveFileDialogBase : ExtendFileDialogBase
     {
         #region Constant
 

@@ -1,6 +1,5 @@
 namespace VenusDialogController
 {
-    using Infragistics.Shared;
     using Infragistics.Win.UltraWinListView;
     using Infragistics.Win.UltraWinTree;
     using System;
@@ -169,7 +168,16 @@ namespace VenusDialogController
             // The unmanaged ANSI copy must be freed after the native call. An exception between
             // allocation and free would leave it allocated.
             IntPtr lpString = Marshal.StringToCoTaskMemAnsi(path);
-            int num = GetDriveType(lpString);
+            int num;
+            try
+            {
+                num = GetDriveType(lpString);
+            }
+            catch (DllNotFoundException)
+            {
+                // Without kernel32 (Mono on Linux) DriveInfo gives the same drive type codes.
+                num = (int)new DriveInfo(path).DriveType;
+            }
             Marshal.FreeCoTaskMem(lpString);
             switch (num)
             {

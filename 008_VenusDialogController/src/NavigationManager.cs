@@ -203,7 +203,7 @@ namespace VenusDialogController
 					{
 						DriveType driveType = FileSystemSupport.GetDriveType(drive);
 
-						if (driveType != DriveType.UNKNOWN)
+						if (driveType != DriveType.Unknown)
 						{
 							// Shows only the first two characters of the drive, for example "C:\"
 							// becomes "C:".

@@ -515,7 +515,7 @@ namespace VenusDialogController
                         // "C:\D\P1\Data\Wav\a.wav", which is 22 characters.
                         chkPath = Path.Combine(path, inputName, "Data", "Wav", waveName);
                         var memoFullPath = VenusCommon.Core.Instance.Project.ChContexts.SelectMany(ctxt => ctxt.Parameter.Markers, (ctxt, marker) => new { ctxt, marker })
-                                                                                        .Where(c => c.marker.Type == MarkerType.VoiceMemoTimeAdj)
+                                                                                        .Where(c => c.marker.Type == MarkerType.VoiceMemo)
                                                                                         .Select(c => new { c, name = Path.GetFileName(c.marker.VoiceMemoFilePath) })
                                                                                         .Select(c => new { c, fullPath = Path.Combine(path, inputName, "Data", "VoiceMemo", c.name) })
                                                                                         .Select(c => c.fullPath)

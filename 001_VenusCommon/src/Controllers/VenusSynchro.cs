@@ -314,9 +314,9 @@ namespace VenusCommon.Controllers
                         if (!prmCtrl.ChContext.Parameter.GvAnalysis.IsEnabled)
                         {
                             // The source's Y value is passed on only when both views use the same
-                            // analysis type and that type is 格間イ. Otherwise each target keeps its
+                            // analysis type and that type is Spectrogram. Otherwise each target keeps its
                             // own cursor Y and only X follows.
-                            bool isPlot = control.ChContext.Parameter.Analysis.TimeAnalysisType == prmCtrl.ChContext.Parameter.Analysis.TimeAnalysisType && prmCtrl.ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.格間イ;
+                            bool isPlot = control.ChContext.Parameter.Analysis.TimeAnalysisType == prmCtrl.ChContext.Parameter.Analysis.TimeAnalysisType && prmCtrl.ChContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
 
                             if (!isPlot)
                             {
@@ -326,7 +326,7 @@ namespace VenusCommon.Controllers
                         }
                         else
                         {
-                            bool isPlot = control.ChContext.Parameter.GvAnalysis.TimeAnalysisType == prmCtrl.ChContext.Parameter.GvAnalysis.TimeAnalysisType && prmCtrl.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.格間イ;
+                            bool isPlot = control.ChContext.Parameter.GvAnalysis.TimeAnalysisType == prmCtrl.ChContext.Parameter.GvAnalysis.TimeAnalysisType && prmCtrl.ChContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram;
 
                             if (!isPlot)
                             {
@@ -561,7 +561,7 @@ namespace VenusCommon.Controllers
 
             if (!isFirstSync)
             {
-                DataContextController.ReadAndCalc(channelContexts.ToArray(), action);
+                DataContextController.ReadAndCalc(channelContexts.ToArray(), action, ReadMask.ALL);
             }
             else
             {

@@ -47,6 +47,14 @@ namespace VenusGraphController.UserControllers.Batch
         }
 
         /// <summary>
+        /// 全チャンネル同じ種類の設定パネルを使う一括設定(設定パネルの種類名を使わない)
+        /// </summary>
+        public BatchControl(Project prj, BatchMode batchMode, Func<SettingBase> getSetting, Action setting, Action other = null)
+            : this(prj, batchMode, name => getSetting(), setting, other)
+        {
+        }
+
+        /// <summary>
         /// 构造函数 ※setting为引数的项目需要作为BatchControl的子项目可以打开独立窗口
         /// </summary>
         public BatchControl(Project prj, BatchMode batchMode, GetSettingCallBack getSetting, Action setting, Action other = null)
@@ -603,7 +611,7 @@ namespace VenusGraphController.UserControllers.Batch
                         // On the calibration tab an LAF channel with Gv analysis on and no
                         // calibration value is refused with an error before the general
                         // combination check.
-                        if (cal.Setting.View.Calibration.Device == SignalDevice.LAF
+                        if (cal.Setting.View.Calibration.Device == SignalDevice.VM56_VX56WR
                             && cal.Setting.View.CalibrationValue.IsEmpty && cal.Setting.View.GvAnalysis.IsEnabled)
                         {
                             MsgBox.Show("MESSAGE_TEXT_FAILED_VM-56_VX-56WR_CALIBRATION", MessageBoxButtons.OK, MessageBoxIcon.Error, "");
@@ -737,25 +745,25 @@ namespace VenusGraphController.UserControllers.Batch
                             // With a band limit filter other than off or preset, RealTime, RMS or
                             // RSS time analysis with M, D or F weighting is refused, and so is any
                             // frequency analysis with those weightings.
-                            if (item.Setting.View.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Filter_BandLimitOff &&
-                                item.Setting.View.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Filter_BandLimitPreset)
+                            if (item.Setting.View.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Manual &&
+                                item.Setting.View.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.SBRA)
                             {
                                 bool isErrorData = false;
-                                if ((item.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.RealTime
-                                    || item.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.RMS
-                                    || item.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.RSS)
+                                if ((item.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level
+                                    || item.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level
+                                    || item.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level)
                                     &&
                                     (item.Setting.View.GvAnalysis.TimeFrequencyWeighting == FrequencyWeighting.Wm
                                     || item.Setting.View.GvAnalysis.TimeFrequencyWeighting == FrequencyWeighting.Wd
-                                    || item.Setting.View.GvAnalysis.TimeFrequencyWeighting == FrequencyWeighting.F_WEIGHTING)
+                                    || item.Setting.View.GvAnalysis.TimeFrequencyWeighting == FrequencyWeighting.Wb)
                                     )
                                 {
                                     isErrorData = true;
                                 }
-                                if (item.Setting.View.GvAnalysis.FreqAnalysisType != FreqAnalysisType.OFF
+                                if (item.Setting.View.GvAnalysis.FreqAnalysisType != FreqAnalysisType.None
                                     && (item.Setting.View.GvAnalysis.FreqFrequencyWeighting == FrequencyWeighting.Wm
                                     || item.Setting.View.GvAnalysis.FreqFrequencyWeighting == FrequencyWeighting.Wd
-                                    || item.Setting.View.GvAnalysis.FreqFrequencyWeighting == FrequencyWeighting.F_WEIGHTING))
+                                    || item.Setting.View.GvAnalysis.FreqFrequencyWeighting == FrequencyWeighting.Wb))
                                 {
                                     isErrorData = true;
                                 }
@@ -852,8 +860,8 @@ namespace VenusGraphController.UserControllers.Batch
                                 // selects the wide range and dB display.
                                 if (item.Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.FFT)
                                 {
-                                    item.Setting.View.Axis.FreqFFTRange = FreqFFTRange.Hz_10000;
-                                    item.Setting.Org.Axis.FreqFFTRange = FreqFFTRange.Hz_10000;
+                                    item.Setting.View.Axis.FreqFFTRange = FreqFFTRange.All;
+                                    item.Setting.Org.Axis.FreqFFTRange = FreqFFTRange.All;
                                 }
                                 else if (item.Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
                                 {
@@ -894,8 +902,8 @@ namespace VenusGraphController.UserControllers.Batch
 
                                 if (item.Setting.View.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT)
                                 {
-                                    item.Setting.View.Axis.FreqFFTRange = FreqFFTRange.Hz_10000;
-                                    item.Setting.Org.Axis.FreqFFTRange = FreqFFTRange.Hz_10000;
+                                    item.Setting.View.Axis.FreqFFTRange = FreqFFTRange.All;
+                                    item.Setting.Org.Axis.FreqFFTRange = FreqFFTRange.All;
                                 }
                                 else if (item.Setting.View.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                                 {
@@ -1269,7 +1277,7 @@ namespace VenusGraphController.UserControllers.Batch
             // 周波数分布がOFFの場合の対応
             if (propertyName.Equals(Extensions.GetName(() => this.allSetting.Setting.View.Axis.IsFreqAxisDBDisplay)))
             {
-                if (destPrm.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OFF)
+                if (destPrm.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.None)
                 {
                     result = false;
                 }
@@ -1292,8 +1300,8 @@ namespace VenusGraphController.UserControllers.Batch
                 || propertyName.Equals(Extensions.GetName(() => this.allSetting.Setting.View.Axis.TimeAxisYMin))
                 || propertyName.Equals(Extensions.GetName(() => this.allSetting.Setting.View.Axis.TimeAxisYMax)))
             {
-                if (destPrm.AnalysisOrGvAnalysis.TimeAnalysisType == TimeAnalysisType.Power_Sound_Pressure_LEVEL
-                    || destPrm.AnalysisOrGvAnalysis.TimeAnalysisType == TimeAnalysisType.Power_Spectrum_Density)
+                if (destPrm.AnalysisOrGvAnalysis.TimeAnalysisType == TimeAnalysisType.Level
+                    || destPrm.AnalysisOrGvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
                 {
                     result = false;
                 }
@@ -1412,7 +1420,7 @@ namespace VenusGraphController.UserControllers.Batch
                 // GvAnalysisがOFFの時
                 if (!destPrm.GvAnalysis.IsEnabled)
                 {
-                    if (device == SignalDevice.LAF)
+                    if (device == SignalDevice.VM56_VX56WR)
                     {
                         result = destPrm.Calibration.Device;
                     }
@@ -1420,7 +1428,7 @@ namespace VenusGraphController.UserControllers.Batch
                 // GvAnalysisがONの時
                 else
                 {
-                    if (device != SignalDevice.LAF && device != SignalDevice.VELOCITY)
+                    if (device != SignalDevice.VM56_VX56WR && device != SignalDevice.PickVibration)
                     {
                         result = destPrm.Calibration.Device;
                     }
@@ -1433,19 +1441,19 @@ namespace VenusGraphController.UserControllers.Batch
                 CalibrationType cType = (CalibrationType)v;
                 switch (destPrm.Calibration.Device)
                 {
-                    case SignalDevice.VIB_ACC:
-                    case SignalDevice.VIB_VEL:
+                    case SignalDevice.PickVibration:
+                    case SignalDevice.VibrationLevel:
                     case SignalDevice.Microphone:
-                    case SignalDevice.LAF_INFRASOUND:
-                    case SignalDevice.LAF:
+                    case SignalDevice.NoiseMeter:
+                    case SignalDevice.VM56_VX56WR:
                         if (cType == CalibrationType.Sensitivity)
                         {
                             result = destPrm.Calibration.CalibrationType;
                         }
                         break;
-                    case SignalDevice.ANGULAR_VEL:
-                    case SignalDevice.ANGULAR_ACC:
-                        if (cType == CalibrationType.Angular_Acceleration)
+                    case SignalDevice.PickVibration_Sensitivity:
+                    case SignalDevice.Other:
+                        if (cType == CalibrationType.Signal)
                         {
                             result = destPrm.Calibration.CalibrationType;
                         }
@@ -1454,7 +1462,7 @@ namespace VenusGraphController.UserControllers.Batch
             }
             else if (propertyName.Equals(Extensions.GetName(() => this.allSetting.Setting.View.Calibration.CalibrationValue)))
             {
-                if (destPrm.Calibration.Device == SignalDevice.LAF && this.allSetting.Setting.View.Calibration.Device != SignalDevice.LAF)
+                if (destPrm.Calibration.Device == SignalDevice.VM56_VX56WR && this.allSetting.Setting.View.Calibration.Device != SignalDevice.VM56_VX56WR)
                 {
                     result = destPrm.Calibration.CalibrationValue;
                 }
@@ -1463,10 +1471,10 @@ namespace VenusGraphController.UserControllers.Batch
             {
                 switch (destPrm.Calibration.Device)
                 {
-                    case SignalDevice.VIB_ACC:
-                    case SignalDevice.VIB_VEL:
+                    case SignalDevice.PickVibration:
+                    case SignalDevice.VibrationLevel:
                     case SignalDevice.Microphone:
-                    case SignalDevice.ANGULAR_VEL:
+                    case SignalDevice.PickVibration_Sensitivity:
                         result = destPrm.Calibration.ReferenceValue;
                         break;
                 }
@@ -1506,12 +1514,12 @@ namespace VenusGraphController.UserControllers.Batch
                 // JIS X 9212 or ISO 5349-1 with a dimension other than doubly integrated turns the
                 // standard off; ISO 2631 keeps the channel's dimension unless the new one is the
                 // original value.
-                if ((destPrm.GvAnalysis.Iso_Din == Standard.JIS_X_9212
-                    || destPrm.GvAnalysis.Iso_Din == Standard.ISO_5349_1) && vals != Dimmention.Disp)
+                if ((destPrm.GvAnalysis.Iso_Din == Standard.DIN
+                    || destPrm.GvAnalysis.Iso_Din == Standard.SBR) && vals != Dimmention.Disp)
                 {
-                    destPrm.GvAnalysis.Iso_Din = Standard.OFF;
+                    destPrm.GvAnalysis.Iso_Din = Standard.others;
                 }
-                else if (destPrm.GvAnalysis.Iso_Din == Standard.ISO_2631 && vals != Dimmention.Acc)
+                else if (destPrm.GvAnalysis.Iso_Din == Standard.ISO && vals != Dimmention.Acc)
                 {
                     result = destPrm.GvAnalysis.Dimensional;
                 }
@@ -1520,7 +1528,7 @@ namespace VenusGraphController.UserControllers.Batch
             {
                 TimeAnalysisType vals = (TimeAnalysisType)v;
                 // RSS is refused unless the dimension is the original value.
-                if (destPrm.GvAnalysis.Dimensional != Dimmention.Acc && vals == TimeAnalysisType.RSS)
+                if (destPrm.GvAnalysis.Dimensional != Dimmention.Acc && vals == TimeAnalysisType.Level)
                 {
                     result = destPrm.GvAnalysis.TimeAnalysisType;
                 }
@@ -1530,36 +1538,36 @@ namespace VenusGraphController.UserControllers.Batch
                 DispFrequencyWeighting vals = (DispFrequencyWeighting)v;
                 // Each standard allows only its own display weightings plus OFF; other values keep
                 // the channel's weighting.
-                if (destPrm.GvAnalysis.Iso_Din == Standard.JIS_X_9212)
+                if (destPrm.GvAnalysis.Iso_Din == Standard.DIN)
                 {
                     switch (vals)
                     {
                         case DispFrequencyWeighting.Z:
-                        case DispFrequencyWeighting.KCS_9610_1_2_Linear:
+                        case DispFrequencyWeighting.Flat:
                             break;
                         default:
                             result = destPrm.GvAnalysis.DispTimeFrequencyWeighting;
                             break;
                     }
                 }
-                else if (destPrm.GvAnalysis.Iso_Din == Standard.ISO_5349_1)
+                else if (destPrm.GvAnalysis.Iso_Din == Standard.SBR)
                 {
                     switch (vals)
                     {
                         case DispFrequencyWeighting.Z:
-                        case DispFrequencyWeighting.CUSTOM:
+                        case DispFrequencyWeighting.Hv:
                             break;
                         default:
                             result = destPrm.GvAnalysis.DispTimeFrequencyWeighting;
                             break;
                     }
                 }
-                else if (destPrm.GvAnalysis.Iso_Din == Standard.ISO_2631)
+                else if (destPrm.GvAnalysis.Iso_Din == Standard.ISO)
                 {
                     switch (vals)
                     {
                         case DispFrequencyWeighting.Z:
-                        case DispFrequencyWeighting.F_WEIGHTING:
+                        case DispFrequencyWeighting.Wb:
                         case DispFrequencyWeighting.Wd:
                         case DispFrequencyWeighting.Wm:
                             break;
@@ -1572,36 +1580,36 @@ namespace VenusGraphController.UserControllers.Batch
             else if (propertyName.Equals(Extensions.GetName(() => this.allSetting.Setting.View.GvAnalysis.DispFreqFrequencyWeighting)))
             {
                 DispFrequencyWeighting vals = (DispFrequencyWeighting)v;
-                if (destPrm.GvAnalysis.Iso_Din == Standard.JIS_X_9212)
+                if (destPrm.GvAnalysis.Iso_Din == Standard.DIN)
                 {
                     switch (vals)
                     {
                         case DispFrequencyWeighting.Z:
-                        case DispFrequencyWeighting.KCS_9610_1_2_Linear:
+                        case DispFrequencyWeighting.Flat:
                             break;
                         default:
                             result = destPrm.GvAnalysis.DispFreqFrequencyWeighting;
                             break;
                     }
                 }
-                else if (destPrm.GvAnalysis.Iso_Din == Standard.ISO_5349_1)
+                else if (destPrm.GvAnalysis.Iso_Din == Standard.SBR)
                 {
                     switch (vals)
                     {
                         case DispFrequencyWeighting.Z:
-                        case DispFrequencyWeighting.CUSTOM:
+                        case DispFrequencyWeighting.Hv:
                             break;
                         default:
                             result = destPrm.GvAnalysis.DispFreqFrequencyWeighting;
                             break;
                     }
                 }
-                else if (destPrm.GvAnalysis.Iso_Din == Standard.ISO_2631)
+                else if (destPrm.GvAnalysis.Iso_Din == Standard.ISO)
                 {
                     switch (vals)
                     {
                         case DispFrequencyWeighting.Z:
-                        case DispFrequencyWeighting.F_WEIGHTING:
+                        case DispFrequencyWeighting.Wb:
                         case DispFrequencyWeighting.Wd:
                         case DispFrequencyWeighting.Wm:
                             break;
@@ -1616,21 +1624,21 @@ namespace VenusGraphController.UserControllers.Batch
                 // Choosing a standard forces the channel's dimension, and with RMS time analysis
                 // in the batch panel also forces the time weighting for JIS X 9212 and ISO 5349-1.
                 Standard vals = (Standard)v;
-                if (vals == Standard.JIS_X_9212 && this.allSetting.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.RMS)
+                if (vals == Standard.DIN && this.allSetting.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level)
                 {
-                    destPrm.GvAnalysis.DispTimeFrequencyWeighting = DispFrequencyWeighting.KCS_9610_1_2_Linear;
+                    destPrm.GvAnalysis.DispTimeFrequencyWeighting = DispFrequencyWeighting.Flat;
                     destPrm.GvAnalysis.Dimensional = Dimmention.Disp;
                 }
-                else if (vals == Standard.ISO_5349_1 && this.allSetting.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.RMS)
+                else if (vals == Standard.SBR && this.allSetting.Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level)
                 {
-                    destPrm.GvAnalysis.DispTimeFrequencyWeighting = DispFrequencyWeighting.CUSTOM;
+                    destPrm.GvAnalysis.DispTimeFrequencyWeighting = DispFrequencyWeighting.Hv;
                     destPrm.GvAnalysis.Dimensional = Dimmention.Disp;
                 }
-                else if (vals == Standard.JIS_X_9212 || vals == Standard.ISO_5349_1)
+                else if (vals == Standard.DIN || vals == Standard.SBR)
                 {
                     destPrm.GvAnalysis.Dimensional = Dimmention.Disp;
                 }
-                else if (vals == Standard.ISO_2631 || vals == Standard.OFF)
+                else if (vals == Standard.ISO || vals == Standard.others)
                 {
                     destPrm.GvAnalysis.Dimensional = Dimmention.Acc;
                 }

@@ -250,7 +250,7 @@ namespace VenusGraphController.UserControllers.Settings
                 if (!this.Setting.View.Axis.IsTimeAxisDBDisplay &&
                     this.Setting.View.Axis.TimeAxisYMin > this.Setting.View.Axis.TimeAxisYMax &&
                    !this.AllMode &&
-                   this.Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType != TimeAnalysisType.TIME_ANALYSYS)
+                   this.Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType != TimeAnalysisType.Level)
                 {
                     this.Setting.View.Axis.TimeAxisYMin = this.Setting.View.Axis.TimeAxisYMax;
                 }
@@ -285,7 +285,7 @@ namespace VenusGraphController.UserControllers.Settings
             }
             // For non-time analysis in dB display the minimum is computed and assigned once more
             // after the maximum has been set.
-            if (!this.AllMode && this.Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType != TimeAnalysisType.TIME_ANALYSYS &&
+            if (!this.AllMode && this.Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType != TimeAnalysisType.Level &&
                 this.Setting.View.Axis.IsTimeAxisDBDisplay)
             {
                 this.Setting.View.Axis.TimeAxisYMin = this.GetManualScaleMin();
@@ -313,14 +313,11 @@ namespace VenusGraphController.UserControllers.Settings
             From from = From.Wave;
             switch (Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType)
             {
-                case TimeAnalysisType.TIME_ANALYSYS:
+                case TimeAnalysisType.Level:
                     from = From.Wave;
                     break;
-                case TimeAnalysisType.FFT_ANALYSIS:
-                case TimeAnalysisType.OCTAVE_ANALYSIS:
-                    from = From.FFT;
-                    break;
-                case TimeAnalysisType.SPECTROGRAM:
+                case TimeAnalysisType.Spectrogram:
+                case TimeAnalysisType.BandLevel:
                     from = From.FFT;
                     break;
                 default:
@@ -348,15 +345,12 @@ namespace VenusGraphController.UserControllers.Settings
             From from = From.Wave;
             switch (Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType)
             {
-                case TimeAnalysisType.TIME_ANALYSYS:
-                case TimeAnalysisType.RESPONSE_WAVE:
+                case TimeAnalysisType.Level:
+                case TimeAnalysisType.Wave:
                     from = From.Wave;
                     break;
-                case TimeAnalysisType.FFT_ANALYSIS:
-                case TimeAnalysisType.OCTAVE_ANALYSIS:
-                    from = From.FFT;
-                    break;
-                case TimeAnalysisType.SPECTROGRAM:
+                case TimeAnalysisType.Spectrogram:
+                case TimeAnalysisType.BandLevel:
                     from = From.FFT;
                     break;
                 default:
@@ -383,7 +377,7 @@ namespace VenusGraphController.UserControllers.Settings
             else
             {
                 // Outside AllMode the lower limit is also locked for time analysis shown in dB.
-                this.textBox2.Enabled = (this.Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType != TimeAnalysisType.TIME_ANALYSYS ||
+                this.textBox2.Enabled = (this.Setting.View.AnalysisOrGvAnalysis.TimeAnalysisType != TimeAnalysisType.Level ||
                     !Setting.View.Axis.IsTimeAxisDBDisplay) && this.Setting.View.Axis.TimeAxisYScale == AxisScale.Manual;
             }
             // Box ranges are ±6000 in dB display and ±2147483648 in linear display.
@@ -464,18 +458,18 @@ namespace VenusGraphController.UserControllers.Settings
             // analysis, when the limit rows 2 to 4 and the dB row 6 are hidden.
             setParamVisible(0, true);
             setParamVisible(1, true);
-            setParamVisible(2, param.TimeAnalysisType != TimeAnalysisType.OCTAVE_ANALYSIS && param.TimeAnalysisType != TimeAnalysisType.SPECTROGRAM);
-            setParamVisible(3, param.TimeAnalysisType != TimeAnalysisType.OCTAVE_ANALYSIS && param.TimeAnalysisType != TimeAnalysisType.SPECTROGRAM);
-            setParamVisible(4, param.TimeAnalysisType != TimeAnalysisType.OCTAVE_ANALYSIS && param.TimeAnalysisType != TimeAnalysisType.SPECTROGRAM);
-            setParamVisible(5, param.TimeAnalysisType == TimeAnalysisType.OCTAVE_ANALYSIS || param.TimeAnalysisType == TimeAnalysisType.SPECTROGRAM);
-            setParamVisible(6, param.TimeAnalysisType != TimeAnalysisType.OCTAVE_ANALYSIS && param.TimeAnalysisType != TimeAnalysisType.SPECTROGRAM);
+            setParamVisible(2, param.TimeAnalysisType != TimeAnalysisType.BandLevel && param.TimeAnalysisType != TimeAnalysisType.Spectrogram);
+            setParamVisible(3, param.TimeAnalysisType != TimeAnalysisType.BandLevel && param.TimeAnalysisType != TimeAnalysisType.Spectrogram);
+            setParamVisible(4, param.TimeAnalysisType != TimeAnalysisType.BandLevel && param.TimeAnalysisType != TimeAnalysisType.Spectrogram);
+            setParamVisible(5, param.TimeAnalysisType == TimeAnalysisType.BandLevel || param.TimeAnalysisType == TimeAnalysisType.Spectrogram);
+            setParamVisible(6, param.TimeAnalysisType != TimeAnalysisType.BandLevel && param.TimeAnalysisType != TimeAnalysisType.Spectrogram);
             // For other analysis types label6 keeps its previous text, but its row is hidden
             // anyway.
-            if (param.TimeAnalysisType == TimeAnalysisType.OCTAVE_ANALYSIS)
+            if (param.TimeAnalysisType == TimeAnalysisType.BandLevel)
             {
                 label6.Text = xml.GetXMLString("lblAxisBandLevelDescription", true);
             }
-            else if (param.TimeAnalysisType == TimeAnalysisType.SPECTROGRAM)
+            else if (param.TimeAnalysisType == TimeAnalysisType.Spectrogram)
             {
                 label6.Text = xml.GetXMLString("lblAxisSpectrogramDescription", true);
             }

@@ -219,7 +219,7 @@ namespace VenusGraphController.UserControllers.Settings
                     act();
                 }
             };
-            DataContextController.ReadAndCalc(ctxt, MakeGraph);
+            DataContextController.ReadAndCalc(ctxt, MakeGraph, ReadMask.ALL);
         }
 
         private UltraTileEx AddTile()

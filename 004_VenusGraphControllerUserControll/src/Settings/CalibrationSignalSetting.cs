@@ -318,12 +318,12 @@ namespace VenusGraphController.UserControllers.Settings
             cmbCalibrationValue.Hide();
             textBox2.Show();
 
-            switch (Setting.View.Calibration.Device ?? SignalDevice.AmpOutput)
+            switch (Setting.View.Calibration.Device ?? SignalDevice.PickVibration)
             {
-                case SignalDevice.AmpOutput:
-                case SignalDevice.AmpOutputPlus10dBm:
-                case SignalDevice.ChargeInput:
-                case SignalDevice.ChargeOutput:
+                case SignalDevice.PickVibration:
+                case SignalDevice.PickVibration_Sensitivity:
+                case SignalDevice.Microphone_Sensitivity:
+                case SignalDevice.VibrationLevel:
                 case SignalDevice.Microphone:
                     if (Setting.View.Calibration.Range == null &&
                         double.IsNaN(Setting.View.Calibration.AValueAve) &&
@@ -356,12 +356,12 @@ namespace VenusGraphController.UserControllers.Settings
                     foreach (Control item in group02)
                         item.Visible = false;
 
-                    if (Setting.View.Calibration.Device == SignalDevice.ChargeOutput ||
+                    if (Setting.View.Calibration.Device == SignalDevice.VibrationLevel ||
                         Setting.View.Calibration.Device == SignalDevice.Microphone)
                         textBox3.ReadOnly = false;
                     break;
 
-                case SignalDevice.Sound:
+                case SignalDevice.NoiseMeter:
 
                     //(!) 因為DAQ 先啟動才會呼叫到啟動動態分析, 所以需使用 执行中動態分析的設定  Setting.View.GvAnalysis.IsEnabled
                     if (Setting.View.GvAnalysis.IsEnabled)

@@ -399,7 +399,7 @@ namespace VenusGraphController.UserControllers.Settings
                 // The labels for the presets carry decimal numbers, so they are converted to the
                 // decimal separator chosen for display.
                 dt.Rows.Add(HPF_LPF_Pulldown.Manual, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_MANUAL", true)));
-                dt.Rows.Add(HPF_LPF_Pulldown.FilterAdjust, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_05", true)));
+                dt.Rows.Add(HPF_LPF_Pulldown.HPF05, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_05", true)));
                 dt.Rows.Add(HPF_LPF_Pulldown.HPF1LPF80, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_10080", true)));
                 dt.Rows.Add(HPF_LPF_Pulldown.HPF1LPF315, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_10315", true)));
                 dt.Rows.Add(HPF_LPF_Pulldown.HPF4LPF315, ConvertDispFormatDecimal(xml.GetXMLString("RESOURCE_BASIC_GV_FILTER_40315", true)));
@@ -824,7 +824,7 @@ namespace VenusGraphController.UserControllers.Settings
                     case HPF_LPF_Pulldown.Manual:
                     // Manual and Adjust reset the HPF to 0.5 with Db12, and the LPF to "none"
                     // (index 0 of the LPF list is Db0). The LPF text is left empty.
-                    case HPF_LPF_Pulldown.FilterAdjust:
+                    case HPF_LPF_Pulldown.HPF05:
                         HPFTextBox = "0.5";
                         comboBox2.SelectedIndex = 0;
                         break;
@@ -882,7 +882,7 @@ namespace VenusGraphController.UserControllers.Settings
                         ((Template)Setting.View).GvAnalysis.HPFAttenuation = Attenuation.db12;
                         // The numbered presets use Db12 for both filters. Manual and Adjust turn
                         // the LPF off.
-                        if (selectValue != HPF_LPF_Pulldown.FilterAdjust && selectValue != HPF_LPF_Pulldown.Manual)
+                        if (selectValue != HPF_LPF_Pulldown.HPF05 && selectValue != HPF_LPF_Pulldown.Manual)
                         {
                             ((Template)Setting.View).GvAnalysis.LPFAttenuation = Attenuation.db12;
                         }
@@ -923,45 +923,45 @@ namespace VenusGraphController.UserControllers.Settings
             // Each branch builds an expression for the View.GvAnalysis.<property> access and
             // compares its name with the notified name, so that only relevant changes refresh the
             // view.
-            if (name.Equals(Expression.Lambda<Func<double>>(Expression.Property(
+            if (name.Equals(Extensions.GetName(Expression.Lambda<Func<double>>(Expression.Property(
                     Expression.Property(Expression.Property(Expression.Property(Expression.Constant(this, typeof(GvAnalyzeFilterSetting)), typeof(SettingBase).GetMethod("get_Setting")), typeof(SettingManager).GetMethod("get_View")), typeof(Template).GetMethod("get_GvAnalysis", System.Reflection.BindingFlags.NonPublic
  | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public)), typeof(IGvAnalysisParameter).GetMethod("get_HPF", System.Reflection.BindingFlags.NonPublic
- | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))).GetName()))
+ | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))))))
             {
                 ViewControls();
             }
-            else if (name.Equals(Expression.Lambda<Func<Attenuation>>(Expression.Property(
+            else if (name.Equals(Extensions.GetName(Expression.Lambda<Func<Attenuation>>(Expression.Property(
                     Expression.Property(Expression.Property(Expression.Property(Expression.Constant(this, typeof(GvAnalyzeFilterSetting)), typeof(SettingBase).GetMethod("get_Setting")), typeof(SettingManager).GetMethod("get_View")), typeof(Template).GetMethod("get_GvAnalysis", System.Reflection.BindingFlags.NonPublic
  | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public)), typeof(IGvAnalysisParameter).GetMethod("get_HPFAttenuation", System.Reflection.BindingFlags.NonPublic
- | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))).GetName()))
+ | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))))))
             {
                 ViewControls();
             }
-            else if (name.Equals(Expression.Lambda<Func<double>>(Expression.Property(
+            else if (name.Equals(Extensions.GetName(Expression.Lambda<Func<double>>(Expression.Property(
                     Expression.Property(Expression.Property(Expression.Property(Expression.Constant(this, typeof(GvAnalyzeFilterSetting)), typeof(SettingBase).GetMethod("get_Setting")), typeof(SettingManager).GetMethod("get_View")), typeof(Template).GetMethod("get_GvAnalysis", System.Reflection.BindingFlags.NonPublic
  | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public)), typeof(IGvAnalysisParameter).GetMethod("get_LPF", System.Reflection.BindingFlags.NonPublic
- | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))).GetName()))
+ | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))))))
             {
                 ViewControls();
             }
-            else if (name.Equals(Expression.Lambda<Func<Attenuation>>(Expression.Property(
+            else if (name.Equals(Extensions.GetName(Expression.Lambda<Func<Attenuation>>(Expression.Property(
                     Expression.Property(Expression.Property(Expression.Property(Expression.Constant(this, typeof(GvAnalyzeFilterSetting)), typeof(SettingBase).GetMethod("get_Setting")), typeof(SettingManager).GetMethod("get_View")), typeof(Template).GetMethod("get_GvAnalysis", System.Reflection.BindingFlags.NonPublic
  | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public)), typeof(IGvAnalysisParameter).GetMethod("get_LPFAttenuation", System.Reflection.BindingFlags.NonPublic
- | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))).GetName()))
+ | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))))))
             {
                 ViewControls();
             }
-            else if (name.Equals(Expression.Lambda<Func<HPF_LPF_Pulldown>>(Expression.Property(
+            else if (name.Equals(Extensions.GetName(Expression.Lambda<Func<HPF_LPF_Pulldown>>(Expression.Property(
                     Expression.Property(Expression.Property(Expression.Property(Expression.Constant(this, typeof(GvAnalyzeFilterSetting)), typeof(SettingBase).GetMethod("get_Setting")), typeof(SettingManager).GetMethod("get_View")), typeof(Template).GetMethod("get_GvAnalysis", System.Reflection.BindingFlags.NonPublic
  | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public)), typeof(IGvAnalysisParameter).GetMethod("get_HPF_LPF_Pulldown", System.Reflection.BindingFlags.NonPublic
- | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))).GetName()))
+ | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))))))
             {
                 ViewControls();
             }
-            else if (name.Equals(Expression.Lambda<Func<int>>(Expression.Property(
+            else if (name.Equals(Extensions.GetName(Expression.Lambda<Func<int>>(Expression.Property(
                     Expression.Property(Expression.Property(Expression.Property(Expression.Constant(this, typeof(GvAnalyzeFilterSetting)), typeof(SettingBase).GetMethod("get_Setting")), typeof(SettingManager).GetMethod("get_View")), typeof(Template).GetMethod("get_GvAnalysis", System.Reflection.BindingFlags.NonPublic
  | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public)), typeof(IGvAnalysisParameter).GetMethod("get_DispFormatDecimal", System.Reflection.BindingFlags.NonPublic
- | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))).GetName()))
+ | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))))))
             {
                 // A change of decimal format rewrites the labels of the preset list.
                 InitializeControl();

@@ -28,17 +28,17 @@ namespace VenusGraphController.UserControllers.Settings
             this.Org = p;
             // View is a separate Parameter filled from p, so edits on screen do not touch Org
             // until a Save method runs.
-            this.View = new Parameter(p.Template.No);
+            this.View = new Parameter(((Template)p).No);
             this.View.Load(p);
 
             this.View.PropertyChanged += new PropertyChangedEventHandler(View_PropertyChanged);   //イベント変更
 
             // 以下、New時点では無処理。設定時にMain側でLoadイベント発生させている
 
-            this.View.Template.Calibration.PropertyChanged += new PropertyChangedEventHandler(Calibration_PropertyChanged);       //校正情報イベント
-            this.View.Template.Analysis.PropertyChanged += new PropertyChangedEventHandler(Analysis_PropertyChanged);				//アナライザイベント
-            this.View.Template.GvAnalysis.PropertyChanged += new PropertyChangedEventHandler(GvAnalysis_PropertyChanged);			//GVアナライザイベント
-            this.View.Template.Axis.PropertyChanged += new PropertyChangedEventHandler(Axis_PropertyChanged);						//表示イベント
+            ((Template)this.View).Calibration.PropertyChanged += new PropertyChangedEventHandler(Calibration_PropertyChanged);       //校正情報イベント
+            ((Template)this.View).Analysis.PropertyChanged += new PropertyChangedEventHandler(Analysis_PropertyChanged);				//アナライザイベント
+            ((Template)this.View).GvAnalysis.PropertyChanged += new PropertyChangedEventHandler(GvAnalysis_PropertyChanged);			//GVアナライザイベント
+            ((Template)this.View).Axis.PropertyChanged += new PropertyChangedEventHandler(Axis_PropertyChanged);						//表示イベント
         }
 
         
@@ -124,7 +124,7 @@ namespace VenusGraphController.UserControllers.Settings
                 // The finally resets the flag even if Load throws; otherwise every later change
                 // event would stay muted.
                 this.isDisablePropertyChanged = true;
-                View.Template.Analysis.Load(Org.Template.Analysis);
+                ((Template)View).Analysis.Load(((Template)Org).Analysis);
             }
             finally
             {
@@ -140,7 +140,7 @@ namespace VenusGraphController.UserControllers.Settings
             try
             {
                 this.isDisablePropertyChanged = true;
-                View.Template.GvAnalysis.Load(Org.Template.GvAnalysis);
+                ((Template)View).GvAnalysis.Load(((Template)Org).GvAnalysis);
             }
             finally
             {
@@ -154,47 +154,47 @@ namespace VenusGraphController.UserControllers.Settings
         public void SaveAnalysis()
         {
             //計算したPOA値を使用して周波数軸の最大・最小を設定
-            double[] poaRate = Functions.GetPoaRateFFT(View.Template.SamplingRate, View.Template.Analysis.FrameLength,
-                                                       View.Template.Analysis.WindowType, View.Template.Analysis.OverlapLength);
+            double[] poaRate = Functions.GetPoaRateFFT(((Template)View).SamplingRate, ((Template)View).Analysis.FrameLength,
+                                                       ((Template)View).Analysis.WindowType, ((Template)View).Analysis.OverlapLength);
             int poaIndex;
             // NaN means the limit is unset and is left as is; otherwise it is snapped to the
             // nearest FFT bin frequency in poaRate.
-            if (!Double.IsNaN(View.Template.Axis.FreqAxisXMax))
+            if (!Double.IsNaN(((Template)View).Axis.FreqAxisXMax))
             {
-                poaIndex = CommonFunction.GetInstance().GetFftPoaIndex(poaRate, View.Template.Axis.FreqAxisXMax.ToString());
-                View.Template.Axis.FreqAxisXMax = poaRate[poaIndex];
+                poaIndex = CommonFunction.GetInstance().GetFftPoaIndex(poaRate, ((Template)View).Axis.FreqAxisXMax.ToString());
+                ((Template)View).Axis.FreqAxisXMax = poaRate[poaIndex];
                 // Axis limits go to Org at once, unlike SaveAxis, because the snapped values
                 // belong to the analysis that produced these bins.
-                Org.Template.Axis.FreqAxisXMax = View.Template.Axis.FreqAxisXMax;
+                ((Template)Org).Axis.FreqAxisXMax = ((Template)View).Axis.FreqAxisXMax;
             }
 
-            if (!Double.IsNaN(View.Template.Axis.FreqAxisXMin))
+            if (!Double.IsNaN(((Template)View).Axis.FreqAxisXMin))
             {
-                poaIndex = CommonFunction.GetInstance().GetFftPoaIndex(poaRate, View.Template.Axis.FreqAxisXMin.ToString());
-                View.Template.Axis.FreqAxisXMin = poaRate[poaIndex];
-                Org.Template.Axis.FreqAxisXMin = View.Template.Axis.FreqAxisXMin;
+                poaIndex = CommonFunction.GetInstance().GetFftPoaIndex(poaRate, ((Template)View).Axis.FreqAxisXMin.ToString());
+                ((Template)View).Axis.FreqAxisXMin = poaRate[poaIndex];
+                ((Template)Org).Axis.FreqAxisXMin = ((Template)View).Axis.FreqAxisXMin;
             }
 
                 // Two limits snapped to the same bin would give a zero-width axis, so the range
                 // falls back to the full span of poaRate.
-                if (View.Template.Axis.FreqAxisXMin == View.Template.Axis.FreqAxisXMax)
+                if (((Template)View).Axis.FreqAxisXMin == ((Template)View).Axis.FreqAxisXMax)
                 {
-                    View.Template.Axis.FreqAxisXMin = poaRate.Min();
-                    Org.Template.Axis.FreqAxisXMin = poaRate.Min();
+                    ((Template)View).Axis.FreqAxisXMin = poaRate.Min();
+                    ((Template)Org).Axis.FreqAxisXMin = poaRate.Min();
 
-                    View.Template.Axis.FreqAxisXMax = poaRate.Max();
-                    Org.Template.Axis.FreqAxisXMax = poaRate.Max();
+                    ((Template)View).Axis.FreqAxisXMax = poaRate.Max();
+                    ((Template)Org).Axis.FreqAxisXMax = poaRate.Max();
                 }
 
             // The previous analysis type is recorded before SilentLoad overwrites it, so later
             // code can compare old and new.
-            Org.Template.Analysis.FreqAnalysisTypeOld = Org.Template.Analysis.FreqAnalysisType;
-            Org.Template.Analysis.SilentLoad(View.Template.Analysis);  //アナライザー解析値
+            ((Template)Org).Analysis.FreqAnalysisTypeOld = ((Template)Org).Analysis.FreqAnalysisType;
+            ((Template)Org).Analysis.SilentLoad(((Template)View).Analysis);  //アナライザー解析値
             // Rebuilt after the copy so the time and frequency analysis types on the axis follow
             // the saved analysis.
-            Org.Template.AnalysisOrGvAnalysis = new AnalysisOrGvAnalyisParameter(Org);
-            Org.Template.Axis.TimeAnalysisType = Org.Template.AnalysisOrGvAnalysis.TimeAnalysisType;
-            Org.Template.Axis.FreqAnalysisType = Org.Template.AnalysisOrGvAnalysis.FreqAnalysisType;
+            ((Template)Org).AnalysisOrGvAnalysis = new AnalysisOrGvAnalyisParameter(Org);
+            ((Template)Org).Axis.TimeAnalysisType = ((Template)Org).AnalysisOrGvAnalysis.TimeAnalysisType;
+            ((Template)Org).Axis.FreqAnalysisType = ((Template)Org).AnalysisOrGvAnalysis.FreqAnalysisType;
         }
 
         /// <summary>
@@ -202,74 +202,74 @@ namespace VenusGraphController.UserControllers.Settings
         /// </summary>
         public void SaveGvAnalysis()
         {
-            double[] poaRate = Functions.GetPoaRateFFT(View.Template.SamplingRate, View.Template.GvAnalysis.FrameLength,
-                                                       View.Template.GvAnalysis.WindowType, View.Template.GvAnalysis.OverlapLength);
+            double[] poaRate = Functions.GetPoaRateFFT(((Template)View).SamplingRate, ((Template)View).GvAnalysis.FrameLength,
+                                                       ((Template)View).GvAnalysis.WindowType, ((Template)View).GvAnalysis.OverlapLength);
             int poaIndex;
-            if (!Double.IsNaN(View.Template.Axis.FreqAxisXMin))
+            if (!Double.IsNaN(((Template)View).Axis.FreqAxisXMin))
             {
-                poaIndex = CommonFunction.GetInstance().GetFftPoaIndex(poaRate, View.Template.Axis.FreqAxisXMin.ToString());
-                View.Template.Axis.FreqAxisXMin = poaRate[poaIndex];
-                Org.Template.Axis.FreqAxisXMin = View.Template.Axis.FreqAxisXMin;
+                poaIndex = CommonFunction.GetInstance().GetFftPoaIndex(poaRate, ((Template)View).Axis.FreqAxisXMin.ToString());
+                ((Template)View).Axis.FreqAxisXMin = poaRate[poaIndex];
+                ((Template)Org).Axis.FreqAxisXMin = ((Template)View).Axis.FreqAxisXMin;
             }
             else
             {
                 // Unlike SaveAnalysis, an unset minimum is forced to 0 here, so the CPP branch
                 // below always compares against a number.
-                Org.Template.Axis.FreqAxisXMin=View.Template.Axis.FreqAxisXMin=0;
+                ((Template)Org).Axis.FreqAxisXMin=((Template)View).Axis.FreqAxisXMin=0;
             }
 
             //LPF使用時、CPPのときの値
-            if (View.Template.GvAnalysis.FreqAnalysisType == FreqAnalysisType.CPP)
+            if (((Template)View).GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT)
             {
                 // CPP always uses the half range, whatever the user picked.
-                View.Template.Axis.FreqFFTRange = FreqFFTRange.HALF_RANGE;
-                Org.Template.Axis.FreqFFTRange = View.Template.Axis.FreqFFTRange;
+                ((Template)View).Axis.FreqFFTRange = FreqFFTRange.All;
+                ((Template)Org).Axis.FreqFFTRange = ((Template)View).Axis.FreqFFTRange;
 
-                double frequency = View.Template.GvAnalysis.LPF;
-                if (View.Template.GvAnalysis.LPFAttenuation != Attenuation.None)
+                double frequency = ((Template)View).GvAnalysis.LPF;
+                if (((Template)View).GvAnalysis.LPFAttenuation != Attenuation.None)
                 {
                     int index = CommonFunction.GetInstance().GetFftPoaIndex(poaRate, frequency.ToString());
                     // The upper limit is the bin nearest the LPF cut-off when that is above the
                     // minimum; otherwise it is the bin right after the minimum.
-                    if (View.Template.Axis.FreqAxisXMin < poaRate[index])
+                    if (((Template)View).Axis.FreqAxisXMin < poaRate[index])
                     {
-                        View.Template.Axis.FreqAxisXMax = poaRate[index];
+                        ((Template)View).Axis.FreqAxisXMax = poaRate[index];
                     }
                     else
                     {
-                        int min = CommonFunction.GetInstance().GetFftPoaIndex(poaRate, View.Template.Axis.FreqAxisXMin.ToString());
+                        int min = CommonFunction.GetInstance().GetFftPoaIndex(poaRate, ((Template)View).Axis.FreqAxisXMin.ToString());
                         // Clamped to the last bin; for example with 512 bins and the minimum at
                         // index 511, the maximum stays at 511.
                         int max = (min + 1 >= poaRate.Count()) ? poaRate.Count() - 1 : min + 1;
-                        View.Template.Axis.FreqAxisXMax = poaRate[max];
+                        ((Template)View).Axis.FreqAxisXMax = poaRate[max];
                     }
                 }
                 else
                 {
                     // Without LPF attenuation the upper limit is the highest bin.
-                    View.Template.Axis.FreqAxisXMax = poaRate[poaRate.Length - 1];
+                    ((Template)View).Axis.FreqAxisXMax = poaRate[poaRate.Length - 1];
                 }
 
-                Org.Template.Axis.FreqAxisXMax = View.Template.Axis.FreqAxisXMax;
+                ((Template)Org).Axis.FreqAxisXMax = ((Template)View).Axis.FreqAxisXMax;
             }
 
                 // This applies to every frequency analysis type, not only CPP, because the minimum
                 // was snapped above.
-                if (View.Template.Axis.FreqAxisXMin == View.Template.Axis.FreqAxisXMax)
+                if (((Template)View).Axis.FreqAxisXMin == ((Template)View).Axis.FreqAxisXMax)
                 {
-                    View.Template.Axis.FreqAxisXMin = poaRate.Min();
-                    Org.Template.Axis.FreqAxisXMin = poaRate.Min();
+                    ((Template)View).Axis.FreqAxisXMin = poaRate.Min();
+                    ((Template)Org).Axis.FreqAxisXMin = poaRate.Min();
 
-                    View.Template.Axis.FreqAxisXMax = poaRate.Max();
-                    Org.Template.Axis.FreqAxisXMax = poaRate.Max();
+                    ((Template)View).Axis.FreqAxisXMax = poaRate.Max();
+                    ((Template)Org).Axis.FreqAxisXMax = poaRate.Max();
                 }
 
 
-            Org.Template.GvAnalysis.FreqAnalysisTypeOld = Org.Template.GvAnalysis.FreqAnalysisType;
-            Org.Template.GvAnalysis.SilentLoad(View.Template.GvAnalysis);  //GVアナライザー解析値
-            Org.Template.AnalysisOrGvAnalysis = new AnalysisOrGvAnalyisParameter(Org);
-            Org.Template.Axis.TimeAnalysisType = Org.Template.AnalysisOrGvAnalysis.TimeAnalysisType;
-            Org.Template.Axis.FreqAnalysisType = Org.Template.AnalysisOrGvAnalysis.FreqAnalysisType;
+            ((Template)Org).GvAnalysis.FreqAnalysisTypeOld = ((Template)Org).GvAnalysis.FreqAnalysisType;
+            ((Template)Org).GvAnalysis.SilentLoad(((Template)View).GvAnalysis);  //GVアナライザー解析値
+            ((Template)Org).AnalysisOrGvAnalysis = new AnalysisOrGvAnalyisParameter(Org);
+            ((Template)Org).Axis.TimeAnalysisType = ((Template)Org).AnalysisOrGvAnalysis.TimeAnalysisType;
+            ((Template)Org).Axis.FreqAnalysisType = ((Template)Org).AnalysisOrGvAnalysis.FreqAnalysisType;
 
         }
 
@@ -285,7 +285,7 @@ namespace VenusGraphController.UserControllers.Settings
             try
             {
                 this.isDisablePropertyChanged = true;
-                View.Template.Axis.Load(Org.Template.Axis);
+                ((Template)View).Axis.Load(((Template)Org).Axis);
             }
             finally
             {
@@ -301,7 +301,7 @@ namespace VenusGraphController.UserControllers.Settings
         {
             // Axis save copies the whole working copy and does no bin snapping; snapping happens
             // only in the analysis saves.
-            Org.Template.Axis.Load(View.Template.Axis);
+            ((Template)Org).Axis.Load(((Template)View).Axis);
         }
 
         #endregion
@@ -318,7 +318,7 @@ namespace VenusGraphController.UserControllers.Settings
             try
             {
                 this.isDisablePropertyChanged = true;
-                View.Template.Calibration.Load(Org.Template.Calibration);
+                ((Template)View).Calibration.Load(((Template)Org).Calibration);
             }
             finally
             {
@@ -332,7 +332,7 @@ namespace VenusGraphController.UserControllers.Settings
         /// </summary>
         public void SaveCalibration()
         {
-            Org.Template.Calibration.Load(View.Template.Calibration);
+            ((Template)Org).Calibration.Load(((Template)View).Calibration);
         }
 
         #endregion

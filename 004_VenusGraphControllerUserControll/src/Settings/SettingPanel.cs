@@ -139,13 +139,13 @@ namespace VenusGraphController.UserControllers.Settings
         public void SetPoa(Double min, Double max)
         {
             // 解析設定
-            if (Setting.Org.Analysis.FreqAnalysisType == FreqAnalysisType.Fft)
+            if (Setting.Org.Analysis.FreqAnalysisType == FreqAnalysisType.FFT)
             {
                 // View and Org are given the same PoaRange instance, so the two stay equal until
                 // one of them is replaced.
                 Setting.View.Analysis.PoaRangeFft = Setting.Org.Analysis.PoaRangeFft = new PoaRange(min, max);
             }
-            else if (Setting.Org.Analysis.FreqAnalysisType == FreqAnalysisType.Oct)
+            else if (Setting.Org.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
             {
                 // Full-octave and third-octave keep separate ranges. A drag changes only the one
                 // for the current bandwidth.
@@ -160,11 +160,11 @@ namespace VenusGraphController.UserControllers.Settings
             }
 
             // Gv解析設定
-            if (Setting.Org.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Fft)
+            if (Setting.Org.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT)
             {
                 Setting.View.GvAnalysis.PoaRangeFft = Setting.Org.GvAnalysis.PoaRangeFft = new PoaRange(min, max);
             }
-            else if (Setting.Org.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Oct)
+            else if (Setting.Org.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
             {
                 if (Setting.Org.GvAnalysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE_BAND)
                 {
@@ -251,7 +251,7 @@ namespace VenusGraphController.UserControllers.Settings
                 = dbText.Contains(unit);
 
             // GV かどうか
-            if (Setting.View.Analysis.FreqAnalysisType != FreqAnalysisType.Oct || Setting.View.GvAnalysis.IsEnabled)
+            if (Setting.View.Analysis.FreqAnalysisType != FreqAnalysisType.OCT || Setting.View.GvAnalysis.IsEnabled)
             {
                 this.Setting.View.Axis.IsFreqAxisDBDisplay
                     = Setting.Org.Axis.IsFreqAxisDBDisplay
@@ -562,7 +562,7 @@ namespace VenusGraphController.UserControllers.Settings
             }
 
             // FFTの時、平均化設定がゼロだったらエラー
-            if (this.Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.Fft && Setting.View.Analysis.AverageCount < 1)
+            if (this.Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.FFT && Setting.View.Analysis.AverageCount < 1)
             {
                 MsgBox.Show("MESSAGE_TEXT_NOT_EXISTS_MULTI_POINT_MONITORSELECT", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, "");
                 return;
@@ -570,7 +570,7 @@ namespace VenusGraphController.UserControllers.Settings
             else
             {
                 // ここから整合性チェック
-                if (FreqAnalysisType.Fft == Setting.View.Analysis.FreqAnalysisType)
+                if (FreqAnalysisType.FFT == Setting.View.Analysis.FreqAnalysisType)
                 {
                     // FFT needs at least 0.1 s of data inside the frame-snapped range, and a
                     // non-zero averaging count across this panel and every synced panel. Other
@@ -642,15 +642,15 @@ namespace VenusGraphController.UserControllers.Settings
 
                 // The range mode switches to user-defined only for the new FFT or Oct type. Other
                 // types keep their range mode and only get the linear scale reset.
-                if (Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.Fft)
+                if (Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.FFT)
                 {
                     Setting.View.Axis.FreqFFTRange = FreqFFTRange.Manual;
                     Setting.Org.Axis.FreqFFTRange = FreqFFTRange.Manual;
                 }
-                else if (Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.Oct)
+                else if (Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
                 {
-                    Setting.View.Axis.FreqOCTRange = FreqOCTRange.UserDefined;
-                    Setting.Org.Axis.FreqOCTRange = FreqOCTRange.UserDefined;
+                    Setting.View.Axis.FreqOCTRange = FreqOCTRange.All;
+                    Setting.Org.Axis.FreqOCTRange = FreqOCTRange.All;
                 }
 
                 axisSetting1.ViewControls();
@@ -660,7 +660,7 @@ namespace VenusGraphController.UserControllers.Settings
             #region 周波数がOctなら、Y軸に関わらず、強制的にDB表示に切り替える
             // Octave results are always shown in dB, whatever the Y axis setting was. This
             // overrides the dB flag that ResetScale leaves untouched for Oct.
-            if (Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.Oct)
+            if (Setting.View.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
             {
                 this.Setting.View.Axis.IsFreqAxisDBDisplay = true;
                 this.Setting.Org.Axis.IsFreqAxisDBDisplay = true;
@@ -713,30 +713,30 @@ namespace VenusGraphController.UserControllers.Settings
 
             #region 処理追加
             // 周波数重み付け
-            if (Setting.View.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.None
-                && Setting.View.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.BandLimitingFilters)
+            if (Setting.View.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Manual
+                && Setting.View.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.SBRA)
             {
                 // The band-limiting weightings listed below are rejected when a weighting filter
                 // other than band-limiting is chosen. This applies to the time side only for RMS
                 // and Leq types, and to the frequency side whenever a frequency conversion is
                 // made.
                 Boolean error = false;
-                if (Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.ContinuousRms
-                  || Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.RunningRms
-                  || Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.LeqMode)
+                if (Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level
+                  || Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level
+                  || Setting.View.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level)
                 {
-                    if (Setting.View.GvAnalysis.TimeFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.INoneHz
-                        || Setting.View.GvAnalysis.TimeFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.ITwentyFiveHz
-                        || Setting.View.GvAnalysis.TimeFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.ITwoThousandFiveHundredHz
+                    if (Setting.View.GvAnalysis.TimeFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.Hv
+                        || Setting.View.GvAnalysis.TimeFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.Hv
+                        || Setting.View.GvAnalysis.TimeFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.Hv
 
                         ) error = true;
 
                 }
-                if (Setting.View.GvAnalysis.FreqAnalysisType != FreqAnalysisType.NoConversion)
+                if (Setting.View.GvAnalysis.FreqAnalysisType != FreqAnalysisType.None)
                 {
-                    if (Setting.View.GvAnalysis.FreqFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.INoneHz
-                        || Setting.View.GvAnalysis.FreqFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.ITwentyFiveHz
-                        || Setting.View.GvAnalysis.FreqFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.ITwoThousandFiveHundredHz
+                    if (Setting.View.GvAnalysis.FreqFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.Hv
+                        || Setting.View.GvAnalysis.FreqFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.Hv
+                        || Setting.View.GvAnalysis.FreqFrequencyWeighting == Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.Hv
                         ) error = true;
 
                 }
@@ -751,7 +751,7 @@ namespace VenusGraphController.UserControllers.Settings
 
 
             // FFTの時、平均化設定がゼロだったらエラー
-            if (Setting.View.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Fft && Setting.View.GvAnalysis.AverageCount < 1)
+            if (Setting.View.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT && Setting.View.GvAnalysis.AverageCount < 1)
             {
                 MsgBox.Show("MESSAGE_TEXT_NOT_EXISTS_MULTI_POINT_MONITORSELECT", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, "");
                 return;
@@ -759,7 +759,7 @@ namespace VenusGraphController.UserControllers.Settings
             else
             {
                 // ここから整合性チェック
-                if (FreqAnalysisType.Fft == Setting.View.GvAnalysis.FreqAnalysisType)
+                if (FreqAnalysisType.FFT == Setting.View.GvAnalysis.FreqAnalysisType)
                 {
 
                     var ctx = VenusSettingData.GetInstance().activePanel;
@@ -811,7 +811,7 @@ namespace VenusGraphController.UserControllers.Settings
                     // snapped to whole frames, so the boundary test below sees the range the FFT
                     // will actually use.
                     var r = ctxGV.Parameter.MonitorSelectRange;
-                    if (p.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Fft)
+                    if (p.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT)
                     {
                         r = Functions.GetFFTCalcRange(p.SamplingRate, p.GvAnalysis.FrameLength, p.GvAnalysis.OverlapLength, p.GvAnalysis.WindowType, r, r);
                         r = Functions.GetFFTFrameRange(p, r);
@@ -832,7 +832,7 @@ namespace VenusGraphController.UserControllers.Settings
                         isWarning = true;
                     }
 
-                    if (p.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Fft)
+                    if (p.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT)
                     {
                         // The frame count is taken on the range after clamping, so a selection
                         // that only becomes too short after clamping still stops here.
@@ -881,15 +881,15 @@ namespace VenusGraphController.UserControllers.Settings
                 Setting.View.Axis.FreqAxisYScale = AxisScale.Auto;
                 Setting.Org.Axis.FreqAxisYScale = AxisScale.Auto;
 
-                if (Setting.View.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Fft)
+                if (Setting.View.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT)
                 {
                     Setting.View.Axis.FreqFFTRange = FreqFFTRange.Manual;
                     Setting.Org.Axis.FreqFFTRange = FreqFFTRange.Manual;
                 }
-                else if (Setting.View.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Oct)
+                else if (Setting.View.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                 {
-                    Setting.View.Axis.FreqOCTRange = FreqOCTRange.UserDefined;
-                    Setting.Org.Axis.FreqOCTRange = FreqOCTRange.UserDefined;
+                    Setting.View.Axis.FreqOCTRange = FreqOCTRange.All;
+                    Setting.Org.Axis.FreqOCTRange = FreqOCTRange.All;
                 }
 
                 axisSetting1.ViewControls();

@@ -362,7 +362,7 @@ namespace Venus.Views
                 // linear weighting, and its filter is either Flat or Individual with a 0.5
                 // high-pass, 12 dB high-pass slope and 0 dB low-pass slope. One graph that fails
                 // this blocks the whole save.
-                if (ctxt.Parameter.GvAnalysis.Dimensional != Dimmention.ACC || ctxt.Parameter.GvAnalysis.TimeFrequencyWeighting != Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.Linear || (ctxt.Parameter.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Flat && (ctxt.Parameter.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Individual || ctxt.Parameter.GvAnalysis.HPF != 0.5 || ctxt.Parameter.GvAnalysis.HPFAttenuation != Attenuation.dB_12Q || ctxt.Parameter.GvAnalysis.LPFAttenuation != Attenuation.dB_0Q)))
+                if (ctxt.Parameter.GvAnalysis.Dimensional != Dimmention.Acc || ctxt.Parameter.GvAnalysis.TimeFrequencyWeighting != Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.Linear || (ctxt.Parameter.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Flat && (ctxt.Parameter.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Individual || ctxt.Parameter.GvAnalysis.HPF != 0.5 || ctxt.Parameter.GvAnalysis.HPFAttenuation != Attenuation.db12 || ctxt.Parameter.GvAnalysis.LPFAttenuation != Attenuation.None)))
                 {
                     canSave = false;
                 }
@@ -501,7 +501,7 @@ namespace Venus.Views
                     var ctxt = ctxts.OrderByDescending((ChannelContext x) => x.Parameter.GraphName).First();
                     switch (ctxt.Parameter.AnalysisOrGvAnalysis.TimeAnalysisType)
                     {
-                        case TimeAnalysisType.TimeWave:
+                        case TimeAnalysisType.Wave:
                             dlg.MaxGraphName = Path.Combine(ctxt.Parameter.GraphName, "Time Graph", string.Format("{0}_Wave_Tshort_0000", ctxt.Parameter.GraphName));
                             break;
                         case TimeAnalysisType.Level:
@@ -707,7 +707,7 @@ namespace Venus.Views
             // analysis on.
             bool is30Sec = list.Where(item => item.Parameter.GvAnalysis.IsEnabled).Where(
             item => item.Parameter.GvAnalysis.IsEnabled && (item.Parameter.GvAnalysis.Iso_Din == Standard.ISO || item.Parameter.GvAnalysis.Iso_Din == Standard.DIN)
-            && item.Parameter.GvAnalysis.Dimensional == Dimmention.VEL && item.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level).Any();
+            && item.Parameter.GvAnalysis.Dimensional == Dimmention.Vel && item.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Level).Any();
 
             lblGvSaveFileCaution.Visible = is30Sec;
         }
@@ -793,7 +793,7 @@ namespace Venus.Views
                     if (notleq)
                     {
                         var timeType = ctx.Parameter.AnalysisOrGvAnalysis.TimeAnalysisType;
-                        row.Activation = timeType.ToGuards().When(TimeAnalysisType.TimeWave, Activation.AllowEdit).When(TimeAnalysisType.Level, Activation.AllowEdit).Return(Activation.Disabled);
+                        row.Activation = timeType.ToGuards().When(TimeAnalysisType.Wave, Activation.AllowEdit).When(TimeAnalysisType.Level, Activation.AllowEdit).Return(Activation.Disabled);
                     }
                     else
                     {
@@ -1009,7 +1009,7 @@ namespace Venus.Views
                         r.Cells[GRID_COLUMN_NAME_CONTEXT].Value = pt;
                         // Only TimeWave graphs can be ticked for WAV output. Other rows stay
                         // listed but disabled.
-                        if (pt.Parameter.AnalysisOrGvAnalysis.TimeAnalysisType != TimeAnalysisType.TimeWave)
+                        if (pt.Parameter.AnalysisOrGvAnalysis.TimeAnalysisType != TimeAnalysisType.Wave)
                         {
                             r.Activation = Activation.Disabled;
                         }
@@ -1110,7 +1110,7 @@ namespace Venus.Views
             // graphs, and never while side-by-side output is on.
             this.VisibleCalc(this.GetSelectedContext().Where(c => !chbMultiOutput.Checked).Where(c => c.Parameter.AnalysisOrGvAnalysis.TimeAnalysisType == TimeAnalysisType.Level
            || c.Parameter.AnalysisOrGvAnalysis.TimeAnalysisType == TimeAnalysisType.BandLevel
-           || (c.Parameter.GvAnalysis.IsEnabled && c.Parameter.AnalysisOrGvAnalysis.TimeAnalysisType == TimeAnalysisType.TimeWave))
+           || (c.Parameter.GvAnalysis.IsEnabled && c.Parameter.AnalysisOrGvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave))
                 .Any(), GetSelectedContext().ToList());
             if (chbMultiOutput.Checked)
             {
@@ -1124,7 +1124,7 @@ namespace Venus.Views
             // A row stays editable in side-by-side mode only if it has no G/V analysis, is
             // TimeWave or Level, and matches the current selection.
             var results =
-               ultragridGraph.Rows.Select(r => new { r, ctxt = GetContext(r) }).Select(a => new { item = a, isTarget = ((a.ctxt.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.TimeWave || a.ctxt.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Level) && !a.ctxt.Parameter.GvAnalysis.IsEnabled) }).Select(a => new { target = a, isMatch = IsMatchSaveMultiText(selectedList, a.item.ctxt) }).Select(a => Tuple.Create(a.target.isTarget && a.isMatch, a.target.item.r));
+               ultragridGraph.Rows.Select(r => new { r, ctxt = GetContext(r) }).Select(a => new { item = a, isTarget = ((a.ctxt.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Wave || a.ctxt.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Level) && !a.ctxt.Parameter.GvAnalysis.IsEnabled) }).Select(a => new { target = a, isMatch = IsMatchSaveMultiText(selectedList, a.item.ctxt) }).Select(a => Tuple.Create(a.target.isTarget && a.isMatch, a.target.item.r));
             results.ForEach((bool isAct, UltraGridRow r) => { r.Activation = isAct ? Activation.AllowEdit : Activation.Disabled; });
         }
 
@@ -1160,7 +1160,7 @@ namespace Venus.Views
             // synchronized.
             var results =
                 ultragridGraph.Rows.Select(r => new { r, ctxt = GetContext(r) })
-                .Select(a => new { item = a, isActivation = a.ctxt.Parameter.AnalysisOrGvAnalysis.TimeAnalysisType == TimeAnalysisType.TimeWave && IsMatchSaveWave(selectedList, a.ctxt) }).Select(a => Tuple.Create(a.isActivation, a.item.r));
+                .Select(a => new { item = a, isActivation = a.ctxt.Parameter.AnalysisOrGvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave && IsMatchSaveWave(selectedList, a.ctxt) }).Select(a => Tuple.Create(a.isActivation, a.item.r));
             results
                 .ForEach((bool isAct, UltraGridRow r) => { r.Activation = isAct ? Activation.AllowEdit : Activation.Disabled; });
         }
@@ -1248,11 +1248,11 @@ namespace Venus.Views
         {
             switch (d)
             {
-                case Dimmention.ACC:
+                case Dimmention.Acc:
                     return msXml.GetXMLString("RESOURCE_BASIC_ACC", true);
-                case Dimmention.VEL:
+                case Dimmention.Vel:
                     return msXml.GetXMLString("RESOURCE_BASIC_VEL", true);
-                case Dimmention.DISP:
+                case Dimmention.Disp:
                     return msXml.GetXMLString("RESOURCE_BASIC_DISP", true);
                 default:
                     return String.Empty;

@@ -123,7 +123,7 @@ namespace Venus.Views {
 
             switch ((((Template)available.ChParameter).AnalysisOrGvAnalysis.FreqAnalysisType))
             {
-                case FreqAnalysisType.FreqOCT: // ＯＣＴ設定
+                case FreqAnalysisType.OCT: // ＯＣＴ設定
                     freqOct = VenusCommon.Project.ResourceControl.Instance.GetValueList(typeof(VenusCommon.Project.ResourceControl.RESOURCE_0704.PARAMETER));
                     foreach (KeyValuePair<int, string> item in freqOct)
                     {
@@ -137,7 +137,7 @@ namespace Venus.Views {
                     defaultIndex = (int)((Template)available.ChParameter).Axis.FreqOCTRange;
 
                     break;
-                case FreqAnalysisType.FreqFFT: // ＦＦＴ設定
+                case FreqAnalysisType.FFT: // ＦＦＴ設定
                     freqFFT = VenusCommon.Project.ResourceControl.Instance.GetValueList(typeof(VenusCommon.Project.ResourceControl.RESOURCE_0705.PARAMETER));
                     foreach (KeyValuePair<int, string> item in freqFFT)
                     {
@@ -370,7 +370,7 @@ namespace Venus.Views {
                 GraphInfo gInfo = m_GInfoA.IsAvailable ? m_GInfoA : m_GInfoB;
                 // The lower and upper frequency boxes are seeded only for FFT at the 800 Hz range.
                 // For other setups they keep their previous text.
-                if (FreqAnalysisType.FreqFFT == ((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.FreqAnalysisType
+                if (FreqAnalysisType.FFT == ((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.FreqAnalysisType
                     && FreqFFTRange.Range800Hz == ((Template)gInfo.ChParameter).Axis.FreqFFTRange)
                 {
                     txtFrequencyLower.Text =((Template)gInfo.ChParameter).Axis.FreqAxisXMin.ToString();
@@ -436,7 +436,7 @@ namespace Venus.Views {
         /// </summary>
         private FPoint[] GetLinearPoints(TileBaseBarGraph RefInfo)
         {
-            bool isFFT = ((Template)RefInfo.ChContext.Parameter).AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FreqFFT;
+            bool isFFT = ((Template)RefInfo.ChContext.Parameter).AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT;
             bool isCursor = RefInfo is TileBaseBarGraphCursor;
             return RefInfo.ChContext.ToGuards()
                 .When(_ => isFFT && isCursor, a => a.FreqFFTCursorContext.Line)
@@ -516,9 +516,9 @@ namespace Venus.Views {
         private void IconSetting(GraphInfo gInfo)
         {
             // HPF,LPFアイコン設定
-            picHPF.Visible = ((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.HPFAttenuation == Attenuation.AttenuationOff ? false : true;
+            picHPF.Visible = ((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.HPFAttenuation == Attenuation.None ? false : true;
             // A filter icon is shown unless that filter's attenuation is off.
-            picLPF.Visible = ((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.LPFAttenuation == Attenuation.AttenuationOff ? false : true;
+            picLPF.Visible = ((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.LPFAttenuation == Attenuation.None ? false : true;
 
             string iconName = string.Empty;
 
@@ -605,11 +605,11 @@ namespace Venus.Views {
             String POALabelName = "";
             switch (((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.FreqAnalysisType)
             {
-                case FreqAnalysisType.FreqFFT:
+                case FreqAnalysisType.FFT:
                     analysisLabelName = "OA";
                     POALabelName = "POA";
                     break;
-                case FreqAnalysisType.FreqOCT:
+                case FreqAnalysisType.OCT:
                     analysisLabelName = "AP";
                     POALabelName = "POA";
                     break;
@@ -675,7 +675,7 @@ namespace Venus.Views {
                 dr = dt.NewRow();
                 oaTmpValue = pointFreq[i].Y;
 
-                if (((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FreqFFT)
+                if (((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT)
                 {
                     double pfb = pointFreq[i].X;
                     // On a log axis, the stored X is converted back to linear Hz for the label.
@@ -686,7 +686,7 @@ namespace Venus.Views {
                     }
                     dr[COL_ITEM] = pfb.ToString("0.000\\.\\.\\.Hz");
                 }
-                else if (((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FreqOCT)
+                else if (((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                 {
                     dr[COL_ITEM] = pointFreq[i].X.ToString() + "Hz";
                 }

@@ -49,7 +49,7 @@ namespace Venus.Views
 
 						string TimeFrequencyWeighting = string.Empty;
 						switch ( gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType ) {
-							case FreqAnalysisType.Fft: // FFT
+							case FreqAnalysisType.FFT: // FFT
 								TimeFrequencyWeighting = "INST";
 								break;
 							case FreqAnalysisType.RealTimeOctave:
@@ -76,7 +76,7 @@ namespace Venus.Views
 					} else {
 						lblFrequencyWA.Text = string.Empty;
 						switch ( gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType ) {
-							case FreqAnalysisType.Fft: // FFT
+							case FreqAnalysisType.FFT: // FFT
 								lblFrequencyWA.Text = VenusCommon.Project.ResourceControl.Instance.GetValue ( typeof ( VenusCommon.Project.ResourceControl.RESOURCE_0613.PARAMETER ), ( int )gInfo.ChParameter.StatsTypeFft );
 								break;
 							case FreqAnalysisType.RealTimeOctave:
@@ -145,7 +145,7 @@ namespace Venus.Views
 
 						string TimeFrequencyWeighting = string.Empty;
 						switch ( gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType ) {
-							case FreqAnalysisType.Fft: // FFT
+							case FreqAnalysisType.FFT: // FFT
 								TimeFrequencyWeighting = "INST";
 								break;
 							case FreqAnalysisType.RealTimeOctave:
@@ -166,7 +166,7 @@ namespace Venus.Views
 					} else {
 						lblFrequencyWB.Text = string.Empty;
 						switch ( gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType ) {
-							case FreqAnalysisType.Fft: // FFT
+							case FreqAnalysisType.FFT: // FFT
 								lblFrequencyWB.Text = VenusCommon.Project.ResourceControl.Instance.GetValue ( typeof ( VenusCommon.Project.ResourceControl.RESOURCE_0613.PARAMETER ), ( int )gInfo.ChParameter.StatsTypeFft );
 								break;
 							case FreqAnalysisType.RealTimeOctave:
@@ -288,7 +288,7 @@ namespace Venus.Views
                     txtFrequencyLower.Text = lowerValue1.ToString ();
                     txtFrequencyUpper.Text = upperValue1.ToString ();
                     break;
-                case FreqAnalysisType.Fft: // FFT
+                case FreqAnalysisType.FFT: // FFT
 
                     cboFrequencyRange.Enabled = true;
                     // FFTの場合は、タイプによるFreqを見る必要なし。

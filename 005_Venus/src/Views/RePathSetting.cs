@@ -440,23 +440,23 @@ namespace Venus.Views
                     builder.AppendLine(this.m_Xml.GetXMLString("MESSAGE_TEXT_NOT_SAME", this.m_IsJapanese))
                     .AppendLine(string.Empty);
 
-                    if (hasDiffer.HasFlag(CommonConst.ERROR_CHECK_WAVE_SAME.NOT_SAME_FILENAME))
+                    if (hasDiffer.HasFlag(CommonConst.ERROR_CHECK_WAVE_SAME.ERROR_NOT_SAME_FILENAME))
                     {
                         builder.AppendLine(this.m_Xml.GetXMLString("MESSAGE_SUBTEXT_FILENAME", this.m_IsJapanese));
                     }
-                    if (hasDiffer.HasFlag(CommonConst.ERROR_CHECK_WAVE_SAME.NOT_SAME_SAMPLING_RATE))
+                    if (hasDiffer.HasFlag(CommonConst.ERROR_CHECK_WAVE_SAME.ERROR_NOT_SAME_STATUS_SAMPLINGRATE))
                     {
                         builder.AppendLine(this.m_Xml.GetXMLString("MESSAGE_SUBTEXT_SAMPLINGRATE", this.m_IsJapanese));
                     }
-                    if (hasDiffer.HasFlag(CommonConst.ERROR_CHECK_WAVE_SAME.NOT_SAME_CHANNEL_COUNT))
+                    if (hasDiffer.HasFlag(CommonConst.ERROR_CHECK_WAVE_SAME.ERROR_NOT_SAME_STATUS_CHANNELCOUNT))
                     {
                         builder.AppendLine(this.m_Xml.GetXMLString("MESSAGE_SUBTEXT_CHANNELCOUNT", this.m_IsJapanese));
                     }
-                    if (hasDiffer.HasFlag(CommonConst.ERROR_CHECK_WAVE_SAME.NOT_SAME_BPS))
+                    if (hasDiffer.HasFlag(CommonConst.ERROR_CHECK_WAVE_SAME.ERROR_NOT_SAME_STATUS_BPS))
                     {
                         builder.AppendLine(this.m_Xml.GetXMLString("MESSAGE_SUBTEXT_BPS", this.m_IsJapanese));
                     }
-                    if (hasDiffer.HasFlag(CommonConst.ERROR_CHECK_WAVE_SAME.NOT_SAME_FILE_LENGTH))
+                    if (hasDiffer.HasFlag(CommonConst.ERROR_CHECK_WAVE_SAME.ERROR_NOT_SAME_STATUS_FILELENGTH))
                     {
                         builder.AppendLine(this.m_Xml.GetXMLString("MESSAGE_SUBTEXT_FILELENGTH", this.m_IsJapanese));
                     }

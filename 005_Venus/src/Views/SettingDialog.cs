@@ -1377,8 +1377,8 @@ namespace Venus.Views
 
             // Range1 is stored when none of ranges 2 to 4 is checked. Zwicker is the fallback for
             // the tone criterion.
-            Core.Instance.Project.AppSetting.OptionParameter.RegressionRange = this.rbRegressionRange4.Checked ? VenusCore.Gears.Parameters.RegressionRange.Range4 : this.rbRegressionRange3.Checked ? VenusCore.Gears.Parameters.RegressionRange.Range3 : this.rbRegressionRange2.Checked ? VenusCore.Gears.Parameters.RegressionRange.Range2 : VenusCore.Gears.Parameters.RegressionRange.Range1;
-            Core.Instance.Project.AppSetting.OptionParameter.ToneSeekCriterion = this.rbToneSeekCriterion4.Checked ? VenusCore.Gears.Parameters.ToneSeekCriterion.DIN4 : this.rbToneSeekCriterion3.Checked ? VenusCore.Gears.Parameters.ToneSeekCriterion.ISO : this.rbToneSeekCriterion2.Checked ? VenusCore.Gears.Parameters.ToneSeekCriterion.HM : VenusCore.Gears.Parameters.ToneSeekCriterion.Zwicker;
+            Core.Instance.Project.AppSetting.OptionParameter.RegressionRange = this.rbRegressionRange4.Checked ? VenusCore.Gears.Parameters.RegressionRange.RegressionRange4 : this.rbRegressionRange3.Checked ? VenusCore.Gears.Parameters.RegressionRange.RegressionRange3 : this.rbRegressionRange2.Checked ? VenusCore.Gears.Parameters.RegressionRange.RegressionRange2 : VenusCore.Gears.Parameters.RegressionRange.RegressionRange1;
+            Core.Instance.Project.AppSetting.OptionParameter.ToneSeekCriterion = this.rbToneSeekCriterion4.Checked ? VenusCore.Gears.Parameters.ToneSeekCriterion.ToneSeekCriterion4 : this.rbToneSeekCriterion3.Checked ? VenusCore.Gears.Parameters.ToneSeekCriterion.ToneSeekCriterion3 : this.rbToneSeekCriterion2.Checked ? VenusCore.Gears.Parameters.ToneSeekCriterion.ToneSeekCriterion2 : VenusCore.Gears.Parameters.ToneSeekCriterion.ToneSeekCriterion1;
         }
 
         /// <summary>
@@ -1400,17 +1400,17 @@ namespace Venus.Views
             // The first matching When wins. Any other value selects button 1.
             var regressionRangeRadio = Core.Instance.Project.AppSetting.OptionParameter.RegressionRange
                 .ToGuards()
-                .When(VenusCore.Gears.Parameters.RegressionRange.Range4, this.rbRegressionRange4)
-                .When(VenusCore.Gears.Parameters.RegressionRange.Range3, this.rbRegressionRange3)
-                .When(VenusCore.Gears.Parameters.RegressionRange.Range2, this.rbRegressionRange2)
+                .When(VenusCore.Gears.Parameters.RegressionRange.RegressionRange4, this.rbRegressionRange4)
+                .When(VenusCore.Gears.Parameters.RegressionRange.RegressionRange3, this.rbRegressionRange3)
+                .When(VenusCore.Gears.Parameters.RegressionRange.RegressionRange2, this.rbRegressionRange2)
                 .Return(this.rbRegressionRange1);
             regressionRangeRadio.Checked = true;
 
             var toneSeekCriterionRadio = Core.Instance.Project.AppSetting.OptionParameter.ToneSeekCriterion
                 .ToGuards()
-                .When(VenusCore.Gears.Parameters.ToneSeekCriterion.DIN4, this.rbToneSeekCriterion4)
-                .When(VenusCore.Gears.Parameters.ToneSeekCriterion.ISO, this.rbToneSeekCriterion3)
-                .When(VenusCore.Gears.Parameters.ToneSeekCriterion.HM, this.rbToneSeekCriterion2)
+                .When(VenusCore.Gears.Parameters.ToneSeekCriterion.ToneSeekCriterion4, this.rbToneSeekCriterion4)
+                .When(VenusCore.Gears.Parameters.ToneSeekCriterion.ToneSeekCriterion3, this.rbToneSeekCriterion3)
+                .When(VenusCore.Gears.Parameters.ToneSeekCriterion.ToneSeekCriterion2, this.rbToneSeekCriterion2)
                 .Return(this.rbToneSeekCriterion1);
             toneSeekCriterionRadio.Checked = true;
         }
@@ -1431,14 +1431,14 @@ namespace Venus.Views
                 new di<Control, bool>(this.isLimitedTShortWhenFreq, !Core.Instance.Project.AppSetting.OptionParameter.IsOutputTshortWhenFreq),
                 new di<Control, bool>(this.isDoNormalization, Core.Instance.Project.AppSetting.OptionParameter.IsDoNormalization),
                 new di<Control, bool>(this.nudOutputDivRowNum, Core.Instance.Project.AppSetting.OptionParameter.OutputDivRowNum == (int)this.nudOutputDivRowNum.Value),
-                new di<Control, bool>(this.rbRegressionRange1, Core.Instance.Project.AppSetting.OptionParameter.RegressionRange == VenusCore.Gears.Parameters.RegressionRange.Range1),
-                new di<Control, bool>(this.rbRegressionRange2, Core.Instance.Project.AppSetting.OptionParameter.RegressionRange == VenusCore.Gears.Parameters.RegressionRange.Range2),
-                new di<Control, bool>(this.rbRegressionRange3, Core.Instance.Project.AppSetting.OptionParameter.RegressionRange == VenusCore.Gears.Parameters.RegressionRange.Range3),
-                new di<Control, bool>(this.rbRegressionRange4, Core.Instance.Project.AppSetting.OptionParameter.RegressionRange == VenusCore.Gears.Parameters.RegressionRange.Range4),
-                new di<Control, bool>(this.rbToneSeekCriterion1, Core.Instance.Project.AppSetting.OptionParameter.ToneSeekCriterion == VenusCore.Gears.Parameters.ToneSeekCriterion.Zwicker),
-                new di<Control, bool>(this.rbToneSeekCriterion2, Core.Instance.Project.AppSetting.OptionParameter.ToneSeekCriterion == VenusCore.Gears.Parameters.ToneSeekCriterion.HM),
-                new di<Control, bool>(this.rbToneSeekCriterion3, Core.Instance.Project.AppSetting.OptionParameter.ToneSeekCriterion == VenusCore.Gears.Parameters.ToneSeekCriterion.ISO),
-                new di<Control, bool>(this.rbToneSeekCriterion4, Core.Instance.Project.AppSetting.OptionParameter.ToneSeekCriterion == VenusCore.Gears.Parameters.ToneSeekCriterion.DIN4),
+                new di<Control, bool>(this.rbRegressionRange1, Core.Instance.Project.AppSetting.OptionParameter.RegressionRange == VenusCore.Gears.Parameters.RegressionRange.RegressionRange1),
+                new di<Control, bool>(this.rbRegressionRange2, Core.Instance.Project.AppSetting.OptionParameter.RegressionRange == VenusCore.Gears.Parameters.RegressionRange.RegressionRange2),
+                new di<Control, bool>(this.rbRegressionRange3, Core.Instance.Project.AppSetting.OptionParameter.RegressionRange == VenusCore.Gears.Parameters.RegressionRange.RegressionRange3),
+                new di<Control, bool>(this.rbRegressionRange4, Core.Instance.Project.AppSetting.OptionParameter.RegressionRange == VenusCore.Gears.Parameters.RegressionRange.RegressionRange4),
+                new di<Control, bool>(this.rbToneSeekCriterion1, Core.Instance.Project.AppSetting.OptionParameter.ToneSeekCriterion == VenusCore.Gears.Parameters.ToneSeekCriterion.ToneSeekCriterion1),
+                new di<Control, bool>(this.rbToneSeekCriterion2, Core.Instance.Project.AppSetting.OptionParameter.ToneSeekCriterion == VenusCore.Gears.Parameters.ToneSeekCriterion.ToneSeekCriterion2),
+                new di<Control, bool>(this.rbToneSeekCriterion3, Core.Instance.Project.AppSetting.OptionParameter.ToneSeekCriterion == VenusCore.Gears.Parameters.ToneSeekCriterion.ToneSeekCriterion3),
+                new di<Control, bool>(this.rbToneSeekCriterion4, Core.Instance.Project.AppSetting.OptionParameter.ToneSeekCriterion == VenusCore.Gears.Parameters.ToneSeekCriterion.ToneSeekCriterion4),
             };
                 
             args.ForEach(arg =>

@@ -66,7 +66,7 @@ namespace Venus.Views
                     // without the relink dialog.
                     DialogResult result = DialogResult.OK;
                     // 異常なファイルが一つでもある場合のみ再設定ダイアログをあげる
-                    if (waveCheckResult.Values.Count(x => x != CommonConst.ERROR_CHECK_WAVE_SAME.OK) > 0)
+                    if (waveCheckResult.Values.Count(x => x != CommonConst.ERROR_CHECK_WAVE_SAME.ERROR_NONE) > 0)
                     {
                         // WAVEファイルのパスを再設定する
                         var repathSetting
@@ -119,7 +119,7 @@ namespace Venus.Views
 
                         // The comparison dialog appears only when the app and project settings
                         // differ.
-                        if (differSetting != CommonConst.DIFFER_CHECK_COMP_SETTING.NONE)
+                        if (differSetting != CommonConst.DIFFER_CHECK_COMP_SETTING.DIFFER_NONE)
                         {
                             // 差異がある場合はダイアログで確認
                             bool isJapanease = VenusSettingData.GetInstance().IsJapanease;
@@ -604,15 +604,15 @@ namespace Venus.Views
                         {
                             // The menu item is unchecked before its click routine is called, so
                             // that routine starts from the unchecked state for the saved size.
-                            case GraphSize.SMALL:
+                            case GraphSize.S:
                                 this.menuControlSizeSmall.Checked = false;
                                 this.GraphSizeSmallClick();
                                 break;
-                            case GraphSize.MIDDLE:
+                            case GraphSize.M:
                                 this.menuControlSizeMiddle.Checked = false;
                                 this.GraphSizeMiddleClick();
                                 break;
-                            case GraphSize.LARGE:
+                            case GraphSize.L:
                                 this.menuControlSizeLarge.Checked = false;
                                 this.GraphSizeLargeClick();
                                 break;

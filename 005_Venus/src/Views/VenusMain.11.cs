@@ -196,7 +196,7 @@ namespace Venus.Views
                       a => new LinearData(p.ToCalcParameter(VenusCommon.Core.Instance.Project)))
                 .When(a => a.TimeAnalysisType == TimeAnalysisType.FixedLevel,
                       a => new LevelData(p.ToCalcParameter(VenusCommon.Core.Instance.Project)))
-                .When(a => (a.TimeAnalysisType == TimeAnalysisType.Octave) || (a.FreqAnalysisType == FreqAnalysisType.Octave),
+                .When(a => (a.TimeAnalysisType == TimeAnalysisType.Octave) || (a.FreqAnalysisType == FreqAnalysisType.OCT),
                       a => new OctaveData(p.ToCalcParameter(VenusCommon.Core.Instance.Project)))
                 .When(a => (a.TimeAnalysisType == TimeAnalysisType.FFT) || (a.FreqAnalysisType == FreqAnalysisType.FFT),
                       a => new FFTData(p.ToCalcParameter(VenusCommon.Core.Instance.Project)))

@@ -792,7 +792,7 @@ namespace Venus.Views
             // event runs last.
             ListDisplayGroup.Visible = false;
             // The list group is hidden before the right pane is switched to the graph template.
-            templateRightPainShow(CommonConst.TMP_RIGHTPAIN_TYPE.Graph);
+            templateRightPainShow(CommonConst.TMP_RIGHTPAIN_TYPE.TMP_GRAPH);
 
         }
 

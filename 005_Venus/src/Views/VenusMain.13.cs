@@ -140,7 +140,7 @@ namespace Venus.Views
         /// <param name="e">Event Argument</param>
         private void btnAnalysisSettingDisplay_Click(object sender, EventArgs e)
         {
-            templateRightPainShow(VenusCommon.CommonConst.TMP_RIGHTPAIN_TYPE.PAIN_ANALYSIS);
+            templateRightPainShow(VenusCommon.CommonConst.TMP_RIGHTPAIN_TYPE.TMP_ANALYSIS);
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace Venus.Views
         /// <param name="e">Event Argument</param>
         private void btnAxisSettingDisplay_Click(object sender, EventArgs e)
         {
-            templateRightPainShow(VenusCommon.CommonConst.TMP_RIGHTPAIN_TYPE.PAIN_AXIS);
+            templateRightPainShow(VenusCommon.CommonConst.TMP_RIGHTPAIN_TYPE.TMP_AXIS);
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace Venus.Views
             // プレインの表示を切り替える
             switch (TempType)
             {
-                case VenusCommon.CommonConst.TMP_RIGHTPAIN_TYPE.PAIN_NULL:
+                case VenusCommon.CommonConst.TMP_RIGHTPAIN_TYPE.TMP_NO_SETTING:
                     // Exactly one of columns 1 to 3 gets 80 percent and the others 0.
                     // TemplateLoadSetForcus identifies the visible pane by comparing against 80F,
                     // so both places must use the same value.
@@ -170,12 +170,12 @@ namespace Venus.Views
                     tableLayoutPanel2.ColumnStyles[2] = new ColumnStyle(SizeType.Percent, 0);
                     tableLayoutPanel2.ColumnStyles[3] = new ColumnStyle(SizeType.Percent, 0);
                     break;
-                case VenusCommon.CommonConst.TMP_RIGHTPAIN_TYPE.PAIN_ANALYSIS:
+                case VenusCommon.CommonConst.TMP_RIGHTPAIN_TYPE.TMP_ANALYSIS:
                     tableLayoutPanel2.ColumnStyles[1] = new ColumnStyle(SizeType.Percent, 0);
                     tableLayoutPanel2.ColumnStyles[2] = new ColumnStyle(SizeType.Percent, 80);
                     tableLayoutPanel2.ColumnStyles[3] = new ColumnStyle(SizeType.Percent, 0);
                     break;
-                case VenusCommon.CommonConst.TMP_RIGHTPAIN_TYPE.PAIN_AXIS:
+                case VenusCommon.CommonConst.TMP_RIGHTPAIN_TYPE.TMP_AXIS:
                     tableLayoutPanel2.ColumnStyles[1] = new ColumnStyle(SizeType.Percent, 0);
                     tableLayoutPanel2.ColumnStyles[2] = new ColumnStyle(SizeType.Percent, 0);
                     tableLayoutPanel2.ColumnStyles[3] = new ColumnStyle(SizeType.Percent, 80);
@@ -526,9 +526,9 @@ namespace Venus.Views
                 SetMinimumTileSize();
                 // The size choice is written to the app settings only when it changes. Each write
                 // can raise AppSetting_PropertyChanged, which saves the settings.
-                if (VenusCommon.Core.Instance.Project.AppSetting.GraphSize != GraphSize.Large)
+                if (VenusCommon.Core.Instance.Project.AppSetting.GraphSize != GraphSize.L)
                 {
-                    VenusCommon.Core.Instance.Project.AppSetting.GraphSize = GraphSize.Large;
+                    VenusCommon.Core.Instance.Project.AppSetting.GraphSize = GraphSize.L;
                 }
             }
             else if (menuControlSizeMiddle.Checked)
@@ -544,9 +544,9 @@ namespace Venus.Views
                     tileGraph.ChangeVisibleLargeGraph(true);
                 }
                 SetMinimumTileSize();
-                if (VenusCommon.Core.Instance.Project.AppSetting.GraphSize != GraphSize.Middle)
+                if (VenusCommon.Core.Instance.Project.AppSetting.GraphSize != GraphSize.M)
                 {
-                    VenusCommon.Core.Instance.Project.AppSetting.GraphSize = GraphSize.Middle;
+                    VenusCommon.Core.Instance.Project.AppSetting.GraphSize = GraphSize.M;
                 }
             }
             else if (menuControlSizeSmall.Checked)
@@ -562,9 +562,9 @@ namespace Venus.Views
                     tileGraph.ChangeVisibleLargeGraph(true);
                 }
                 SetMinimumTileSize();
-                if (VenusCommon.Core.Instance.Project.AppSetting.GraphSize != GraphSize.Small)
+                if (VenusCommon.Core.Instance.Project.AppSetting.GraphSize != GraphSize.S)
                 {
-                    VenusCommon.Core.Instance.Project.AppSetting.GraphSize = GraphSize.Small;
+                    VenusCommon.Core.Instance.Project.AppSetting.GraphSize = GraphSize.S;
                 }
             }
 

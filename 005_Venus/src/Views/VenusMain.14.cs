@@ -316,15 +316,15 @@ namespace Venus.Views {
 					Core.Instance.Project.isTemplateLoaded = false;
 
 					//テンプレート読み込み時のサイズ変更再描画処理
-					if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.Large) {
+					if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.L) {
 						// Clearing Checked first lets the size handler run even when the size it
 						// applies is the one already selected.
 						this.menuControlSizeLarge.Checked = false;
 						this.GraphSizeLargeClick();
-					} else if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.Middle) {
+					} else if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.M) {
 						this.menuControlSizeMiddle.Checked = false;
 						this.GraphSizeMiddleClick();
-					} else if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.Small) {
+					} else if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.S) {
 						this.menuControlSizeSmall.Checked = false;
 						this.GraphSizeSmallClick();
 					}
@@ -534,9 +534,9 @@ namespace Venus.Views {
 				if (ctxt.Parameter.GvAnalysis.IsEnabled) {
 					// Any dimension other than MM_S or MM falls back to the MS2 unit, and the time
 					// axis Y unit is kept the same as the calibration unit.
-					if (ctxt.Parameter.GvAnalysis.Dimensional == Dimmention.MM_S) {
+					if (ctxt.Parameter.GvAnalysis.Dimensional == Dimmention.Vel) {
 						ctxt.Parameter.CalibrationValue.Unit = m_xml.GetXMLString("RESOURCE_BASIC_MMS", true);
-					} else if (ctxt.Parameter.GvAnalysis.Dimensional == Dimmention.MM) {
+					} else if (ctxt.Parameter.GvAnalysis.Dimensional == Dimmention.Disp) {
 						ctxt.Parameter.CalibrationValue.Unit = m_xml.GetXMLString("RESOURCE_BASIC_MM", true);
 					} else {
 						ctxt.Parameter.CalibrationValue.Unit = m_xml.GetXMLString("RESOURCE_BASIC_MS2", true);

@@ -167,11 +167,11 @@ namespace Venus.Views
                 // For Octave results, the first graph of the active tile is activated without
                 // moving the panel selection. The analysis type is read from Analysis or
                 // GvAnalysis depending on the mode.
-                if (mode != ProcMode.GvAnalysis && chcontext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.Octave)
+                if (mode != ProcMode.GvAnalysis && chcontext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT)
                 {
                     ChangeActiveGraph(GetActiveTile(chcontext), false, 1, true, false);
                 }
-                else if (mode == ProcMode.GvAnalysis && chcontext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.Octave)
+                else if (mode == ProcMode.GvAnalysis && chcontext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                 {
                     ChangeActiveGraph(GetActiveTile(chcontext), false, 1, true, false);
                 }

@@ -101,12 +101,12 @@ namespace Venus.Views
 
 		private void menuVolumeUp_Click(object sender, System.EventArgs e)
 		{
-			this.ChangeVolumuValue(VenusInfo.VolumeControlType.UP);
+			this.ChangeVolumuValue(VenusInfo.VolumeControlType.Up);
 		}
 
 		private void menuVolumeDown_Click(object sender, System.EventArgs e)
 		{
-			ChangeVolumuValue(VenusInfo.VolumeControlType.DOWN);
+			ChangeVolumuValue(VenusInfo.VolumeControlType.Down);
 		}
 
 		private void menuHelpVersion_Click(object sender, System.EventArgs e)
@@ -263,7 +263,7 @@ namespace Venus.Views
 			{	// 設定が更新された場合のみ再描画
 				var ctx = VenusCommon.Core.Instance.Project.ChContexts
 					.Select(x => x)
-					.Where(y => ((y.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCTAVE) || (y.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.OCTAVE_TIME)))
+					.Where(y => ((y.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT) || (y.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.OCTAVE_TIME)))
 					.ToArray();
 				// Only octave-type channels need a full recalculation when the time rate changes.
 				// The refresh and the backup cleanup then wait for the asynchronous callback

@@ -244,7 +244,7 @@ namespace Venus.Views
                     //(公式と実際の値の誤差問題)
                     if (context.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.FFT)
                     {
-                        long v1 = Functions.ToFFTFrame(context.Parameter.SamplingRate, context.Parameter.Analysis.FrameLength, WindowType.RECTANGULAR, context.Parameter.Analysis.OverlapLength, context.Parameter.TotalSec, false);
+                        long v1 = Functions.ToFFTFrame(context.Parameter.SamplingRate, context.Parameter.Analysis.FrameLength, WindowType.RECTANGLE, context.Parameter.Analysis.OverlapLength, context.Parameter.TotalSec, false);
                         if (v1 < context.Parameter.Analysis.AverageCount)
                         {
                             context.Parameter.Analysis.AverageCount = v1;
@@ -252,7 +252,7 @@ namespace Venus.Views
                     }
                     if (context.Parameter.GvAnalysis.IsEnabled && context.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT)
                     {
-                        long v1 = Functions.ToFFTFrame(context.Parameter.SamplingRate, context.Parameter.GvAnalysis.FrameLength, WindowType.RECTANGULAR, context.Parameter.GvAnalysis.OverlapLength, context.Parameter.TotalSec, false);
+                        long v1 = Functions.ToFFTFrame(context.Parameter.SamplingRate, context.Parameter.GvAnalysis.FrameLength, WindowType.RECTANGLE, context.Parameter.GvAnalysis.OverlapLength, context.Parameter.TotalSec, false);
                         if (v1 < context.Parameter.GvAnalysis.AverageCount)
                         {
                             context.Parameter.GvAnalysis.AverageCount = v1;
@@ -347,17 +347,17 @@ namespace Venus.Views
                 mainTreeGraphList2.ReMakeGraphList();
 
                 #region レイアウト設定つづき
-                if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.LARGE)
+                if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.L)
                 {
                     menuControlSizeLarge.Checked = false;
                     GraphSizeLargeClick();
                 }
-                else if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.MIDDLE)
+                else if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.M)
                 {
                     menuControlSizeMiddle.Checked = false;
                     GraphSizeMiddleClick();
                 }
-                else if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.SMALL)
+                else if (Core.Instance.Project.AppSetting.GraphSize == GraphSize.S)
                 {
                     menuControlSizeSmall.Checked = false;
                     GraphSizeSmallClick();

@@ -413,13 +413,13 @@ namespace Venus.Views
                     // settings instead of the normal Analysis settings.
                     if (!chcontext.Parameter.GvAnalysis.IsEnabled)
                     {
-                        if (chcontext.Parameter.Analysis.HPFAttenuation != VenusCore.Gears.Parameters.Attenuation.OFF)
+                        if (chcontext.Parameter.Analysis.HPFAttenuation != VenusCore.Gears.Parameters.Attenuation.None)
                         {
                             g.DrawImage(
                                 image1,
                                 new Point(imagestart.Width + 5, 0));
                         }
-                        if (chcontext.Parameter.Analysis.LPFAttenuation != VenusCore.Gears.Parameters.Attenuation.OFF)
+                        if (chcontext.Parameter.Analysis.LPFAttenuation != VenusCore.Gears.Parameters.Attenuation.None)
                         {
                             g.DrawImage(
                                 image2,
@@ -428,13 +428,13 @@ namespace Venus.Views
                     }
                     else
                     {
-                        if (chcontext.Parameter.GvAnalysis.HPFAttenuation != VenusCore.Gears.Parameters.Attenuation.OFF)
+                        if (chcontext.Parameter.GvAnalysis.HPFAttenuation != VenusCore.Gears.Parameters.Attenuation.None)
                         {
                             g.DrawImage(
                                 image1,
                                 new Point(imagestart.Width + 5, 0));
                         }
-                        if (chcontext.Parameter.GvAnalysis.LPFAttenuation != VenusCore.Gears.Parameters.Attenuation.OFF)
+                        if (chcontext.Parameter.GvAnalysis.LPFAttenuation != VenusCore.Gears.Parameters.Attenuation.None)
                         {
                             g.DrawImage(
                                 image2,
@@ -656,12 +656,12 @@ namespace Venus.Views
 
             switch (type)
             {
-                case VenusCommon.Controllers.VenusInfo.VolumeControlType.RESET:
+                case VenusCommon.Controllers.VenusInfo.VolumeControlType.Default:
                     // Reset sets half the span rather than the midpoint. The two are equal only
                     // when Minimum is 0.
                     trackbarvalue = (this.tracBar.Maximum - this.tracBar.Minimum) / 2;
                     break;
-                case VenusCommon.Controllers.VenusInfo.VolumeControlType.UP:
+                case VenusCommon.Controllers.VenusInfo.VolumeControlType.Up:
                     // Up and down move one step and are clamped to the trackbar limits, so the
                     // assignment below stays in range.
                     if (trackbarvalue < this.tracBar.Maximum)
@@ -669,7 +669,7 @@ namespace Venus.Views
                         trackbarvalue++;
                     }
                     break;
-                case VenusCommon.Controllers.VenusInfo.VolumeControlType.DOWN:
+                case VenusCommon.Controllers.VenusInfo.VolumeControlType.Down:
                     if (trackbarvalue > this.tracBar.Minimum)
                     {
                         trackbarvalue--;

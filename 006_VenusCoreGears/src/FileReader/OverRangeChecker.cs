@@ -36,7 +36,7 @@ namespace VenusCore.Gears.FileReader
                 using (var reader = new WavReadAction(p.Files.Select(x => x.FileInfo.FullName), readLength, 0L, p.TotalTicks, Project.ReadMode.All))
                     foreach (var fd in reader.GetData())
                     {
-                        var o = converter.Func(fd) as Output<double[]>;
+                        var o = (Output<double[]>)converter.Func(fd);
 
                         // The result reflects only the last block checked, so the loop must stop
                         // at the first over-range block or a later clean block would clear the

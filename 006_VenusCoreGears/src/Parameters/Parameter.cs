@@ -1111,13 +1111,11 @@ namespace VenusCore.Gears.Parameters
 		public SelectRange TimeGraphCalcRange
 		{
 			get { return timeGraphCalcRange; }
-			set
-			{
-			}
+			set { SetTimeGraphCalcRange(value); }
 		}
 		/// <summary>
-		/// The only way to change the calculation range, and it raises a notification only when the
-		/// value differs.
+		/// Changes the calculation range (the setter comes here too), and raises a notification only
+		/// when the value differs.
 		/// </summary>
 		public void SetTimeGraphCalcRange(SelectRange range)
 		{

@@ -58,6 +58,18 @@ namespace Venus.Tests
         }
 
         [Fact]
+        public void AFileNotFoundIsShownWithItsOwnMessageAndTheCallbackRuns()
+        {
+            var called = false;
+            Action fail = () => { throw new FileNotFoundException(); };
+
+            var seen = ShowMsgBox(() => { fail.ToShowException(() => called = true); return DialogResult.OK; });
+
+            Assert.Equal(LangText("MESSAGE_TEXT_CATCH_FILENOTFOUND_EXCEPTION"), seen[1]);
+            Assert.True(called);
+        }
+
+        [Fact]
         public void CoreGivesDefaultMarkerNamesFromTheLanguageFile()
         {
             var info = Core.Instance.Project.AppSetting.DialogInfo;
@@ -69,14 +81,20 @@ namespace Venus.Tests
         [Fact]
         public void CoreProjectHoldsChannelsOfAnOpenedFile()
         {
-            var path = Path.Combine(Path.GetTempPath(), "venuscommon-" + Guid.NewGuid().ToString("N") + ".wav");
-            WriteWav(path, 48000, 48000);
+            var path = TestWav.Tone(1000, 0.5);
             var order = new ReadWavFiles(fs => true, fs => { }).GetFileList(new[] { path });
 
             var ch = Core.Instance.Project.LoadFile(order);
 
             Assert.True(ch >= 0);
             Assert.Contains(Core.Instance.Project.ChContexts, c => c.IsLoaded);
+
+            // A backup leaves a fresh project in use; restoring brings the opened one back.
+            var opened = Core.Instance.Project;
+            Core.Instance.BackUp();
+            Assert.NotSame(opened, Core.Instance.Project);
+            Core.Instance.Restore();
+            Assert.Same(opened, Core.Instance.Project);
         }
 
         [Fact]
@@ -84,19 +102,6 @@ namespace Venus.Tests
         {
             Assert.False(HaspInfo.Instance().IsHaspKey);
             Assert.IsType<AS70Mode>(ModeManager.New().CurrentMode);
-        }
-
-        // 16-bit mono PCM, a 1 kHz sine.
-        static void WriteWav(string path, int rate, int samples)
-        {
-            using (var w = new BinaryWriter(File.Create(path)))
-            {
-                w.Write(new[] { 'R', 'I', 'F', 'F' }); w.Write(36 + samples * 2);
-                w.Write(new[] { 'W', 'A', 'V', 'E', 'f', 'm', 't', ' ' }); w.Write(16);
-                w.Write((short)1); w.Write((short)1); w.Write(rate); w.Write(rate * 2); w.Write((short)2); w.Write((short)16);
-                w.Write(new[] { 'd', 'a', 't', 'a' }); w.Write(samples * 2);
-                for (int i = 0; i < samples; i++) { w.Write((short)(10000 * Math.Sin(2 * Math.PI * 1000 * i / rate))); }
-            }
         }
     }
 }

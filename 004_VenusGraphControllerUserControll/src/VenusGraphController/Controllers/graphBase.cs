@@ -59,7 +59,7 @@ namespace VenusGraphController.Controllers
         /// <summary>
         /// é≤ê›íËÅiì˙éûÅj
         /// </summary>
-        public void GraphAxesXForTime(TChart graph, long min, long max, string AexsLabel)
+        public void GraphAxesXForTime(TChart graph, long min, long max, string AexsLabel = "")
         {
             //é≤É^ÉCÉgÉãÇÃê›íË
             if (AexsLabel.Length > 0)
@@ -239,7 +239,7 @@ namespace VenusGraphController.Controllers
                 var f = graph.Axes.Left.Labels.Items;
                 foreach (var item in axisItems)
                 {
-                    f.Add(item.RealValue, this.MakeValueString(true, false, CONVERT_TYPE.HEAD_6_0, item.ViewValue));
+                    f.Add(item.RealValue, this.MakeValueString(true, false, CONVERT_TYPE.TYPE_SIMPLE, item.ViewValue));
                 }
             }
             else
@@ -297,8 +297,8 @@ namespace VenusGraphController.Controllers
                         Max = new AxisValue() { RealValue = dXMaxValue, ViewValue = dXMaxValue }
                     });
                     var range2 = dayOtherLogLabels.Select(x => x.ViewValue).ToArray();
-                    axis.Labels.Items.Add(LogConverter.ToLogHz(range2.First(), lower, upper, lineCount, resolution), range2.First().ConvertExponentialForm(CONVERT_TYPE.HEAD_6_3));
-                    axis.Labels.Items.Add(LogConverter.ToLogHz(range2.Last(), lower, upper, lineCount, resolution), range2.Last().ConvertExponentialForm(CONVERT_TYPE.HEAD_6_3));
+                    axis.Labels.Items.Add(LogConverter.ToLogHz(range2.First(), lower, upper, lineCount, resolution), range2.First().ConvertExponentialForm(CONVERT_TYPE.TYPE_SIMPLE));
+                    axis.Labels.Items.Add(LogConverter.ToLogHz(range2.Last(), lower, upper, lineCount, resolution), range2.Last().ConvertExponentialForm(CONVERT_TYPE.TYPE_SIMPLE));
 
                     // Finds a decade step for the minor ticks. For example, min 23 and max 57 give
                     // a span of 34, so div10 = 10, temp = 0, and minor ticks are drawn around 100.
@@ -469,7 +469,7 @@ namespace VenusGraphController.Controllers
         /// <summary>
         /// ç∂é≤É^ÉCÉgÉãï∂éöóÒçÏê¨ÅiéûÅEé¸îgêîé≤ópÅj
         /// </summary>
-        public string MakeLeftAxisTitle(bool IsdB, IntegralDifferential? IntegralDifferential, string Unit, Parameter param, bool isTimeGraph, TimeAnalysisType type = TimeAnalysisType.WAV)
+        public string MakeLeftAxisTitle(bool IsdB, IntegralDifferential? IntegralDifferential, string Unit, Parameter param, bool isTimeGraph, TimeAnalysisType type = TimeAnalysisType.Wave)
         {
             string rtstring = "";
 
@@ -480,22 +480,16 @@ namespace VenusGraphController.Controllers
                 {
                     switch (IntegralDifferential)
                     {
-                        case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.FirstLevel:
+                        case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Differential1:
                             rtstring = "∂ ";
                             break;
-                        case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.SecondLevel:
+                        case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Differential2:
                             rtstring = "∂∂ ";
                             break;
-                        case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.FirstLevel_O:
+                        case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1:
                             rtstring = "∫ ";
                             break;
-                        case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.SecondLevel_O:
-                            rtstring = "∫∫ ";
-                            break;
-                        case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.C_FirstLevel:
-                            rtstring = "∫ ";
-                            break;
-                        case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.C_SecondLevel:
+                        case Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral2:
                             rtstring = "∫∫ ";
                             break;
                     }
@@ -728,7 +722,7 @@ namespace VenusGraphController.Controllers
         /// <summary>
         /// é≤ê›íËÅiCpuì˙éûópÅj
         /// </summary>
-        public void BottomDataTimeLabelCreate(TChart graph, DateTime BaseDate, DateTime StartDate, DateTime EndDate, bool IsMonitor)
+        public void BottomDataTimeLabelCreate(TChart graph, DateTime BaseDate, DateTime StartDate, DateTime EndDate, bool IsMonitor = false)
         {
             graph.Axes.Bottom.Labels.Items.Clear();
             // A zero-width axis would make the label spacing zero, so no labels are added in that
@@ -798,7 +792,7 @@ namespace VenusGraphController.Controllers
                     {
                         isChangeForm = parameter.Axis.IsTimeAxisDBDisplay;
                         from = parameter.Analysis.TimeAnalysisType ==
-                                          TimeAnalysisType.WAV ? From.Wave :
+                                          TimeAnalysisType.Wave ? From.Wave :
                             From.FFT;
                     }
                     else
@@ -808,7 +802,7 @@ namespace VenusGraphController.Controllers
                     }
 
                     //ÉΩÅ[É`Éñ
-                    if (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.WAV)
+                    if (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Wave)
                     {
                         // A full-scale dB waveform is labelled 0 at both ends and −∞ in the
                         // middle, and the method returns without calibrating any label.
@@ -832,19 +826,19 @@ namespace VenusGraphController.Controllers
                     axisValue = graph.Axes.Left.Minimum;
                     // The three labels show calibrated values for the minimum, the midpoint and
                     // the maximum of the raw axis.
-                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                         VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, axisValue));
                     graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                     //Å@EValue íÜ
                     axisValue = graph.Axes.Left.Minimum + oneLabelSpan;
-                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                         VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, axisValue));
                     graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                     //Å@EValue í·
                     axisValue = graph.Axes.Left.Maximum;
-                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                         VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, axisValue));
                     graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
                 }
@@ -853,8 +847,8 @@ namespace VenusGraphController.Controllers
                     if (parameter.GvAnalysis.TimeAnalysisType != TimeAnalysisType.Spectrogram)
                     {
                         isChangeForm = parameter.Axis.IsTimeAxisDBDisplay;
-                        from = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ||
-                                parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV
+                        from = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave ||
+                                parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave
                             ) ? From.Wave : From.FFT;
                     }
                     else
@@ -862,8 +856,8 @@ namespace VenusGraphController.Controllers
                         isMicPa = true;
                         from = From.Level;
                     }
-                    if (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ||
-                        parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV)
+                    if (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave ||
+                        parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave)
                     {
                         if (isChangeForm && parameter.Axis.TimeAxisYScale == AxisScale.Full)
                         {
@@ -882,19 +876,19 @@ namespace VenusGraphController.Controllers
                     }
                     //Å@EValue È´ÅE
                     axisValue = graph.Axes.Left.Minimum;
-                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                         VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, axisValue));
                     graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                     //Å@EValue íÜ
                     axisValue = graph.Axes.Left.Minimum + oneLabelSpan;
-                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                         VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, axisValue));
                     graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                     //Å@EValue í·
                     axisValue = graph.Axes.Left.Maximum;
-                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                    viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                         VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, axisValue));
                     graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
                 }
@@ -928,7 +922,7 @@ namespace VenusGraphController.Controllers
                     {
                         isChangeForm = parameter.Axis.IsTimeAxisDBDisplay;
                         from = parameter.Analysis.TimeAnalysisType ==
-                                          TimeAnalysisType.WAV ? From.Wave :
+                                          TimeAnalysisType.Wave ? From.Wave :
                             From.FFT;
                     }
                     else
@@ -937,7 +931,7 @@ namespace VenusGraphController.Controllers
                         from = From.Level;
                     }
                     //ÉΩÅ[É`Éñ
-                    if (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.WAV &&
+                    if (parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Wave &&
                         isChangeForm && parameter.Axis.TimeAxisYScale == AxisScale.Full)
                     {
                         axisValue = graph.Axes.Left.Minimum;
@@ -957,36 +951,36 @@ namespace VenusGraphController.Controllers
                     {
                         // Spectrogram labels show the raw axis value with no calibration.
                         axisValue = graph.Axes.Left.Minimum;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0, axisValue);
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE, axisValue);
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                         axisValue = graph.Axes.Left.Minimum + oneLabelSpan;
                         eachAxisValue = minRange;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0, axisValue);
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE, axisValue);
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                         axisValue = graph.Axes.Left.Maximum;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0, axisValue);
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE, axisValue);
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
                     }
                     else
                     {
                         //Å@EValue È´ÅE
                         axisValue = graph.Axes.Left.Minimum;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                             VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, min));
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                         //Å@EValue íÜ
                         axisValue = graph.Axes.Left.Minimum + oneLabelSpan;
                         eachAxisValue = min + minRange;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                             VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, eachAxisValue));
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                         //Å@EValue í·
                         axisValue = graph.Axes.Left.Maximum;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                             VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, max));
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
                     }
@@ -996,9 +990,9 @@ namespace VenusGraphController.Controllers
                     if (parameter.GvAnalysis.TimeAnalysisType != TimeAnalysisType.Spectrogram)
                     {
                         isChangeForm = parameter.Axis.IsTimeAxisDBDisplay;
-                        from = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ||
+                        from = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave ||
                                 parameter.GvAnalysis.TimeAnalysisType ==
-                                TimeAnalysisType.GatingWAV) ? From.Wave : From.FFT;
+                                TimeAnalysisType.Wave) ? From.Wave : From.FFT;
                     }
                     else
                     {
@@ -1006,8 +1000,8 @@ namespace VenusGraphController.Controllers
                         from = From.Level;
                     }
                     //ÉΩÅ[É`Éñ
-                    if ((parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ||
-                        parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV) &&
+                    if ((parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave ||
+                        parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave) &&
                         isChangeForm && parameter.Axis.TimeAxisYScale == AxisScale.Full)
                     {
                         axisValue = graph.Axes.Left.Minimum;
@@ -1026,36 +1020,36 @@ namespace VenusGraphController.Controllers
                     else if (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram)
                     {
                         axisValue = graph.Axes.Left.Minimum;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0, axisValue);
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE, axisValue);
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                         axisValue = graph.Axes.Left.Minimum + oneLabelSpan;
                         eachAxisValue = minRange;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0, axisValue);
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE, axisValue);
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                         axisValue = graph.Axes.Left.Maximum;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0, axisValue);
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE, axisValue);
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
                     }
                     else
                     {
                         //Å@EValue È´ÅE
                         axisValue = graph.Axes.Left.Minimum;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                             VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, min));
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                         //Å@EValue íÜ
                         axisValue = graph.Axes.Left.Minimum + oneLabelSpan;
                         eachAxisValue = min + minRange;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                             VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, eachAxisValue));
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
 
                         //Å@EValue í·
                         axisValue = graph.Axes.Left.Maximum;
-                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.HEAD_6_0,
+                        viewValue = MakeValueString(isMicPa, isChangeForm, CONVERT_TYPE.TYPE_SIMPLE,
                             VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isChangeForm, max));
                         graph.Axes.Left.Labels.Items.Add(axisValue, viewValue);
                     }
@@ -1080,7 +1074,7 @@ namespace VenusGraphController.Controllers
             }
             else if (isdB)
             {
-                if (type == CONVERT_TYPE.HEAD_6_0)
+                if (type == CONVERT_TYPE.TYPE_SIMPLE)
                 {
                     str = val.ToString("0.0") + "...";
                 }
@@ -2110,8 +2104,8 @@ namespace VenusGraphController.Controllers
                                 Max = new AxisValue() { RealValue = maxF, ViewValue = maxF }
                             });
                         var range2 = dayOtherLogLabels.Select(x => x.ViewValue).ToArray();
-                        axis.Labels.Items.Add(LogConverter.ToLogHz(range2.First(), lower, upper, lineCount, resolution), range2.First().ConvertExponentialForm(CONVERT_TYPE.HEAD_6_3));
-                        axis.Labels.Items.Add(LogConverter.ToLogHz(range2.Last(), lower, upper, lineCount, resolution), range2.Last().ConvertExponentialForm(CONVERT_TYPE.HEAD_6_3));
+                        axis.Labels.Items.Add(LogConverter.ToLogHz(range2.First(), lower, upper, lineCount, resolution), range2.First().ConvertExponentialForm(CONVERT_TYPE.TYPE_SIMPLE));
+                        axis.Labels.Items.Add(LogConverter.ToLogHz(range2.Last(), lower, upper, lineCount, resolution), range2.Last().ConvertExponentialForm(CONVERT_TYPE.TYPE_SIMPLE));
 
                         var mHz = maxF - minF;
                         var div10 = this.GetTenDivision(mHz);
@@ -2358,18 +2352,18 @@ namespace VenusGraphController.Controllers
 
             if (!parameter.GvAnalysis.IsEnabled)
             {
-                var from = parameter.Analysis.TimeAnalysisType == TimeAnalysisType.WAV ? From.Wave
+                var from = parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Wave ? From.Wave
                     : parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? From.Level
                     : From.FFT;
 
-                var isdB = parameter.Analysis.TimeAnalysisType == TimeAnalysisType.WAV ? parameter.Axis.IsTimeAxisDBDisplay
-                    : parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FFT ? parameter.Axis.IsTimeAxisDBDisplay
+                var isdB = parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Wave ? parameter.Axis.IsTimeAxisDBDisplay
+                    : parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? parameter.Axis.IsTimeAxisDBDisplay
                     : parameter.Axis.IsFreqAxisDBDisplay;
 
                 Func<double, double> reverse = v => VenusCore.Gears.Calibrator.Calibrator.ReverseCalibrationValue(parameter, from, isdB, v);
                 Func<double, double> calibration = v => VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isdB, v);
 
-                var dB = parameter.Analysis.TimeAnalysisType == TimeAnalysisType.WAV && parameter.Axis.IsTimeAxisDBDisplay;
+                var dB = parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Wave && parameter.Axis.IsTimeAxisDBDisplay;
                 var items = new AxisValueFactoryFacade(reverse, calibration, dB ? AxisValueFactoryType.dBWave : AxisValueFactoryType.FluentFeeling).Make(range);
                 var labels = graph.Axes.Left.Labels.Items;
                 foreach (var item in items)
@@ -2377,7 +2371,7 @@ namespace VenusGraphController.Controllers
                     // Infinite values (the −∞ of dB scales) are printed as-is rather than through
                     // unit formatting.
                     var label = double.IsInfinity(item.ViewValue) ? item.ViewValue.ToString() :
-                        this.GetAxisYUnitString(item.ViewValue, false, parameter.Axis.IsTimeAxisDBDisplay, parameter.Axis.TimeAxisYUnit, CONVERT_TYPE.HEAD_6_0);
+                        this.GetAxisYUnitString(item.ViewValue, false, parameter.Axis.IsTimeAxisDBDisplay, parameter.Axis.TimeAxisYUnit, CONVERT_TYPE.TYPE_SIMPLE);
                     labels.Add(item.RealValue, label);
                 }
 
@@ -2390,26 +2384,26 @@ namespace VenusGraphController.Controllers
             }
             else
             {
-                var from = parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ? From.Wave
-                    : parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV ? From.Wave
+                var from = parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave ? From.Wave
+                    : parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave ? From.Wave
                     : parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? From.Level
                     : From.FFT;
 
-                var isdB = parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV ? parameter.Axis.IsTimeAxisDBDisplay
-                    : parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV ? parameter.Axis.IsTimeAxisDBDisplay
-                    : parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FFT ? parameter.Axis.IsTimeAxisDBDisplay
+                var isdB = parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave ? parameter.Axis.IsTimeAxisDBDisplay
+                    : parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave ? parameter.Axis.IsTimeAxisDBDisplay
+                    : parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram ? parameter.Axis.IsTimeAxisDBDisplay
                     : parameter.Axis.IsFreqAxisDBDisplay;
 
                 Func<double, double> reverse = v => VenusCore.Gears.Calibrator.Calibrator.ReverseCalibrationValue(parameter, from, isdB, v);
                 Func<double, double> calibration = v => VenusCore.Gears.Calibrator.Calibrator.GetCalibrationValue(parameter, from, isdB, v);
 
-                var dB = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV || parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV) && parameter.Axis.IsTimeAxisDBDisplay;
+                var dB = (parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave || parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave) && parameter.Axis.IsTimeAxisDBDisplay;
                 var items = new AxisValueFactoryFacade(reverse, calibration, dB ? AxisValueFactoryType.dBWave : AxisValueFactoryType.FluentFeeling).Make(range);
                 var labels = graph.Axes.Left.Labels.Items;
                 foreach (var item in items)
                 {
                     var label = double.IsInfinity(item.ViewValue) ? item.ViewValue.ToString() :
-                        this.GetAxisYUnitString(item.ViewValue, false, parameter.Axis.IsTimeAxisDBDisplay, parameter.Axis.TimeAxisYUnit, CONVERT_TYPE.HEAD_6_0);
+                        this.GetAxisYUnitString(item.ViewValue, false, parameter.Axis.IsTimeAxisDBDisplay, parameter.Axis.TimeAxisYUnit, CONVERT_TYPE.TYPE_SIMPLE);
                     labels.Add(item.RealValue, label);
                 }
 
@@ -2431,8 +2425,8 @@ namespace VenusGraphController.Controllers
             IConvertRange converter;
             if (!chContext.Parameter.GvAnalysis.IsEnabled)
             {
-                var mode = chContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.WAV
-                    ? chContext.Parameter.Axis.TimeAxisYScale : chContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.FFT
+                var mode = chContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Wave
+                    ? chContext.Parameter.Axis.TimeAxisYScale : chContext.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Spectrogram
                     ? chContext.Parameter.Axis.TimeAxisYScale : chContext.Parameter.Axis.FreqAxisYScale;
                 // Auto and Manual map to their own converters. Any other scale falls through to
                 // Full.
@@ -2447,9 +2441,9 @@ namespace VenusGraphController.Controllers
             }
             else
             {
-                var mode = chContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.WAV
-                    ? chContext.Parameter.Axis.TimeAxisYScale : chContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.GatingWAV
-                    ? chContext.Parameter.Axis.TimeAxisYScale : chContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.FFT
+                var mode = chContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave
+                    ? chContext.Parameter.Axis.TimeAxisYScale : chContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Wave
+                    ? chContext.Parameter.Axis.TimeAxisYScale : chContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.Spectrogram
                     ? chContext.Parameter.Axis.TimeAxisYScale : chContext.Parameter.Axis.FreqAxisYScale;
                 converter = mode.ToGuards()
                     // Case:
@@ -2519,7 +2513,7 @@ namespace VenusGraphController.Controllers
             {
                 var label = double.IsInfinity(item.ViewValue) ? item.ViewValue.ToString() :
                     this.GetAxisYUnitString(item.ViewValue, false,
-                        parameter.Axis.IsFreqAxisDBDisplay, VenusCore.Gears.Calibrator.Calibrator.GetYUnit(parameter, parameter.Axis.IsFreqAxisDBDisplay, false), CONVERT_TYPE.HEAD_6_0);
+                        parameter.Axis.IsFreqAxisDBDisplay, VenusCore.Gears.Calibrator.Calibrator.GetYUnit(parameter, parameter.Axis.IsFreqAxisDBDisplay, false), CONVERT_TYPE.TYPE_SIMPLE);
                 labels.Add(item.RealValue, label);
             }
 
@@ -2651,7 +2645,7 @@ namespace VenusGraphController.Controllers
                     nMinXAxis = 0;
                     nMaxXAxis = pointFreq.Length - 1;
                     break;
-                case FreqOCTRange.NoblePhonics:
+                case FreqOCTRange.Low:
                     //ÉIÉNÉ^Å[Éuîgwính : 500 Å` 0.5 Å@(Hz)
                     if (bandWidth == BandWidth.OCTAVE_BAND)
                     {
@@ -2677,7 +2671,7 @@ namespace VenusGraphController.Controllers
                     Functions.SearchApproximateValue(xarr, dMaxXValue, ref nMaxXAxis);
                     Functions.SearchApproximateValue(xarr, dMinXValue, ref nMinXAxis);
                     break;
-                case FreqOCTRange.OpticalFreqRange:
+                case FreqOCTRange.Middle:
                     //ÉIÉNÉ^Å[Éuîgwính : 16000 Å` 16 Å@(Hz)
                     if (bandWidth == BandWidth.OCTAVE_BAND)
                     {
@@ -2722,7 +2716,7 @@ namespace VenusGraphController.Controllers
                     dMinX = pointFreq.AsParallel().Min(x => x.X);
                     dMaxX = pointFreq.AsParallel().Max(x => x.X);
                     break;
-                case VenusCore.Gears.Parameters.FreqFFTRange.All:
+                case VenusCore.Gears.Parameters.FreqFFTRange.Manual:
                     Functions.SearchApproximateValue(pointFreq.Select(x => x.X).ToArray(), dFreqAxisXMin, ref dMinX);
                     Functions.SearchApproximateValue(pointFreq.Select(x => x.X).ToArray(), dFreqAxisXMax, ref dMaxX);
                     break;
@@ -2732,12 +2726,12 @@ namespace VenusGraphController.Controllers
         /// <summary>
         /// é≤ÇxíPà ï∂éöóÒ
         /// </summary>
-        public string GetAxisYUnitString(double dValue, bool isWithUnit, bool isFreqAxisDBDisplay, string sFreqAxisYUnit, CONVERT_TYPE convertType)
+        public string GetAxisYUnitString(double dValue, bool isWithUnit, bool isFreqAxisDBDisplay, string sFreqAxisYUnit, CONVERT_TYPE convertType = CONVERT_TYPE.TYPE_SIMPLE)
         {
             string retStr = string.Empty;
             if (isFreqAxisDBDisplay)
             {
-                if (convertType == CONVERT_TYPE.HEAD_6_0)
+                if (convertType == CONVERT_TYPE.TYPE_SIMPLE)
                 {
                     retStr = dValue.ToString("0.0") + "...";
                     if (isWithUnit)

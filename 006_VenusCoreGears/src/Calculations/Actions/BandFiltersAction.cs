@@ -95,7 +95,7 @@ namespace VenusCore.Gears.Calculations.Actions
         /// <returns>-</returns>
         public override object Func(object arg)
         {
-            var input = arg as Output<double[]>;
+            var input = (Output<double[]>)arg;
             var buff = this.GetBuff();
             int resultSize = 0;
             // The first call in a run uses Off so the filters start fresh; every later call

@@ -3,7 +3,7 @@ namespace VenusCore.Gears.Calculations.Actions
     /// <summary>
     /// Mutable value type pairing data with a size, so copies keep their own size.
     /// </summary>
-    public class Output<T>
+    public struct Output<T>
     {
         public T data;
         public int size;

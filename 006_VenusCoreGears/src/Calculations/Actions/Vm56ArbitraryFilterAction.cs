@@ -73,7 +73,7 @@ namespace VenusCore.Gears.Calculations.Actions
         public override object Func(object arg)
         {
             // 入力データ変換
-            var input = arg as Output<double[]>;            
+            var input = (Output<double[]>)arg;            
             var buff = this.GetBuff();
             // フィルタ演算
             this.vm56ArbitraryFilter.Exec(input.data, input.size, this.flgPersistent, buff);

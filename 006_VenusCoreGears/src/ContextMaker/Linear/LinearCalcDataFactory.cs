@@ -226,16 +226,16 @@ namespace VenusCore.Gears.ContextMaker.Linear
                 skipCount = lastBlockCalcCount - skip2;
 
                 // The VDV action returns its value in data[0] only for the last-block call.
-                vdv = (vdv_active_action.Func(new Output<double[]>() { data = buff.Skip(skip2).ToArray(), size = skipCount }) as Output<double[]>).data[0];
+                vdv = ((Output<double[]>)vdv_active_action.Func(new Output<double[]>() { data = buff.Skip(skip2).ToArray(), size = skipCount })).data[0];
 
                 peak_active_action.SetFlgLastBlock();
                 
 
-                var result2 = peak_active_action.Func(new Output<double[]>()
+                var result2 = (Output<double[]>)peak_active_action.Func(new Output<double[]>()
                 {
                     data = buff.Skip(skip2).ToArray(),
                     size = skipCount
-                }) as Output<double[]>;
+                });
 
                 // The peak result holds zero-to-peak, peak-to-peak and crest factor in slots 0, 1
                 // and 2.
@@ -367,11 +367,11 @@ namespace VenusCore.Gears.ContextMaker.Linear
 
                 peak_active_action.SetFlgLastBlock();
 
-                var result2 = peak_active_action.Func(new Output<double[]>()
+                var result2 = (Output<double[]>)peak_active_action.Func(new Output<double[]>()
                 {
                     data   = buff,
                     size   = lastBlockCalcCount
-                }) as Output<double[]>;
+                });
 
                 s_max = result2.data[0];
                 pp = result2.data[1];

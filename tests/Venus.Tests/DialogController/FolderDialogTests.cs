@@ -1,0 +1,72 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using Infragistics.Win.UltraWinListView;
+using Infragistics.Win.UltraWinTree;
+using VenusDialogController;
+using Xunit;
+
+namespace Venus.Tests
+{
+    /// <summary>
+    /// The folder dialog's navigation: the folders and WAV files of a directory, sorted by the
+    /// dialog's comparers (folders first, then by value).
+    /// </summary>
+    public class FolderDialogTests
+    {
+        // A directory with two folders, two WAV files and a text file; its tree node holds the
+        // folders after navigation, and the items list the folders and the WAV files.
+        static UltraListViewItem[] NavigateTo()
+        {
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dialog-" + Guid.NewGuid().ToString("N")));
+            dir.CreateSubdirectory("b");
+            dir.CreateSubdirectory("a");
+            File.WriteAllBytes(Path.Combine(dir.FullName, "Z.WAV"), new byte[0]);
+            File.WriteAllBytes(Path.Combine(dir.FullName, "0.WAV"), new byte[0]);
+            File.WriteAllText(Path.Combine(dir.FullName, "note.txt"), "");
+
+            var tree = new UltraTree();
+            UltraTreeNode node = tree.Nodes.Add(dir.FullName, dir.Name);
+            node.Tag = dir;
+            var navigation = new NavigationManager();
+            navigation.PopulateChildFolders(node);
+
+            return node.Nodes.Select(n => new UltraListViewItem { Value = n.Text, Tag = n.Tag })
+                .Concat(navigation.FileSystemSupport.GetFiles(node).Select(f => new UltraListViewItem { Value = f.Name, Tag = f }))
+                .ToArray();
+        }
+
+        static string[] Sorted(UltraListViewItem[] items, Sorting sorting)
+        {
+            var column = new UltraListViewMainColumn { Sorting = sorting };
+            Array.Sort(items, new FileSystemSortComparer(column));
+            return items.Select(i => (string)i.Value).ToArray();
+        }
+
+        [Fact]
+        public void NavigationListsFoldersThenWavFilesInOrder()
+        {
+            var items = NavigateTo();
+
+            Assert.Equal(new[] { "a", "b", "0.WAV", "Z.WAV" }, Sorted(items, Sorting.Ascending));
+        }
+
+        [Fact]
+        public void DescendingOrderKeepsFoldersFirst()
+        {
+            Assert.Equal(new[] { "b", "a", "Z.WAV", "0.WAV" }, Sorted(NavigateTo(), Sorting.Descending));
+        }
+
+        [Fact]
+        public void GroupsSortByTheirValueAndUntaggedGroupsCountAsEqual()
+        {
+            IComparer comparer = new GroupByValueSortComparer();
+            var groups = new[] { 3, 1, 2 }.Select(v => new UltraListViewGroup { Tag = v }).ToArray();
+            Array.Sort(groups, comparer);
+
+            Assert.Equal(new object[] { 1, 2, 3 }, groups.Select(g => g.Tag));
+            Assert.Equal(0, comparer.Compare(new UltraListViewGroup(), groups[0]));
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Steema.TeeChart;
+using VenusCommon;
+using VenusCommon.Controllers;
+using VenusCore.Gears.Contexts;
+using VenusGraphController.UserControllers;
+using Xunit;
+
+namespace Venus.Tests
+{
+    public class MonitorRangeTests
+    {
+        // A monitor of a 4 s tone in analysis mode, as the range screen shows it, and its chart.
+        static MonitorControl Monitor(out TChart chart)
+        {
+            var ch = CalcContextTests.Open(TestWav.Tone(1000, 0.5, seconds: 4));
+            // The range the channels have in common, as the range screen sets it for its channels.
+            ch.Parameter.MonitorIntersectionRange = VenusSynchro.Instance.GetIRangeFromTicks(ch.Parameter.BaseTime, ch.Parameter.MonitorDisplayRange.Start, ch.Parameter.MonitorDisplayRange.End);
+            var monitor = new MonitorControl { Size = new Size(800, 300) };
+            monitor.SettingData(CommonConst.MONITOR_GRAPH_MODE.MODE_ANALYSIS, ch);
+            DataContextController.ReadAndCalcMonitorSync(ch);
+            monitor.MakeLine();
+            chart = (TChart)typeof(MonitorControl).GetField("tChart1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(monitor);
+            return monitor;
+        }
+
+        // Drags the mouse over the chart from x1 to x2, as the user selects a range.
+        static void Drag(TChart chart, int x1, int x2)
+        {
+            Action<string, int, MouseButtons> raise = (name, x, button) =>
+                typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(chart, new object[] { new MouseEventArgs(button, 1, x, chart.Height / 2, 0) });
+            raise("OnMouseDown", x1, MouseButtons.Left);
+            raise("OnMouseMove", x2, MouseButtons.Left);
+            raise("OnMouseUp", x2, MouseButtons.Left);
+        }
+
+        [Fact]
+        public void DraggingOverTheMonitorReportsTheSelectedStartAndEnd()
+        {
+            TChart chart;
+            var monitor = Monitor(out chart);
+            long start = -1, end = -1;
+            monitor.ChangeSelectRange += (s, e) => { start = e.Start; end = e.End; };
+
+            Drag(chart, 300, 500);
+
+            Assert.Equal((long)Math.Floor(chart.Axes.Bottom.CalcPosPoint(300)), start);
+            Assert.Equal((long)Math.Floor(chart.Axes.Bottom.CalcPosPoint(500)), end);
+        }
+
+        [Fact]
+        public void DraggingLeftwardsStillReportsStartBeforeEnd()
+        {
+            TChart chart;
+            var monitor = Monitor(out chart);
+            long start = -1, end = -1;
+            monitor.ChangeSelectRange += (s, e) => { start = e.Start; end = e.End; };
+
+            Drag(chart, 500, 300);
+
+            Assert.Equal((long)Math.Floor(chart.Axes.Bottom.CalcPosPoint(300)), start);
+            Assert.Equal((long)Math.Floor(chart.Axes.Bottom.CalcPosPoint(500)), end);
+        }
+    }
+}

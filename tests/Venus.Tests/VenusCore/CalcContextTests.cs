@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Linq;
+using VenusCore.Gears.Contexts;
+using VenusCore.Gears.Parameters;
+using VenusCore.Gears.Project;
+using VenusCore.Gears.Project.ProductOpen;
+using Xunit;
+
+namespace Venus.Tests
+{
+    public class CalcContextTests
+    {
+        /// <summary>Opens the file into a new project as the main window does and returns its first channel.</summary>
+        internal static ChannelContext Open(string path)
+        {
+            var project = new Project();
+            project.LoadFile(new OpenFileOrder { ReadMode = ReadMode.All, FileAndMarkers = new[] { new OrderedFileAndMarkers { FilePath = path } } });
+            return project.ChContexts.First(c => c.IsLoaded);
+        }
+
+        /// <summary>Selects the whole file as the calculation range and runs the pipelines synchronously.</summary>
+        internal static void Calc(ChannelContext ch)
+        {
+            ch.Parameter.TimeGraphCalcRange = ch.Parameter.MonitorSelectRange;
+            bool? canceled = null;
+            DataContextController.ReadAndCalc(ch, c => canceled = c, ReadMask.ALL, false, false, false);
+            Assert.Equal(false, canceled);
+        }
+
+        [Fact]
+        public void LevelOfAToneFollowsItsAmplitude()
+        {
+            var ch = Open(TestWav.Tone(1000, 0.5));
+            ch.Parameter.Analysis.TimeAnalysisType = TimeAnalysisType.Level;
+            Calc(ch);
+
+            // A sine of half full scale has an RMS of 0.5/sqrt(2) of 32768: 20log10 of that.
+            var expected = 20 * Math.Log10(0.5 * 32767 / Math.Sqrt(2));
+            Assert.InRange(ch.LevelCalcContext.leqValues, expected - 0.5, expected + 0.5);
+        }
+
+        [Fact]
+        public void FftOfAToneHasItsPeakAtTheToneFrequency()
+        {
+            var ch = Open(TestWav.Tone(1000, 0.5));
+            ch.Parameter.Analysis.FreqAnalysisType = FreqAnalysisType.FFT;
+            Calc(ch);
+
+            // Line holds the spectrum lines the graph draws (Bar holds the overall and POA values).
+            var peak = ch.FreqFFTCalcContext.Line.OrderByDescending(p => p.Y).First();
+            Assert.InRange(peak.X, 950, 1050);
+        }
+    }
+}
