@@ -35,7 +35,13 @@ namespace VenusCommon
             SCR_CALC_PLAY_RUNNING = 2,
             SCR_ALLSET_TMP_WIZ_ANALYSIS = 3,
             SCR_PLAY_RUNNING = 4,
-            SCR_CARIBLATION=5
+            SCR_CARIBLATION=5,
+            // 画面側の状態名: MenuCallEnableEvent が切り替えるのは Start / CalibrationSetting / GraphMonitor / Diagnosis / FileReadException
+            Start = SCR_NO_SETTING, Diagnosis = SCR_CALC_PLAY_RUNNING, GraphMonitor = SCR_ALLSET_TMP_WIZ_ANALYSIS, CalibrationSetting = SCR_CARIBLATION, FileReadException = 6, S_5_GRAPH_MODIFY = 7,
+            IDLE = Start, NONE = Start, NORMAL = Start, MAIN = Start, ON_NOTHING = Start, PROJECT_NEW = Start, PROJECT_NOT_DATA = Start, INTERLOCK_INIT = Start,
+            SCREEN_NOMAL = Start, ACQUISITION_AFTER = Start, S_1_FILE_OPEN = Start, SCREEN_STATUS_NOT_FILE = Start, PROCESS_END_SCREEN_INIT_TIME = Start,
+            WAITING = GraphMonitor, ANALYSIS_START = GraphMonitor, DETAIL = GraphMonitor, SCREEN_ANALYSIS = GraphMonitor, S_3_BATCH = GraphMonitor, DLG = GraphMonitor,
+            INTERLOCK_PLAYING = Diagnosis, IN_PLAYING = Diagnosis, CALIB_LIST = CalibrationSetting, CALIB_RANGE = CalibrationSetting, SCREEN_CALIBRATION = CalibrationSetting
         }
 
         /*
@@ -53,7 +59,9 @@ namespace VenusCommon
             /// </summary>
             MODE_MAIN = 0,
             MODE_CARIBLATION = 1,
-            MODE_ANALYSIS = 2
+            MODE_ANALYSIS = 2,
+            // 画面側の名前: メイン画面のモニタ
+            NORMAL = MODE_MAIN, GRAPH_WAZA_VIEW = MODE_MAIN, WAVEFORM_AND_SYNCWAVE = MODE_MAIN
         }
 
         /**
@@ -72,7 +80,9 @@ namespace VenusCommon
             TMP_NO_SETTING = 0,
             TMP_GRAPH = 1,
             TMP_ANALYSIS = 2,
-            TMP_AXIS = 3
+            TMP_AXIS = 3,
+            // 画面側の名前: テンプレートのペイン、計算リスト
+            RIGHTPAIN_TEMPLETE = TMP_AXIS, CalcList = 4
         }
 
         /**
@@ -1521,7 +1531,10 @@ namespace VenusCommon
             DIFFER_DATE_FORMAT = 8,
             DIFFER_DEC_FORMAT = 16,
             DIFFER_TIME_FORMAT = 32,
-            DIFFER_COLOR_FORMAT = 64
+            DIFFER_COLOR_FORMAT = 64,
+            // 画面側の名前（同じフラグ）
+            DIFFER_WAV = DIFFER_TIME_RATE_N, DIFFER_MARKERSETTINGS = DIFFER_MARKER_TYPE_NAME, DIFFER_KIND_TIME = DIFFER_ANALYZE_DISTANCE,
+            DIFFER_POINT_FORMAT = DIFFER_DEC_FORMAT, DIFFER_COLOR = DIFFER_COLOR_FORMAT
         }
 
         /// <summary>
@@ -1548,7 +1561,9 @@ namespace VenusCommon
             ERROR_NOT_SAME_STATUS_SAMPLINGRATE = 8,
             ERROR_NOT_SAME_STATUS_CHANNELCOUNT = 16,
             ERROR_NOT_SAME_STATUS_BPS = 32,
-            ERROR_NOT_SAME_STATUS_FILELENGTH = 64
+            ERROR_NOT_SAME_STATUS_FILELENGTH = 64,
+            // 画面側の名前: 相違なし
+            NON_DUPTICATED = ERROR_NONE
         }
         
         /// <summary>

@@ -40,6 +40,10 @@ namespace VenusCommon.Controllers
             /// パターン(アナライズレンジ)
             /// </summary>
             AnalyzeRange=6,
+            // 画面側のパターン名: MainDisplaySetting が切り替えるのは Default / Calibration / Analysis / Axis / Template / MonitorTile / WaveReadProcess
+            Default = Graph, Analysis = analyze, Axis = 7, MonitorTile = CalibrationRange, WaveReadProcess = AnalyzeRange,
+            LOAD = Default, MODE0_ACQUISITION = Default, PATTERN_NON_PROJECT = Default, NotData = Default, VENUS_DISPLAY_ALL = Default, VENUS_DISPLAY_GRAPH = Default,
+            Compe = Default, OSC = Default, WAVE_VALUE_SET = Default, LARGE_FFT = Default, GRAPH_SETTING = Axis, GRAPH_CALIBRATE = Calibration, TEMPLATE = Template,
         }
 
         /// <summary>
@@ -71,6 +75,9 @@ namespace VenusCommon.Controllers
             /// モニタコントロール
             /// </summary>
             MonitorControl = 5,
+            // 画面側の名前: チャンネルのタイルはライン＋バー
+            MainGraph = LineAndBar, Standard = LineAndBar, TILE_GRAPHMAIN = LineAndBar, TIME_WAVE = LineAndBar, TIME_BAR = LineAndBar,
+            Wazto = LineAndBar, XLINEGRAPH = LineAndBar, TimeClustering = Spectrogram,
         }
 
         /// <summary>

@@ -28,7 +28,8 @@ namespace VenusCommon.Enum {
 	public enum BatchMode {
 		Analysis,
 		Calibration,
-		Axis
+		Axis,
+		Condition = Analysis
 	}
 
 	#region === TriggerType ===

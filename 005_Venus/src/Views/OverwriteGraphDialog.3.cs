@@ -629,7 +629,7 @@ namespace Venus.Views {
 
             double oaTmpValue = 0;
 
-            string yunit = Calibrator.GetYUnit(gInfo.ChParameter, ((Template)gInfo.ChParameter).Axis.IsFreqAxisDBDisplay);
+            string yunit = Calibrator.GetYUnit(gInfo.ChParameter, ((Template)gInfo.ChParameter).Axis.IsFreqAxisDBDisplay, false);
             // The Y unit is blanked when values are shown linear and the channel hides its
             // frequency unit.
             if (!((Template)gInfo.ChParameter).Axis.IsFreqAxisDBDisplay && !gInfo.ChParameter.FreqUnitVisible())

@@ -114,9 +114,9 @@ namespace Venus.Views
             // Both time factories are identity functions. The Y axis is built with the Log kind
             // and uses no time conversion.
             var factoryFacade = new AxisValueFactoryFacade(
-                baseTimeFactory: x => x,
-                dummyDatetimeFactory: x => x,
-                kind: AxisValueFactoryType.Log);
+                toRealConverter: x => x,
+                toViewConverter: x => x,
+                axisType: AxisValueFactoryType.FFTLog);
 
             this.m_GraphBase.AxisCreateFreqYManual(
                 graph,
@@ -233,20 +233,20 @@ namespace Venus.Views
 
             // FreqY axis Settings.
             var factoryFacade = new AxisValueFactoryFacade(
-                baseTimeFactory: x => x,
-                dummyDatetimeFactory: x => x,
-                kind: AxisValueFactoryType.Log);
+                toRealConverter: x => x,
+                toViewConverter: x => x,
+                axisType: AxisValueFactoryType.FFTLog);
 
             // The auto range is passed as the manual range, so the difference graph's Y axis has
             // no separate auto limits, unlike the A/B graphs.
             m_GraphBase.AxisCreateFreqYManual(
                 graph: graph,
-                maxValue: temp_freqMaxValue,
-                minValue: temp_freqMinValue,
-                dMaxYAuto: temp_freqMaxValue,
-                dMinYAuto: temp_freqMinValue,
+                dYMaxAxis: temp_freqMaxValue,
+                dYMinAxis: temp_freqMinValue,
+                dYMaxValue: temp_freqMaxValue,
+                dYMinValue: temp_freqMinValue,
                 parameter: gInfo.ChParameter,
-                factoryFacade: factoryFacade);
+                factory: factoryFacade);
 
 
             // Drawing a graph.

@@ -420,7 +420,7 @@ namespace Venus.Views
                 body = new BatchControl(
                     Core.Instance.Project,
                     BatchMode.Calibration,
-                    () =>
+                    _ =>
                     {
                         var x = new CalibrationSetting();
                         x.CalibrationRangeRequest += (object s, RangeSelectEventArgs e) => { mainWindow.ShowCalibrationRange(e); };

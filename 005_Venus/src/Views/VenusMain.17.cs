@@ -222,7 +222,7 @@ namespace Venus.Views
                                   () => { remove(); Page09(); },
                                   () => { remove(); End(); });
 
-                body = new BatchControl(VenusCommon.Core.Instance.Project, VenusCommon.Enum.BatchMode.Axis, () => new AxisSetting(), GoNext);
+                body = new BatchControl(VenusCommon.Core.Instance.Project, VenusCommon.Enum.BatchMode.Axis, _ => new AxisSetting(), GoNext);
                 
                 head.SetTitle(xml.GetXMLString("TitleGraphAxis", true));
                 head.SetText(xml.GetXMLString("TitleDetailGraphAxis", true));

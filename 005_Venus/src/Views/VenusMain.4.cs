@@ -582,7 +582,7 @@ namespace Venus.Views
             batchCtrl =
                 new BatchControl(VenusCommon.Core.Instance.Project,
                     BatchMode.Calibration,
-                    () =>
+                    _ =>
                     {
                         CalibrationSetting calibrationSetting = new CalibrationSetting();
 

@@ -392,7 +392,7 @@ namespace Venus.Views
 
             head = new BatchHead((Action)null, (Action)null, (Action)null, callback);
             content = new BatchControl(Core.Instance.Project, BatchMode.Axis,
-                    () => new AxisSetting(), exec);
+                    _ => new AxisSetting(), exec);
 
             head.SetTitle(m_xml.GetXMLString("TitleBatchAxis", true));
             head.SetText(m_xml.GetXMLString("DescriptionTextAxis", true));
