@@ -26,6 +26,16 @@ namespace VenusCore.Gears
             TraceLog(sender, "{0}", ex);
         }
 
+        /// <summary>ファイル名に使える文字列か（使えない文字・予約されたデバイス名を含まない）。</summary>
+        public static bool IsUseFileName(this string name)
+        {
+            if (name.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) >= 0 || name.IndexOfAny(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }) >= 0)
+                return false;
+            var stem = name.Split('.')[0].Trim().ToUpperInvariant();
+            return !(stem == "CON" || stem == "PRN" || stem == "AUX" || stem == "NUL"
+                || ((stem.StartsWith("COM") || stem.StartsWith("LPT")) && stem.Length == 4 && char.IsDigit(stem[3]) && stem[3] != '0'));
+        }
+
         /// <summary>() => obj.Prop の形の式からプロパティ名を得る。</summary>
         public static string GetName<T>(Expression<Func<T>> property)
         {

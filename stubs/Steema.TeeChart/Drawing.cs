@@ -60,9 +60,9 @@ namespace Steema.TeeChart.Drawing
         public SmoothingMode SmoothingMode { get { return GDIplusCanvas.SmoothingMode; } set { GDIplusCanvas.SmoothingMode = value; } }
         public System.Drawing.Text.TextRenderingHint TextRenderingHint { get { return GDIplusCanvas.TextRenderingHint; } set { GDIplusCanvas.TextRenderingHint = value; } }
 
-        public void Line(int x0, int y0, int x1, int y1)
+        public void Line(double x0, double y0, double x1, double y1)
         {
-            using (var p = Pen.DrawingPen) GDIplusCanvas.DrawLine(p, x0, y0, x1, y1);
+            using (var p = Pen.DrawingPen) GDIplusCanvas.DrawLine(p, (float)x0, (float)y0, (float)x1, (float)y1);
         }
 
         public void Draw(Rectangle r, Image image, bool transparent) { GDIplusCanvas.DrawImage(image, r); }

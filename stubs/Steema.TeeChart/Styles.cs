@@ -96,9 +96,9 @@ namespace Steema.TeeChart.Styles
             return Count - 1;
         }
 
-        public void Add(double[] x, double[] y)
+        public void Add(Array x, Array y)
         {
-            for (int i = 0; i < x.Length; i++) Add(x[i], y[i]);
+            for (int i = 0; i < x.Length; i++) Add(Convert.ToDouble(x.GetValue(i)), Convert.ToDouble(y.GetValue(i)));
         }
 
         /// <summary>Adds a point per item, reading X and Y from the members named by the value lists' DataMember.</summary>

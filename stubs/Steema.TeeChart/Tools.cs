@@ -41,6 +41,8 @@ namespace Steema.TeeChart.Tools
     public class ColorLine
     {
         internal bool Dragging;
+        /// <summary>An inactive line cannot be dragged.</summary>
+        public bool Active { get; set; } = true;
         public bool AllowDrag { get; set; } = true;
         public event EventHandler DragLine;
         public event ColorLineToolOnDragEventHandler EndDragLine;
@@ -73,8 +75,8 @@ namespace Steema.TeeChart.Tools
             int pos = Axis.Horizontal ? e.X : e.Y;
             if (kind == MouseEventKinds.Down && e.Button == MouseButtons.Left)
             {
-                StartLine.Dragging = StartLine.AllowDrag && Math.Abs(pos - Axis.CalcPosValue(Start)) <= 3;
-                EndLine.Dragging = !StartLine.Dragging && EndLine.AllowDrag && Math.Abs(pos - Axis.CalcPosValue(End)) <= 3;
+                StartLine.Dragging = StartLine.Active && StartLine.AllowDrag && Math.Abs(pos - Axis.CalcPosValue(Start)) <= 3;
+                EndLine.Dragging = !StartLine.Dragging && EndLine.Active && EndLine.AllowDrag && Math.Abs(pos - Axis.CalcPosValue(End)) <= 3;
             }
             else if (kind == MouseEventKinds.Move && (StartLine.Dragging || EndLine.Dragging))
             {
