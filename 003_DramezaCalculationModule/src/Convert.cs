@@ -4,8 +4,8 @@ using System.Linq;
 namespace Drameza.CalculationModule
 {
     /// <summary>
-    /// Interleaved PCM (8-bit unsigned, 16, 24 or 32-bit signed little-endian) to doubles in -1 .. 1, one array per
-    /// channel selected in the mask, in channel order.
+    /// Interleaved PCM (8-bit unsigned, 16, 24 or 32-bit signed little-endian) to doubles in sample units (full scale
+    /// 32768 at 16 bits, as the calibrator takes it), one array per channel selected in the mask, in channel order.
     /// </summary>
     public class TypeConvertProcess
     {
@@ -38,7 +38,7 @@ namespace Drameza.CalculationModule
                     int at = (f * chNum + channels[j]) * bytes, v = 0;
                     // Left-justified in 32 bits, so the top byte carries the sign.
                     for (int k = 0; k < bytes; k++) v |= input[at + k] << (8 * (4 - bytes + k));
-                    output[j][f] = bytes == 1 ? (input[at] - 128) / 128.0 : v / 2147483648.0;
+                    output[j][f] = bytes == 1 ? input[at] - 128 : (double)(v >> (8 * (4 - bytes)));
                 }
             }
             return ErrorStatus.Success;

@@ -90,7 +90,7 @@ namespace Drameza.CalculationModule
     }
 
     /// <summary>
-    /// Energy average over every inputAverageSample samples: outputLin the rms, outputAmp its level in dB (re 1).
+    /// Energy average over every inputAverageSample samples: outputLin its level in dB (re 1, the Leq the callers read first), outputAmp the rms.
     /// Samples left over at the end of a block count into the next block's first value.
     /// </summary>
     public class LeqProcess
@@ -131,8 +131,8 @@ namespace Drameza.CalculationModule
                 total += sum;
                 totalCount += count;
                 double meanSquare = running ? total / totalCount : sum / count;
-                outputLin[o] = Math.Sqrt(meanSquare);
-                outputAmp[o++] = TimeWeightProcess.Level(meanSquare);
+                outputLin[o] = TimeWeightProcess.Level(meanSquare);
+                outputAmp[o++] = Math.Sqrt(meanSquare);
                 sum = 0;
                 count = 0;
             }

@@ -153,6 +153,8 @@ namespace Infragistics.Win.Misc
 
         public void RemoveAt(int index) { Remove(tiles[index]); }
 
+        public void RemoveAt(int index, bool dispose) { Remove(tiles[index], dispose); }
+
         public void Clear()
         {
             foreach (var tile in tiles.ToArray()) Remove(tile);

@@ -61,6 +61,8 @@ namespace VenusCommon.Controllers
             {
                 m_SyncGraphList.Add(ctrl);
             }
+            // モニタはモニタ同士の同期(SyncMonitorSelectRangeForAnalyze)の宛先にもなる
+            if (ctrl is ISyncMonitorGraphControl) { AddForMonitor((ISyncMonitorGraphControl)ctrl); }
             // Plain views sort before monitor views, so loops over the list reach time graphs
             // before monitors. List.Sort is not stable, so order within each group may change on
             // every Add.
@@ -78,6 +80,7 @@ namespace VenusCommon.Controllers
             {
                 m_SyncGraphList.Remove(ctrl);
             }
+            if (ctrl is ISyncMonitorGraphControl) { RemoveForMonitor((ISyncMonitorGraphControl)ctrl); }
         }
 
         public void AddForMonitor(ISyncMonitorGraphControl ctrl)

@@ -359,10 +359,10 @@ namespace Venus.Views
                 if (!ctxt.IsLoaded) continue;
                 if (!ctxt.Parameter.GvAnalysis.IsEnabled) continue;
                 // A graph with G/V analysis can be saved as WAV only if it is acceleration with
-                // linear weighting, and its filter is either Flat or Individual with a 0.5
+                // Z weighting, and its filter is either HPF05 or Manual with a 0.5
                 // high-pass, 12 dB high-pass slope and 0 dB low-pass slope. One graph that fails
                 // this blocks the whole save.
-                if (ctxt.Parameter.GvAnalysis.Dimensional != Dimmention.Acc || ctxt.Parameter.GvAnalysis.TimeFrequencyWeighting != Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.Linear || (ctxt.Parameter.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Flat && (ctxt.Parameter.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Individual || ctxt.Parameter.GvAnalysis.HPF != 0.5 || ctxt.Parameter.GvAnalysis.HPFAttenuation != Attenuation.db12 || ctxt.Parameter.GvAnalysis.LPFAttenuation != Attenuation.None)))
+                if (ctxt.Parameter.GvAnalysis.Dimensional != Dimmention.Acc || ctxt.Parameter.GvAnalysis.TimeFrequencyWeighting != Drameza.CalculationModule.FrequencyWeightProcess.FrequencyWeighting.Z || (ctxt.Parameter.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.HPF05 && (ctxt.Parameter.GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Manual || ctxt.Parameter.GvAnalysis.HPF != 0.5 || ctxt.Parameter.GvAnalysis.HPFAttenuation != Attenuation.db12 || ctxt.Parameter.GvAnalysis.LPFAttenuation != Attenuation.None)))
                 {
                     canSave = false;
                 }
@@ -1132,7 +1132,7 @@ namespace Venus.Views
         {
             // With nothing ticked every row matches, and a ticked row always matches itself. Any
             // other row must match the first ticked graph on source hash, monitor range and time
-            // analysis type. For Level graphs under Normal analysis distance it must also match on
+            // analysis type. For Level graphs under Auto analysis distance it must also match on
             // time weighting.
             if (!selectedList.Any()) return true;
             if (selectedList.Any(c => c == ctxt)) return true;
@@ -1140,7 +1140,7 @@ namespace Venus.Views
             if (ctx.Parameter.HashName != ctxt.Parameter.HashName) return false;
             if (ctx.Parameter.MonitorSelectRange.Start != ctxt.Parameter.MonitorSelectRange.Start || ctx.Parameter.MonitorSelectRange.End != ctxt.Parameter.MonitorSelectRange.End) return false;
             if (ctx.Parameter.Analysis.TimeAnalysisType != ctxt.Parameter.Analysis.TimeAnalysisType) return false;
-            if (ctxt.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Level && VenusCommon.Core.Instance.Project.AppSetting.StartupAnalysisDistance == AnalysisDistance.Normal)
+            if (ctxt.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.Level && VenusCommon.Core.Instance.Project.AppSetting.StartupAnalysisDistance == AnalysisDistance.Auto)
             {
                 if (ctx.Parameter.Analysis.TimeWeighting != ctxt.Parameter.Analysis.TimeWeighting)
                     return false;
@@ -1223,9 +1223,9 @@ namespace Venus.Views
 
         private int ToMinMillisecond(int input, int samplingRate)
         {
-            // In Dense mode the minimum is one sample period rounded up to whole milliseconds, so
+            // In Raw mode the minimum is one sample period rounded up to whole milliseconds, so
             // 48000 Hz gives 1 ms and 500 Hz gives 2 ms. Otherwise the minimum is 100 ms.
-            var min = VenusCommon.Core.Instance.Project.AppSetting.StartupAnalysisDistance == AnalysisDistance.Dense ? (int)System.Math.Ceiling(1d / samplingRate * 1000) : 100;
+            var min = VenusCommon.Core.Instance.Project.AppSetting.StartupAnalysisDistance == AnalysisDistance.Raw ? (int)System.Math.Ceiling(1d / samplingRate * 1000) : 100;
             if (input >= min) return input;
             return min;
         }

@@ -101,7 +101,7 @@ namespace Venus.Views
                 {
                     switch (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType)
                     {
-                        case FreqAnalysisType.OneOfOneRatio:
+                        case FreqAnalysisType.OCT:
                             Func<double, double> x2Double = x => x;
                             // On a log axis the cursor value is an axis position, not a frequency.
                             // It is turned into a linear frequency to find the nearest point, then
@@ -228,7 +228,7 @@ namespace Venus.Views
                                 // 左方向、最右值
                                 dcValue = xValues.Length - 1;
                             }
-                            else if (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OneOfOneRatio)
+                            else if (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                             {
                                 // 左方向、最右值
                                 dcValue = freq2Pos(xValues[xValues.Length - 1]);
@@ -249,7 +249,7 @@ namespace Venus.Views
                                 {
                                     dcValue = 0;
                                 }
-                                else if (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OneOfOneRatio)
+                                else if (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                                 {
                                     dcValue = freq2Pos(xValues[0]);
                                 }
@@ -271,7 +271,7 @@ namespace Venus.Views
                             {
                                 dcValue = 0;
                             }
-                            else if (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OneOfOneRatio)
+                            else if (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                             {
                                 dcValue = freq2Pos(xValues[0]);
                             }
@@ -283,11 +283,11 @@ namespace Venus.Views
                     int iTarget = 0;
                     if (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT)
                     {
-                        // An FFT cursor value is already an index. For OneOfOneRatio it is a
+                        // An FFT cursor value is already an index. For OCT it is a
                         // frequency or log position, so the nearest point's index is looked up.
                         iTarget = (int)cursorValue;
                     }
-                    else if (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OneOfOneRatio)
+                    else if (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
                     {
                         Functions.SearchApproximateValue(xValues, pos2Freq(cursorValue), ref iTarget);
                     }
@@ -822,10 +822,10 @@ namespace Venus.Views
                 }
                 CursorValue = cursorValue;
             }
-            else if (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OneOfOneRatio)
+            else if (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.OCT)
             {
                 cursorValue = CursorValue;
-                // For OneOfOneRatio the cursor is a frequency and is clamped only at the upper
+                // For OCT the cursor is a frequency and is clamped only at the upper
                 // limit.
                 if (CursorValue > dMaxX)
                 {

@@ -309,10 +309,10 @@ namespace Venus.Views {
             bool initFlg = !m_GInfoA.IsAvailable && !m_GInfoB.IsAvailable;
             FPoint[] lienar = GetLinearPoints(RefInfo);
             // When neither A nor B holds data yet, the FFT range comes from the reference
-            // channel's template. Otherwise it comes from the range combo: RANGE_1600_HZ maps to
-            // Range1600Hz and every other entry maps to Range800Hz. This needs the combo already
-            // bound, which GenerateFrequencyRange does on the first pass.
-            FreqFFTRange tmpFreqFFTRange = initFlg ? ((Template)RefInfo.ChContext.Parameter).Axis.FreqFFTRange : cboFrequencyRange.SelectedValue.ToString().EnumParse<VenusCommon.Project.ResourceControl.RESOURCE_0705.PARAMETER>() == VenusCommon.Project.ResourceControl.RESOURCE_0705.PARAMETER.RANGE_1600_HZ ? FreqFFTRange.Range1600Hz : FreqFFTRange.Range800Hz;
+            // channel's template. Otherwise it comes from the range combo: ALL maps to All and
+            // every other entry maps to Manual. This needs the combo already bound, which
+            // GenerateFrequencyRange does on the first pass.
+            FreqFFTRange tmpFreqFFTRange = initFlg ? ((Template)RefInfo.ChContext.Parameter).Axis.FreqFFTRange : cboFrequencyRange.SelectedValue.ToString().EnumParse<VenusCommon.Project.ResourceControl.RESOURCE_0705.PARAMETER>() == VenusCommon.Project.ResourceControl.RESOURCE_0705.PARAMETER.ALL ? FreqFFTRange.All : FreqFFTRange.Manual;
             // Each call fills only one slot: A if it is free, otherwise B. Once both are filled,
             // later calls leave A and B unchanged and only rebuild the difference and refresh the
             // views.
@@ -368,10 +368,10 @@ namespace Venus.Views {
                 GenerateFrequencyRange();
 
                 GraphInfo gInfo = m_GInfoA.IsAvailable ? m_GInfoA : m_GInfoB;
-                // The lower and upper frequency boxes are seeded only for FFT at the 800 Hz range.
+                // The lower and upper frequency boxes are seeded only for FFT at the manual range.
                 // For other setups they keep their previous text.
                 if (FreqAnalysisType.FFT == ((Template)gInfo.ChParameter).AnalysisOrGvAnalysis.FreqAnalysisType
-                    && FreqFFTRange.Range800Hz == ((Template)gInfo.ChParameter).Axis.FreqFFTRange)
+                    && FreqFFTRange.Manual == ((Template)gInfo.ChParameter).Axis.FreqFFTRange)
                 {
                     txtFrequencyLower.Text =((Template)gInfo.ChParameter).Axis.FreqAxisXMin.ToString();
                     txtFrequencyUpper.Text = ((Template)gInfo.ChParameter).Axis.FreqAxisXMax.ToString();
@@ -645,7 +645,7 @@ namespace Venus.Views {
             oaTmpValue = pointOA[0].Y;
             dr[COL_ITEM] = analysisLabelName;
             dr[COL_HIDE_ITEM] = m_GraphBase.AP_XVALUE_CENTER;
-            dr[COL_VALUE] = m_GraphBase.GetAxisYUnitString(oaTmpValue, true, ((Template)gInfo.ChParameter).Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.YORIGIN); // リストには生値の元値を入れる;
+            dr[COL_VALUE] = m_GraphBase.GetAxisYUnitString(oaTmpValue, true, ((Template)gInfo.ChParameter).Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.TYPE_SIMPLE); // リストには生値の元値を入れる;
             dr[COL_HIDE_VALUE] = oaTmpValue;
             dr[COL_HIDE_INDEX] = m_GraphBase.AP_XVALUE_CENTER;
             dt.Rows.Add(dr);
@@ -656,7 +656,7 @@ namespace Venus.Views {
             dr[COL_HIDE_ITEM] = m_GraphBase.POA_XVALUE_CENTER;
             if (isdiffpoa)
             {
-                dr[COL_VALUE] = m_GraphBase.GetAxisYUnitString(oaTmpValue, true, ((Template)gInfo.ChParameter).Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.YORIGIN); // リストには生値の元値を入れる;
+                dr[COL_VALUE] = m_GraphBase.GetAxisYUnitString(oaTmpValue, true, ((Template)gInfo.ChParameter).Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.TYPE_SIMPLE); // リストには生値の元値を入れる;
                 dr[COL_HIDE_VALUE] = oaTmpValue;
                 dr[COL_HIDE_INDEX] = m_GraphBase.POA_XVALUE_CENTER;
             }
@@ -691,7 +691,7 @@ namespace Venus.Views {
                     dr[COL_ITEM] = pointFreq[i].X.ToString() + "Hz";
                 }
                 dr[COL_HIDE_ITEM] = pointFreq[i].X;
-                dr[COL_VALUE] = m_GraphBase.GetAxisYUnitString(oaTmpValue, true, ((Template)gInfo.ChParameter).Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.YORIGIN); // リストには生値の元値を入れる;
+                dr[COL_VALUE] = m_GraphBase.GetAxisYUnitString(oaTmpValue, true, ((Template)gInfo.ChParameter).Axis.IsFreqAxisDBDisplay, yunit, CONVERT_TYPE.TYPE_SIMPLE); // リストには生値の元値を入れる;
                 dr[COL_HIDE_VALUE] = oaTmpValue;
                 // The hidden index for frequency rows is the array position. For the two overall
                 // rows, it is the chart X center instead.

@@ -149,11 +149,11 @@ namespace Venus.Views
 
             double tmpD = 0.0;
             int index = 0;
-            // SS rows hold the cursor position in column 2 and FFT rows in column 4. Any other
+            // OCT rows hold the cursor position in column 2 and FFT rows in column 4. Any other
             // analysis type logs an error and leaves both the cursor and the grids unchanged.
             switch (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType)
             {
-                case FreqAnalysisType.SS:
+                case FreqAnalysisType.OCT:
                     index = 2;
                     break;
 
@@ -199,7 +199,7 @@ namespace Venus.Views
             double tmpD = 0.0;
             switch (gInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType)
             {
-                case FreqAnalysisType.SS:
+                case FreqAnalysisType.OCT:
                     index = 2;
                     tmpD = CursorValue;
                     break;
@@ -356,11 +356,11 @@ namespace Venus.Views
             double val = 0.0;
             if(col == 2 && Extends.TryParseDouble(dgv.Rows[e.RowIndex].Cells[col].Value, ref val))
             {
-                if(fftSs == FreqAnalysisType.SS)
+                if(fftSs == FreqAnalysisType.OCT)
                 {
                     if (isLog)
                     {
-                        // SS log rows store a log value, so it is converted back to linear Hz
+                        // OCT log rows store a log value, so it is converted back to linear Hz
                         // before formatting with six decimals.
                         e.ToolTipText = gInfo.ToLin(val).ToString("0.000000Hz");
                     }
@@ -376,7 +376,7 @@ namespace Venus.Views
             }
             else if (col == 3 && Extends.TryParseDouble(dgv.Rows[e.RowIndex].Cells[col].Value, ref val))
             {
-                e.ToolTipText = m_GraphBase.GetAxisYUnitString(val, true, isDB, yUnit, VenusCore.Gears.Parameters.CONVERT_TYPE.CURSOR);
+                e.ToolTipText = m_GraphBase.GetAxisYUnitString(val, true, isDB, yUnit, VenusCore.Gears.Parameters.CONVERT_TYPE.TYPE_DETAIL);
             }
         }
 
@@ -547,7 +547,7 @@ namespace Venus.Views
             double minAutoY = points.Min(x => x.Y);
             double maxAutoY = points.Max(x => x.Y);
             ConvertRangeToAuto ratoAuto = new ConvertRangeToAuto(m_GInfoDiff.ChParameter);
-            ratoAuto.ToAddedMargin(ref minAutoY, ref maxAutoY, isDb, VenusCore.Gears.Calibrator.From.DISPLAY_FROM_LINEAR);
+            ratoAuto.ToAddedMargin(ref minAutoY, ref maxAutoY, isDb, VenusCore.Gears.Calibrator.From.Wave);
 
             // The difference axis is made symmetric around zero. Example: a margined range of
             // -3..8 becomes -8..8.

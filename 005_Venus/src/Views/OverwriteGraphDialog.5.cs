@@ -102,9 +102,9 @@ namespace Venus.Views
                         );
 
                     break;
-                // SPL draws no frequency axis and no spectrum. Only the overall graph below is
+                // None draws no frequency axis and no spectrum. Only the overall graph below is
                 // drawn for it.
-                case FreqAnalysisType.SPL:
+                case FreqAnalysisType.None:
                     break;
                 default:
                     break;
@@ -154,7 +154,7 @@ namespace Venus.Views
                     m_GraphBase.DrawFreqOCTGraph(graph, pointFreq, 0, dMinX, dMaxX, double.MinValue, strFreqGraphName, gInfo.ChParameter);
                     break;
 
-                case FreqAnalysisType.SPL:
+                case FreqAnalysisType.None:
                     break;
 
                 default:
@@ -224,7 +224,7 @@ namespace Venus.Views
                         );
 
                     break;
-                case FreqAnalysisType.SPL:
+                case FreqAnalysisType.None:
                     break;
                 default:
                     break;
@@ -270,7 +270,7 @@ namespace Venus.Views
                     m_GraphBase.DrawFreqOCTGraph(graph, pointFreq, 0, dMinX, dMaxX, dBaseY, strFreqGraphName, gInfo.ChParameter);
                     break;
 
-                case FreqAnalysisType.SPL:
+                case FreqAnalysisType.None:
                     break;
 
                 default:
@@ -383,9 +383,9 @@ namespace Venus.Views
                             break;
 
                         case FreqAnalysisType.OCT:
-                            // Wide band compares the octave POA range. Every other band width
+                            // Octave band compares the octave POA range. Every other band width
                             // compares the third-octave range.
-                            if (pA.AnalysisOrGvAnalysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.Wide)
+                            if (pA.AnalysisOrGvAnalysis.BandWidth == Drameza.CalculationModule.BandFilters.BandWidth.OCTAVE_BAND)
                             {
                                 if (pA.AnalysisOrGvAnalysis.PoaRangeOct != pB.AnalysisOrGvAnalysis.PoaRangeOct)
                                     check = false;
@@ -425,11 +425,11 @@ namespace Venus.Views
                     this.lblCurrentXA.Text = this.m_GraphBase.DatetimeToString(
                         m_GInfoA.ChParameter.BaseTime,
                         currentDateTimeA,
-                        isUtc: false,
-                        hasRemitSecond: false,
-                        isFormatNumRollOver: true,
-                        hasPoint: false,
-                        hasColon: false);
+                        IsMonitor: false,
+                        IsStartEndLabel: false,
+                        IsRange: true,
+                        IsDetail: false,
+                        IsMarker: false);
                     // The label omits the sub-second point, and the tooltip shows the same time
                     // with it (hasPoint true), so full precision is visible on hover.
                     this.m_ToolTipCursorDateA.SetToolTip(
@@ -437,11 +437,11 @@ namespace Venus.Views
                         this.m_GraphBase.DatetimeToString(
                             m_GInfoA.ChParameter.BaseTime,
                             currentDateTimeA,
-                            isUtc: false,
-                            hasRemitSecond: false,
-                            isFormatNumRollOver: true,
-                            hasPoint: true,
-                            hasColon: false));
+                            IsMonitor: false,
+                            IsStartEndLabel: false,
+                            IsRange: true,
+                            IsDetail: true,
+                            IsMarker: false));
                     this.m_ToolTipCursorDateA.Active = true;
                 }
                 else
@@ -453,20 +453,20 @@ namespace Venus.Views
                     this.lblStartDateA.Text = this.m_GraphBase.DatetimeToString(
                         m_GInfoA.ChParameter.BaseTime,
                         new DateTime(m_GInfoA.ChParameter.TimeGraphCalcRange.Start),
-                        isUtc: false,
-                        hasRemitSecond: false,
-                        isFormatNumRollOver: true,
-                        hasPoint: false,
-                        hasColon: false);
+                        IsMonitor: false,
+                        IsStartEndLabel: false,
+                        IsRange: true,
+                        IsDetail: false,
+                        IsMarker: false);
 
                     this.lblEndDateA.Text = this.m_GraphBase.DatetimeToString(
                         m_GInfoA.ChParameter.BaseTime,
                         new DateTime(m_GInfoA.ChParameter.TimeGraphCalcRange.End),
-                        isUtc: false,
-                        hasRemitSecond: false,
-                        isFormatNumRollOver: true,
-                        hasPoint: false,
-                        hasColon: false);
+                        IsMonitor: false,
+                        IsStartEndLabel: false,
+                        IsRange: true,
+                        IsDetail: false,
+                        IsMarker: false);
 
                     // As with the cursor, the tooltips repeat the range times with the sub-second
                     // point.
@@ -475,21 +475,21 @@ namespace Venus.Views
                         this.m_GraphBase.DatetimeToString(
                             m_GInfoA.ChParameter.BaseTime,
                             new DateTime(m_GInfoA.ChParameter.TimeGraphCalcRange.Start),
-                            isUtc: false,
-                            hasRemitSecond: false,
-                            isFormatNumRollOver: true,
-                            hasPoint: true,
-                            hasColon: false));
+                            IsMonitor: false,
+                            IsStartEndLabel: false,
+                            IsRange: true,
+                            IsDetail: true,
+                            IsMarker: false));
                     this.m_ToolTipCalcEndDateA.SetToolTip(
                         this.lblEndDateA,
                         this.m_GraphBase.DatetimeToString(
                             m_GInfoA.ChParameter.BaseTime,
                             new DateTime(m_GInfoA.ChParameter.TimeGraphCalcRange.End),
-                            isUtc: false,
-                            hasRemitSecond: false,
-                            isFormatNumRollOver: true,
-                            hasPoint: true,
-                            hasColon: false));
+                            IsMonitor: false,
+                            IsStartEndLabel: false,
+                            IsRange: true,
+                            IsDetail: true,
+                            IsMarker: false));
                     this.m_ToolTipCalcStartDateA.Active = true;
                     this.m_ToolTipCalcEndDateA.Active = true;
 
@@ -512,21 +512,21 @@ namespace Venus.Views
                     this.lblCurrentXB.Text = this.m_GraphBase.DatetimeToString(
                         m_GInfoB.ChParameter.BaseTime,
                         currentDateTimeB,
-                        isUtc: false,
-                        hasRemitSecond: false,
-                        isFormatNumRollOver: true,
-                        hasPoint: false,
-                        hasColon: false);
+                        IsMonitor: false,
+                        IsStartEndLabel: false,
+                        IsRange: true,
+                        IsDetail: false,
+                        IsMarker: false);
                     this.m_ToolTipCursorDateB.SetToolTip(
                         this.lblCurrentXB,
                         this.m_GraphBase.DatetimeToString(
                             m_GInfoB.ChParameter.BaseTime,
                             currentDateTimeB,
-                            isUtc: false,
-                            hasRemitSecond: false,
-                            isFormatNumRollOver: true,
-                            hasPoint: true,
-                            hasColon: false));
+                            IsMonitor: false,
+                            IsStartEndLabel: false,
+                            IsRange: true,
+                            IsDetail: true,
+                            IsMarker: false));
 
                     this.m_ToolTipCursorDateB.Active = true;
                 }
@@ -537,41 +537,41 @@ namespace Venus.Views
                     this.lblStartDateB.Text = this.m_GraphBase.DatetimeToString(
                         m_GInfoB.ChParameter.BaseTime,
                         new DateTime(m_GInfoB.ChParameter.TimeGraphCalcRange.Start),
-                        isUtc: false,
-                        hasRemitSecond: false,
-                        isFormatNumRollOver: true,
-                        hasPoint: false,
-                        hasColon: false);
+                        IsMonitor: false,
+                        IsStartEndLabel: false,
+                        IsRange: true,
+                        IsDetail: false,
+                        IsMarker: false);
 
                     this.lblEndDateB.Text = this.m_GraphBase.DatetimeToString(
                         m_GInfoB.ChParameter.BaseTime,
                         new DateTime(m_GInfoB.ChParameter.TimeGraphCalcRange.End),
-                        isUtc: false,
-                        hasRemitSecond: false,
-                        isFormatNumRollOver: true,
-                        hasPoint: false,
-                        hasColon: false);
+                        IsMonitor: false,
+                        IsStartEndLabel: false,
+                        IsRange: true,
+                        IsDetail: false,
+                        IsMarker: false);
 
                     this.m_ToolTipCalcStartDateB.SetToolTip(
                         this.lblStartDateB,
                         this.m_GraphBase.DatetimeToString(
                             m_GInfoB.ChParameter.BaseTime,
                             new DateTime(m_GInfoB.ChParameter.TimeGraphCalcRange.Start),
-                            isUtc: false,
-                            hasRemitSecond: false,
-                            isFormatNumRollOver: true,
-                            hasPoint: true,
-                            hasColon: false));
+                            IsMonitor: false,
+                            IsStartEndLabel: false,
+                            IsRange: true,
+                            IsDetail: true,
+                            IsMarker: false));
                     this.m_ToolTipCalcEndDateB.SetToolTip(
                         this.lblEndDateB,
                         this.m_GraphBase.DatetimeToString(
                             m_GInfoB.ChParameter.BaseTime,
                             new DateTime(m_GInfoB.ChParameter.TimeGraphCalcRange.End),
-                            isUtc: false,
-                            hasRemitSecond: false,
-                            isFormatNumRollOver: true,
-                            hasPoint: true,
-                            hasColon: false));
+                            IsMonitor: false,
+                            IsStartEndLabel: false,
+                            IsRange: true,
+                            IsDetail: true,
+                            IsMarker: false));
                     this.m_ToolTipCalcStartDateB.Active = true;
                     this.m_ToolTipCalcEndDateB.Active = true;
 

@@ -40,10 +40,10 @@ namespace Venus.Views
 						if ( !gInfo.ChParameter.GvAnalysis.IsEnabled ) {
 							lblFrequencyWA.Text = VenusCommon.Project.ResourceControl.Instance.GetValue ( typeof ( VenusCommon.Project.ResourceControl.RESOURCE_0306.PARAMETER ), ( int )gInfo.ChParameter.Analysis.FreqFrequencyWeighting );
 						} else {
-							// When the weighting is Default, index 256 is passed to the resource
-							// lookup in place of the enum value, so the Default entry of
+							// When the weighting is Flat, index 256 is passed to the resource
+							// lookup in place of the enum value, so the Flat entry of
 							// RESOURCE_0306 must be stored under 256.
-							int intDispFreq = gInfo.ChParameter.GvAnalysis.DispFreqFrequencyWeighting == DispFrequencyWeighting.Default ? 256 : ( int )gInfo.ChParameter.GvAnalysis.DispFreqFrequencyWeighting;
+							int intDispFreq = gInfo.ChParameter.GvAnalysis.DispFreqFrequencyWeighting == DispFrequencyWeighting.Flat ? 256 : ( int )gInfo.ChParameter.GvAnalysis.DispFreqFrequencyWeighting;
 							lblFrequencyWA.Text = VenusCommon.Project.ResourceControl.Instance.GetValue ( typeof ( VenusCommon.Project.ResourceControl.RESOURCE_0306.PARAMETER ), intDispFreq );
 						}
 
@@ -52,7 +52,7 @@ namespace Venus.Views
 							case FreqAnalysisType.FFT: // FFT
 								TimeFrequencyWeighting = "INST";
 								break;
-							case FreqAnalysisType.RealTimeOctave:
+							case FreqAnalysisType.OCT:
 								// The resource index is the position of the weighting in
 								// Enum.GetValues order, not its numeric value. If nothing matches,
 								// index 0 is used, so reordering or renumbering TimeWeighting
@@ -67,10 +67,10 @@ namespace Venus.Views
 								}
 								TimeFrequencyWeighting = VenusCommon.Project.ResourceControl.Instance.GetValue ( typeof ( VenusCommon.Project.ResourceControl.RESOURCE_0307.PARAMETER ), timeFrequencyWeigthIndex );
 								break;
-							case FreqAnalysisType.Dummy:
+							case FreqAnalysisType.None:
 								break;
 						}
-						// The time weighting is always wrapped in parentheses, so for Dummy the
+						// The time weighting is always wrapped in parentheses, so for None the
 						// label ends in "()" after the frequency weighting.
 						lblFrequencyWA.Text = lblFrequencyWA.Text + "(" + TimeFrequencyWeighting + ")";
 					} else {
@@ -79,14 +79,14 @@ namespace Venus.Views
 							case FreqAnalysisType.FFT: // FFT
 								lblFrequencyWA.Text = VenusCommon.Project.ResourceControl.Instance.GetValue ( typeof ( VenusCommon.Project.ResourceControl.RESOURCE_0613.PARAMETER ), ( int )gInfo.ChParameter.StatsTypeFft );
 								break;
-							case FreqAnalysisType.RealTimeOctave:
+							case FreqAnalysisType.OCT:
 								var _0612Param = VenusCommon.Project.ResourceControl.RESOURCE_0612.GetValueList ( VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.GetTimeRate () ).ToArray ();
 								// StatsTypeOct is used directly as an array index into the list
 								// for the current time rate, so its numeric value must stay within
 								// that list's length.
 								lblFrequencyWA.Text = _0612Param[ ( int )gInfo.ChParameter.StatsTypeOct].Value;
 								break;
-							case FreqAnalysisType.Dummy:
+							case FreqAnalysisType.None:
 								break;
 						}
 					}
@@ -139,7 +139,7 @@ namespace Venus.Views
 						if ( !gInfo.ChParameter.GvAnalysis.IsEnabled ) {
 							lblFrequencyWB.Text = VenusCommon.Project.ResourceControl.Instance.GetValue ( typeof ( VenusCommon.Project.ResourceControl.RESOURCE_0306.PARAMETER ), ( int )gInfo.ChParameter.Analysis.FreqFrequencyWeighting );
 						} else {
-							int intDispFreq = gInfo.ChParameter.GvAnalysis.DispFreqFrequencyWeighting == DispFrequencyWeighting.Default ? 256 : ( int )gInfo.ChParameter.GvAnalysis.DispFreqFrequencyWeighting;
+							int intDispFreq = gInfo.ChParameter.GvAnalysis.DispFreqFrequencyWeighting == DispFrequencyWeighting.Flat ? 256 : ( int )gInfo.ChParameter.GvAnalysis.DispFreqFrequencyWeighting;
 							lblFrequencyWB.Text = VenusCommon.Project.ResourceControl.Instance.GetValue ( typeof ( VenusCommon.Project.ResourceControl.RESOURCE_0306.PARAMETER ), intDispFreq );
 						}
 
@@ -148,7 +148,7 @@ namespace Venus.Views
 							case FreqAnalysisType.FFT: // FFT
 								TimeFrequencyWeighting = "INST";
 								break;
-							case FreqAnalysisType.RealTimeOctave:
+							case FreqAnalysisType.OCT:
 								Array _Array = System.Enum.GetValues ( typeof ( TimeWeighting ) );
 								int timeFrequencyWeigthIndex = 0;
 								for ( int i = 0; i < _Array.Length; i++ ) {
@@ -159,7 +159,7 @@ namespace Venus.Views
 								}
 								TimeFrequencyWeighting = VenusCommon.Project.ResourceControl.Instance.GetValue ( typeof ( VenusCommon.Project.ResourceControl.RESOURCE_0307.PARAMETER ), timeFrequencyWeigthIndex );
 								break;
-							case FreqAnalysisType.Dummy:
+							case FreqAnalysisType.None:
 								break;
 						}
 						lblFrequencyWB.Text = lblFrequencyWB.Text + "(" + TimeFrequencyWeighting + ")";
@@ -169,11 +169,11 @@ namespace Venus.Views
 							case FreqAnalysisType.FFT: // FFT
 								lblFrequencyWB.Text = VenusCommon.Project.ResourceControl.Instance.GetValue ( typeof ( VenusCommon.Project.ResourceControl.RESOURCE_0613.PARAMETER ), ( int )gInfo.ChParameter.StatsTypeFft );
 								break;
-							case FreqAnalysisType.RealTimeOctave:
+							case FreqAnalysisType.OCT:
 								var _0612Param = VenusCommon.Project.ResourceControl.RESOURCE_0612.GetValueList ( VenusCommon.Core.Instance.Project.AppSetting.DialogInfo.GetTimeRate () ).ToArray ();
 								lblFrequencyWB.Text = _0612Param[ ( int )gInfo.ChParameter.StatsTypeOct].Value;
 								break;
-							case FreqAnalysisType.Dummy:
+							case FreqAnalysisType.None:
 								break;
 						}
 					}
@@ -219,7 +219,7 @@ namespace Venus.Views
             }
 
             switch ( dialogInfo.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType ) {
-                case FreqAnalysisType.RealTimeOctave:
+                case FreqAnalysisType.OCT:
                     cboFrequencyRange.Enabled = true;
                     lblFrequencyLower.Visible = false;
                     txtFrequencyLower.Visible = false;
@@ -245,29 +245,29 @@ namespace Venus.Views
                     VenusCommon.Project.ResourceControl.RESOURCE_0704.PARAMETER frequencyRange1 = ParseExtends.EnumParse<VenusCommon.Project.ResourceControl.RESOURCE_0704.PARAMETER> ( cboFrequencyRange.SelectedValue.ToString () );
 
                     switch ( frequencyRange1 ) {
-                        case VenusCommon.Project.ResourceControl.RESOURCE_0704.PARAMETER.All:
+                        case VenusCommon.Project.ResourceControl.RESOURCE_0704.PARAMETER.ALL:
                             upperValue1 = upperFreq1;
                             lowerValue1 = lowerFreq1;
                             break;
 
-                        case VenusCommon.Project.ResourceControl.RESOURCE_0704.PARAMETER.Audible:
-                            // Only Oct and TOct have preset limits. Other bandwidths leave both
+                        case VenusCommon.Project.ResourceControl.RESOURCE_0704.PARAMETER.LOW:
+                            // Only OCTAVE_BAND and ONE_THIRD have preset limits. Other bandwidths leave both
                             // values at 0, which the clamp below turns into the lowest point for
                             // the lower limit, while the upper limit stays at 0.
-                            if ( dialogInfo.ChParameter.AnalysisOrGvAnalysis.BandWidth == BandWidth.Oct ) {
+                            if ( dialogInfo.ChParameter.AnalysisOrGvAnalysis.BandWidth == BandWidth.OCTAVE_BAND ) {
                                 upperValue1 = 500;
                                 lowerValue1 = 0.5;
-                            } else if ( dialogInfo.ChParameter.AnalysisOrGvAnalysis.BandWidth == BandWidth.TOct ) {
+                            } else if ( dialogInfo.ChParameter.AnalysisOrGvAnalysis.BandWidth == BandWidth.ONE_THIRD ) {
                                 upperValue1 = 630;
                                 lowerValue1 = 0.4;
                             }
                             break;
 
-                        case VenusCommon.Project.ResourceControl.RESOURCE_0704.PARAMETER.Standard:
-                            if ( dialogInfo.ChParameter.AnalysisOrGvAnalysis.BandWidth == BandWidth.Oct ) {
+                        case VenusCommon.Project.ResourceControl.RESOURCE_0704.PARAMETER.MIDDLE:
+                            if ( dialogInfo.ChParameter.AnalysisOrGvAnalysis.BandWidth == BandWidth.OCTAVE_BAND ) {
                                 upperValue1 = 16000;
                                 lowerValue1 = 16;
-                            } else if ( dialogInfo.ChParameter.AnalysisOrGvAnalysis.BandWidth == BandWidth.TOct ) {
+                            } else if ( dialogInfo.ChParameter.AnalysisOrGvAnalysis.BandWidth == BandWidth.ONE_THIRD ) {
                                 upperValue1 = 20000;
                                 lowerValue1 = 12.5;
                             }
@@ -297,7 +297,7 @@ namespace Venus.Views
                     VenusCommon.Project.ResourceControl.RESOURCE_0705.PARAMETER frequencyRange = ParseExtends.EnumParse<VenusCommon.Project.ResourceControl.RESOURCE_0705.PARAMETER> (cboFrequencyRange.SelectedValue.ToString());
                     // Only the All selection fills the limit fields from the data. Any other
                     // selection keeps the typed limits and enables the fields for editing.
-                    if ( frequencyRange == VenusCommon.Project.ResourceControl.RESOURCE_0705.PARAMETER.All ) {
+                    if ( frequencyRange == VenusCommon.Project.ResourceControl.RESOURCE_0705.PARAMETER.ALL ) {
                         isFFTShowItem = false;
                     }
 
@@ -347,20 +347,20 @@ namespace Venus.Views
                     // The FFT range mode is copied to every graph that already has a ChParameter,
                     // so A, B and the difference graph stay on the same range.
                     if ( this.m_GInfoA.ChParameter != null ) {
-                        this.m_GInfoA.ChParameter.Axis.FreqFFTRange = isFFTShowItem ? FreqFFTRange.FromLowerLimitToUpperLimit : FreqFFTRange.All;
+                        this.m_GInfoA.ChParameter.Axis.FreqFFTRange = isFFTShowItem ? FreqFFTRange.Manual : FreqFFTRange.All;
                     }
 
                     if ( this.m_GInfoB.ChParameter != null ) {
-                        this.m_GInfoB.ChParameter.Axis.FreqFFTRange = isFFTShowItem ? FreqFFTRange.FromLowerLimitToUpperLimit : FreqFFTRange.All;
+                        this.m_GInfoB.ChParameter.Axis.FreqFFTRange = isFFTShowItem ? FreqFFTRange.Manual : FreqFFTRange.All;
                     }
 
                     if ( this.m_GInfoDiff.ChParameter != null ) {
-                        this.m_GInfoDiff.ChParameter.Axis.FreqFFTRange = isFFTShowItem ? FreqFFTRange.FromLowerLimitToUpperLimit : FreqFFTRange.All;
+                        this.m_GInfoDiff.ChParameter.Axis.FreqFFTRange = isFFTShowItem ? FreqFFTRange.Manual : FreqFFTRange.All;
                     }
 
 
                     break;
-                case FreqAnalysisType.Dummy:
+                case FreqAnalysisType.None:
                     break;
             }
         }

@@ -161,10 +161,10 @@ namespace Venus.Views
             /// </summary>
             public bool IsLog()
             {
-                // Log conversion applies only when the analysis type is FFTLog and log frequency
+                // Log conversion applies only when the analysis type is FFT and log frequency
                 // display is on; it returns false before SetParam has run.
                 return ChParameter != null &&
-                    ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FFTLog &&
+                    ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT &&
                     ChParameter.Axis.IsFreqAxisLogDisplay;
             }
 
@@ -236,7 +236,7 @@ namespace Venus.Views
                                 p.Y = GetCalibrationValue(parameter, p.Y);
                                 // This condition matches IsLog but reads the incoming parameter,
                                 // because ChParameter is not yet assigned at this point.
-                                if (parameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FFTLog && parameter.Axis.IsFreqAxisLogDisplay)
+                                if (parameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT && parameter.Axis.IsFreqAxisLogDisplay)
                                 {
                                     // ToLog relies on toLogMinFreq, toLogMaxFreq, toLogLineCount
                                     // and toLogResolution, so those fields must be set before this
@@ -273,7 +273,7 @@ namespace Venus.Views
 
                 // The Y scale is forced to manual so the AxisY minimum and maximum held in this
                 // class take effect.
-                ChParameter.Axis.FreqAxisYScale = AxisScale.AxisScaleManual;
+                ChParameter.Axis.FreqAxisYScale = AxisScale.Manual;
                 ChParameter.Axis.FreqFFTRange = fftRange;
 
                 AxisYLabels = new List<KeyValuePair<double, string>>();
@@ -290,8 +290,8 @@ namespace Venus.Views
                 // The dB flag and the analysis type together select how Calibrator converts the
                 // value.
                 bool isDBDisplay = prm.Axis.IsFreqAxisDBDisplay;
-                From calibraType = (prm.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FFTLog) ?
-                    From.FFTLog : From.FFT;
+                From calibraType = (prm.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT) ?
+                    From.FFT : From.Level;
 
                 return Calibrator.GetCalibrationValue(prm, calibraType, isDBDisplay, v);
             }

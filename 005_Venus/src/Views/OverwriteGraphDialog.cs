@@ -296,7 +296,7 @@ namespace Venus.Views
 		{
 			// Takes the graph info of A, or B when A yields nothing. The frequency is converted
 			// with ToLog only when that graph shows a log frequency axis and its analysis type is
-			// fftRms. In every other case the linear value is returned unchanged.
+			// FFT. In every other case the linear value is returned unchanged.
 			return MaybeApplicative.Return(
 					MaybeFunctor.Select(
 						MaybeApplicative.Where(
@@ -309,7 +309,7 @@ namespace Venus.Views
 								), 
 								x => x.ChParameter.Axis.IsFreqAxisLogDisplay
 							), 
-							x => x.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.fftRms
+							x => x.ChParameter.AnalysisOrGvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT
 						),
 						gInfo => gInfo.ToLog(freq)
 					),

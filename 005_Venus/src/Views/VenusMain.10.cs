@@ -449,7 +449,7 @@ namespace Venus.Views
                         {
                             // タイルを選択する
                             if (((VenusCore.Gears.Parameters.Template)VenusCommon.Core.Instance.Project.ChContexts[intCnt].Parameter).Analysis.TimeAnalysisType
-                                != TimeAnalysisType.TimeClustering)
+                                != TimeAnalysisType.Spectrogram)
                             {
                                 // Tileを作成
                                 CreateTiles(VenusCommon.Core.Instance.Project.ChContexts[intCnt],
@@ -677,7 +677,7 @@ namespace Venus.Views
                     
                     // Reading and calculation run here, and afterAction is invoked with the cancel
                     // flag when they finish.
-                    VenusCore.Gears.Contexts.DataContextController.ReadAndCalc(VenusCommon.Core.Instance.Project.ChContexts.ToArray(), afterAction, VenusCore.Gears.Contexts.ReadMask.Ch, true, false, true);
+                    VenusCore.Gears.Contexts.DataContextController.ReadAndCalc(VenusCommon.Core.Instance.Project.ChContexts.ToArray(), afterAction, VenusCore.Gears.Contexts.ReadMask.ALL, true, false, true);
 
 
                     // 読み込まれたプロジェクトのデータ最大位置をセットする

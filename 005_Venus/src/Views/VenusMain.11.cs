@@ -188,17 +188,17 @@ namespace Venus.Views
         /// <returns>分析データ</returns>
         private CalcData MakeData(Parameter p)
         {
-            // The first matching condition wins. A Linear or FixedLevel time type takes precedence
-            // over any frequency type, and Octave is checked before FFT, so time Octave with
+            // The first matching condition wins. A Wave or Level time type takes precedence
+            // over any frequency type, and BandLevel is checked before FFT, so time BandLevel with
             // frequency FFT gives OctaveData. If nothing matches, the result is null.
             return GuardsExtension.ToGuards<VenusCore.Gears.Parameters.IAnalysisParameter>(p.Analysis)
-                .When<CalcData>(a => a.TimeAnalysisType == TimeAnalysisType.Linear,
+                .When<CalcData>(a => a.TimeAnalysisType == TimeAnalysisType.Wave,
                       a => new LinearData(p.ToCalcParameter(VenusCommon.Core.Instance.Project)))
-                .When(a => a.TimeAnalysisType == TimeAnalysisType.FixedLevel,
+                .When(a => a.TimeAnalysisType == TimeAnalysisType.Level,
                       a => new LevelData(p.ToCalcParameter(VenusCommon.Core.Instance.Project)))
-                .When(a => (a.TimeAnalysisType == TimeAnalysisType.Octave) || (a.FreqAnalysisType == FreqAnalysisType.OCT),
+                .When(a => (a.TimeAnalysisType == TimeAnalysisType.BandLevel) || (a.FreqAnalysisType == FreqAnalysisType.OCT),
                       a => new OctaveData(p.ToCalcParameter(VenusCommon.Core.Instance.Project)))
-                .When(a => (a.TimeAnalysisType == TimeAnalysisType.FFT) || (a.FreqAnalysisType == FreqAnalysisType.FFT),
+                .When(a => (a.TimeAnalysisType == TimeAnalysisType.Spectrogram) || (a.FreqAnalysisType == FreqAnalysisType.FFT),
                       a => new FFTData(p.ToCalcParameter(VenusCommon.Core.Instance.Project)))
                 .Return(a => null as CalcData);
         }

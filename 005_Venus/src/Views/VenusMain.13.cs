@@ -233,7 +233,7 @@ namespace Venus.Views
                 prm.UseCalibrationInfo = true;
                 if(prm.GvAnalysis.IsEnabled)
                 {
-                    prm.StatsTypeFft = CalcTypeFft.Fit1OrFixedBand;
+                    prm.StatsTypeFft = CalcTypeFft.Max;
                 }
             }
 

@@ -374,12 +374,12 @@ namespace Venus.Views {
 			// Only the analysis and template modes pass true to the fourth ReadAndCalc argument;
 			// the other modes pass false.
 			if (mode == ProcMode.Analysis || mode == ProcMode.GvAnalysis || mode == ProcMode.Template) {
-				DataContextController.ReadAndCalc(VenusCommon.Core.Instance.Project.ChContexts.ToArray(), cancelCheckDrawgraph, ReadMask.Analysis,
+				DataContextController.ReadAndCalc(VenusCommon.Core.Instance.Project.ChContexts.ToArray(), cancelCheckDrawgraph, ReadMask.Analyze,
 					true, false, false, null);
 			} else {
 				// クリップなどワンキャリブまで処理後に再読み込みして適応
 				DataContextController.ReadAndCalc(
-					VenusCommon.Core.Instance.Project.ChContexts.ToArray(), cancelCheckDrawgraph, ReadMask.Analysis,
+					VenusCommon.Core.Instance.Project.ChContexts.ToArray(), cancelCheckDrawgraph, ReadMask.Analyze,
 					false, false, false, null);
 			}
 			// True only means the read was started; drawing finishes later in the callback.
@@ -512,7 +512,7 @@ namespace Venus.Views {
 			};
 
 
-			VenusCore.Gears.Contexts.DataContextController.ReadAndCalc(syncObject.ToArray(), cancelCheckDrawgraph, ReadMask.Analysis,
+			VenusCore.Gears.Contexts.DataContextController.ReadAndCalc(syncObject.ToArray(), cancelCheckDrawgraph, ReadMask.Analyze,
 				true, false, false, null);
 		}
 

@@ -248,13 +248,13 @@ namespace Venus.Views
             };
             if (mode == ProcMode.Analysis || mode == ProcMode.GvAnalysis)
             {
-                // Time, wave and speed data are read for all channels in the list together, and
+                // Analysis, calculation and cursor data are read for all channels in the list together, and
                 // the callback then runs once for the whole set.
-                DataContextController.ReadAndCalc(syncObject.ToArray(), callback, ReadMask.Time | ReadMask.Wave | ReadMask.Speed); // 解析
+                DataContextController.ReadAndCalc(syncObject.ToArray(), callback, ReadMask.ALL); // 解析
             }
             else
             {
-                DataContextController.ReadAndCalc(syncObject.ToArray(), callback, ReadMask.Time | ReadMask.Wave | ReadMask.Speed);
+                DataContextController.ReadAndCalc(syncObject.ToArray(), callback, ReadMask.ALL);
             }
         }
         #endregion

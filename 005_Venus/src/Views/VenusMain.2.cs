@@ -445,7 +445,7 @@ namespace Venus.Views
             // an entry with no markers.
             var fileOrder= new OpenFileOrder
             {
-                ReadMode = ReadMode.Number
+                ReadMode = ReadMode.All
                 , FileAndMarkers = (from f in fs.ToMaybe()
                                     where f.Count() > 0
                                     let files = f.Select(file => new OrderedFileAndMarkers

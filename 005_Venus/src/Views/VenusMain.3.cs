@@ -53,7 +53,7 @@ namespace Venus.Views
             dialog.SetOpenedFilePaths(openedFiles);
 
             string reason = string.Empty;
-            bool result = dialog.FileOpenProc(fs.ToArray(), prj.ReadMode.Normal, ref reason);
+            bool result = dialog.FileOpenProc(fs.ToArray(), prj.ReadMode.All, ref reason);
             // The first value is true only when FileOpenProc refused the files without giving a
             // reason. The reason is returned either way, so callers can tell a silent refusal from
             // a refusal with an explanation.

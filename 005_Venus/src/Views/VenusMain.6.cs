@@ -263,7 +263,7 @@ namespace Venus.Views
 			{	// 設定が更新された場合のみ再描画
 				var ctx = VenusCommon.Core.Instance.Project.ChContexts
 					.Select(x => x)
-					.Where(y => ((y.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT) || (y.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.OCTAVE_TIME)))
+					.Where(y => ((y.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.OCT) || (y.Parameter.Analysis.TimeAnalysisType == TimeAnalysisType.BandLevel)))
 					.ToArray();
 				// Only octave-type channels need a full recalculation when the time rate changes.
 				// The refresh and the backup cleanup then wait for the asynchronous callback

@@ -313,7 +313,7 @@ namespace Venus.Views
                         //タイル情報が足りない場合生成。
                         if (i >= graphTilePanel.Tiles.Count)
                         {
-                            if (m_Parameters[i].Analysis.TimeAnalysisType != TimeAnalysisType.VIB_LEVEL)
+                            if (m_Parameters[i].Analysis.TimeAnalysisType != TimeAnalysisType.AccRms)
                             {
                                 CreateTiles(null, VenusInfo.GraphTypeKey.TIME_WAVE);
                             }
@@ -720,6 +720,7 @@ namespace Venus.Views
             this.btnTemplateSetting = new System.Windows.Forms.Button();
             this.btnTemplateDelete = new System.Windows.Forms.Button();
             this.displayChange = new System.Windows.Forms.GroupBox();
+            this.ListDisplayGroup = new System.Windows.Forms.GroupBox();
             this.rdoGraphDisplay = new System.Windows.Forms.RadioButton();
             this.rdoListDisplay = new System.Windows.Forms.RadioButton();
             this.btnAnalysisSettingDisplay = new System.Windows.Forms.Button();
@@ -818,6 +819,7 @@ namespace Venus.Views
             this.menuDisplayGraphListPanel.Name = "menuDisplayGraphListPanel";
             this.menuDisplayGraphListPanel.Click += new System.EventHandler(this.menuDisplayGraphListPanel_Click);
             this.menuExchangeLeftPanel.Name = "menuExchangeLeftPanel";
+            this.menuExchangeLeftPanel.Text = "Exchange Left Panel";
             this.menuExchangeLeftPanel.Click += new System.EventHandler(this.menuExchangeLeftPanel_Click);
             this.menuDispFileInfo.Name = "menuDispFileInfo";
             this.menuDispFileInfo.Click += new System.EventHandler(this.menuDispFileInfo_Click);
@@ -835,8 +837,10 @@ namespace Venus.Views
             this.menuControlSizeSmall.Name = "menuControlSizeSmall";
             this.menuControlSizeSmall.Click += new System.EventHandler(this.menuControlSizeSmall_Click);
             this.menuGraphSizeUp.Name = "menuGraphSizeUp";
+            this.menuGraphSizeUp.Text = "Graph Size Up";
             this.menuGraphSizeUp.Click += new System.EventHandler(this.menuGraphSizeUp_Click);
             this.menuGraphSizeDown.Name = "menuGraphSizeDown";
+            this.menuGraphSizeDown.Text = "Graph Size Down";
             this.menuGraphSizeDown.Click += new System.EventHandler(this.menuGraphSizeDown_Click);
             this.menuControlVisible.Name = "menuControlVisible";
             this.menuControlVisible.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -1030,10 +1034,14 @@ namespace Venus.Views
             this.btnAxisSettingDisplay.Click += new System.EventHandler(this.btnAxisSettingDisplay_Click);
             this.displayChange.Dock = System.Windows.Forms.DockStyle.Top;
             this.displayChange.Height = 150;
-            this.displayChange.Controls.Add(this.btnAxisSettingDisplay);
-            this.displayChange.Controls.Add(this.btnAnalysisSettingDisplay);
             this.displayChange.Controls.Add(this.rdoListDisplay);
             this.displayChange.Controls.Add(this.rdoGraphDisplay);
+            // リスト表示時だけ見える: 解析設定 / 軸設定の表示切替
+            this.ListDisplayGroup.Dock = System.Windows.Forms.DockStyle.Top;
+            this.ListDisplayGroup.Height = 80;
+            this.ListDisplayGroup.Visible = false;
+            this.ListDisplayGroup.Controls.Add(this.btnAxisSettingDisplay);
+            this.ListDisplayGroup.Controls.Add(this.btnAnalysisSettingDisplay);
             this.label14.Dock = System.Windows.Forms.DockStyle.Top;
             this.label15.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnTemplateReading.Text = "btnTemplateReading";
@@ -1053,6 +1061,7 @@ namespace Venus.Views
             this.panel6.Controls.Add(this.btnTemplateReading);
             this.panel6.Controls.Add(this.label15);
             this.panel6.Controls.Add(this.label14);
+            this.panel6.Controls.Add(this.ListDisplayGroup);
             this.panel6.Controls.Add(this.displayChange);
             this.panel6.Controls.Add(this.grpTemplate);
             this.panel6.Controls.Add(this.label13);

@@ -189,14 +189,13 @@ namespace Venus.Views
 
                 this.monitorControl1.PreMakeLine(Core.Instance.Project.ChContexts[addIndex]);
 
-                // Sync waveforms are read only when a template is loaded or extra read and calc
-                // steps are given.
-                var readMask = isTemplateLoaded || additionalReadAndCalc != null ?
-                    ReadMask.Wav | ReadMask.SyncWav | ReadMask.Img : ReadMask.Wav | ReadMask.Img;
+                // The new channels are analysed, calculated and get their cursor values; the
+                // extra read and calc steps (cache copies) run before them.
+                var readMask = ReadMask.ALL;
                 
-                // Channels before addIndex and channels marked IsJumpRead are not read here.
+                // Channels before addIndex are not read here.
                 DataContextController.ReadAndCalc(
-                    Core.Instance.Project.ChContexts.Skip(addIndex).Where(chContext => !chContext.Parameter.IsJumpRead).ToArray(),
+                    Core.Instance.Project.ChContexts.Skip(addIndex).ToArray(),
                     callback,
                     readMask,
                     true,

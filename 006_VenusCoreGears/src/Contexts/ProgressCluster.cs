@@ -104,6 +104,15 @@ namespace VenusCore.Gears.Contexts
                             EndProgress(this, EventArgs.Empty);
                         }
 
+                        // リスト完了時のコールバックは一度だけ、ループの外で呼ぶ（UI スレッドを待ってもよいように）
+                        var notify = NotifyComplete;
+                        NotifyComplete = null;
+                        if (notify != null)
+                        {
+                            var canceled = isCancel;
+                            Task.Factory.StartNew(() => notify(canceled));
+                        }
+
                         continue;
                     }
 

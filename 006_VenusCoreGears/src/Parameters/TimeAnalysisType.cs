@@ -24,6 +24,22 @@ namespace VenusCore.Gears.Parameters
         /// <summary>
         /// AccRms
         /// </summary>
-        AccRms
+        AccRms,
+        /// <summary>
+        /// 時間周波数歪率解析（時間軸はdB表示）
+        /// </summary>
+        TimeFrequencyAnalysis,
+        /// <summary>
+        /// UnitLengthMinus（時間軸はdB表示）
+        /// </summary>
+        UnitLengthMinus,
+        /// <summary>
+        /// 1/12オクターブ
+        /// </summary>
+        Octave_1_12,
+        /// <summary>
+        /// 1/24オクターブ
+        /// </summary>
+        Octave_1_24
     }
 }

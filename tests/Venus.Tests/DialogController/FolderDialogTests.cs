@@ -7,7 +7,7 @@ using Infragistics.Win.UltraWinTree;
 using VenusDialogController;
 using Xunit;
 
-namespace Venus.Tests
+namespace Venus.Tests.DialogController
 {
     /// <summary>
     /// The folder dialog's navigation: the folders and WAV files of a directory, sorted by the

@@ -4,7 +4,7 @@ using VenusCore.Gears.Project;
 using VenusDialogController;
 using Xunit;
 
-namespace Venus.Tests
+namespace Venus.Tests.DialogController
 {
     /// <summary>
     /// The open dialog's filter: of the chosen files it keeps only the WAV files it can read and
@@ -12,6 +12,8 @@ namespace Venus.Tests
     /// </summary>
     public class OpenFileDialogTests
     {
+        public OpenFileDialogTests() { TestApp.Start(); }
+
         // 16-bit mono PCM of silence.
         static string WriteWav(string name, int rate)
         {

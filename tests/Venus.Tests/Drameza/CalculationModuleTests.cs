@@ -94,8 +94,8 @@ namespace Venus.Tests
 
             var leq = new LeqProcess();
             leq.SetParam(Fs, ratio);
-            double[] leqLinear = new double[input.Length / ratio], leqLevel = new double[input.Length / ratio];
-            leq.Exec(input, input.Length, FlgPersistent.PERSISTENT_OFF, leqLinear, leqLevel);
+            double[] leqLevel = new double[input.Length / ratio], leqAmplitude = new double[input.Length / ratio];
+            leq.Exec(input, input.Length, FlgPersistent.PERSISTENT_OFF, leqLevel, leqAmplitude);
 
             Assert.Equal(input.Length / ratio, size);
             Assert.Equal(-3.01, level[size - 1], 1);

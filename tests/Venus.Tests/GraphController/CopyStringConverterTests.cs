@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using VenusGraphController.UserControllers;
 using Xunit;
 
-namespace Venus.Tests
+namespace Venus.Tests.GraphController
 {
     public class CopyStringConverterTests
     {

@@ -4,7 +4,7 @@ using VenusCore.Gears.Parameters;
 using VenusGraphController.UserControllers;
 using Xunit;
 
-namespace Venus.Tests
+namespace Venus.Tests.GraphController
 {
     public class GraphTileTests
     {

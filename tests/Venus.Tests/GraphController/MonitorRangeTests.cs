@@ -9,7 +9,7 @@ using VenusCore.Gears.Contexts;
 using VenusGraphController.UserControllers;
 using Xunit;
 
-namespace Venus.Tests
+namespace Venus.Tests.GraphController
 {
     public class MonitorRangeTests
     {

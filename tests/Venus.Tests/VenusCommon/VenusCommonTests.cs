@@ -5,6 +5,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using VenusCommon;
+using VenusCommon.Controllers;
+using VenusCommon.Interface;
+using VenusCommon.Project;
+using VenusCore.Gears.Contexts;
 using VenusCore.Gears.ModeManager;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Project.CommandLine;
@@ -12,8 +16,13 @@ using Xunit;
 
 namespace Venus.Tests
 {
+    // Alone, so that the message box a test closes is its own.
+    [CollectionDefinition("VenusCommon", DisableParallelization = true)]
+    [Collection("VenusCommon")]
     public class VenusCommonTests
     {
+        public VenusCommonTests() { TestApp.Start(); }
+
         // The text the shipped language file holds for a key.
         static string LangText(string key)
         {
@@ -95,6 +104,42 @@ namespace Venus.Tests
             Assert.NotSame(opened, Core.Instance.Project);
             Core.Instance.Restore();
             Assert.Same(opened, Core.Instance.Project);
+        }
+
+        [Fact]
+        public void ResourceControlLabelsAnEnumValueFromTheLanguageFile()
+        {
+            var type = typeof(ResourceControl.RESOURCE_0306.PARAMETER);
+
+            Assert.Equal(LangText("RESOURCE_BASIC_PROPERTIES_OF_A"), ResourceControl.Instance.GetValue(type, (int)ResourceControl.RESOURCE_0306.PARAMETER.PROPERTIES_OF_A));
+            Assert.Null(ResourceControl.Instance.GetValue(type, 3000));
+        }
+
+        // A monitor tile as VenusSynchro sees it: it records the band another monitor sends it.
+        class Monitor : ISyncMonitorGraphControl
+        {
+            public Guid UniqueID { get; set; } = Guid.NewGuid();
+            public ChannelContext ChContext { get; set; } = Core.Instance.Project.ChContexts[0];
+            public bool IsSync => true;
+            public long[] Band;
+            public void SyncMonitorSelectRange(long start, long end, DateTime baseTime) { Band = new[] { start, end }; }
+            public void SyncIntersectionRange(long start, long end, DateTime baseTime, bool isFirstSync) { }
+            public void UpdateGraph() { }
+        }
+
+        [Fact]
+        public void AMonitorsBandReachesTheOtherSyncedMonitors()
+        {
+            Monitor a = new Monitor(), b = new Monitor();
+            VenusSynchro.Instance.Add(a);
+            VenusSynchro.Instance.Add(b);
+
+            VenusSynchro.Instance.SyncMonitorSelectRangeForAnalyze(a, 10, 20);
+            VenusSynchro.Instance.Remove(a);
+            VenusSynchro.Instance.Remove(b);
+
+            Assert.Equal(new long[] { 10, 20 }, b.Band);
+            Assert.Null(a.Band);
         }
 
         [Fact]

@@ -14,6 +14,7 @@ namespace Venus.Tests
         /// <summary>Opens the file into a new project as the main window does and returns its first channel.</summary>
         internal static ChannelContext Open(string path)
         {
+            TestApp.Start();
             var project = new Project();
             project.LoadFile(new OpenFileOrder { ReadMode = ReadMode.All, FileAndMarkers = new[] { new OrderedFileAndMarkers { FilePath = path } } });
             return project.ChContexts.First(c => c.IsLoaded);
