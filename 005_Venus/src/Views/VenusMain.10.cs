@@ -137,8 +137,8 @@ namespace Venus.Views
                             #region Patch (20140609)
                             // ＶＥＮＵＳアプリケーション設定の時間表示単位(絶対、相対のコンボボックス)設定と、
                             // 既存プロジェクトの時間表示単位が異なる設定であることを判定します。
-                            bool appToAbs = VenusCommon.Core.Instance.Project.AppSetting.OptionParameter.AnalysisDistance == AnalysisDistance.RELATIVE
-                                && VenusCommon.Core.Instance.Project.ProjectSetting.OptionParameter.AnalysisDistance == AnalysisDistance.ABSOLUTE;
+                            bool appToAbs = VenusCommon.Core.Instance.Project.AppSetting.OptionParameter.AnalysisDistance == AnalysisDistance.Auto
+                                && VenusCommon.Core.Instance.Project.ProjectSetting.OptionParameter.AnalysisDistance == AnalysisDistance.Raw;
                             // This is true only when the app's DispFormatTime is 1 and the
                             // project's is 0. It selects the conversion branch that runs on
                             // Cancel.

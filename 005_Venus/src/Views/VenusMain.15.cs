@@ -50,9 +50,9 @@ namespace Venus.Views
 
             if (mode == ProcMode.Analysis && !cancel)
             {
-                if (chcontext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.FineTime)
+                if (chcontext.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.FFT)
                 {
-                    // For FineTime, the selection is adjusted on the graph control before
+                    // For FFT, the selection is adjusted on the graph control before
                     // calculating, so the calculation uses the adjusted range.
                     int createTileIndex = GetCreateTilesIndex(VenusSettingData.GetInstance().activePanel);
                     TileMainGraph mainGraph = (TileMainGraph)graphTilePanel.Tiles[createTileIndex].Controls[0];
@@ -72,7 +72,7 @@ namespace Venus.Views
                             // A synced channel recalculates over its own monitor selection, not
                             // over the active channel's range.
                             temp.Parameter.TimeGraphCalcRange = temp.Parameter.MonitorSelectRange;
-                            if (temp.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.FineTime)
+                            if (temp.Parameter.Analysis.FreqAnalysisType == FreqAnalysisType.FFT)
                             {
                                 TileMainGraph mainGraphTmp = (TileMainGraph)graphTilePanel.Tiles[i].Controls[0];
                                 TileBaseLineBarGraph fftgraphctrlTmp = (TileBaseLineBarGraph)mainGraphTmp.GraphControl;
@@ -85,7 +85,7 @@ namespace Venus.Views
             }
             else if (mode == ProcMode.GvAnalysis && !cancel)
             {
-                if (chcontext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FineTime)
+                if (chcontext.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT)
                 {
                     int createTileIndex = GetCreateTilesIndex(VenusSettingData.GetInstance().activePanel);
                     TileMainGraph mainGraph = (TileMainGraph)graphTilePanel.Tiles[createTileIndex].Controls[0];
@@ -117,7 +117,7 @@ namespace Venus.Views
                             if (temp.Parameter.GvAnalysis.IsMTVVAnalysis)
                             {
                                 // 作成辺りにFineTimeの判定が入っているので、立っていたら切らないと作成時に上書きされてしまうので注意。
-                                if (temp.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FineTime)
+                                if (temp.Parameter.GvAnalysis.FreqAnalysisType == FreqAnalysisType.FFT)
                                 {
                                     TileMainGraph mainGraphTmp = (TileMainGraph)graphTilePanel.Tiles[i].Controls[0];
                                     TileBaseLineBarGraph fftgraphctrlTmp = (TileBaseLineBarGraph)mainGraphTmp.GraphControl;
