@@ -23,8 +23,9 @@ namespace Venus.Tests
             var chs = Core.Instance.Project.ChContexts.Where(c => c.IsLoaded && c.Parameter.Files.Any(f => f.FileInfo.FullName == path)).ToArray();
             chs[0].Parameter.Analysis.TimeAnalysisType = TimeAnalysisType.Wave;
             chs[1].Parameter.Analysis.TimeAnalysisType = TimeAnalysisType.Level;
-            // The graph tiles' analysis view, as the settings panel makes it when a type is chosen.
-            foreach (var ch in chs) { ch.Parameter.IsSync = true; ch.Parameter.AnalysisOrGvAnalysis = new AnalysisOrGvAnalyisParameter(ch); }
+            foreach (var ch in chs) ch.Parameter.IsSync = true;
+            // The graph tiles' analysis view, as the settings panel makes it when a type is chosen; the dialog lists every loaded channel.
+            foreach (var ch in Core.Instance.Project.ChContexts.Where(c => c.IsLoaded && c.Parameter.AnalysisOrGvAnalysis == null)) ch.Parameter.AnalysisOrGvAnalysis = new AnalysisOrGvAnalyisParameter(ch);
 
             using (var dialog = new FileFormatSelectDialog(chs[0], true))
             {
