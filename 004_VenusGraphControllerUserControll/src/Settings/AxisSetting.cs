@@ -22,7 +22,8 @@ namespace VenusGraphController.UserControllers.Settings
         public override bool EnableControl
         {
             get { return base.EnableControl; }
-            set { base.EnableControl = axisTime.EnableControl = value; }
+            // 内側のパネルは SetParameter まで入力止めの覆いを持たないので、その時に状態を渡す
+            set { base.EnableControl = value; if (Setting != null) axisTime.EnableControl = value; }
         }
 
         protected override void UpdateParam()
@@ -30,6 +31,7 @@ namespace VenusGraphController.UserControllers.Settings
             base.UpdateParam();
             axisTime.AllMode = Setting.View.Axis.IsAllMode;
             axisTime.SetParameter(Setting);
+            axisTime.EnableControl = base.EnableControl;
         }
 
         public override void ViewControls()

@@ -24,7 +24,8 @@ namespace VenusGraphController.UserControllers.Settings
         public override bool EnableControl
         {
             get { return base.EnableControl; }
-            set { base.EnableControl = filter.EnableControl = value; }
+            // 内側のパネルは SetParameter まで入力止めの覆いを持たないので、その時に状態を渡す
+            set { base.EnableControl = value; if (Setting != null) filter.EnableControl = value; }
         }
 
         public override bool CanPreSetting
@@ -42,6 +43,7 @@ namespace VenusGraphController.UserControllers.Settings
         {
             base.UpdateParam();
             filter.SetParameter(Setting);
+            filter.EnableControl = base.EnableControl;
         }
 
         public override void ViewControls()
