@@ -176,6 +176,8 @@ namespace Venus.Views
                 // so a failure never leaves waiters blocked.
                 Action<bool> callback = isLoadCancel =>
                 {
+                    // モニタ画面横線表示（PreMakeLine で準備した線を読み込んだデータで描く）
+                    this.monitorControl1.MakeLine(true);
 
                     this.MenuCallEnableEvent(
                         VenusCommon.CommonConst.SCREEN_STATUS_TYPE.PROCESS_END_SCREEN_INIT_TIME);
