@@ -338,7 +338,7 @@ namespace Venus.Views
                 // channel i; the tiles are switched on later when data is loaded.
                 for (int i = 0; i < Core.Instance.Project.ChContexts.Length; i++)
                 {
-                    CreateTiles(null, GraphType.XLINEGRAPH);
+                    CreateTiles(Core.Instance.Project.ChContexts[i], GraphType.XLINEGRAPH);
                     this.graphTilePanel.Tiles[i].Enabled = false;
                     Core.Instance.Project.ChContexts[i].Parameter.PropertyChanged += ChContextParameter_PropertyChanged;
                 }
