@@ -366,7 +366,8 @@ namespace VenusGraphController.UserControllers.Settings
         public override void ViewControls()
         {
             this.SetCalibrationValue(this.Setting.View);
-            this.comboBox2.SelectedValue = Setting.View.Axis.TimeAxisYScale;
+            // The scale table stores its enum column as Int32, so the lookup value is the number.
+            this.comboBox2.SelectedValue = (int)Setting.View.Axis.TimeAxisYScale;
             this.Setting.View.AnalysisOrGvAnalysis = new AnalysisOrGvAnalyisParameter(this.Setting.View);
             // The upper limit is editable only in MANUAL scale.
             this.textBox1.Enabled = this.Setting.View.Axis.TimeAxisYScale == AxisScale.Manual;

@@ -339,6 +339,7 @@ namespace Venus.Views
                 for (int i = 0; i < Core.Instance.Project.ChContexts.Length; i++)
                 {
                     CreateTiles(Core.Instance.Project.ChContexts[i], GraphType.XLINEGRAPH);
+                    ((TileBaseLineBarGraph)((TileMainGraph)this.graphTilePanel.Tiles[i].Control).GraphControl).SettingData(Core.Instance.Project.ChContexts[i]);
                     this.graphTilePanel.Tiles[i].Enabled = false;
                     Core.Instance.Project.ChContexts[i].Parameter.PropertyChanged += ChContextParameter_PropertyChanged;
                 }

@@ -179,6 +179,15 @@ namespace Venus.Views
                     // モニタ画面横線表示（PreMakeLine で準備した線を読み込んだデータで描く）
                     this.monitorControl1.MakeLine(true);
 
+                    // 読み込んだチャンネルのタイルを有効にしてグラフを作る（プロジェクト読込と同様）
+                    foreach (var tile in this.graphTilePanel.Tiles.OfType<UltraTile>().Where(t => ((ChannelContext)t.Tag).IsLoaded))
+                    {
+                        tile.Enabled = true;
+                        ((TileMainGraph)tile.Control).MakeGraphData(false, (ChannelContext)tile.Tag);
+                    }
+                    // 先頭の追加チャンネルをアクティブにして設定パネルへパラメータを渡す
+                    this.ChangeTitleHeader(Core.Instance.Project.ChContexts[addIndex]);
+
                     this.MenuCallEnableEvent(
                         VenusCommon.CommonConst.SCREEN_STATUS_TYPE.PROCESS_END_SCREEN_INIT_TIME);
 
