@@ -58,25 +58,24 @@ namespace VenusGraphController.UserControllers
             this.tsmSaveWaveform = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmSaveAnalyzedResults = new System.Windows.Forms.ToolStripMenuItem();
             this.ultraDockManager1 = new Infragistics.Win.UltraWinDock.UltraDockManager(this.components);
+            this.windowDockingArea1 = new Infragistics.Win.UltraWinDock.WindowDockingArea();
+            this.dockableWindow1 = new Infragistics.Win.UltraWinDock.DockableWindow();
             this.tableLayoutPanel1.SuspendLayout();
             this.SuspendLayout();
-            // tableLayoutPanel1: control row on top, graphs and graph check boxes below, list at the bottom
+            // control row on top, list docked at the bottom; tableLayoutPanel1: graphs and graph check boxes
             this.tableLayoutPanel1.ColumnCount = 2;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 41F));
-            this.tableLayoutPanel1.RowCount = 3;
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25F));
+            this.tableLayoutPanel1.RowCount = 1;
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 150F));
-            this.tableLayoutPanel1.Controls.Add(this.panelControl, 0, 0);
-            this.tableLayoutPanel1.SetColumnSpan(this.panelControl, 2);
-            this.tableLayoutPanel1.Controls.Add(this.panel1, 0, 1);
-            this.tableLayoutPanel1.Controls.Add(this.panelchk, 1, 1);
-            this.tableLayoutPanel1.Controls.Add(this.listCtrl, 0, 2);
-            this.tableLayoutPanel1.SetColumnSpan(this.listCtrl, 2);
+            this.tableLayoutPanel1.Controls.Add(this.panel1, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.panelchk, 1, 0);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panelControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel1.Resize += new System.EventHandler(this.TileBaseLineBarGraph_Resize);
+            this.panelControl.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelControl.Height = 25;
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel1.Margin = new System.Windows.Forms.Padding(0);
             this.panelchk.Dock = System.Windows.Forms.DockStyle.Fill;
             this.listCtrl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tChart1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -180,6 +179,19 @@ namespace VenusGraphController.UserControllers
             this.listCtrl.MouseDownCalcGrid += new System.Windows.Forms.MouseEventHandler(this.listCtrl_MouseDownCalcGrid);
             this.listCtrl.SetLabelY += new ListControl.SetLabelYEventHandler(this.SetLabelY);
             this.listCtrl.CellClickMarkerGrid += new System.Windows.Forms.DataGridViewCellEventHandler(this.listCtrl_CellClickMarkerGrid);
+            // ultraDockManager1: the list docked at the bottom, shown and hidden by IsVisibleDockManager
+            Infragistics.Win.UltraWinDock.DockAreaPane dockAreaPane1 = new Infragistics.Win.UltraWinDock.DockAreaPane(Infragistics.Win.UltraWinDock.DockedLocation.DockedBottom);
+            dockAreaPane1.Panes.Add(new Infragistics.Win.UltraWinDock.DockableControlPane(this.listCtrl));
+            this.ultraDockManager1.DockAreas.Add(dockAreaPane1);
+            this.ultraDockManager1.HostControl = this;
+            this.dockableWindow1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dockableWindow1.Owner = this.ultraDockManager1;
+            this.dockableWindow1.Controls.Add(this.listCtrl);
+            this.windowDockingArea1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.windowDockingArea1.Height = 150;
+            this.windowDockingArea1.Name = "windowDockingArea1";
+            this.windowDockingArea1.Owner = this.ultraDockManager1;
+            this.windowDockingArea1.Controls.Add(this.dockableWindow1);
             // menuGraph
             this.menuGraph.Name = "menuGraph";
             this.menuGraph.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.tsmiCalc, this.tsmiZoom, this.tsmiZoomUndo, this.tsmiDuplicateGraph, this.tsmiGraphCapture, this.tsmiCopyList, this.tsmiMarkerMode, this.tsmiDifferentialAndIntegralCalc, this.tsmiFreqWeightingCalc, this.tsmiAddOverWriteGraph, this.tsmiTonalAudibilityCalculation, this.tsmSaveFile });
@@ -264,10 +276,11 @@ namespace VenusGraphController.UserControllers
             this.tsmSaveAnalyzedResults.Click += new System.EventHandler(this.tsmSaveAnalyzedResults_Click);
             // TileBaseLineBarGraph
             this.Controls.Add(this.tableLayoutPanel1);
+            this.Controls.Add(this.windowDockingArea1);
+            this.Controls.Add(this.panelControl);
             this.Name = "TileBaseLineBarGraph";
             this.Size = new System.Drawing.Size(690, 450);
             this.Load += new System.EventHandler(this.TileBaseLineBarGraph_Load);
-            this.Resize += new System.EventHandler(this.TileBaseLineBarGraph_Resize);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -123,10 +123,39 @@ namespace Infragistics.Win.UltraWinDock
         public void EndInit() { }
     }
 
-    /// <summary>A docked area of the host holding dockable windows.</summary>
+    /// <summary>
+    /// A docked area of the host holding dockable windows. Docked to an edge it keeps the size it is
+    /// given, but at most half of its host, so that the host's filled part keeps the rest.
+    /// </summary>
     public class WindowDockingArea : Panel
     {
         private UltraDockManager owner;
+        private Control host;
+        private Size extent;
+        private bool fitting;
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (!fitting && (specified & BoundsSpecified.Size) != 0) extent = new Size(width, height);
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (host != null) host.Layout -= HostLayout;
+            host = Parent;
+            if (host != null) host.Layout += HostLayout;
+        }
+
+        private void HostLayout(object sender, LayoutEventArgs e)
+        {
+            fitting = true;
+            if (Dock == DockStyle.Top || Dock == DockStyle.Bottom) Height = Math.Min(extent.Height, host.ClientSize.Height / 2);
+            if (Dock == DockStyle.Left || Dock == DockStyle.Right) Width = Math.Min(extent.Width, host.ClientSize.Width / 2);
+            fitting = false;
+        }
+
         public UltraDockManager Owner
         {
             get { return owner; }
