@@ -186,6 +186,7 @@ namespace Infragistics.Win.Misc
     public class UltraTilePanel : Panel
     {
         private int updating;
+        private Size minimumTileSize;
 
         public UltraTilePanel()
         {
@@ -195,7 +196,11 @@ namespace Infragistics.Win.Misc
 
         public TilesCollection Tiles { get; private set; }
         public LargeTileCollection LargeTiles { get { return new LargeTileCollection(Tiles.Where(t => t.State == TileState.Large)); } }
-        public Size MinimumTileSize { get; set; }
+        public Size MinimumTileSize
+        {
+            get { return minimumTileSize; }
+            set { minimumTileSize = value; PerformLayout(); }
+        }
         public int MaximumColumns { get; set; }
         public int MinimumRows { get; set; }
         public TileOrientation LargeTileOrientation { get; set; }
@@ -223,8 +228,13 @@ namespace Infragistics.Win.Misc
 
         protected override void OnLayout(LayoutEventArgs levent)
         {
+            // The tiles are placed first, so that the scroll bars the base layout sets fit them.
+            if (updating == 0) LayoutTiles();
             base.OnLayout(levent);
-            if (updating > 0) return;
+        }
+
+        private void LayoutTiles()
+        {
             var tiles = Tiles.Where(t => t.Visible)
                 .OrderBy(t => t.PositionInNormalMode.Y).ThenBy(t => t.PositionInNormalMode.X).ToList();
             if (tiles.Count == 0) return;
@@ -245,8 +255,10 @@ namespace Infragistics.Win.Misc
             }
             int columns = MaximumColumns > 0 ? MaximumColumns : 1;
             int rows = Math.Max((tiles.Count + columns - 1) / columns, Math.Max(1, MinimumRows));
-            int tileWidth = Math.Max(MinimumTileSize.Width, width / columns);
             int tileHeight = Math.Max(MinimumTileSize.Height, height / rows);
+            // Rows taller than the panel leave room for the vertical scroll bar.
+            if (rows * tileHeight > height) width -= SystemInformation.VerticalScrollBarWidth;
+            int tileWidth = Math.Max(MinimumTileSize.Width, width / columns);
             for (int i = 0; i < tiles.Count; i++)
             {
                 tiles[i].Bounds = new Rectangle(area.X + (i % columns) * tileWidth, area.Y + (i / columns) * tileHeight, tileWidth, tileHeight);

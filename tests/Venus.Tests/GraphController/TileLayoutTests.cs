@@ -77,5 +77,19 @@ namespace Venus.Tests.GraphController
                 Assert.Equal(shown, chart.Height);
             }
         }
+
+        [Fact]
+        public void ANewMinimumTileSizeResizesTheTilesAtOnce()
+        {
+            using (var form = new Form())
+            {
+                var panel = Tiles(form);
+
+                // As Graph Size Up sets the middle size: half the panel less 15, at least 265.
+                panel.MinimumTileSize = new Size(0, 279);
+
+                Assert.All(panel.Tiles, t => Assert.Equal(279, t.Height));
+            }
+        }
     }
 }
