@@ -92,6 +92,8 @@ namespace VenusGraphController.UserControllers
             // Built-in cell tooltips are switched off so they do not show alongside the ones drawn
             // by the tooltip helpers created next.
             TimeGrid.ShowCellToolTips = FreqGrid.ShowCellToolTips = false;
+            // Mono draws no cell text in rows lower than 18 pixels.
+            TimeGrid.RowTemplate.Height = FreqGrid.RowTemplate.Height = 18;
 
             // One helper per grid, in the order time grid then frequency grid.
             this.tooltipHelpers = new DataGridTooltipExtension[]{

@@ -91,5 +91,31 @@ namespace Venus.Tests.GraphController
                 Assert.All(panel.Tiles, t => Assert.Equal(279, t.Height));
             }
         }
+
+        [Fact]
+        public void TheCalcListShowsTheEffectiveValueAsText()
+        {
+            var ch = CalcContextTests.Open(TestWav.Tone(1000, 0.5));
+            CalcContextTests.Calc(ch);
+            using (var form = new Form { ClientSize = new Size(600, 400) })
+            {
+                var list = new VenusGraphController.UserControllers.ListControl { Dock = DockStyle.Fill, ChContext = ch };
+                form.Controls.Add(list);
+                form.Show();
+                list.UpdateCalcValues();
+                var grid = Field<ListGrid>(list, "listGridCalc").TimeGrid;
+                var row = grid.Rows.Cast<DataGridViewRow>().Last();
+                var cell = grid.GetCellDisplayRectangle(1, row.Index, false);
+
+                // The value cell of the last row (the effective value) has dark text pixels.
+                using (var image = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(image, new Rectangle(Point.Empty, grid.Size));
+                    var dark = Enumerable.Range(cell.Left, cell.Width).SelectMany(x => Enumerable.Range(cell.Top, cell.Height).Select(y => image.GetPixel(x, y)))
+                        .Count(p => p.GetBrightness() < 0.4f);
+                    Assert.True(dark > 10, row.Cells[1].FormattedValue + ": " + dark);
+                }
+            }
+        }
     }
 }
