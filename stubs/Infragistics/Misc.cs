@@ -16,10 +16,28 @@ namespace Infragistics.Win.Misc
 
     public class TileSettings
     {
+        private Appearance headerAppearance;
+
         public TileSettings() { HeaderAppearance = new Appearance(); }
         public DefaultableBoolean ShowCloseButton { get; set; }
         public DefaultableBoolean ShowStateChangeButton { get; set; }
-        public Appearance HeaderAppearance { get; set; }
+
+        public Appearance HeaderAppearance
+        {
+            get { return headerAppearance; }
+            set
+            {
+                if (headerAppearance != null) headerAppearance.PropertyChanged -= OnHeaderChanged;
+                headerAppearance = value;
+                if (value != null) value.PropertyChanged += OnHeaderChanged;
+                OnHeaderChanged(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Raised when the header's look changes, so the tile repaints it.</summary>
+        internal event EventHandler HeaderChanged;
+
+        private void OnHeaderChanged(object sender, EventArgs e) { HeaderChanged?.Invoke(this, e); }
     }
 
     /// <summary>A captioned tile holding one control.</summary>
@@ -33,6 +51,7 @@ namespace Infragistics.Win.Misc
         public UltraTile()
         {
             Settings = new TileSettings();
+            Settings.HeaderChanged += (s, e) => Invalidate();
             AllowMoving = true;
             Padding = new Padding(0, HeaderHeight, 0, 0);
             BorderStyle = BorderStyle.FixedSingle;

@@ -16,21 +16,28 @@ namespace Infragistics.Win
     public enum HeaderStyle { Default, Standard, WindowsXPCommand }
     public enum AlphaBlendMode { Default, Standard, Disabled }
 
-    /// <summary>Colours, images and alignment of a part of a control.</summary>
+    /// <summary>Colours, images and alignment of a part of a control; says when its colours or image change.</summary>
     public class Appearance
     {
-        public Color BackColor { get; set; }
+        private Color backColor, foreColor;
+        private object image;
+
+        internal event EventHandler PropertyChanged;
+
+        public Color BackColor { get { return backColor; } set { backColor = value; Changed(); } }
         public Color BackColor2 { get; set; }
-        public Color ForeColor { get; set; }
+        public Color ForeColor { get { return foreColor; } set { foreColor = value; Changed(); } }
         public Color BorderColor { get; set; }
         public GradientStyle BackGradientStyle { get; set; }
         public GradientAlignment BackGradientAlignment { get; set; }
-        public object Image { get; set; }
+        public object Image { get { return image; } set { image = value; Changed(); } }
         public Image ImageBackground { get; set; }
         public HAlign ImageHAlign { get; set; }
         public VAlign ImageVAlign { get; set; }
         public string TextHAlignAsString { get; set; }
         public TextTrimming TextTrimming { get; set; }
+
+        private void Changed() { PropertyChanged?.Invoke(this, EventArgs.Empty); }
     }
 
     /// <summary>A point of a control's surface, able to say which object (row, cell...) lies there.</summary>

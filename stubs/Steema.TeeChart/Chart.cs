@@ -149,11 +149,16 @@ namespace Steema.TeeChart
         readonly Chart chart;
         internal SeriesCollection(Chart chart) { this.chart = chart; }
 
-        public new Series Add(Series s) { s.Chart = chart; base.Add(s); return s; }
+        // Each change repaints the chart.
+        public new Series Add(Series s) { s.Chart = chart; base.Add(s); chart.Parent.Invalidate(); return s; }
+
+        public new bool Remove(Series s) { chart.Parent.Invalidate(); return base.Remove(s); }
 
         public void MoveTo(Series s, int index) { Remove(s); Insert(index, s); }
 
         public void RemoveAllSeries() { Clear(); }
+
+        public new void Clear() { base.Clear(); chart.Parent.Invalidate(); }
 
         public void Clear(bool dispose) { Clear(); }
     }

@@ -59,8 +59,10 @@ namespace Steema.TeeChart.Styles
         public ValueList YValues => mandatory;
         public ValueList mandatory = new ValueList { DataMember = "Y" };
 
+        bool active = true;
+
         public string Title { get; set; }
-        public bool Active { get; set; } = true;
+        public bool Active { get { return active; } set { active = value; RefreshSeries(); } }
         public bool Visible { get { return Active; } set { Active = value; } }
         public Color Color { get; set; } = Color.Red;
         public bool ColorEach { get; set; }
@@ -91,20 +93,28 @@ namespace Steema.TeeChart.Styles
 
         public int Add(double x, double y)
         {
+            AddPoint(x, y);
+            RefreshSeries();
+            return Count - 1;
+        }
+
+        void AddPoint(double x, double y)
+        {
             XValues.Add(x);
             mandatory.Add(y);
-            return Count - 1;
         }
 
         public void Add(Array x, Array y)
         {
-            for (int i = 0; i < x.Length; i++) Add(Convert.ToDouble(x.GetValue(i)), Convert.ToDouble(y.GetValue(i)));
+            for (int i = 0; i < x.Length; i++) AddPoint(Convert.ToDouble(x.GetValue(i)), Convert.ToDouble(y.GetValue(i)));
+            RefreshSeries();
         }
 
         /// <summary>Adds a point per item, reading X and Y from the members named by the value lists' DataMember.</summary>
         public void Add(IEnumerable source)
         {
-            foreach (object item in source) Add(Member(item, XValues.DataMember), Member(item, mandatory.DataMember));
+            foreach (object item in source) AddPoint(Member(item, XValues.DataMember), Member(item, mandatory.DataMember));
+            RefreshSeries();
         }
 
         static double Member(object item, string name)
@@ -118,8 +128,10 @@ namespace Steema.TeeChart.Styles
         {
             XValues.Clear();
             mandatory.Clear();
+            RefreshSeries();
         }
 
+        /// <summary>Repaints the chart showing the series (called on each change of its points or state).</summary>
         public void RefreshSeries() { Chart?.Parent.Invalidate(); }
     }
 
