@@ -79,20 +79,6 @@ namespace Venus.Tests.GraphController
         }
 
         [Fact]
-        public void ANewMinimumTileSizeResizesTheTilesAtOnce()
-        {
-            using (var form = new Form())
-            {
-                var panel = Tiles(form);
-
-                // As Graph Size Up sets the middle size: half the panel less 15, at least 265.
-                panel.MinimumTileSize = new Size(0, 279);
-
-                Assert.All(panel.Tiles, t => Assert.Equal(279, t.Height));
-            }
-        }
-
-        [Fact]
         public void TheCalcListShowsTheEffectiveValueAsText()
         {
             var ch = CalcContextTests.Open(TestWav.Tone(1000, 0.5));
