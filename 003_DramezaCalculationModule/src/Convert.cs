@@ -46,8 +46,9 @@ namespace Drameza.CalculationModule
     }
 
     /// <summary>
-    /// Doubles to little-endian PCM of bps bits (8-bit offset by 128), rounded and clipped. One output count is
-    /// unit * max / full scale: (16, 0.1, 32766) writes 0.1 steps, (16, 1, 1) maps -1 .. 1 onto the 16-bit range.
+    /// Doubles in sample units, as TypeConvertProcess gives them, to little-endian PCM of bps bits (8-bit offset by
+    /// 128), rounded and clipped. One output count is unit * max input: (16, 1, 1) writes the samples back as they
+    /// were, (16, 0.1, 1) writes 0.1 steps.
     /// </summary>
     public class InverseTypeConvertProcess : IDisposable
     {
@@ -58,7 +59,7 @@ namespace Drameza.CalculationModule
         {
             if ((bps != 8 && bps != 16 && bps != 24 && bps != 32) || unit <= 0 || max <= 0) return ErrorStatus.ErrorParam;
             bytes = bps / 8;
-            step = unit * max / ((1L << (bps - 1)) - 1);
+            step = unit * max;
             return ErrorStatus.Success;
         }
 

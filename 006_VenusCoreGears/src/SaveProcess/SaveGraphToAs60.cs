@@ -116,7 +116,7 @@ namespace VenusCore.Gears.SaveProcess
 
                 var process = new global::Drameza.CalculationModule.InverseTypeConvertProcess();
                 // 16-bit output. The 0.1 scale applies only when normalization is requested.
-                process.SetParam(16, isDoNormalization ? 0.1 : 1.0, 32766.0);
+                process.SetParam(16, isDoNormalization ? 0.1 : 1.0, 1.0);
 
                 var normalize = 0.0;
                 var isEnd = false;

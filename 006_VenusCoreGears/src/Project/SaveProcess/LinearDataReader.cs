@@ -108,11 +108,12 @@ namespace VenusCore.Gears.Project.SaveProcess
             /* コンバータのセッティングの初期値を入れる */
             this.process = new InverseTypeConvertProcess();
             // The bit count is taken from the first channel only; every channel is written with
-            // that sample size.
+            // that sample size. Samples are written as read; normalising puts the peak max (in
+            // sample units) at full scale.
             this.process.SetParam(
                         (int)channels[0].Parameter.Bps, /* フォーマットのビット数 */
-                        isDoNormalization ? 0.1 : 1.0, /* 単位 */
-                        max); /* 最大値 */
+                        1.0, /* 単位 */
+                        isDoNormalization ? max / ((1L << ((int)channels[0].Parameter.Bps - 1)) - 1) : max); /* 最大値 */
 
             /* バイナリ配列のサイズは、ch数⋅サンプルバイト数 */
             this.output = new byte[channels.Length * (channels[0].Parameter.Bps / 8)];
