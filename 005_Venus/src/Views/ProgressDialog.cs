@@ -18,6 +18,8 @@ namespace Venus.Views
         private readonly Label lblRemainingTime = new Label { Dock = DockStyle.Top, Height = 24 };
         private readonly Button btnCancel = new Button { Dock = DockStyle.Bottom };
         private readonly Timer timer = new Timer { Interval = 100 };
+        private readonly VenusCore.FileReader.XMLFileRead xml = new VenusCore.FileReader.XMLFileRead();
+        private string label;
 
         public ProgressDialog(ProgressCluster cluster, Form owner)
         {
@@ -54,7 +56,12 @@ namespace Venus.Views
             }
             double rate = this.cluster.GetProgress();
             this.progressBar1.Value = double.IsNaN(rate) ? 0 : Math.Min(100, (int)(rate * 100));
-            this.lblMsg.Text = this.cluster.GetLabel();
+            // The jobs' labels are keys of the language files; a label given as text is shown as it is.
+            if (this.label != this.cluster.GetLabel())
+            {
+                this.label = this.cluster.GetLabel();
+                this.lblMsg.Text = this.xml.GetXMLString(this.label) ?? this.label;
+            }
             this.btnCancel.Visible = this.cluster.GetCancelVisible();
             TimeSpan ts = this.cluster.GetRemainTime();
             this.lblRemainingTime.Text = string.Format("{0}%  {1}", this.progressBar1.Value, ts.ToString(ts.TotalSeconds >= 60 ? "hh':'mm':'ss" : "ss's'"));
