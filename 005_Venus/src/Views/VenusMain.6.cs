@@ -143,7 +143,10 @@ namespace Venus.Views
 	                System.Windows.Forms.Application.ExecutablePath), fileName);
 
 				//  オンラインヘルプ起動
-				p = System.Diagnostics.Process.Start(helpFile);
+				// Mono's shell execute does not hand a document to the desktop, so there the page goes to xdg-open.
+				p = Environment.OSVersion.Platform == PlatformID.Unix
+					? System.Diagnostics.Process.Start("xdg-open", "\"" + helpFile + "\"")
+					: System.Diagnostics.Process.Start(helpFile);
 			}
 			catch (Exception exp)
 			{
