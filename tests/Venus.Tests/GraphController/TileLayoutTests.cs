@@ -91,7 +91,7 @@ namespace Venus.Tests.GraphController
                 list.UpdateCalcValues();
                 var grid = Field<ListGrid>(list, "listGridCalc").TimeGrid;
                 var row = grid.Rows.Cast<DataGridViewRow>().Last();
-                var cell = grid.GetCellDisplayRectangle(1, row.Index, false);
+                var cell = grid.GetCellDisplayRectangle(3, row.Index, false);
 
                 // The value cell of the last row (the effective value) has dark text pixels.
                 using (var image = new Bitmap(grid.Width, grid.Height))
@@ -99,7 +99,7 @@ namespace Venus.Tests.GraphController
                     grid.DrawToBitmap(image, new Rectangle(Point.Empty, grid.Size));
                     var dark = Enumerable.Range(cell.Left, cell.Width).SelectMany(x => Enumerable.Range(cell.Top, cell.Height).Select(y => image.GetPixel(x, y)))
                         .Count(p => p.GetBrightness() < 0.4f);
-                    Assert.True(dark > 10, row.Cells[1].FormattedValue + ": " + dark);
+                    Assert.True(dark > 10, row.Cells[3].FormattedValue + ": " + dark);
                 }
             }
         }
