@@ -78,6 +78,8 @@ namespace VenusCommon {
                 this.EventAggregator = new EventAggregator();
                 this.current = new VenusCore.Gears.Project.Project();
                 this.current.GetXMLString = GetXMLString;
+                // The saved application settings are read at start, as BackUp does for a new project.
+                this.current.LoadAppSetting();
             } catch(Exception ex) {
                 Extensions.TraceLog(this, ex);
                 // Rethrowing with "throw ex" resets the stack trace; the finally block still runs

@@ -5,6 +5,7 @@ using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using VenusCore.Gears.Contexts;
+using VenusCore.Gears.Parameters;
 
 namespace Venus.Tests
 {
@@ -36,6 +37,10 @@ namespace Venus.Tests
                     ab.Save("TestEntry.exe");
                     AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(dir, "TestEntry.exe"));
                 }
+
+                // Settings and temporary projects are kept beside the tests, not in the user's folder, which the
+                // program reads its saved settings from at start.
+                ApplicationConfig.Instance.WorkDirectory = Path.Combine(dir, "work");
 
                 // DataContextController keeps an AsyncOperation of the context it is first touched in; in xunit's
                 // test context that operation would count as pending and keep each passing test waiting.
