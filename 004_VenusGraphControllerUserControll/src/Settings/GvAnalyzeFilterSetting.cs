@@ -421,9 +421,10 @@ namespace VenusGraphController.UserControllers.Settings
                 // Must run before comboBox1 is given its value, because a Db0 attenuation can only
                 // be selected once the "none" row exists.
                 ResolveHPFAttenuation();
-                comboBox4.SelectedValue = ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown;
-                comboBox1.SelectedValue = ((Template)Setting.View).GvAnalysis.HPFAttenuation;
-                comboBox2.SelectedValue = ((Template)Setting.View).GvAnalysis.LPFAttenuation;
+                // The tables store their enum columns as Int32, so each lookup value is the number.
+                comboBox4.SelectedValue = (int)((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown;
+                comboBox1.SelectedValue = (int)((Template)Setting.View).GvAnalysis.HPFAttenuation;
+                comboBox2.SelectedValue = (int)((Template)Setting.View).GvAnalysis.LPFAttenuation;
 
             }
             finally
@@ -901,8 +902,8 @@ namespace VenusGraphController.UserControllers.Settings
                     // Must run before comboBox1 is given a value, so the "none" row exists or is
                     // removed to match.
                     ResolveHPFAttenuation();
-                    comboBox1.SelectedValue = ((Template)Setting.View).GvAnalysis.HPFAttenuation;
-                    comboBox2.SelectedValue = ((Template)Setting.View).GvAnalysis.LPFAttenuation;
+                    comboBox1.SelectedValue = (int)((Template)Setting.View).GvAnalysis.HPFAttenuation;
+                    comboBox2.SelectedValue = (int)((Template)Setting.View).GvAnalysis.LPFAttenuation;
                     analysisFilterGraph1.HpfFreq = ((Template)Setting.View).GvAnalysis.HPF;
                     analysisFilterGraph1.HpfType = ((Template)Setting.View).GvAnalysis.HPFAttenuation;
                     analysisFilterGraph1.LpfFreq = ((Template)Setting.View).GvAnalysis.LPF;
@@ -1003,8 +1004,8 @@ namespace VenusGraphController.UserControllers.Settings
                     textBox1.Text = HpfString();
                     textBox2.Text = LpfString();
                     ResolveHPFAttenuation();
-                    comboBox1.SelectedValue = ((Template)Setting.View).GvAnalysis.HPFAttenuation;
-                    comboBox2.SelectedValue = ((Template)Setting.View).GvAnalysis.LPFAttenuation;
+                    comboBox1.SelectedValue = (int)((Template)Setting.View).GvAnalysis.HPFAttenuation;
+                    comboBox2.SelectedValue = (int)((Template)Setting.View).GvAnalysis.LPFAttenuation;
 
 
                     analysisFilterGraph1.HpfFreq = ((Template)Setting.View).GvAnalysis.HPF;
@@ -1017,7 +1018,7 @@ namespace VenusGraphController.UserControllers.Settings
                     // match the preset.
                     if ((HPF_LPF_Pulldown)comboBox4.SelectedValue != ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown)
                     {
-                        comboBox4.SelectedValue = ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown;
+                        comboBox4.SelectedValue = (int)((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown;
                         if (((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown != HPF_LPF_Pulldown.Manual)
                         {
                             HpfLpfPulldownChanged(comboBox4);
@@ -1055,7 +1056,7 @@ namespace VenusGraphController.UserControllers.Settings
 
         public void InitializeControl()
         {
-            comboBox4.SelectedValue = ((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown;
+            comboBox4.SelectedValue = (int)((Template)Setting.View).GvAnalysis.HPF_LPF_Pulldown;
             analysisFilterGraph1.HpfFreq = ((Template)Setting.View).GvAnalysis.HPF;
             analysisFilterGraph1.HpfType = ((Template)Setting.View).GvAnalysis.HPFAttenuation;
             analysisFilterGraph1.LpfFreq = ((Template)Setting.View).GvAnalysis.LPF;

@@ -376,6 +376,7 @@ namespace VenusGraphController.Controllers
                 using (var bmp = new Bitmap(((Control)c).Width, ((Control)c).Height, PixelFormat.Format32bppArgb))
                 {
                     ((Control)c).DrawToBitmap(bmp, new Rectangle(0, 0, ((Control)c).Width, ((Control)c).Height));
+                    DrawChildControls((Control)c, bmp);
 
                     // 背景色と画像の描画
                     var x = ((Control)c).Left - Left - (int)Math.Ceiling((Bounds.Width - ClientRectangle.Width) / 2.0);
@@ -395,6 +396,28 @@ namespace VenusGraphController.Controllers
                     var x = ((Control)c).Left - Left - (int)Math.Ceiling((Bounds.Width - ClientRectangle.Width) / 2.0);
                     var y = ((Control)c).Top - Top - (int)Math.Ceiling((Bounds.Height - ClientRectangle.Height) / 2.0);
                     pevent.Graphics.DrawImage(bmp, x, y, ((Control)c).Width, ((Control)c).Height);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Mono's DrawToBitmap draws the control alone, without its children, so each visible
+        /// child is drawn over it here, bottom-most first (under .NET this repaints the same).
+        /// </summary>
+        private static void DrawChildControls(Control c, Bitmap bmp)
+        {
+            using (var g = Graphics.FromImage(bmp))
+            {
+                for (var i = c.Controls.Count - 1; i >= 0; i--)
+                {
+                    var child = c.Controls[i];
+                    if (!child.Visible || child.Width <= 0 || child.Height <= 0) continue;
+                    using (var childBmp = new Bitmap(child.Width, child.Height, PixelFormat.Format32bppArgb))
+                    {
+                        child.DrawToBitmap(childBmp, new Rectangle(0, 0, child.Width, child.Height));
+                        DrawChildControls(child, childBmp);
+                        g.DrawImage(childBmp, child.Left, child.Top, child.Width, child.Height);
+                    }
                 }
             }
         }
