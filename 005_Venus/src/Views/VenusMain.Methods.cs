@@ -188,6 +188,10 @@ namespace Venus.Views
                     // 先頭の追加チャンネルをアクティブにして設定パネルへパラメータを渡す
                     this.ChangeTitleHeader(Core.Instance.Project.ChContexts[addIndex]);
 
+                    // ファイル情報・グラフ削除ボタンを活性にする（プロジェクト読込と同様）
+                    this.btnGraphDelete.Enabled = true;
+                    this.btnFileInfo.Enabled = true;
+
                     this.MenuCallEnableEvent(
                         VenusCommon.CommonConst.SCREEN_STATUS_TYPE.PROCESS_END_SCREEN_INIT_TIME);
 

@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Concurrent;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Infragistics.Win.Misc;
+using Venus.Views;
+using VenusCommon;
+using VenusCore.Gears.Contexts;
+using Xunit;
+
+namespace Venus.Tests
+{
+    /// <summary>Opening files in the main window, closing them, and opening them again.</summary>
+    public class OpenAndCloseTests
+    {
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        // Posts to the main window's thread.
+        class WindowThread : SynchronizationContext
+        {
+            readonly Control window;
+            public WindowThread(Control window) { this.window = window; }
+            public override void Post(SendOrPostCallback d, object state) { window.BeginInvoke(d, state); }
+        }
+
+        // Opens the files as the command line does and waits until their graphs are made. The core
+        // posts its read-and-calc callback to the thread it was first touched on; in the program that
+        // is the window's thread, so for this open it is pointed there.
+        static void Open(VenusMain main, params string[] paths)
+        {
+            var field = typeof(DataContextController).GetField("async", BindingFlags.NonPublic | BindingFlags.Static);
+            var saved = field.GetValue(null);
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowThread(main));
+            field.SetValue(null, AsyncOperationManager.CreateOperation(null));
+            SynchronizationContext.SetSynchronizationContext(context);
+            try
+            {
+                typeof(VenusMain).GetMethod("ExecuteCommandLine", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { paths });
+                var watch = Stopwatch.StartNew();
+                while (Field<bool>(main, "generatingGraphs") && watch.Elapsed.TotalSeconds < 60) Application.DoEvents();
+            }
+            finally
+            {
+                field.SetValue(null, saved);
+            }
+        }
+
+        static readonly BlockingCollection<Action> UiJobs = new BlockingCollection<Action>();
+        static VenusMain main;
+
+        // Runs the job on the program's UI thread, which owns the one main window. The window is
+        // started as the program starts without files, its notices answered as they come up, and it
+        // stays open as it does while the program runs.
+        static void OnUi(Action<VenusMain> job)
+        {
+            lock (UiJobs)
+            {
+                if (main == null)
+                {
+                    TestApp.Start();
+                    foreach (var c in Core.Instance.Project.ChContexts.ToArray()) Core.Instance.Project.DeleteContext(c);
+                    new Thread(() => { foreach (var next in UiJobs.GetConsumingEnumerable()) next(); }) { IsBackground = true }.Start();
+                    Run(() =>
+                    {
+                        using (var closer = new System.Windows.Forms.Timer { Interval = 50 })
+                        {
+                            closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => f.Close());
+                            closer.Start();
+                            main = new VenusMain();
+                            main.Show();
+                        }
+                    });
+                }
+            }
+            Run(() => job(main));
+        }
+
+        static void Run(Action job)
+        {
+            Exception error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                UiJobs.Add(() => { try { job(); } catch (Exception e) { error = e; } finally { done.Set(); } });
+                done.Wait();
+            }
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        // File > Close Wave File until no file is left.
+        static void CloseAll(VenusMain main)
+        {
+            while (Core.Instance.Project.ChContexts[0].IsLoaded) main.DeleteGraphTiles(0, 1);
+        }
+
+        [Fact]
+        public void AfterClosingEveryFileTheNextFilesGetEnabledTiles()
+        {
+            OnUi(main =>
+            {
+                Open(main, TestWav.Tone(1000, 0.5, seconds: 0.5, channels: 2));
+                CloseAll(main);
+
+                Open(main, TestWav.Tone(440, 0.5, seconds: 0.5, channels: 2), TestWav.Tone(1000, 0.5, seconds: 0.5, channels: 2));
+
+                var tiles = Field<UltraTilePanel>(main, "graphTilePanel").Tiles.OfType<UltraTile>().ToArray();
+                Assert.Equal(4, tiles.Count(t => ((ChannelContext)t.Tag).IsLoaded));
+                Assert.All(tiles, t => Assert.True(t.Enabled));
+            });
+        }
+
+        [Fact]
+        public void OpeningAFileEnablesFileInfoAndGraphDelete()
+        {
+            OnUi(main =>
+            {
+                CloseAll(main);
+
+                Open(main, TestWav.Tone(1000, 0.5, seconds: 0.5, channels: 2));
+
+                Assert.True(Field<Button>(main, "btnFileInfo").Enabled);
+                Assert.True(Field<Button>(main, "btnGraphDelete").Enabled);
+            });
+        }
+    }
+}
