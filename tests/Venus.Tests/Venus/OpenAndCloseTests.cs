@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.ComponentModel;
+using System.Data.SQLite;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -11,6 +13,8 @@ using Infragistics.Win.Misc;
 using Venus.Views;
 using VenusCommon;
 using VenusCore.Gears.Contexts;
+using VenusCore.Gears.Project;
+using VenusCore.Gears.Project.ProductOpen.SXA1WR;
 using Xunit;
 
 namespace Venus.Tests
@@ -129,6 +133,38 @@ namespace Venus.Tests
                 Assert.True(Field<Button>(main, "btnFileInfo").Enabled);
                 Assert.True(Field<Button>(main, "btnGraphDelete").Enabled);
             });
+        }
+
+        [Fact]
+        public void AProductFolderFromTheMenuHandsItsMarkersToTheChannels()
+        {
+            TestApp.Start();
+            // A unit folder with its header and wave, and the marker database beside it.
+            var folder = Path.Combine(Path.GetTempPath(), "product_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "Unit01", "Wave"));
+            File.WriteAllText(Path.Combine(folder, "Unit01", "Unit01.rnh"), "Product Type=SX-A1WR\r\n");
+            File.Move(TestWav.Tone(1000, 0.5, seconds: 0.5, channels: 2), Path.Combine(folder, "Unit01", "Wave", "a.wav"));
+            using (var c = new SQLiteConnection(new SQLiteConnectionStringBuilder { DataSource = Path.Combine(folder, "a.mkr") }.ConnectionString))
+            {
+                c.Open();
+                foreach (var s in new[]
+                {
+                    "create table category_table (_id integer primary key, owner text, valid integer, name text)",
+                    "create table data_table (_id integer primary key, category_id integer, start_time numeric, end_time numeric, comment text)",
+                    "insert into category_table values (1, 'me', 1, 'Noise')",
+                    "insert into data_table values (10, 1, 1000, 2000, 'truck')"
+                })
+                    using (var cmd = new SQLiteCommand(s, c)) cmd.ExecuteNonQuery();
+            }
+
+            // The factory File > Open Product Data builds.
+            var factory = new OpenOrderFactoryDirector(new OpenOrderFactoryBuilder(new OpenOrderFactoryConverters(k => k, e => { }), k => k)).Build();
+            var project = new Project();
+            project.LoadFile(factory.Make(folder).Right);
+
+            var loaded = project.ChContexts.Where(ch => ch.IsLoaded).ToArray();
+            Assert.Equal(2, loaded.Length);
+            Assert.All(loaded, ch => Assert.Equal("truck", ch.Parameter.Markers.Single().Comment));
         }
     }
 }

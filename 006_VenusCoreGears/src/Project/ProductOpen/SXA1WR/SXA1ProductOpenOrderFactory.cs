@@ -37,7 +37,9 @@ namespace VenusCore.Gears.Project.ProductOpen.SXA1WR
             var markers = convertToMarker.ToEither(input);
             if (markers.IsLeft) return markers.Left.ToLeft<Exception, IOpenFileOrder>();
 
-            IOpenFileOrder order = new OpenFileOrder
+            // An additional order, as the command line makes, so that Project.LoadFile hands the
+            // markers on to the channels.
+            IOpenFileOrder order = new AdditionalOpenFileOrder
             {
                 ReadMode = ReadMode.All,
                 FileSort = fileSort,
