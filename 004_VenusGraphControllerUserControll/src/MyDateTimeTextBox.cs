@@ -174,6 +174,26 @@ namespace VenusGraphController.UserControllers
             }
         }
 
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            base.OnValidating(e);
+            // Mono's MaskedTextBox never raises TypeValidationCompleted: there the text is parsed
+            // by ValidatingType here, as .NET does before that event, and the same handler runs.
+            if (Type.GetType("Mono.Runtime") != null && this.ValidatingType != null)
+            {
+                object value = null;
+                try
+                {
+                    value = this.ValidatingType.GetMethod("Parse", new[] { typeof(string) })
+                        .Invoke(null, new object[] { this.MaskedTextProvider.ToString(false, true) });
+                }
+                catch (System.Reflection.TargetInvocationException)
+                {
+                }
+                this.DateTimeTextBox_TypeValidationCompleted(this, new TypeValidationEventArgs(this.ValidatingType, value != null, value, string.Empty));
+            }
+        }
+
         private string GetFormatText(bool isInformal = false)
         {
             string ret = string.Empty;
