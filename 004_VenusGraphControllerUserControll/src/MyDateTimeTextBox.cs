@@ -66,6 +66,12 @@ namespace VenusGraphController.UserControllers
             this.toolTip.InitialDelay = 0;
             this.toolTip.AutomaticDelay = 0;
             this.toolTip.AutoPopDelay = 0;
+            // Mono's ToolTip sets its timer to AutoPopDelay once the tip shows, and a 0 ms timer
+            // throws and ends the program: there the tip stays up as long as it may instead.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                this.toolTip.AutoPopDelay = 32767;
+            }
 
             // The parsers index fixed offsets, so the validated text must keep its literals and
             // prompts in place.

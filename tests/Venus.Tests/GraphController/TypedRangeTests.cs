@@ -1,4 +1,7 @@
+using System;
+using System.Diagnostics;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using VenusCommon;
 using VenusCommon.Controllers;
@@ -41,6 +44,24 @@ namespace Venus.Tests.GraphController
                 Assert.Equal(30000000, end);
                 Assert.Equal(10000000, ch.Parameter.MonitorSelectRange.Start);
                 Assert.Equal(30000000, ch.Parameter.MonitorSelectRange.End);
+            }
+        }
+
+        [Fact]
+        public void HoveringARangeFieldLeavesTheProgramRunning()
+        {
+            using (var form = new Form())
+            {
+                var box = new DateTimeTextBox { BaseTime = new DateTime(2026, 1, 1) };
+                box.Value = box.BaseTime.AddSeconds(1);
+                form.Controls.Add(box);
+                form.Show();
+                // Mono shows tips on the active window only, and this one has no window manager to activate it.
+                ((ToolTip)typeof(DateTimeTextBox).GetField("toolTip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)).ShowAlways = true;
+                typeof(Control).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+                // The tip comes up on the next tick of its timer; an exception there ends the program.
+                var watch = Stopwatch.StartNew();
+                while (watch.ElapsedMilliseconds < 300) Application.DoEvents();
             }
         }
     }
