@@ -66,6 +66,12 @@ namespace VenusGraphController.UserControllers
             this.toolTip.InitialDelay = 0;
             this.toolTip.AutomaticDelay = 0;
             this.toolTip.AutoPopDelay = 0;
+            // Mono's ToolTip sets its timer to AutoPopDelay once the tip shows, and a 0 ms timer
+            // throws and ends the program: there the tip stays up as long as it may instead.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                this.toolTip.AutoPopDelay = 32767;
+            }
 
             // The parsers index fixed offsets, so the validated text must keep its literals and
             // prompts in place.
@@ -171,6 +177,26 @@ namespace VenusGraphController.UserControllers
             else
             {
                 this.UpdateText();
+            }
+        }
+
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            base.OnValidating(e);
+            // Mono's MaskedTextBox never raises TypeValidationCompleted: there the text is parsed
+            // by ValidatingType here, as .NET does before that event, and the same handler runs.
+            if (Type.GetType("Mono.Runtime") != null && this.ValidatingType != null)
+            {
+                object value = null;
+                try
+                {
+                    value = this.ValidatingType.GetMethod("Parse", new[] { typeof(string) })
+                        .Invoke(null, new object[] { this.MaskedTextProvider.ToString(false, true) });
+                }
+                catch (System.Reflection.TargetInvocationException)
+                {
+                }
+                this.DateTimeTextBox_TypeValidationCompleted(this, new TypeValidationEventArgs(this.ValidatingType, value != null, value, string.Empty));
             }
         }
 
