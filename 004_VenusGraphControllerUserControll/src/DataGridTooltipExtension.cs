@@ -35,7 +35,9 @@ namespace VenusGraphController.UserControllers
                 ReshowDelay = 0,
                 InitialDelay = 0,
                 AutomaticDelay = 0,
-                AutoPopDelay = 0,
+                // Mono restarts its tooltip timer with AutoPopDelay, and a 0 ms timer throws and ends the
+                // program: there the tip stays up as long as it may instead.
+                AutoPopDelay = Type.GetType("Mono.Runtime") != null ? 32767 : 0,
                 Tag = tag
             };
         }

@@ -183,6 +183,7 @@ namespace Venus.Views
                     foreach (var tile in this.graphTilePanel.Tiles.OfType<UltraTile>().Where(t => ((ChannelContext)t.Tag).IsLoaded))
                     {
                         tile.Enabled = true;
+                        this.tileHeaderImage(tile, ((ChannelContext)tile.Tag).Parameter.IsSync, true);
                         ((TileMainGraph)tile.Control).MakeGraphData(false, (ChannelContext)tile.Tag);
                     }
                     // 先頭の追加チャンネルをアクティブにして設定パネルへパラメータを渡す
