@@ -92,8 +92,9 @@ namespace VenusGraphController.UserControllers
             // Built-in cell tooltips are switched off so they do not show alongside the ones drawn
             // by the tooltip helpers created next.
             TimeGrid.ShowCellToolTips = FreqGrid.ShowCellToolTips = false;
-            // Mono draws no cell text in rows lower than 18 pixels.
-            TimeGrid.RowTemplate.Height = FreqGrid.RowTemplate.Height = 18;
+            // Mono draws no cell text in a row less than 4 pixels taller than the text's line; the
+            // labels' Japanese lines are the tallest.
+            TimeGrid.RowTemplate.Height = FreqGrid.RowTemplate.Height = TextRenderer.MeasureText("Ag実", TimeGrid.Font).Height + 4;
 
             // One helper per grid, in the order time grid then frequency grid.
             this.tooltipHelpers = new DataGridTooltipExtension[]{
