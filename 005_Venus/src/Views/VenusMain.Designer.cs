@@ -313,30 +313,7 @@ namespace Venus.Views
                         //タイル情報が足りない場合生成。
                         if (i >= graphTilePanel.Tiles.Count)
                         {
-                            if (m_Parameters[i].Analysis.TimeAnalysisType != TimeAnalysisType.AccRms)
-                            {
-                                CreateTiles(null, VenusInfo.GraphTypeKey.TIME_WAVE);
-                            }
-                            else
-                            {
-                                CreateTiles(null, VenusInfo.GraphTypeKey.TIME_BAR);
-                            }
-                            //TrustedNo.48.:イベント未接続 対処。
-                            TileMainGraph tile = ((TileMainGraph)this.graphTilePanel.Tiles[i].Control);
-                            MarkerType sel_disp = (MarkerType)(Core.Instance.Project.AppSetting.InfoWindow.MarkerTypeSelect + 1);
-                            (tile.GraphControl as TileBaseLineBarGraph).SetMakerMode(this.menuAddUserMarker.Checked, sel_disp);
-                            ((TileBaseLineBarGraph)tile.GraphControl).ChangeCursorPosition += new EventHandler<TileBaseLineBarGraph.ChangeCursorPositionEventArgs>(VenusMain_ChangeCursorPosition);
-                            ((TileBaseLineBarGraph)tile.GraphControl).ChangeMarkerMode += new TileBaseLineBarGraph.ChangeMarkerModeEventHandler(VenusMain_ChangeMarkerMode);
-                            ((TileBaseLineBarGraph)tile.GraphControl).ChangeAnalysisRange +=
-                                new EventHandler<TileBaseLineBarGraph.ChangeAnalysisRangeEventArgs>(VenusMain_ChangeAnalysisRange);
-                            ((TileBaseLineBarGraph)tile.GraphControl).ChangeActiveGraph += new TileBaseLineBarGraph.ChangeActiveGraphEventHandler(VenusMain_ChangeActiveGraph);
-                            ((TileBaseLineBarGraph)tile.GraphControl).menuGraphClick += new TileBaseLineBarGraph.menuGraphClickEventHandler(VenusMain_menuGraphClick);
-                            ((TileBaseLineBarGraph)tile.GraphControl).DuplicateGraph += VenusMain_DuplicateGraph;
-                            //既存の設定は、タイル追加時に設定する。
-                            ((TileBaseLineBarGraph)tile.GraphControl).menuGraphEnableChange += new TileBaseLineBarGraph.menuGraphEnableChangeEventHandler(VenusMain_menuGraphEnableChange);
-                            ((TileBaseLineBarGraph)tile.GraphControl).ChangePoaRange += new TileBaseLineBarGraph.ChangePoaRangeEventHandler(VenusMain_ChangePoaRange);
-                            this.graphTilePanel.Tiles[i].Enabled = false;
-                            this.graphTilePanel.Tiles[i].AllowMoving = false;
+                            AddTiles(i, null, m_Parameters[i].Analysis.TimeAnalysisType);
                         }
                         TileMainGraph tmg_comp = (TileMainGraph)this.graphTilePanel.Tiles[i].Control;
                         TileBaseLineBarGraph tag_comp = (TileBaseLineBarGraph)tmg_comp.GraphControl;
@@ -366,6 +343,37 @@ namespace Venus.Views
 
                 Core.Instance.Project.DeleteBackUp();
             }
+        }
+
+        /// <summary>
+        /// 4 枚目を超えるタイルを追加し、グラフのイベントを接続する
+        /// </summary>
+        private void AddTiles(int i, ChannelContext chcontext, TimeAnalysisType timeAnalysisType)
+        {
+            if (timeAnalysisType != TimeAnalysisType.AccRms)
+            {
+                CreateTiles(chcontext, VenusInfo.GraphTypeKey.TIME_WAVE);
+            }
+            else
+            {
+                CreateTiles(chcontext, VenusInfo.GraphTypeKey.TIME_BAR);
+            }
+            //TrustedNo.48.:イベント未接続 対処。
+            TileMainGraph tile = ((TileMainGraph)this.graphTilePanel.Tiles[i].Control);
+            MarkerType sel_disp = (MarkerType)(Core.Instance.Project.AppSetting.InfoWindow.MarkerTypeSelect + 1);
+            (tile.GraphControl as TileBaseLineBarGraph).SetMakerMode(this.menuAddUserMarker.Checked, sel_disp);
+            ((TileBaseLineBarGraph)tile.GraphControl).ChangeCursorPosition += new EventHandler<TileBaseLineBarGraph.ChangeCursorPositionEventArgs>(VenusMain_ChangeCursorPosition);
+            ((TileBaseLineBarGraph)tile.GraphControl).ChangeMarkerMode += new TileBaseLineBarGraph.ChangeMarkerModeEventHandler(VenusMain_ChangeMarkerMode);
+            ((TileBaseLineBarGraph)tile.GraphControl).ChangeAnalysisRange +=
+                new EventHandler<TileBaseLineBarGraph.ChangeAnalysisRangeEventArgs>(VenusMain_ChangeAnalysisRange);
+            ((TileBaseLineBarGraph)tile.GraphControl).ChangeActiveGraph += new TileBaseLineBarGraph.ChangeActiveGraphEventHandler(VenusMain_ChangeActiveGraph);
+            ((TileBaseLineBarGraph)tile.GraphControl).menuGraphClick += new TileBaseLineBarGraph.menuGraphClickEventHandler(VenusMain_menuGraphClick);
+            ((TileBaseLineBarGraph)tile.GraphControl).DuplicateGraph += VenusMain_DuplicateGraph;
+            //既存の設定は、タイル追加時に設定する。
+            ((TileBaseLineBarGraph)tile.GraphControl).menuGraphEnableChange += new TileBaseLineBarGraph.menuGraphEnableChangeEventHandler(VenusMain_menuGraphEnableChange);
+            ((TileBaseLineBarGraph)tile.GraphControl).ChangePoaRange += new TileBaseLineBarGraph.ChangePoaRangeEventHandler(VenusMain_ChangePoaRange);
+            this.graphTilePanel.Tiles[i].Enabled = false;
+            this.graphTilePanel.Tiles[i].AllowMoving = false;
         }
 
         void VenusMain_DuplicateGraph()

@@ -152,6 +152,15 @@ namespace Venus.Views
                     }
                 }
 
+                // 4 枚目を超えて追加されたチャンネルにもタイルとグラフ一覧の行を作る（テンプレート適用と同様）
+                for (var i = this.graphTilePanel.Tiles.Count; i < Core.Instance.Project.ChContexts.Length; i++)
+                {
+                    this.AddTiles(i, Core.Instance.Project.ChContexts[i], Core.Instance.Project.ChContexts[i].Parameter.Analysis.TimeAnalysisType);
+                    Core.Instance.Project.ChContexts[i].Parameter.PropertyChanged += this.ChContextParameter_PropertyChanged;
+                    this.mainTreeGraphList2.ReMakeGraphList();
+                    this.mainTreeGraphList2.SetActiveRow(VenusSettingData.GetInstance().activePanel);
+                }
+
                 // The checked size item is unchecked before its click handler is called. The
                 // handler appears to toggle the check, so this re-applies the current size to the
                 // new tiles.

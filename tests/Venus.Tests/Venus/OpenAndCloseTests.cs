@@ -38,7 +38,7 @@ namespace Venus.Tests
         // Opens the files as the command line does and waits until their graphs are made. The core
         // posts its read-and-calc callback to the thread it was first touched on; in the program that
         // is the window's thread, so for this open it is pointed there.
-        static void Open(VenusMain main, params string[] paths)
+        internal static void Open(VenusMain main, params string[] paths)
         {
             var field = typeof(DataContextController).GetField("async", BindingFlags.NonPublic | BindingFlags.Static);
             var saved = field.GetValue(null);
@@ -64,7 +64,7 @@ namespace Venus.Tests
         // Runs the job on the program's UI thread, which owns the one main window. The window is
         // started as the program starts without files, its notices answered as they come up, and it
         // stays open as it does while the program runs.
-        static void OnUi(Action<VenusMain> job)
+        internal static void OnUi(Action<VenusMain> job)
         {
             lock (UiJobs)
             {
@@ -100,7 +100,7 @@ namespace Venus.Tests
         }
 
         // File > Close Wave File until no file is left.
-        static void CloseAll(VenusMain main)
+        internal static void CloseAll(VenusMain main)
         {
             while (Core.Instance.Project.ChContexts[0].IsLoaded) main.DeleteGraphTiles(0, 1);
         }
