@@ -212,15 +212,18 @@ namespace VenusGraphController.UserControllers
 
         protected override bool IsInputKey(Keys keyData)
         {
-            return keyData == Keys.Left || keyData == Keys.Right || base.IsInputKey(keyData);
+            return keyData == Keys.Left || keyData == Keys.Right || keyData == Keys.Up || keyData == Keys.Down || base.IsInputKey(keyData);
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
-            if ((e.KeyCode == Keys.Left || e.KeyCode == Keys.Right) && CursorMoving != null)
+            // Up and Down move the frequency of the two-way cursor, so they count only with it.
+            if ((e.KeyCode == Keys.Left || e.KeyCode == Keys.Right || IsCursorBoth && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)) && CursorMoving != null)
             {
                 CursorMoving(this, new GEventArgs<Keys, int>(e.KeyCode, e.Shift ? 10 : 1));
+                // The handler has put the cursor on its next point; it is reported as a click's is.
+                if (ChangeCursor != null) ChangeCursor(this, new RangeChangeEventArgs<TPoint>(new TPoint(CursorX, CursorY)));
             }
             else if (e.KeyCode == Keys.Delete)
             {

@@ -185,7 +185,9 @@ namespace VenusGraphController.UserControllers
             base.OnValidating(e);
             // Mono's MaskedTextBox never raises TypeValidationCompleted: there the text is parsed
             // by ValidatingType here, as .NET does before that event, and the same handler runs.
-            if (Type.GetType("Mono.Runtime") != null && this.ValidatingType != null)
+            // Mono also validates every box, disabled ones too, when a form closes, where .NET
+            // validates only the box being left; a disabled box holds nothing typed and is passed over.
+            if (Type.GetType("Mono.Runtime") != null && this.ValidatingType != null && this.Enabled)
             {
                 object value = null;
                 try

@@ -1,0 +1,75 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using VenusCommon.Controllers;
+using VenusCore.Gears.Contexts;
+using VenusGraphController.UserControllers;
+using Xunit;
+
+namespace Venus.Tests.GraphController
+{
+    /// <summary>A graph tile of an opened file: its range fields when its window closes, and its cursor keys.</summary>
+    public class TimeFieldAndCursorKeyTests
+    {
+        // A tile built as the main window's CreateTiles builds it, shown in the form with the channel's graph drawn.
+        static TileBaseLineBarGraph Tile(Form form, out ChannelContext ch)
+        {
+            ch = CalcContextTests.Open(TestWav.Tone(440, 0.5, seconds: 1));
+            CalcContextTests.Calc(ch);
+            var main = new TileMainGraph { Dock = DockStyle.Fill };
+            main.SettingGraphTypeControl(VenusInfo.GraphTypeKey.Standard, false);
+            form.ClientSize = new Size(1000, 300);
+            form.Controls.Add(main);
+            form.Show();
+            main.MakeGraphData(false, ch);
+            return (TileBaseLineBarGraph)main.GraphControl;
+        }
+
+        static void Raise(Control c, string name, EventArgs e)
+        {
+            typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+        }
+
+        [Fact]
+        public void ClosingTheWindowOfATileWhoseRangeFieldsAreUntouchedShowsNoMessage()
+        {
+            using (var form = new Form())
+            {
+                ChannelContext ch;
+                Tile(form, out ch);
+                int messages = 0;
+                using (var closer = new Timer { Interval = 50 })
+                {
+                    closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => { messages++; f.Close(); });
+                    closer.Start();
+                    form.Close();
+                }
+                Assert.Equal(0, messages);
+            }
+        }
+
+        [Fact]
+        public void RightAndShiftRightMoveTheTilesCursorByOneAndTenPoints()
+        {
+            using (var form = new Form())
+            {
+                ChannelContext ch;
+                var chart = (CommentableChart)typeof(TileBaseLineBarGraph).GetField("tChart1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Tile(form, out ch));
+                // A click in the middle of the chart puts the cursor there.
+                int x = chart.Width / 2;
+                Raise(chart, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, chart.Height / 2, 0));
+                Raise(chart, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, chart.Height / 2, 0));
+                var points = ch.LinearContext.Data.Select(p => p.X).ToArray();
+                int clicked = points.Count(p => p <= ch.Parameter.TimeGraphCursor.X) - 1;
+
+                Raise(chart, "OnKeyDown", new KeyEventArgs(Keys.Right));
+                Assert.Equal(points[clicked + 1], ch.Parameter.TimeGraphCursor.X);
+
+                Raise(chart, "OnKeyDown", new KeyEventArgs(Keys.Right | Keys.Shift));
+                Assert.Equal(points[clicked + 11], ch.Parameter.TimeGraphCursor.X);
+            }
+        }
+    }
+}
