@@ -303,6 +303,9 @@ namespace Venus.Views
                     range.Close();
                     Controls.Remove(head);
                     Controls.Remove(range);
+                    // The step screen's head underneath sank below the graph area when this screen
+                    // was added; it is brought back in front.
+                    Controls.OfType<BatchHead>().ToList().ForEach(h => h.BringToFront());
                     for (int i = 0; i < rangeback.Length; i++)
                     {
                         Core.Instance.Project.ChContexts[i].Parameter.MonitorDisplayRange = rangeback[i];
