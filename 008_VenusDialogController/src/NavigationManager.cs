@@ -138,8 +138,9 @@ namespace VenusDialogController
 				{
 					DirectoryInfo[] directories = FileSystemSupport.GetDirectories(node);
 					// Children are rebuilt only when the folder count on disk differs from the
-					// node count, so a rename with no change in count is not picked up here.
-					if (node.HasNodes && directories.Length == node.Nodes.Count)
+					// count of folder nodes (the MyComputer node left out), so a rename with no
+					// change in count is not picked up here.
+					if (node.HasNodes && directories.Length == node.Nodes.Count - (node.Nodes.Exists("MyComputer") ? 1 : 0))
 					{
 						return;
 					}
