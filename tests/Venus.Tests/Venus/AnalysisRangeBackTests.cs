@@ -24,24 +24,18 @@ namespace Venus.Tests
         {
             OnUi(main =>
             {
-                // The range screen's time boxes may warn as they lose the focus; the warnings are answered.
-                using (var closer = new System.Windows.Forms.Timer { Interval = 50 })
-                {
-                    closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => f.Close());
-                    closer.Start();
-                    CloseAll(main);
-                    Open(main, TestWav.Tone(1000, 0.5, seconds: 5, channels: 2));
-                    typeof(VenusMain).GetMethod("menuAnalysisSettings_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
-                    var settingsHead = main.Controls.OfType<BatchHead>().Single();
-                    Click((Button)main.Controls.Find("btnBatchOther", true).Single());
-                    Click(Field<Button>(main.Controls.OfType<BatchHead>().Single(h => h != settingsHead), "btnEnd"));
+                CloseAll(main);
+                Open(main, TestWav.Tone(1000, 0.5, seconds: 5, channels: 2));
+                typeof(VenusMain).GetMethod("menuAnalysisSettings_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+                var settingsHead = main.Controls.OfType<BatchHead>().Single();
+                Click((Button)main.Controls.Find("btnBatchOther", true).Single());
+                Click(Field<Button>(main.Controls.OfType<BatchHead>().Single(h => h != settingsHead), "btnEnd"));
 
-                    // Nothing shown over the header's place is in front of it.
-                    Assert.Empty(main.Controls.Cast<Control>().TakeWhile(c => c != settingsHead).Where(c => c.Visible && c.Bounds.IntersectsWith(settingsHead.Bounds)));
+                // Nothing shown over the header's place is in front of it.
+                Assert.Empty(main.Controls.Cast<Control>().TakeWhile(c => c != settingsHead).Where(c => c.Visible && c.Bounds.IntersectsWith(settingsHead.Bounds)));
 
-                    Click(Field<Button>(settingsHead, "btnEnd"));
-                    Assert.Empty(main.Controls.OfType<BatchHead>());
-                }
+                Click(Field<Button>(settingsHead, "btnEnd"));
+                Assert.Empty(main.Controls.OfType<BatchHead>());
             });
         }
     }
