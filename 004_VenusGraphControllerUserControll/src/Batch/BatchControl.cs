@@ -1011,8 +1011,10 @@ namespace VenusGraphController.UserControllers.Batch
                                     }
                                     item.Setting.View.Axis.TimeAxisYUnit = item.Setting.Org.Axis.TimeAxisYUnit = unitStr;
                                 }
-                                item.Setting.View.Axis.TimeAxisYScale = item.Setting.Org.Axis.TimeAxisYScale = AxisScale.Manual;
-                                item.Setting.View.Axis.FreqAxisYScale = item.Setting.Org.Axis.FreqAxisYScale = AxisScale.Manual;
+                                // The scales go back to Auto, as Run Calibration's ResetScale does: a manual
+                                // scale would keep the limits it has, NaN until the user sets them.
+                                item.Setting.View.Axis.TimeAxisYScale = item.Setting.Org.Axis.TimeAxisYScale = AxisScale.Auto;
+                                item.Setting.View.Axis.FreqAxisYScale = item.Setting.Org.Axis.FreqAxisYScale = AxisScale.Auto;
 
                                 string[] db = { xml.GetXMLString("RESOURCE_BASIC_DB", true), xml.GetXMLString("RESOURCE_BASIC_VALUE_1V_PA", true) };
                                 string unit = item.Setting.View.Calibration.CalibrationType == CalibrationType.Sensitivity ?

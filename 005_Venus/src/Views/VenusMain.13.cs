@@ -818,6 +818,15 @@ namespace Venus.Views
                     }
                 }
             }
+            // When the last file closes, DeleteContext replaces every context: the tiles left hold
+            // the discarded ones, so they go too and the callers rebuild them on the new contexts.
+            if (!VenusCommon.Core.Instance.Project.ChContexts[0].IsLoaded)
+            {
+                for (int i = graphTilePanel.Tiles.Count - 1; i >= 0; i--)
+                {
+                    graphTilePanel.Tiles.RemoveAt(i, true);
+                }
+            }
             // The active panel moves to the first remaining context.
             VenusSettingData.GetInstance().activePanel = VenusCommon.Core.Instance.Project.ChContexts[0];
         }

@@ -58,6 +58,10 @@ namespace Venus.Views {
 				this.DeleteTiles(null);
 			}
 
+			// BackUp replaces the project, so it comes before the tiles are rebuilt on its contexts
+			// and before LoadAppSetting, so the handler below is attached to the new settings object.
+			core.BackUp();
+
 			// 余ってるタイルを再生成
 			for (int i = 0; i < core.Project.ChContexts.Length; i++) {
 				// A tile that survived the delete keeps its handler; removing before adding keeps
@@ -70,8 +74,10 @@ namespace Venus.Views {
 										new System.ComponentModel.PropertyChangedEventHandler(ChContextParameter_PropertyChanged);
 				}
 				else {
-					// New tiles start disabled because no data is loaded after closing.
+					// New tiles hand their channel to the graph, as DeleteGraphTiles does (analysis
+					// reads it from every tile), and start disabled because no data is loaded after closing.
 					this.CreateTiles(core.Project.ChContexts[i], VenusInfo.GraphTypeKey.TILE_GRAPHMAIN);
+					((VenusGraphController.UserControllers.TileBaseLineBarGraph)((VenusGraphController.UserControllers.TileMainGraph)this.graphTilePanel.Tiles[i].Control).GraphControl).SettingData(core.Project.ChContexts[i]);
 					this.graphTilePanel.Tiles[i].Enabled = false;
 					
 					//チャンネル個別設定情報
@@ -79,10 +85,6 @@ namespace Venus.Views {
 										new System.ComponentModel.PropertyChangedEventHandler(ChContextParameter_PropertyChanged);
 				}
 			}
-
-			// Back up before LoadAppSetting replaces AppSetting, so the handler below is attached
-			// to the new settings object.
-			core.BackUp();
 
 			// 新規作成でもアプリ全体の設定は引き継がれる前提
 			core.Project.LoadAppSetting();

@@ -262,16 +262,6 @@ namespace Venus.Views
 
 			DeleteGraphflg = true;
 
-			// When the last file closes, DeleteContext replaces every context: the tiles left hold
-			// the discarded ones, so they go too and all four are rebuilt on the new contexts below.
-			if (!VenusCommon.Core.Instance.Project.ChContexts[0].IsLoaded)
-			{
-				for (int i = graphTilePanel.Tiles.Count - 1; i >= 0; i--)
-				{
-					graphTilePanel.Tiles.RemoveAt(i, true);
-				}
-			}
-
 			int graphNum = graphTilePanel.Tiles.Count;
 
 			// The panel is always refilled to four tiles; the refilled tiles get the contexts at

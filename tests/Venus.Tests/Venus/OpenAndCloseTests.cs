@@ -20,7 +20,7 @@ using Xunit;
 namespace Venus.Tests
 {
     /// <summary>Opening files in the main window, closing them, and opening them again.</summary>
-    public class OpenAndCloseTests
+    public partial class OpenAndCloseTests
     {
         static T Field<T>(object o, string name)
         {
