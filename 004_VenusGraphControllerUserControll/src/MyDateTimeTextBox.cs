@@ -186,8 +186,10 @@ namespace VenusGraphController.UserControllers
             // Mono's MaskedTextBox never raises TypeValidationCompleted: there the text is parsed
             // by ValidatingType here, as .NET does before that event, and the same handler runs.
             // Mono also validates every box, disabled ones too, when a form closes, where .NET
-            // validates only the box being left; a disabled box holds nothing typed and is passed over.
-            if (Type.GetType("Mono.Runtime") != null && this.ValidatingType != null && this.Enabled)
+            // validates only the box being left, and it validates a box that has just taken the focus
+            // as a screen opens; a disabled or empty box holds nothing typed and is passed over.
+            if (Type.GetType("Mono.Runtime") != null && this.ValidatingType != null && this.Enabled
+                && this.MaskedTextProvider.AssignedEditPositionCount > 0)
             {
                 object value = null;
                 try

@@ -40,12 +40,7 @@ namespace Venus.Tests
         // is the window's thread, so for this open it is pointed there.
         internal static void Open(VenusMain main, params string[] paths)
         {
-            var field = typeof(DataContextController).GetField("async", BindingFlags.NonPublic | BindingFlags.Static);
-            var saved = field.GetValue(null);
-            var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowThread(main));
-            field.SetValue(null, AsyncOperationManager.CreateOperation(null));
-            SynchronizationContext.SetSynchronizationContext(context);
+            var saved = PointCoreAt(main);
             try
             {
                 typeof(VenusMain).GetMethod("ExecuteCommandLine", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { paths });
@@ -54,8 +49,21 @@ namespace Venus.Tests
             }
             finally
             {
-                field.SetValue(null, saved);
+                CoreAsync.SetValue(null, saved);
             }
+        }
+
+        static readonly FieldInfo CoreAsync = typeof(DataContextController).GetField("async", BindingFlags.NonPublic | BindingFlags.Static);
+
+        // Points the core's callbacks at the window's thread and gives back where they went before.
+        static object PointCoreAt(VenusMain main)
+        {
+            var saved = CoreAsync.GetValue(null);
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowThread(main));
+            CoreAsync.SetValue(null, AsyncOperationManager.CreateOperation(null));
+            SynchronizationContext.SetSynchronizationContext(context);
+            return saved;
         }
 
         static readonly BlockingCollection<Action> UiJobs = new BlockingCollection<Action>();

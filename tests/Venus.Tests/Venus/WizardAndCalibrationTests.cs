@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -35,12 +34,7 @@ namespace Venus.Tests
         // what the step leads to is there; the notice shown at its end is answered.
         static void RunAndWait(VenusMain main, Action step, Func<bool> finished)
         {
-            var field = typeof(DataContextController).GetField("async", BindingFlags.NonPublic | BindingFlags.Static);
-            var saved = field.GetValue(null);
-            var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowThread(main));
-            field.SetValue(null, AsyncOperationManager.CreateOperation(null));
-            SynchronizationContext.SetSynchronizationContext(context);
+            var saved = PointCoreAt(main);
             using (var closer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => f.Close());
@@ -54,7 +48,7 @@ namespace Venus.Tests
                 }
                 finally
                 {
-                    field.SetValue(null, saved);
+                    CoreAsync.SetValue(null, saved);
                 }
             }
         }
