@@ -2,8 +2,11 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Steema.TeeChart;
+using Steema.TeeChart.Styles;
 using Venus.Views;
 using VenusGraphController.UserControllers.Batch;
+using VenusGraphController.UserControllers.Settings;
 using Xunit;
 
 namespace Venus.Tests
@@ -28,7 +31,9 @@ namespace Venus.Tests
                 Open(main, TestWav.Tone(1000, 0.5, seconds: 5, channels: 2));
                 typeof(VenusMain).GetMethod("menuAnalysisSettings_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
                 var settingsHead = main.Controls.OfType<BatchHead>().Single();
-                Click((Button)main.Controls.Find("btnBatchOther", true).Single());
+                // The range screen's monitors are drawn once their levels are calculated.
+                RunAndWait(main, () => Click((Button)main.Controls.Find("btnBatchOther", true).Single()),
+                    () => main.Controls.OfType<AnalyzeRangeControl>().Single().Controls.Find("tChart1", true).Cast<TChart>().All(c => c.Series.Cast<Series>().Any(s => s.Count > 0)));
                 Click(Field<Button>(main.Controls.OfType<BatchHead>().Single(h => h != settingsHead), "btnEnd"));
 
                 // Nothing shown over the header's place is in front of it.

@@ -2,6 +2,7 @@ using System.Linq;
 using Infragistics.Win.UltraWinGrid;
 using Venus.Views;
 using VenusCommon;
+using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Project.CommandLine;
 using Xunit;
@@ -21,6 +22,8 @@ namespace Venus.Tests
             var path = TestWav.Tone(1000, 0.5, channels: 2);
             Core.Instance.Project.LoadFile(new ReadWavFiles(fs => true, fs => { }).GetFileList(new[] { path }));
             var chs = Core.Instance.Project.ChContexts.Where(c => c.IsLoaded && c.Parameter.Files.Any(f => f.FileInfo.FullName == path)).ToArray();
+            // The program draws each opened channel's monitor; the main window's tests later close these channels there.
+            foreach (var ch in chs) DataContextController.ReadAndCalcMonitorSync(ch);
             chs[0].Parameter.Analysis.TimeAnalysisType = TimeAnalysisType.Wave;
             chs[1].Parameter.Analysis.TimeAnalysisType = TimeAnalysisType.Level;
             foreach (var ch in chs) ch.Parameter.IsSync = true;

@@ -97,6 +97,8 @@ namespace Venus.Tests
 
             Assert.True(ch >= 0);
             Assert.Contains(Core.Instance.Project.ChContexts, c => c.IsLoaded);
+            // The program draws each opened channel's monitor; the main window's tests later close these channels there.
+            foreach (var c in Core.Instance.Project.ChContexts.Where(c => c.IsLoaded)) DataContextController.ReadAndCalcMonitorSync(c);
 
             // A backup leaves a fresh project in use; restoring brings the opened one back.
             var opened = Core.Instance.Project;
