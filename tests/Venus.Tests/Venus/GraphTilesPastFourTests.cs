@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Infragistics.Win.Misc;
 using Steema.TeeChart;
 using VenusCommon;
@@ -10,28 +9,23 @@ using Xunit;
 namespace Venus.Tests
 {
     /// <summary>Graphs past the fourth tile in the main window.</summary>
-    public class GraphTilesPastFourTests
+    public partial class OpenAndCloseTests
     {
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         [Fact]
         public void AFourChannelFileOpenedAfterAStereoOneGetsDrawnTilesAndGraphListRowsForAllSixGraphs()
         {
-            OpenAndCloseTests.OnUi(main =>
+            OnUi(main =>
             {
-                OpenAndCloseTests.CloseAll(main);
+                CloseAll(main);
 
-                OpenAndCloseTests.Open(main, TestWav.Tone(440, 0.5, seconds: 0.5, channels: 2), TestWav.Tone(1000, 0.5, seconds: 0.5, channels: 4));
+                Open(main, TestWav.Tone(440, 0.5, seconds: 0.5, channels: 2), TestWav.Tone(1000, 0.5, seconds: 0.5, channels: 4));
 
                 var tiles = Field<UltraTilePanel>(main, "graphTilePanel").Tiles.OfType<UltraTile>().ToArray();
                 Assert.Equal(Core.Instance.Project.ChContexts.Where(ch => ch.IsLoaded).Select(ch => ch.Parameter.GraphName), tiles.Select(t => (ChannelContext)t.Tag).Where(ch => ch.IsLoaded).Select(ch => ch.Parameter.GraphName));
                 Assert.Equal(6, tiles.Count(t => t.Enabled && Field<TChart>(((TileMainGraph)t.Control).GraphControl, "tChart1").Series.Any(s => s.Count > 0)));
                 Assert.Equal(6, Field<mainTreeGraphList>(main, "mainTreeGraphList2").GetGraphListCount());
 
-                OpenAndCloseTests.CloseAll(main);
+                CloseAll(main);
             });
         }
     }

@@ -38,7 +38,7 @@ namespace Venus.Tests
         // Opens the files as the command line does and waits until their graphs are made. The core
         // posts its read-and-calc callback to the thread it was first touched on; in the program that
         // is the window's thread, so for this open it is pointed there.
-        internal static void Open(VenusMain main, params string[] paths)
+        static void Open(VenusMain main, params string[] paths)
         {
             var saved = PointCoreAt(main);
             try
@@ -72,7 +72,7 @@ namespace Venus.Tests
         // Runs the job on the program's UI thread, which owns the one main window. The window is
         // started as the program starts without files, its notices answered as they come up, and it
         // stays open as it does while the program runs.
-        internal static void OnUi(Action<VenusMain> job)
+        static void OnUi(Action<VenusMain> job)
         {
             lock (UiJobs)
             {
@@ -108,7 +108,7 @@ namespace Venus.Tests
         }
 
         // File > Close Wave File until no file is left.
-        internal static void CloseAll(VenusMain main)
+        static void CloseAll(VenusMain main)
         {
             while (Core.Instance.Project.ChContexts[0].IsLoaded) main.DeleteGraphTiles(0, 1);
         }
