@@ -13,7 +13,6 @@ using VenusCore.Gears.Calc.Interface;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.FileReader;
 using VenusCore.Gears.Parameters;
-using VenusGraphController.UserControllers;
 using SettingData = VenusCommon.Controllers.VenusSettingData;
 
 namespace Venus.Views {
@@ -78,7 +77,7 @@ namespace Venus.Views {
 					// New tiles hand their channel to the graph, as DeleteGraphTiles does (analysis
 					// reads it from every tile), and start disabled because no data is loaded after closing.
 					this.CreateTiles(core.Project.ChContexts[i], VenusInfo.GraphTypeKey.TILE_GRAPHMAIN);
-					((TileBaseLineBarGraph)((TileMainGraph)this.graphTilePanel.Tiles[i].Control).GraphControl).SettingData(core.Project.ChContexts[i]);
+					((VenusGraphController.UserControllers.TileBaseLineBarGraph)((VenusGraphController.UserControllers.TileMainGraph)this.graphTilePanel.Tiles[i].Control).GraphControl).SettingData(core.Project.ChContexts[i]);
 					this.graphTilePanel.Tiles[i].Enabled = false;
 					
 					//チャンネル個別設定情報
