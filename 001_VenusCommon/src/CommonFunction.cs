@@ -163,7 +163,7 @@ namespace VenusCommon
             bool Exists = false;
             int StoreKey = 0;
 
-            foreach (CommonConst.ListInfoStandard key in org)
+            foreach (CommonConst.ListInfoStandard key in org.ToList())
             {
                 Exists = false;
                 StoreKey = 0;
@@ -752,7 +752,7 @@ namespace VenusCommon
             }
 
             //入力文字列の最終文字がdecimalPoint文字ならば最終文字を削除
-            if (strVal[strVal.Length - 1] == DecimalPoint)
+            if (strVal.Length > 0 && strVal[strVal.Length - 1] == DecimalPoint)
             {
                 strVal = strVal.Remove(strVal.Length-1);
             }
@@ -3029,7 +3029,7 @@ namespace VenusCommon
 
         /// <summary>
         /// The marker list is cleared and refilled so that no marker from before the update
-        /// remains. Clearing affects the shared list before the merge.
+        /// remains.
         /// </summary>
         public void SetListMarker(string GraphKey, CommonConst.ListMarker value)
         {
@@ -3041,10 +3041,11 @@ namespace VenusCommon
             tmp_InfoWaveGraph.settingList.listMarker.SortType = value.SortType;
             
             // カウントを更新する。（更新前のデータが残らないように一度クリアする）
+            List<CommonConst.CustomMarkerInfo> newMarkerList = new List<CommonConst.CustomMarkerInfo>(value.MarkerList);
             tmp_InfoWaveGraph.settingList.listMarker.MarkerList.Clear();
-            for (int marcount = 0; marcount < value.MarkerList.Count; marcount++)
+            for (int marcount = 0; marcount < newMarkerList.Count; marcount++)
             {
-                tmp_InfoWaveGraph.settingList.listMarker.MarkerList.Add(value.MarkerList[marcount]);
+                tmp_InfoWaveGraph.settingList.listMarker.MarkerList.Add(newMarkerList[marcount]);
             }
 
             MargeGraphInfo(tmp_InfoWaveGraph);
@@ -3157,12 +3158,11 @@ namespace VenusCommon
         }
 
         /// <summary>
-        /// Iterates the stored list while removing from it. The list being iterated is also the one
-        /// removed from.
+        /// Iterates a copy of the stored list while removing from the stored list.
         /// </summary>
         public void DeleteListMarker(string GraphKey)
         {
-            DeleteListMarker(GraphKey, GetListMarker(GraphKey).MarkerList);
+            DeleteListMarker(GraphKey, GetListMarker(GraphKey).MarkerList.ToList());
         }
 
         public void InitializeSettingList(ref CommonConst.SettingList value)
