@@ -3116,10 +3116,10 @@ namespace VenusCommon.Project {
                 if (ln == null) return values;
 
                 //enumにインデックスを追加し、オリジナルを変更する
-                KeyValuePair<int, string>[] res = values.Select((n, i) => new KeyValuePair<int, string>(n.Key, RESOURCE_0612_GV.GetLabel(i, ln))).ToArray();
+                KeyValuePair<int, string>[] res = values.Select(n => new KeyValuePair<int, string>(n.Key, RESOURCE_0612_GV.GetLabel(n.Key, ln))).ToArray();
 
-                // A new list is returned, and the keys stay 1 to 3 while the labels are rebuilt by
-                // position.
+                // A new list is returned, and the keys stay 1 to 3 while the labels are rebuilt
+                // from the keys.
                 return new List<KeyValuePair<int, string>>(res);
 
             }
@@ -3139,7 +3139,7 @@ namespace VenusCommon.Project {
                 // entries, so every position it passes falls below 5 and takes the fixed-label
                 // branch.
                 int lnindex = Convert.ToInt32(RESOURCE_0612.PARAMETER.LN1);
-                // Positions from GetValueList(double[]) here are 0 to 2, always below 5.
+                // Keys from GetValueList(double[]) here are 1 to 3, always below 5.
                 if (index < lnindex)
                 {
                     return GetlangString(name);
