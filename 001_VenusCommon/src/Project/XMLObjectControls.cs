@@ -81,8 +81,7 @@ namespace VenusCommon.Project
 		/// xmlデータベースの再取得します
 		/// </summary>
 		public void ReMakeTargetStruct() {
-			m_WriteDoc.RemoveAll();
-			m_WriteDoc.DocumentElement.AppendChild(m_Doc.CloneNode(true));
+			m_WriteDoc = (XmlDocument)m_Doc.CloneNode(true);
 		}
 
 		/// <summary>
@@ -311,9 +310,10 @@ namespace VenusCommon.Project
 				for(int num = 0; num < dNode.ChildNodes.Count; num++) {
 					srcNodeItem = new CommonConst.NodeItemList();
 					srcNodeItem.ColumnusTitle = dNode.ChildNodes[num].LocalName;
-					// Value is null for element children, so only text and similar nodes yield a
-					// value here.
-					srcNodeItem.ColumnusValue = dNode.ChildNodes[num].Value;
+					// Element children yield their "Value" attribute; other nodes yield their node
+					// value.
+					XmlNode child = dNode.ChildNodes[num];
+					srcNodeItem.ColumnusValue = (child.Attributes != null && child.Attributes["Value"] != null) ? child.Attributes["Value"].Value : child.Value;
 					dtList.Add(srcNodeItem);
 				}
 			}
