@@ -1373,8 +1373,8 @@ namespace VenusGraphController.UserControllers.Batch
                 PoaRange poa = (PoaRange)v;
                 double[] poR = Functions.GetPoaRateOct(destPrm.SamplingRate);
                 // Each POA end not in the rate list for the channel's sampling rate is replaced by
-                // the channel's own end; poa is changed in place, which also alters the object
-                // passed in.
+                // the channel's own end; poa is a copy, so the object passed in is left as it
+                // was.
                 if (!poR.Contains(poa.Min))
                 {
                     poa.Min = destPrm.Analysis.PoaRangeOct.Min;
