@@ -71,7 +71,7 @@ namespace VenusGraphController.UserControllers
                 this.comment.Text = comment.Text != textBox.Text ? textBox.Text : comment.Text;
             }
 
-            if (this.Marker != null)
+            if (this.Marker != null && this.comment.Active)
             {
                 this.Marker.Comment = comment.Text;
             }
