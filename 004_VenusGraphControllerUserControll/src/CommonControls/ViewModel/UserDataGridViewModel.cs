@@ -108,7 +108,9 @@ namespace VenusGraphController.UserControllers.CommonControls.ViewModel
                     // Selects every cell so that GetClipboardContent returns the whole grid, not
                     // just the user's selection.
                     dgv.SelectAll();
-                    Clipboard.SetDataObject(dgv.GetClipboardContent());
+                    var content = dgv.GetClipboardContent();
+                    if (content != null)
+                        Clipboard.SetDataObject(content);
                 };
         }
 
