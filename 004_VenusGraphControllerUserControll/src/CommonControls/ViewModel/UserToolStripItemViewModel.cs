@@ -78,8 +78,14 @@ namespace VenusGraphController.UserControllers.CommonControls.ViewModel
             this.AddPropertyChanged(x => x.Name, x => { toolStripItem.Name = x.Name; });
             this.AddPropertyChanged(x => x.Text, x => { toolStripItem.Text = x.Text; });
             this.AddPropertyChanged(x => x.Enabled, x => { toolStripItem.Enabled = x.Enabled; });
+            bool clickHandlerAdded = false;
             this.AddPropertyChanged(x => x.ClickEvent, x =>
             {
+                if (clickHandlerAdded)
+                {
+                    return;
+                }
+                clickHandlerAdded = true;
                 // The click handler reads ClickEvent at click time, so a click runs whichever
                 // action is current then. Once bound, ClickEvent must be non-null whenever the
                 // item is clicked, because it is invoked without a check.
