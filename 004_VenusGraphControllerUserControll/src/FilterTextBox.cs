@@ -178,9 +178,9 @@ namespace VenusGraphController.UserControllers
         {
             // 入力値が数値と認識できるか否か
             double dOutput;
-            // Only digits and a decimal point pass; a single sign is turned into "-0" or "+0" so
-            // that typing a sign can start an entry.
-            const NumberStyles numStyle = NumberStyles.AllowDecimalPoint;
+            // Digits, a decimal point and a leading sign pass; a single sign is turned into "-0" or
+            // "+0" so that typing a sign can start an entry.
+            const NumberStyles numStyle = NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign;
 
             if (temp.Length == 1)  // 入力文字列が1文字だったら符号とみなす
             {
