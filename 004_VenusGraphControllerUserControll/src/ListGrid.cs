@@ -147,8 +147,11 @@ namespace VenusGraphController.UserControllers
         {
             DataGridView grid = (DataGridView)sender;
 
-            // With no current cell this line throws, so the grid needs rows and a current cell
-            // when arrows are pressed.
+            // With no current cell the arrows are left to the grid's normal handling.
+            if (grid.CurrentCell == null)
+            {
+                return;
+            }
             if (e.KeyCode == Keys.Up && grid.CurrentCell.RowIndex == 0)
             {
                 // From the first row, Up jumps to the last row in the same column; e.Handled stops
