@@ -1114,15 +1114,15 @@ namespace VenusGraphController.UserControllers
         private void cmbGaphInfo_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cmbGaphInfo.SelectedItem == null) return;
-            // The display range is reset to the full channel range before switching channels; a
-            // reload is needed only if that changes it, otherwise the graph is just redrawn.
+            // The chosen channel's display range is reset to its full range; a reload is needed
+            // only if that changes it, otherwise the graph is just redrawn.
+            SetChannelContext(cmbGaphInfo.SelectedValue as ChannelContext);
             var currentSelectRange = this.ChContext.Parameter.MonitorDisplayRange;
             var prevSelectRange = new SelectRange(currentSelectRange.Start, this.ChContext.Parameter.MonitorDisplayRange.End);
             this.ultraTrackBar1.Value = 0;
             var chstart = VenusSynchro.Instance.GetIRangeStartToRelative(this.ChContext.Parameter);
             var chend = VenusSynchro.Instance.GetIRangeEndToRelative(this.ChContext.Parameter);
             this.ChContext.Parameter.MonitorDisplayRange = new SelectRange(chstart, chend);
-            SetChannelContext(cmbGaphInfo.SelectedValue as ChannelContext);
             VenusCommon.Controllers.VenusSettingData.GetInstance().activePanel = this.ChContext;
             if (prevSelectRange != this.ChContext.Parameter.MonitorDisplayRange)
             {
@@ -1248,11 +1248,13 @@ namespace VenusGraphController.UserControllers
             this.mdtxtEnd.ForeColor = Color.Black;
             if (StartPositionCursor != null)
             {
+                graphBase.RemoveTool(tChart1, this.StartPositionCursor);
                 this.StartPositionCursor.Dispose();
                 this.StartPositionCursor = null;
             }
             if (EndPositionCursor != null)
             {
+                graphBase.RemoveTool(tChart1, this.EndPositionCursor);
                 this.EndPositionCursor.Dispose();
                 this.EndPositionCursor = null;
             }
