@@ -156,6 +156,12 @@ namespace VenusGraphController.UserControllers
                 return;
             }
 
+            // An empty mask while no value is held keeps the value empty.
+            if (!this.v.HasValue && this.MaskedTextProvider.AssignedEditPositionCount == 0)
+            {
+                return;
+            }
+
             var newValue = this.IsAbsoluteFormat
                 ? (DateTime)e.ReturnValue
                 : this.BaseTime + (new DateTime(((DateTime)e.ReturnValue).Ticks) - new DateTime(0));
@@ -402,8 +408,10 @@ namespace VenusGraphController.UserControllers
 
         public void ClearValue()
         {
-            // Invalidate repaints with the dashed text; the Text property is not changed here.
+            // Invalidate repaints with the dashed text; the mask text is emptied so no old digits
+            // are validated later.
             this.v = null;
+            this.Text = string.Empty;
             this.Invalidate();
         }
 
