@@ -140,7 +140,7 @@ namespace VenusGraphController.UserControllers
             }
             // A move starts only on a movable band when the pointer is inside the band but off its
             // edges, has shifted horizontally and is on the plot area.
-            if (this.IsMovable && !(this.isMoving) && !(this.isSizing) && this.IsHitTestWithoutEdge(e.X) && DRAG_WIDTH < Math.Abs(e.X - this.moveStartPoint.X) && IsOnChart(e))
+            if (this.IsMovable && !(this.isMoving) && !(this.isSizing) && this.IsHitTest(this.moveStartPoint.X) && this.IsHitTestWithoutEdge(e.X) && DRAG_WIDTH < Math.Abs(e.X - this.moveStartPoint.X) && IsOnChart(e))
             {
                 this.isMoving = true;
                 // Stops the edge lines from also being dragged during a body move, which would
