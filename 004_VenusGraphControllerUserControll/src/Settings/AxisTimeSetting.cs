@@ -484,6 +484,14 @@ namespace VenusGraphController.UserControllers.Settings
         {
             if (!parameter.GvAnalysis.IsEnabled)
             {
+                // A list left with a single GvAnalysis unit is rebuilt with the default units.
+                if (this.unitSource.Rows.Count < 2)
+                {
+                    this.unitSource.Rows.Clear();
+                    this.unitSource.Rows.Add(new object[] { this.xml.GetXMLString("RESOURCE_BASIC_WAVE", true) });
+                    this.unitSource.Rows.Add(new object[] { this.xml.GetXMLString("RESOURCE_BASIC_V", true) });
+                    if (this.AllMode) this.unitSource.Rows.Add(new object[] { this.xml.GetXMLString("RESOURCE_BASIC_EU", true) });
+                }
                 if (!parameter.CalibrationValue.IsEmpty)
                 {
                     // With three rows the third is replaced by the calibration unit only when that
