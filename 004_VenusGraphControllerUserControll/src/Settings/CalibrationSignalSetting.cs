@@ -84,7 +84,7 @@ namespace VenusGraphController.UserControllers.Settings
             cmbCalibrationValue.Size = textBox2.Size;
             cmbCalibrationValue.TabIndex = textBox2.TabIndex;
             cmbCalibrationValue.DropDownStyle = ComboBoxStyle.DropDownList;
-            tableLayoutPanel1.Controls.Add(cmbCalibrationValue);
+            tableLayoutPanel2.Controls.Add(cmbCalibrationValue);
             tableLayoutPanel2.SetCellPosition(cmbCalibrationValue, tableLayoutPanel2.GetCellPosition(textBox2));
         }
 
@@ -274,7 +274,7 @@ namespace VenusGraphController.UserControllers.Settings
         {
             if (name.Equals(Extensions.GetName(() => Setting.View.Calibration.Unit)))
             {
-                this.unitSource.Rows[1][0] = Setting.View.Calibration.Unit;
+                this.unitSource.Rows[1][0] = Setting.View.Calibration.Unit ?? String.Empty;
                 Setting.View.Calibration.ReferenceUnit = Setting.View.Calibration.Unit;
                 ViewControls();
             }
