@@ -876,8 +876,8 @@ namespace VenusGraphController.UserControllers.Settings
                     {
                         double dou1 = 0;
                         double dou2 = 0;
-                        double.TryParse(HPFTextBox, out dou1);
-                        double.TryParse(LPFTextBox, out dou2);
+                        double.TryParse(HPFTextBox.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dou1);
+                        double.TryParse(LPFTextBox.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dou2);
                         ((Template)Setting.View).GvAnalysis.HPF = dou1;
                         ((Template)Setting.View).GvAnalysis.LPF = dou2;
                         ((Template)Setting.View).GvAnalysis.HPFAttenuation = Attenuation.db12;
