@@ -337,7 +337,7 @@ namespace VenusGraphController.UserControllers.Settings
 
             //　リセット用処理
             this.button3.Enabled = this.analyzeSetting1.CanPreSetting;
-            this.button3.Enabled = this.gvAnalyzeSetting.CanPreSetting;
+            this.button4.Enabled = this.gvAnalyzeSetting.CanPreSetting;
 
             // The GV editor refreshes only when the key is present and GV is enabled. Otherwise
             // the plain analysis editor refreshes.
