@@ -84,10 +84,9 @@ namespace VenusGraphController.UserControllers
                                                         cmbCalcType.SelectedIndexChanged -=
                                                           cmbCalcType_SelectedIndexChanged;
                                                         ChContext.Parameter.StatsTypeFft = statsTypeFFTBk;
-                                                        // The FFT combo index is assumed to equal the enum
-                                                        // value here, while LoadResource selects the item by
-                                                        // matching its key.
-                                                        cmbCalcType.SelectedIndex = (int) statsTypeFFTBk;
+                                                        // Selects the item by matching its key, as LoadResource
+                                                        // does.
+                                                        cmbCalcType.SelectedValue = (int) statsTypeFFTBk;
                                                         cmbCalcType.SelectedIndexChanged
                                                           += cmbCalcType_SelectedIndexChanged;
                                                         return;
@@ -117,9 +116,11 @@ namespace VenusGraphController.UserControllers
                         cmbCalcType.SelectedIndexChanged -=
                           cmbCalcType_SelectedIndexChanged;
                         ChContext.Parameter.StatsTypeOct = statsTypeOct;
-                        // Inverse of the one-based mapping. This holds even in GV mode, where
-                        // LoadResource uses ConvertCalcTypeOctToComboValue instead.
-                        cmbCalcType.SelectedIndex = (int)statsTypeOct - 1;
+                        // Inverse of the one-based mapping, or of the GV mapping in GV mode, as
+                        // LoadResource does.
+                        cmbCalcType.SelectedIndex = ChContext.Parameter.GvAnalysis.IsEnabled
+                            ? ChContext.Parameter.ConvertCalcTypeOctToComboValue(statsTypeOct)
+                            : (int)statsTypeOct - 1;
                         cmbCalcType.SelectedIndexChanged
                           += cmbCalcType_SelectedIndexChanged;
                         return;
