@@ -523,6 +523,7 @@ namespace VenusGraphController.UserControllers
                                     g.GDIplusCanvas.DrawString(untY, fnt, brush, x + width, y - (sizeYTitle.Width / 2) + (height / 2), sFormat);
 
                                 }
+                                fnt.Dispose();
                                 // image
                                 Image colorBar = m_xml.GetIconImage(colorBarAlias);
                                 try
