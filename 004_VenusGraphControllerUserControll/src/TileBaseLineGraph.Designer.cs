@@ -124,7 +124,7 @@ namespace VenusGraphController.UserControllers {
             // 
             this.dtEndDate.Dock = System.Windows.Forms.DockStyle.Left;
             this.dtEndDate.DropDownButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Never;
-            this.dtEndDate.FormatString = "yy/MM/dd hh:mm:ss:ff";
+            this.dtEndDate.FormatString = "yy/MM/dd HH:mm:ss:ff";
             this.dtEndDate.InvalidTextBehavior = Infragistics.Win.UltraWinEditors.InvalidTextBehavior.RevertValue;
             this.dtEndDate.Location = new System.Drawing.Point(532, 0);
             this.dtEndDate.Name = "dtEndDate";
@@ -136,7 +136,7 @@ namespace VenusGraphController.UserControllers {
             // 
             this.dtStartDate.Dock = System.Windows.Forms.DockStyle.Left;
             this.dtStartDate.DropDownButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Never;
-            this.dtStartDate.FormatString = "yy/MM/dd hh:mm:ss:ff";
+            this.dtStartDate.FormatString = "yy/MM/dd HH:mm:ss:ff";
             this.dtStartDate.InvalidTextBehavior = Infragistics.Win.UltraWinEditors.InvalidTextBehavior.RevertValue;
             this.dtStartDate.Location = new System.Drawing.Point(388, 0);
             this.dtStartDate.Name = "dtStartDate";
