@@ -157,9 +157,9 @@ namespace VenusGraphController.Controllers
 
         public void DeleteAllMarker(Chart graph)
         {
-            // The loop stops at Count - 1, so the last series is never checked; Clear empties the
+            // The loop checks every series on the chart; Clear empties the
             // points of a Line series but leaves the series on the chart.
-            for(int fChart = 0; fChart < graph.Series.Count - 1; fChart++)
+            for(int fChart = 0; fChart < graph.Series.Count; fChart++)
             {
                 // 種別がマーカー(Line)の場合は削除
                 if (graph.Series[fChart].GetType().Equals(typeof(Steema.TeeChart.Styles.Line)))
