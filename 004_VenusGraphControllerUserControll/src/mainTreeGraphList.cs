@@ -328,6 +328,7 @@ namespace VenusGraphController.UserControllers
                 }
 
                 m_ActiveRow = afterRow;
+                ultraGrid1.ActiveCell = afterRow.Cells[2];
                 OnBeforeEnterEditMode(sender, m_ActiveRow);
                 ChangeActiveRowColor();
                 // Marks the key as handled so the grid does not move its own active row as well.
