@@ -14,6 +14,7 @@ namespace Venus.Controllers
         /// </summary>
         private FileStream m_Fs;
         private WAVFILEHEADER m_Header;
+        private long m_DataEnd;
 
         /// <summary>
         /// ファイルオープン
@@ -35,11 +36,11 @@ namespace Venus.Controllers
             try
             {
                 m_Fs = new FileStream(file_name, FileMode.Open, FileAccess.Read);
+                m_DataEnd = m_Fs.Length;
 
                 //ヘッダー読み込み
                 byte[] data;
-                // The header, including an extended fmt chunk, must fit in these 256 bytes,
-                // because the data chunk offset is taken from this buffer.
+                // The header, including an extended fmt chunk, must fit in these 256 bytes.
                 data = new byte[256];
                 int read;
                 read = Read(data);
@@ -72,15 +73,32 @@ namespace Venus.Controllers
                 //データ位置を探す
                 int p;
                 // FormatSize + 20 is the byte after the fmt chunk. For example, FormatSize 16
-                // gives 36, where the next chunk's id starts. Only the first chunk after fmt is
-                // used, so another chunk placed before the data chunk is treated as sample data.
-                p = m_Header.FormatSize + 20;
+                // gives 36, where the next chunk's id starts. Chunks other than data are skipped.
+                p = m_Header.FormatSize + 20 + (m_Header.FormatSize & 1);
                 string chunk_id;
                 int chunk_size;
-                // Neither chunk_id nor chunk_size is checked, and the data length is not limited
-                // by them.
-                chunk_id = GetFCC(data, p);
-                chunk_size = GetDWORD(data, p + 4);
+                byte[] chunk = new byte[8];
+                // The data length is limited by the data chunk size.
+                while (true)
+                {
+                    m_Fs.Seek(p, SeekOrigin.Begin);
+                    if (m_Fs.Read(chunk, 0, 8) != 8)
+                    {
+                        throw new Exception();
+                    }
+                    chunk_id = GetFCC(chunk, 0);
+                    chunk_size = GetDWORD(chunk, 4);
+                    if (chunk_id == "data")
+                    {
+                        break;
+                    }
+                    if (chunk_size < 0)
+                    {
+                        throw new Exception();
+                    }
+                    p = p + 8 + chunk_size + (chunk_size & 1);
+                }
+                m_DataEnd = Math.Min(m_Fs.Length, p + 8 + (long)(uint)chunk_size);
 
                 //ファイルサイズチェック
                 if (m_Fs.Length <= p)
@@ -127,7 +145,12 @@ namespace Venus.Controllers
             }
             try
             {
-                return m_Fs.Read(data, 0, data.Length);
+                long remain = m_DataEnd - m_Fs.Position;
+                if (remain <= 0)
+                {
+                    return 0;
+                }
+                return m_Fs.Read(data, 0, (int)Math.Min(data.Length, remain));
             }
             catch (System.Exception)
             {
