@@ -110,6 +110,8 @@ namespace Venus.Controllers
                 if (this.State == PlayState.None)
                 {
                     this.isFirstReset = true;
+                    this.isLoop = true;
+                    this.playEvent.Reset();
                     // Write signals startEvent before doing anything else. Waiting here keeps
                     // State at None until the task has started.
                     this.playTask = Task.Factory.StartNew(Write, this.prameter);
@@ -178,6 +180,7 @@ namespace Venus.Controllers
                     {
                         this.TraceLog("SetParameter");
                         this.DisposeSound();
+                        this.State = PlayState.None;
                         this.SetRange(prm.TimeGraphCursor.X, prm.MonitorSelectRange.End);
                         this.firstSec = this.startSec.Value;
 
