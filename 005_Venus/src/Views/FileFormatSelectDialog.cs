@@ -579,6 +579,7 @@ namespace Venus.Views
                             break;
                         }
                     }
+                    var last = ctxts.Last();
                     foreach (var ctx in ctxts)
                     {
                         var target = ctx;
@@ -597,7 +598,7 @@ namespace Venus.Views
                             target,
                             isLeqMode,
                             span,
-                            calibrationStatus, Act.New((bool cancelFlg) => { if (!cancelFlg) { this.EndInvoke(this.BeginInvoke(new MethodInvoker(() => { MsgBox.Show("MESSAGE_TEXT_COMPLETE_SAVE_FILE", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Asterisk, ""); this.Close(); }))); } }),
+                            calibrationStatus, target != last ? new Action<bool>(c => { }) : Act.New((bool cancelFlg) => { if (!cancelFlg) { this.EndInvoke(this.BeginInvoke(new MethodInvoker(() => { MsgBox.Show("MESSAGE_TEXT_COMPLETE_SAVE_FILE", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Asterisk, ""); this.Close(); }))); } }),
                             dlg.CharCode, dlg.SaveTextType == 0 ? ',' : '\t');
                     }
                 }
