@@ -55,12 +55,12 @@ namespace Venus.Views
 
         void ProgressFrm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing before End has run counts as a cancel request. The close goes ahead only if
-            // the user confirms, which sets isCancel.
+            // Closing before End has run counts as a cancel request. The close is held back; if
+            // the user confirms, which sets isCancel, the worker closes the form through End.
             if (!isEnd)
             {
                 CancelProc();
-                e.Cancel = !isCancel;
+                e.Cancel = true;
             }
         }
 
