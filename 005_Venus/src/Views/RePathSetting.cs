@@ -361,11 +361,12 @@ namespace Venus.Views
             {
                 var filePath = dialog.SelectedFilePath[0];
                 // Only channels still in the project are used. The reference file for the format
-                // and length check is taken from the first of them, matched by the row's file
-                // name.
+                // and length check is taken from the first of them, matched by the row's current
+                // path.
                 var contexts = Core.Instance.Project.ChContexts.Where(x => item.ChannelNumbers.Contains(x)).ToArray();
                 var wavfiles = contexts[0].Parameter.Files;
-                var matchedFile = wavfiles.FirstOrDefault(x => x.FileInfo.Name.Equals(item.FileName));
+                var pathBefore = item.IsFound ? new FileInfo(item.FilePathAfter).FullName : item.FilePathBefore;
+                var matchedFile = wavfiles.FirstOrDefault(x => x.FileInfo.FullName.Equals(pathBefore));
                 var hasDiffer = CommonFunction.GetInstance().CheckSameWaveFile(filePath, matchedFile);
 
                 #region エラーチェック
@@ -373,14 +374,14 @@ namespace Venus.Views
                 {
                     #region すべて同じならパスを更新
                     FileInfo fileInfo = new FileInfo(filePath);
-                    // Every file entry whose name equals the chosen file's name is repointed, in
-                    // every channel of this row. The row's display and found state are updated on
-                    // each match.
+                    // Every file entry whose full path equals this row's original path is
+                    // repointed, in every channel of this row. The row's display and found state
+                    // are updated on each match.
                     for (int i = 0; i < contexts.Length; i++)
                     {
                         for (int j = 0; j < contexts[i].Parameter.Files.Length; j++)
                         {
-                            if (contexts[i].Parameter.Files[j].FileInfo.Name.Equals(fileInfo.Name))
+                            if (contexts[i].Parameter.Files[j].FileInfo.FullName.Equals(pathBefore))
                             {
                                 contexts[i].Parameter.Files[j].FileInfo = fileInfo;
 
