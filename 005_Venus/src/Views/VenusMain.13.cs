@@ -218,6 +218,10 @@ namespace Venus.Views
             // The previous selection is stored before the template is loaded, so templeteLoad can
             // restore it after a rebind.
             ComboBox comboBox = sender as ComboBox;
+            if (comboBox.SelectedValue == null)
+            {
+                return;
+            }
             string strSelect = comboBox.SelectedValue.ToString();
             Project.BeforeSelectedTemplate = strSelect;
 
