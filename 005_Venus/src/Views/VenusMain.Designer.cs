@@ -508,6 +508,9 @@ namespace Venus.Views
             catch (Exception ex)
             {
                 VenusCore.Gears.Extensions.TraceLog(this, ex);
+                MenuCallEnableEvent(VenusCommon.CommonConst.SCREEN_STATUS_TYPE.NORMAL);
+                MainDisplaySetting(VenusInfo.displayPattern.VENUS_DISPLAY_GRAPH);
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
             finally
             {
