@@ -397,6 +397,12 @@ namespace Venus.Views
                 previous = null;
                 tile.Settings.HeaderAppearance.ImageBackground = null;
             }
+            if (tile.Settings.HeaderAppearance.Image is Image)
+            {
+                var previousImage = (Image)tile.Settings.HeaderAppearance.Image;
+                tile.Settings.HeaderAppearance.Image = null;
+                previousImage.Dispose();
+            }
 
             ChannelContext chcontext = null;
             if (tile.Tag != null)
