@@ -49,15 +49,15 @@ namespace VenusCore.Gears.Calc
             // int.MaxValue on this enum acts as a marker for "no integration or differentiation",
             // and null is passed in its place.
             this.func11 = new IntegralDifferentialFilterAction(parameter.SamplingRate, this.OneReadLength, parameter.IntegralDifferential == (IntegralDifferentialFilter.IntegralDifferential)int.MaxValue ? null : parameter.IntegralDifferential);
-            // LPF attenuation is passed as 0, so this filter is built as high-pass only; the
-            // constructor then replaces the LPF cutoff with "off".
+            // Both the HPF and LPF attenuations and cutoffs are passed, so this filter is built
+            // from the user's high-pass and low-pass settings.
             this.func12a = 
                 new Vm56ArbitraryFilterAction( parameter.SamplingRate
                                                 , this.OneReadLength
                                                 , (int)parameter.HPFAttenuation
-                                                , 0
+                                                , (int)parameter.LPFAttenuation
                                                 , parameter.HPFCutOff.ToString()
-                                                , null);
+                                                , parameter.LPFCutOff.ToString());
             this.func12b = new BandLimitingFilterAction(parameter.SamplingRate, BandLimitingFilter.BandLimitingFilterType.Normal, this.OneReadLength);
             this.func13 = new FrequencyWeightProcessAction(parameter.SamplingRate, this.OneReadLength, parameter.FreqFrequencyWeighting);
             this.func04 = new FFTComplexAction(parameter.SamplingRate, this.OneReadLength, parameter.FrameLength, parameter.OverlapLength, parameter.WindowType, parameter.AllSamples);
