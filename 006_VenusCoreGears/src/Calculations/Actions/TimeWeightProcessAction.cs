@@ -343,6 +343,10 @@ namespace VenusCore.Gears.Calculations.Actions
 
             buff01 = buff02 = null;
             buffZero = null;
+
+            process
+                .ToMaybe()
+                .On(x => { x.Dispose(); });
         }
     }
 }
