@@ -55,15 +55,14 @@ namespace VenusCore.Gears.Calibrator.AutoCalibrator
             var calibDics = from pair in channelDic
                             let calibs = this.DistinctCalibs(pair.Key)
                             where calibs != null
-                            select calibs;
+                            select new { pair, calibs };
 
             // The calibration channel numbers from the file are one-based, while Parameter.Ch is
-            // zero-based, hence the +1. Each calibration list is matched against the parameters of
-            // every file, not only the file it came from.
-            var orders = from calibs in calibDics
-                         from calib in calibs
-                         from pair in channelDic
-                         from parameter in pair.Value
+            // zero-based, hence the +1. Each calibration list is matched only against the parameters
+            // of the file it came from.
+            var orders = (from entry in calibDics
+                         from calib in entry.calibs
+                         from parameter in entry.pair.Value
                          where calib.Item1 == parameter.Ch + 1
                          select new AutoCalibrateOrder
                          {
@@ -78,18 +77,16 @@ namespace VenusCore.Gears.Calibrator.AutoCalibrator
                                  x.OffsetValue = calib.Item2.OffsetValue;
                              }).Return(null),
                              Parameter = parameter
-                         };
+                         }).ToList();
 
-            // The query is deferred, so these assignments act on orders built during this pass.
-            // ToList below runs the query again and creates new orders, so Bit is set on objects
-            // that are not the ones returned.
+            // The query has been materialized, so these assignments act on the orders that are
+            // returned.
             orders.ForEach(order =>
             {
                 order.CalibrationValue.Bit = order.Parameter.CalibrationValue.Bit;
             });
 
-            // Returned orders are built fresh by this enumeration and have Bit left as copied by
-            // NewNotEmpty.
+            // Returned orders carry the Bit of their parameter's calibration.
             return orders.ToList<IAutoCalibrateOrder>();
         }
 
