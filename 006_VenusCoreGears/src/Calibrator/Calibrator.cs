@@ -90,8 +90,8 @@ namespace VenusCore.Gears.Calibrator {
 		/// 下限値を取得する
 		/// </summary>
 		public static double GetLower(From from, To to, bool isdB, ICalibration cv, bool isPower = true) {
-			// In dB the lower limit sits DynamicRange below the upper one. In linear mode the
-			// lower limit is 0 for spectra and levels, and symmetric about zero for waveforms.
+			// For spectra and levels the lower limit sits DynamicRange below the upper one in dB and
+			// is 0 in linear mode; a waveform's range is symmetric about zero, in dB too.
 			if (from != From.Wave) {
 				return isdB ? (GetUpper(from, to, isdB, cv, isPower) - cv.DynamicRange) : 0;
 			} else {
