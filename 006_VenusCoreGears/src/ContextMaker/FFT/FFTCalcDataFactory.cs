@@ -38,7 +38,7 @@ namespace VenusCore.Gears.ContextMaker.FFT
 
             // データ処理
             CalcInAveMax(post, prm, context);
-            if (!isCancel)
+            if (!isCancel && context.Inst != null)
             {
                 if (CalcOaPoa(post, prm, context))
                 {
@@ -49,7 +49,7 @@ namespace VenusCore.Gears.ContextMaker.FFT
             // Buffers from InitBuff are freed on every path that gets past the zero-range check.
             post.DeleteBuff();
 
-            return context;
+            return context.Inst != null ? context : null;
         }
 
         /// <summary>
@@ -200,8 +200,8 @@ namespace VenusCore.Gears.ContextMaker.FFT
                 }
             }
 
-            // If no full frame was read or data creation failed, output stays null and this
-            // indexing throws.
+            // If no full frame was read, output stays null and the spectra are left unset.
+            if (output == null) return;
             Enumerable.Range( 0, post.MaxLine + 2 ).ForEach( i =>
             {
                 // Integral/differential settings 4 and 5 scale Inst, Ave and Max by 1000 in every
