@@ -662,7 +662,10 @@ namespace VenusCore.Gears.ContextMaker.FFT
                 // bin becomes two equal rows with no half-row at the edges.
                 if (bitmap.Height < oriHeight)
                 {
-                    dest = new Bitmap(ToResize(bitmap, bitmap.Height * 2, bitmap.Width, System.Windows.Media.BitmapScalingMode.NearestNeighbor));
+                    var tall = ToResize(bitmap, bitmap.Height * 2, bitmap.Width, System.Windows.Media.BitmapScalingMode.NearestNeighbor);
+                    dest = new Bitmap(tall);
+                    tall.Dispose();
+                    bitmap.Dispose();
                     bitmap = dest.Clone(new Rectangle(0, 1, dest.Width, dest.Height - 2), dest.PixelFormat);
                     dest.Dispose();
                 }
@@ -681,7 +684,9 @@ namespace VenusCore.Gears.ContextMaker.FFT
                     if (bitmap.Height < oriHeight)
                     {
                         wratio = oriHeight / Height;
-                        bitmap = ToResize(bitmap, (int)oriHeight, bitmap.Width, System.Windows.Media.BitmapScalingMode.HighQuality);
+                        var shortBitmap = bitmap;
+                        bitmap = ToResize(shortBitmap, (int)oriHeight, shortBitmap.Width, System.Windows.Media.BitmapScalingMode.HighQuality);
+                        shortBitmap.Dispose();
                     }
 
                     // This is the bin width in Hz. boots converts the lower display frequency into
