@@ -39,7 +39,7 @@ namespace VenusCore.Gears.ContextMaker.Main
 		/// </summary>
 		public IContext<TTimeContext, TCursorContext, TCalcContext> Make(ICalcParameter prm)
 		{
-			if(isCancel) return null;
+			isCancel = false;
 
 			var t = timeDataFactory.Make(prm);
 			if(isCancel) return null;
