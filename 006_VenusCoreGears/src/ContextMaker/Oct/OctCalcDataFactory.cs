@@ -45,7 +45,7 @@ namespace VenusCore.Gears.ContextMaker.Oct
             var freqLines = this.CalcOctave(calc, prm, (OctaveData)cacheData, (OctaveLeqData)cacheSubData);
             // A cancel during the band calculation returns null before the overall values are
             // computed.
-            if (this.isCancel) return null;
+            if (this.isCancel || freqLines == null) return null;
             var barvalues = this.CalcPoa(calc, prm);
 
             // Integration or differentiation shifts every level by 20*log10(1000) = 60 dB, a
