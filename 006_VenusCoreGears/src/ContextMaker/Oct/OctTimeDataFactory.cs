@@ -128,7 +128,9 @@ namespace VenusCore.Gears.ContextMaker.Oct
 		public void UpdatePoa(ICalcParameter prm , TPoint[][] bandData) {
 			if ( bandData == null ) return;
 			//オクターブの計算とPOAの計算は重い。
-			bandData[1] = Make( prm ).BandData[1];
+			var context = Make( prm );
+			if ( context == null ) return;
+			bandData[1] = context.BandData[1];
 		}
 
 		protected override void SetProgressRatio() {
