@@ -91,15 +91,16 @@ namespace VenusCore.Gears.Contexts
                 lock (list)
                 {
                     // Once nothing is in Wait state the finished batch is cleared and EndProgress
-                    // is raised; with the event reset this repeats every 1 ms while idle.
+                    // is raised once; with the event reset the loop then checks every 1 ms while idle.
                     if (!IsRunning())
                     {
+                        bool hadBatch = list.Count != 0;
                         list.Clear();
                         listIndex = 0;
                         startTicks = long.MinValue;
                         waitEvent.Reset();
                         
-                        if (this.EndProgress != null)
+                        if (hadBatch && this.EndProgress != null)
                         {
                             EndProgress(this, EventArgs.Empty);
                         }
@@ -153,7 +154,7 @@ namespace VenusCore.Gears.Contexts
 
             lock (list)
             {
-                count = list.Count;
+                count = list.Any(x => x.State == QueueObjectState.Wait) ? list.Count : 0;
                 list.Add(new QueueObject { Collection = collection, Callback = callback });
                 waitEvent.Set();
 
@@ -254,10 +255,11 @@ namespace VenusCore.Gears.Contexts
         public string GetLabel()
         {
             string label = "";
+            QueueObject current = this.currentQueue;
 
-            if (currentQueue != null)
+            if (current != null)
             {
-                label = currentQueue.Collection.GetLabel();
+                label = current.Collection.GetLabel();
             }
 
             return label;
@@ -266,10 +268,11 @@ namespace VenusCore.Gears.Contexts
         public bool GetCancelVisible()
         {
             bool isVisible = false;
+            QueueObject current = this.currentQueue;
 
-            if (currentQueue != null)
+            if (current != null)
             {
-                isVisible = currentQueue.Collection.GetCancelVisible();
+                isVisible = current.Collection.GetCancelVisible();
             }
 
             return isVisible;
