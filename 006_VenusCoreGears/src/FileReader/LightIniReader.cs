@@ -21,7 +21,7 @@ namespace VenusCore.Gears.FileReader {
 			if (cache.ContainsKey(key)) {
 				return cache[key];
 			}
-			using(var fs = new FileStream(this.filepath,FileMode.Open))
+			using(var fs = new FileStream(this.filepath,FileMode.Open,FileAccess.Read))
 			using(var sr = new StreamReader(fs))
 			{
 				var line = sr.ReadLine();
