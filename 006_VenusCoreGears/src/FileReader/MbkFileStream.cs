@@ -191,9 +191,9 @@ namespace VenusCore.Gears.FileReader
                 // value.
                 startPosition = stream.Length - DATA_SIZE;
             }
-            if (startPosition < 0)
+            if (startPosition < HEAD_SIZE)
             {
-                startPosition = 0;
+                startPosition = HEAD_SIZE;
             }
             // Moving the stream leaves the cache counters as they are, so SetRange is expected
             // before the first Read.
