@@ -125,9 +125,9 @@ namespace VenusCore.Gears.FileReader
         public override long Seek(long offset, SeekOrigin origin)
         {
             // Only Begin is translated by Offset; Current and End pass through, and the returned
-            // value is the absolute base position, not a relative one.
+            // value is the position relative to Offset.
             var baseOffset = origin == SeekOrigin.Begin ? offset + this.Offset : offset;
-            return this.BaseStream.Seek(baseOffset, origin);
+            return this.BaseStream.Seek(baseOffset, origin) - this.Offset;
         }
 
         /// <summary>
