@@ -491,7 +491,7 @@ namespace VenusCore.Gears.FileReader
                     year, month, day, hour, min, sec);
 
             DateTime date = def;
-            if (!DateTime.TryParseExact(sstr, "yyyy/MM/dd HH:mm:ss", null,
+            if (!DateTime.TryParseExact(sstr, "yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture,
                     System.Globalization.DateTimeStyles.None, out date))
             {
                 return def;
@@ -967,7 +967,7 @@ namespace VenusCore.Gears.FileReader
             if (r.CSetChunk != null)
             {
                 // GetTriggerMode may return null here. Only Repeat mode reports a count.
-                if (r.GetTriggerMode().Equals(TRIGGER_MODE[30]))
+                if (TRIGGER_MODE[30].Equals(r.GetTriggerMode()))
                 {
                     return r.CSetChunk.RepeatSerialNumber.ToString();
                 }
@@ -979,7 +979,7 @@ namespace VenusCore.Gears.FileReader
             }
             if (r.DA40Chunk != null)
             {
-                if (r.GetTriggerMode().Equals(TRIGGER_MODE[30]))
+                if (TRIGGER_MODE[30].Equals(r.GetTriggerMode()))
                 {
                     // The stored count is zero-based, so 1 is added for display.
                     return (r.DA40Chunk.CntTrig + 1).ToString();
@@ -999,9 +999,9 @@ namespace VenusCore.Gears.FileReader
             if (r.CSetChunk != null)
             {
                 // Only level-type and wave-level triggers are tied to a channel.
-                if (r.GetTriggerType().Equals(FOURQT_TRIGGER_TYPE[1])
-                    || r.GetTriggerType().Equals(FOURQT_TRIGGER_TYPE[2])
-                    || r.GetTriggerType().Equals(FOURQT_TRIGGER_TYPE[16]))
+                if (FOURQT_TRIGGER_TYPE[1].Equals(r.GetTriggerType())
+                    || FOURQT_TRIGGER_TYPE[2].Equals(r.GetTriggerType())
+                    || FOURQT_TRIGGER_TYPE[16].Equals(r.GetTriggerType()))
                 {
                     return r.CSetChunk.TriggerChannel.ToString();
                 }
@@ -1009,8 +1009,8 @@ namespace VenusCore.Gears.FileReader
             }
             if (r.DramezaChunk != null)
             {
-                if (r.GetTriggerType().Equals(DA20_DA40_TRIGGER_TYPE[10])
-                    || r.GetTriggerType().Equals(DA20_DA40_TRIGGER_TYPE[60]))
+                if (DA20_DA40_TRIGGER_TYPE[10].Equals(r.GetTriggerType())
+                    || DA20_DA40_TRIGGER_TYPE[60].Equals(r.GetTriggerType()))
                 {
                     return r.DramezaChunk.TriggerChannel.ToString();
                 }
@@ -1018,8 +1018,8 @@ namespace VenusCore.Gears.FileReader
             }
             if (r.DA40Chunk != null)
             {
-                if (r.GetTriggerType().Equals(DA20_DA40_TRIGGER_TYPE[10])
-                    || r.GetTriggerType().Equals(DA20_DA40_TRIGGER_TYPE[60]))
+                if (DA20_DA40_TRIGGER_TYPE[10].Equals(r.GetTriggerType())
+                    || DA20_DA40_TRIGGER_TYPE[60].Equals(r.GetTriggerType()))
                 {
                     return r.DA40Chunk.TrigCh.ToString();
                 }
