@@ -36,6 +36,7 @@ namespace VenusCore.Gears.Modules.AxisValues
 
             // 始点をn*10で割り切れる値にする
             var startPos = min - (min % (n * 10));
+            if (startPos > min) startPos -= n * 10;
 
             double[] list = null;
 
