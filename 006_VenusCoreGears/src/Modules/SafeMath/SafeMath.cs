@@ -30,13 +30,10 @@ namespace VenusCore.Gears.Modules.SafeMath
         /// </summary>
         public static double SafeMathMethod(double x, double y, Func<BigInteger, BigInteger, BigInteger> math, Func<int, int> getRestoreScale)
         {
-            // If one operand is positive infinity and the other negative infinity, the result is
-            // positive infinity.
-            if (double.IsPositiveInfinity(x) || double.IsPositiveInfinity(y))
-                return double.PositiveInfinity;
-
-            if (double.IsNegativeInfinity(x) || double.IsNegativeInfinity(y))
-                return double.NegativeInfinity;
+            // If the operation leaves no sign, for example when two infinities cancel out, the
+            // result is positive infinity.
+            if (double.IsInfinity(x) || double.IsInfinity(y))
+                return math(InfinitySign(x), InfinitySign(y)).Sign < 0 ? double.NegativeInfinity : double.PositiveInfinity;
             
             var z = ToBigIntWithScale(x);
             var w = ToBigIntWithScale(y);
@@ -58,6 +55,12 @@ namespace VenusCore.Gears.Modules.SafeMath
             resultStr = resultStr.Insert(resultStr.Length - trunc, i.NumberDecimalSeparator);
 
             return Double.Parse(resultStr);
+        }
+
+        private static BigInteger InfinitySign(double v)
+        {
+            var sign = v > 0 ? 1 : v < 0 ? -1 : 0;
+            return double.IsInfinity(v) ? sign * 2 : sign;
         }
 
         private static string ToZeroString(BigInteger result, int scale)
