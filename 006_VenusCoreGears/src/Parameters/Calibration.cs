@@ -84,9 +84,9 @@ namespace VenusCore.Gears.Parameters {
 		public double WaveMin {
 			get {
 				if (double.IsNaN(wavemin)){
-					// (-2)^(Bit-1) is the most negative sample. For 16 bit it is -32768. Bit 0
+					// -(2^(Bit-1)) is the most negative sample. For 16 bit it is -32768. Bit 0
 					// gives -0.5.
-					wavemin = Math.Pow(-2, Bit - 1);
+					wavemin = -Math.Pow(2, Bit - 1);
 				}
 				return wavemin;
 			}
