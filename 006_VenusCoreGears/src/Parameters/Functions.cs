@@ -944,7 +944,7 @@ namespace VenusCore.Gears.Parameters
         {
             // 一つ当たりの幅作成
             int width = bmpColorBar.Width - 2 - 2;
-            int pitch = (int)Math.Round((double)(width / (colorCnt - 1)), MidpointRounding.AwayFromZero);
+            double pitch = (double)width / (colorCnt - 1);
             // 色のピクセル数をとるためのY軸
             int colorMapY = (int)Math.Round((double)(bmpColorBar.Height / 2), MidpointRounding.AwayFromZero);
 
@@ -963,7 +963,7 @@ namespace VenusCore.Gears.Parameters
                 else
                 {
                     // その他の値色
-                    k_2 = i * pitch + 2;
+                    k_2 = (int)Math.Round(i * pitch, MidpointRounding.AwayFromZero) + 2;
                     color = bmpColorBar.GetPixel(k_2, colorMapY);
                 }
                 colorList.Add(i, color);
