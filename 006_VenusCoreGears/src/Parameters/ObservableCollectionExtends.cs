@@ -12,11 +12,10 @@ namespace VenusCore.Gears.Parameters {
 		}
 		public static void RemoveRange<T>(this ObservableCollection<T> self,int index,int count) {
 			// The slice is copied first because removing items while enumerating the collection
-			// would throw. Remove deletes the first equal item, so duplicates elsewhere may be
-			// removed instead.
+			// would throw. Items are removed by position, so equal items elsewhere stay.
 			var colleciton = self.Skip(index).Take(count).ToArray();
 			foreach (var v in colleciton) {
-				self.Remove(v);
+				self.RemoveAt(index < 0 ? 0 : index);
 			}
 		}
 	}
