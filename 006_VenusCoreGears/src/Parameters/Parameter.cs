@@ -618,7 +618,7 @@ namespace VenusCore.Gears.Parameters
 			var displayStart = xml.XPathSelectElement(@"//Root/MonitorDisplayRangeStart").Value.ParseLong();
 			var displayEnd = xml.XPathSelectElement(@"//Root/MonitorDisplayRangeEnd").Value.ParseLong();
 
-			self.MonitorDisplayRange = new SelectRange();
+			self.MonitorDisplayRange = new SelectRange(displayStart, displayEnd);
 			self.IsSync = bool.Parse(xml.XPathSelectElement(@"//Root/IsSync").Value);
 			self.Visible = bool.Parse(xml.XPathSelectElement(@"//Root/Visible").Value);
 
@@ -644,6 +644,12 @@ namespace VenusCore.Gears.Parameters
 					VoiceMemoFilePath = x.Element("VoiceMemoPath").ToMaybe().Select(e => (string)e).Return(string.Empty),
 				}));
 			self.BandLineVisibles = new ObservableCollection<bool>(xml.XPathSelectElements(@"//Root/BandLineVisibles/LineVisible").Select(x => bool.Parse(x.Value)));
+			self.Markers.CollectionChanged += self.Markers_CollectionChanged;
+			self.BandLineVisibles.CollectionChanged += self.BandLineVisibles_CollectionChanged;
+			foreach (var marker in self.Markers)
+			{
+				marker.PropertyChanged += self.MarkerItem_PropertyChanged;
+			}
 			self.MarkerSort = int.Parse(xml.XPathSelectElement(@"//Root/MarkerSort").Value);
 			self.ListPattern = int.Parse(xml.XPathSelectElement(@"//Root/ListPattern").Value);
 			self.ReadMode = xml.XPathSelectElement(@"//Root/ReadMode").Value.EnumParse<ReadMode>();
