@@ -64,8 +64,8 @@ namespace VenusCore.Gears.Project.GroupFileCategorize.RuleBooks
             }
             catch (Exception)
             {
-                // Any parse failure returns an empty record: null paths, DateTime.MinValue, No 0.
-                return new DA21FileNameFormat();
+                // Any parse failure returns a record holding only the path: null name parts, DateTime.MinValue, No 0.
+                return new DA21FileNameFormat() { FilePath = file };
             }
         }
 
