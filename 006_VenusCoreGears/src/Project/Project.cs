@@ -1132,17 +1132,22 @@ namespace VenusCore.Gears.Project
 				new Action<bool>(_ => { }),
 				new Action<bool>(isCancel =>
 				{
-					Fn.New(() =>
+					bool isMoved = true;
+					try
 					{
 						string folder = Path.GetDirectoryName(filePath);
-						// Files are moved inside an exceptional wrapper whose result is thrown
-						// away, so a failed move is not reported, and the temporary folder is
-						// deleted either way.
+						// When a move fails, the temporary folder is kept so the written files
+						// are not lost, and the callback is told the save did not complete.
 						Directory.GetFiles(tempFolder).ForEach(f => File.Move(f, Path.Combine(folder, Path.GetFileName(f))));
-						return true;
-					}).ToExceptional();
-					FileUtils.DeleteDirectory(tempFolder);
-					callback.Invoke(isCancel);
+					}
+					catch (Exception e)
+					{
+						Extensions.TraceLog(this, e);
+						isMoved = false;
+					}
+					if (isMoved)
+						FileUtils.DeleteDirectory(tempFolder);
+					callback.Invoke(isCancel || !isMoved);
 				}),
 				true);
 		}
