@@ -268,11 +268,11 @@ namespace VenusCore.Gears.SaveProcess.ChunkProcessor
             }
             else
             {
-                // When no channel carries a coupling nibble, all four slots are copied from the
-                // same source index.
-                for (int ch = 0; ch < updateFuncs.Length; ch++)
+                // When no channel carries a coupling nibble, saved channel ch goes to header slot
+                // ch+1 and reads its values from its own source index.
+                for (int ch = 0; ch < channels.Length; ch++)
                 {
-                    updateFuncs[ch](src, param, ch);
+                    updateFuncs[ch](src, param, channels[ch].Parameter.Ch);
                 }
             }
 
