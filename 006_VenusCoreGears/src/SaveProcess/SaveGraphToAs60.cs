@@ -46,12 +46,11 @@ namespace VenusCore.Gears.SaveProcess
             var saveDataTask = System.Threading.Tasks.Task.Factory.StartNew<bool>(
                                     () => isCancel = this.SaveTShort(dataPath, ctxt, isDoNormalization));
 
-            // This runs while SaveWave may still be writing, so the index lists only the .wav
-            // files already present in the folder.
+            // This runs after SaveWave has finished, so the index lists every .wav file it wrote.
+            saveWaveTask.Wait();
             this.SaveWaveHeader(wavePath, ctxt);
             this.SaveMarker(graphFolder, ctxt);
 
-            saveWaveTask.Wait();
             saveDataTask.Wait();
 
             // 途中でキャンセルした場合、フォルダ自体を削除する。
@@ -168,8 +167,8 @@ namespace VenusCore.Gears.SaveProcess
                                     // the overall and partial levels.
                                     for (var i = 0; i < freq.Length; i++)
                                     {
-                                        buff[i + 2] = octEach.Current;
                                         octEach.MoveNext();
+                                        buff[i + 2] = octEach.Current;
                                     }
 
                                     // This skips the remaining frames of the 100 ms line. Running
@@ -250,8 +249,8 @@ namespace VenusCore.Gears.SaveProcess
                         wt.WriteChunk(data);
 
                         // Position in source samples is reached after this file's lines, counted
-                        // from the selection start, so it grows with each chunk file.
-                        var pos = (count * MAX_LINECOUNT + lineCount) * lineSamples * cacheData.GetRatio();
+                        // from this file's start.
+                        var pos = lineCount * lineSamples * cacheData.GetRatio();
                         var first = current;
                         var end = current.AddSeconds(pos / ctxt.Parameter.SamplingRate);
                         current = end;
