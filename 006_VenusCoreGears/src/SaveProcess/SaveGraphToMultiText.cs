@@ -87,7 +87,7 @@ namespace VenusCore.Gears.SaveProcess
 
             var dir = Path.GetDirectoryName(this.filePath);
             //ファイル名変換
-            var files = Directory.GetFiles(dir).Where(f => f.StartsWith(this.filePath));
+            var files = Enumerable.Range(1, fileNo).Select(i => this.filePath + "." + i);
 
             if (files.Count() == 1)
             {
