@@ -401,9 +401,11 @@ namespace VenusCore.Gears.SaveProcess
 
         private string GetLpFileName(CalcTypeOct cType, string tempName)
         {
-            // Every occurrence of "TEMP" in the given path is replaced, not only the one in the
-            // file name part.
-            return tempName.Replace("TEMP", cType.ToString());
+            // Only the last "_TEMP_" in the given path, the one in the file name part, is replaced.
+            int pos = tempName.LastIndexOf("_TEMP_", StringComparison.Ordinal);
+            if (pos < 0)
+                return tempName;
+            return tempName.Substring(0, pos + 1) + cType.ToString() + tempName.Substring(pos + 5);
         }
 
         private string GetFileName(string fullFileName)
