@@ -184,17 +184,20 @@ namespace VenusCore.Gears.SaveProcess
                         // the delete or the move only triggers a retry.
                         DateTime dt = DateTime.Now + new TimeSpan(0, 0, 5);
                         bool isEnd = false;
+                        bool isDeleted = false;
                         do
                         {
                             try
                             {
-                                FileUtils.DeleteDirectory(parentFolder.FullName);
+                                if (!isDeleted)
+                                {
+                                    FileUtils.DeleteDirectory(parentFolder.FullName);
+                                    isDeleted = true;
+                                }
 
-                                // isEnd is set before the backup is restored. If MoveDirectory
-                                // throws an IOException, the delete is not repeated, but the loop
-                                // still runs again and tries the delete once more.
-                                isEnd = true;
-
+                                // isEnd is set after the backup is restored. If MoveDirectory
+                                // throws an IOException, the delete is not repeated, and the loop
+                                // runs again and tries the restore once more.
                                 string bkDirName = parentFolder.FullName + "_bk";
                                 bool isBkExists = Microsoft.VisualBasic.FileIO.FileSystem.DirectoryExists(bkDirName);
 
@@ -202,6 +205,8 @@ namespace VenusCore.Gears.SaveProcess
                                 {
                                     Microsoft.VisualBasic.FileIO.FileSystem.MoveDirectory(bkDirName, parentFolder.FullName);
                                 }
+
+                                isEnd = true;
                             }
                             catch (IOException)
                             {
