@@ -12,7 +12,7 @@ using VenusCore.Gears.Parameters;
 namespace VenusCore.Gears.SaveProcess
 {
     /// <summary>
-    /// Writes one row of statistics per time segment of SuccessivelyTime seconds across the monitor
+    /// Writes one row of statistics per time segment of SuccessivelyTime milliseconds across the monitor
     /// range, instead of one row per sample as in the wave export.
     /// </summary>
     public class SaveGraphToTextLinearLong : SaveGvGraphToTextWave
@@ -80,8 +80,8 @@ namespace VenusCore.Gears.SaveProcess
 
             const Calibrator.From from = Calibrator.From.Wave;
             bool isDb = ctxt.Parameter.Axis.IsTimeAxisDBDisplay;
-            // Segment length in time units, taking SuccessivelyTime as seconds and the range as
-            // 100 ns units; e.g. 60 gives 600,000,000 per segment.
+            // Segment length in time units, taking SuccessivelyTime as milliseconds and the range as
+            // 100 ns units; e.g. 60000 gives 600,000,000 per segment.
             long timeRange = this.SuccessivelyTime * 10 * 1000;
 
             var gvAnalysis = chcontext.Parameter.GvAnalysis;
