@@ -85,7 +85,7 @@ namespace VenusDialogController
       this.m_SaveFileDialog.BackColor = System.Drawing.SystemColors.Control;
       this.m_SaveFileDialog.FileDlgStartLocation = FileDialogExtenders.AddonWindowLocation.Bottom;
       this.m_SaveFileDialog.Size = new System.Drawing.Size(400, 100);
-      this.m_SaveFileDialog.FileDlgFilter = String.Format("{0}|*.wav, *.wave", this.m_Xml.GetXMLString("FileTypeWave", this.m_IsJapanese));
+      this.m_SaveFileDialog.FileDlgFilter = String.Format("{0}|*.wav;*.wave", this.m_Xml.GetXMLString("FileTypeWave", this.m_IsJapanese));
       this.m_SaveFileDialog.FileDlgDefaultExt = "wav";
       this.m_SaveFileDialog.EventFileNameChanged += new FileDialogExtenders.FileDialogControlBase.PathChangedEventHandler(this.SaveFileDialog_EventFileNameChanged);
       this.m_SaveFileDialog.FileDlgInitialDirectory = VenusCommon.Core.Instance.Project.AppSetting.ResumeOpenFileFolderPath;
