@@ -39,7 +39,7 @@ namespace VenusDialogController
         {
             get
             {
-                return string.Format("C:\\Documents and Settings\\{0}\\Desktop", Environment.UserName);
+                return Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
             }
         }
 
@@ -369,8 +369,8 @@ namespace VenusDialogController
                     return this.CopyFile(info2.FullName, itemTo, IsOverWrite);
                 }
                 // Reached after a folder source has been copied, including a folder with no files,
-                // and it still reports false.
-                return false;
+                // and reports true.
+                return true;
             }
             catch
             {
@@ -379,9 +379,7 @@ namespace VenusDialogController
         }
 
         /// <summary>
-        /// When the target is a folder, the source is copied over every existing .WAV file in it
-        /// rather than into the folder under its own name. A folder with no .WAV files returns
-        /// false.
+        /// When the target is a folder, the source is copied into the folder under its own name.
         /// </summary>
         private bool CopyFile(string sourceFileName, UltraListViewItem itemTo, bool IsOverWrite)
         {
@@ -398,15 +396,8 @@ namespace VenusDialogController
                 FileInfo info2 = itemTo.Tag as FileInfo;
                 if (info2 == null && tag != null)
                 {
-                    FileInfo[] filearray = this.GetFiles(itemTo);
-                    foreach (FileInfo f in filearray)
-                    {
-                        flag = this.CopyFile(sourceFileName, f.FullName, IsOverWrite);
-                        if (flag == false)
-                        {
-                            return false;
-                        }
-                    }
+                    flag = this.CopyFile(sourceFileName, Path.Combine(tag.FullName, Path.GetFileName(sourceFileName)), IsOverWrite);
+                    return flag;
                 }
                 else
                 {
