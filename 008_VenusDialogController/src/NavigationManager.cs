@@ -349,6 +349,11 @@ namespace VenusDialogController
 							DirectoryInfo modifiedFileInfo = new DirectoryInfo(destPath);
 							node.Tag = modifiedFileInfo;
 							status = true;
+							if (node.HasNodes)
+							{
+								node.Nodes.Clear();
+								this.PopulateChildFolders(node);
+							}
 						}
 					}
 				}
@@ -463,6 +468,11 @@ namespace VenusDialogController
 							break;
 						}
 					}
+					currentNode2 = treeFolders.GetNodeByKey( node2.ToLower() );
+				}
+				if ( currentNode2 == null )
+				{
+					break;
 				}
 			}
 			if ( isUnderDesktop )
