@@ -603,7 +603,19 @@ namespace VenusDialogController
                         }
                         // The folder is created first, then selected in the tree, so the new node
                         // exists and can be put straight into rename mode.
-                        Directory.CreateDirectory(strTragetdDir);
+                        try
+                        {
+                            Directory.CreateDirectory(strTragetdDir);
+                        }
+                        catch (Exception ex)
+                        {
+                            if (!(ex is IOException || ex is UnauthorizedAccessException))
+                            {
+                                throw;
+                            }
+                            MessageBox.Show(this, string.Format(m_xml.GetXMLString("MESSAGE_TEXT_FOLDER_FAILURE", m_IsJapanease), node.Text), m_xml.GetXMLString("MESSAGE_TITLE_FOLDER_SELECT_ERROR", m_IsJapanease), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
+                        }
 
                         _navigationmgr.SelectPathInTree(this.tvwFolders, strTragetdDir);
 
