@@ -59,6 +59,21 @@ namespace Venus.Tests.DialogController
         }
 
         [Fact]
+        public void CopyingAFolderPutsItsWavFilesBesideTheTargetsOwn()
+        {
+            var from = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "copy-" + Guid.NewGuid().ToString("N")));
+            var to = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "copy-" + Guid.NewGuid().ToString("N")));
+            File.WriteAllText(Path.Combine(from.FullName, "A.WAV"), "a");
+            File.WriteAllText(Path.Combine(to.FullName, "B.WAV"), "b");
+
+            bool copied = new NavigationManager().FileSystemSupport.CopyFileSystemObject(new UltraListViewItem { Tag = from }, new UltraListViewItem { Tag = to });
+
+            Assert.True(copied);
+            Assert.Equal("a", File.ReadAllText(Path.Combine(to.FullName, "A.WAV")));
+            Assert.Equal("b", File.ReadAllText(Path.Combine(to.FullName, "B.WAV")));
+        }
+
+        [Fact]
         public void GroupsSortByTheirValueAndUntaggedGroupsCountAsEqual()
         {
             IComparer comparer = new GroupByValueSortComparer();
