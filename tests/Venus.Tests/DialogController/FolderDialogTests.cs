@@ -2,8 +2,11 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTree;
+using VenusCore.FileReader;
 using VenusDialogController;
 using Xunit;
 
@@ -71,6 +74,39 @@ namespace Venus.Tests.DialogController
             Assert.True(copied);
             Assert.Equal("a", File.ReadAllText(Path.Combine(to.FullName, "A.WAV")));
             Assert.Equal("b", File.ReadAllText(Path.Combine(to.FullName, "B.WAV")));
+        }
+
+        [Fact]
+        public void NewFolderWhereAFileHasItsNameShowsAMessage()
+        {
+            TestApp.Start();
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "new-" + Guid.NewGuid().ToString("N")));
+            File.WriteAllText(Path.Combine(dir.FullName, new XMLFileRead().GetXMLString("newFolderName")), "");
+            var form = new frmFolderMain { DialogType = (int)VenusDialogController.FolderDialogController.DialogType.EXPORT };
+            form.Show();
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            var tree = (UltraTree)typeof(frmFolderMain).GetField("tvwFolders", flags).GetValue(form);
+            var node = tree.Nodes.Add(dir.FullName, dir.Name);
+            node.Tag = dir;
+            node.Selected = true;
+
+            // The message box is modal: a timer closes it once it is up.
+            bool shown = false;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null) { return; }
+                timer.Stop();
+                shown = true;
+                box.Close();
+            };
+            timer.Start();
+            typeof(frmFolderMain).GetMethod("btnFolderNew_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
+            timer.Dispose();
+            form.Close();
+
+            Assert.True(shown);
         }
 
         [Fact]
