@@ -166,7 +166,7 @@ namespace VenusCore.Gears.FileReader
 			var pos = HEAD_SIZE + dataSize + (start) * dataSize;
 			// A start past the data is moved back to the last row.
 			if (pos >= stream.Length) { pos = stream.Length - dataSize; }
-			if (pos < 0) { pos = 0; }
+			if (pos < HEAD_SIZE + dataSize) { pos = HEAD_SIZE + dataSize; }
 			startPosition = stream.Position = pos;
 			var endTime = endTicks;
 			var endIndex = TicksConverter.TicksToIndex(endTime, perSample, false, offsetTicks);
