@@ -499,13 +499,13 @@ namespace VenusCore.Gears.FileReader
                 DateTime time = new DateTime();
                 // If the text does not match "yyyyMMdd HHmmss", the result is DateTime's default
                 // value. No exception is thrown.
-                DateTime.TryParseExact(startTime, "yyyyMMdd HHmmss", null, System.Globalization.DateTimeStyles.None, out time);
+                DateTime.TryParseExact(startTime, "yyyyMMdd HHmmss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out time);
                 return time;
             }
             set
             {
                 // Only whole seconds are stored, and sub-second precision is lost.
-                startTime = value.ToString("yyyyMMdd HHmmss");
+                startTime = value.ToString("yyyyMMdd HHmmss", System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
