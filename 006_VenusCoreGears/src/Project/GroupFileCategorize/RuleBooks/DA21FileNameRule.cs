@@ -46,7 +46,7 @@ namespace VenusCore.Gears.Project.GroupFileCategorize.RuleBooks
                 DateTime.TryParseExact(
                     alloc[2] + alloc[3],
                     "yyyyMMddHHmmss",
-                    null,
+                    System.Globalization.CultureInfo.InvariantCulture,
                     System.Globalization.DateTimeStyles.None,
                     out time
                 )
