@@ -98,7 +98,7 @@ namespace VenusCore.Gears.Project.ProductOpen.SXA1WR
             DateTime dateTime = DateTime.MaxValue;
             IMaybe<DateTime> time =
                 from banana in dateString.ToMaybe()
-                where DateTime.TryParseExact(banana, "yyyyMMddHHmmss", null, System.Globalization.DateTimeStyles.None, out dateTime)
+                where DateTime.TryParseExact(banana, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dateTime)
                 select dateTime;
             return time.Return(DateTime.MaxValue);
         }
