@@ -27,5 +27,29 @@ namespace Venus.Tests
             }
             File.Delete(path);
         }
+
+        /// <summary>A cached range read from before the cache's first sample starts at that sample.</summary>
+        [Fact]
+        public void ACacheRangeFromBeforeItsStartReadsTheStoredSamples()
+        {
+            var path = Path.GetTempFileName();
+            const long start = System.TimeSpan.TicksPerSecond;
+            using (var w = new MbkFileStream(path, start, 10, 48000))
+                for (int i = 1; i <= 3; i++) w.Write(i);
+            using (var r = new MbkFileStream(path))
+            {
+                r.SetRange(0, start * 3, start);
+                long x;
+                double y;
+                for (int i = 1; i <= 3; i++)
+                {
+                    Assert.True(r.Read(out x, out y));
+                    Assert.Equal(start + (i - 1) * start / 10, x);
+                    Assert.Equal(i, y);
+                }
+                Assert.False(r.Read(out x, out y));
+            }
+            File.Delete(path);
+        }
     }
 }
