@@ -196,6 +196,12 @@ namespace Venus.Views
 					b.Dispose(); b = null;
 					tile.Settings.HeaderAppearance.ImageBackground = null;
 				}
+				if (tile.Settings.HeaderAppearance.Image is Image)
+				{
+					var i = (Image)tile.Settings.HeaderAppearance.Image;
+					tile.Settings.HeaderAppearance.Image = null;
+					i.Dispose();
+				}
 				if (dicToolTip.ContainsKey(tile))
 				{
 					dicToolTip[tile].Dispose();
