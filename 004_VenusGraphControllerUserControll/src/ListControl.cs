@@ -322,6 +322,10 @@ namespace VenusGraphController.UserControllers
         {
             DataGridView dgv = (DataGridView)sender;
 
+            if (dgv.CurrentCell == null)
+            {
+                return;
+            }
             if (e.KeyCode == Keys.Up && dgv.CurrentCell.RowIndex == 0)
             {
                 dgv.CurrentCell = dgv[dgv.CurrentCell.ColumnIndex, dgv.Rows.Count - 1];
