@@ -71,5 +71,24 @@ namespace Venus.Tests.GraphController
                 Assert.Equal(points[clicked + 11], ch.Parameter.TimeGraphCursor.X);
             }
         }
+
+        [Fact]
+        public void UpAndDownOnATilesEmptyListsLeaveTheProgramRunning()
+        {
+            using (var form = new Form())
+            {
+                ChannelContext ch;
+                var list = typeof(TileBaseLineBarGraph).GetField("listCtrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Tile(form, out ch));
+                // The frequency grid of the calc list and the marker list: a tone without markers leaves both empty.
+                foreach (var name in new[] { "listGridCalc", "dgvMarker" })
+                {
+                    var value = list.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+                    var grid = value as DataGridView ?? ((ListGrid)value).FreqGrid;
+                    Assert.Null(grid.CurrentCell);
+                    Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Up));
+                    Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Down));
+                }
+            }
+        }
     }
 }
