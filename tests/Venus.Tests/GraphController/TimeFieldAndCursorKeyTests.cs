@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using VenusCommon.Controllers;
 using VenusCore.Gears.Contexts;
+using VenusCore.Gears.Parameters;
 using VenusGraphController.UserControllers;
 using Xunit;
 
@@ -88,6 +89,24 @@ namespace Venus.Tests.GraphController
                     Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Up));
                     Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Down));
                 }
+            }
+        }
+
+        [Fact]
+        public void DrawingATileAgainKeepsTheCommentsOfItsMarkers()
+        {
+            using (var form = new Form())
+            {
+                ChannelContext ch;
+                Tile(form, out ch);
+                ch.Parameter.Markers.Add(new Marker { Type = MarkerType.UserMarker01, SelectRange = new SelectRange(1000000, 5000000), Comment = "truck" });
+                var main = (TileMainGraph)form.Controls[0];
+
+                // Each drawing puts the channel's markers on the chart anew.
+                main.MakeGraphData(false, ch);
+                main.MakeGraphData(false, ch);
+
+                Assert.Equal("truck", ch.Parameter.Markers.Single().Comment);
             }
         }
     }
