@@ -109,5 +109,27 @@ namespace Venus.Tests.GraphController
                 Assert.Equal("truck", ch.Parameter.Markers.Single().Comment);
             }
         }
+
+        [Fact]
+        public void DraggingARangeIntoAMarkerLeavesTheMarkerWhereItIs()
+        {
+            using (var form = new Form())
+            {
+                ChannelContext ch;
+                var chart = (CommentableChart)typeof(TileBaseLineBarGraph).GetField("tChart1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Tile(form, out ch));
+                double min = chart.Axes.Bottom.Minimum, span = chart.Axes.Bottom.Maximum - min;
+                var range = new SelectRange((long)(min + span * 0.4), (long)(min + span * 0.6));
+                ch.Parameter.Markers.Add(new Marker { Type = MarkerType.UserMarker01, SelectRange = range });
+                ((TileMainGraph)form.Controls[0]).MakeGraphData(false, ch);
+
+                // A drag from before the marker to its middle.
+                int x1 = chart.Axes.Bottom.CalcPosValue(min + span * 0.2), x2 = chart.Axes.Bottom.CalcPosValue(min + span * 0.5), y = chart.Height / 2;
+                Raise(chart, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x1, y, 0));
+                Raise(chart, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, x2, y, 0));
+                Raise(chart, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x2, y, 0));
+
+                Assert.Equal(range, ch.Parameter.Markers.Single().SelectRange);
+            }
+        }
     }
 }
