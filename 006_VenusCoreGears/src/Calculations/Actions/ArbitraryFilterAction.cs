@@ -144,6 +144,9 @@ namespace VenusCore.Gears.Calculations.Actions
         {
             buff01 = buff02 = null;
             this.Reset();
+
+            if (hpfFilter != null) hpfFilter.Dispose();
+            if (lpfFilter != null) lpfFilter.Dispose();
         }
     }
 }
