@@ -137,6 +137,7 @@ namespace VenusCore.Gears.Calculations.Actions
         public override void Dispose()
         {
             this.buff01 = this.buff02 = null;
+            this.bandFilters.Dispose();
         }
         #endregion
         #region プロパティ
