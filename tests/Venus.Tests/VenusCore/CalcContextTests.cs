@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using VenusCore.Gears.Calc;
 using VenusCore.Gears.Contexts;
 using VenusCore.Gears.Parameters;
 using VenusCore.Gears.Project;
@@ -51,6 +52,35 @@ namespace Venus.Tests
             // Line holds the spectrum lines the graph draws (Bar holds the overall and POA values).
             var peak = ch.FreqFFTCalcContext.Line.OrderByDescending(p => p.Y).First();
             Assert.InRange(peak.X, 950, 1050);
+        }
+
+        [Fact]
+        public void GvFftOfAToneAboveTheLowPassCutOffIsAttenuated()
+        {
+            var ch = Open(TestWav.Tone(1000, 0.5));
+            ch.Parameter.TimeGraphCalcRange = ch.Parameter.MonitorSelectRange;
+            // The FFT of a Gv file as FFTData runs it, band-limited from 1 Hz to 100 Hz or high-passed only.
+            Func<Attenuation, double> level = lpf =>
+            {
+                var prm = (CalcParameter)ch.Parameter.ToCalcParameter(ch.Project);
+                prm.GvIsEnabled = true;
+                prm.HPFCutOff = 1;
+                prm.HPFAttenuation = Attenuation.db12;
+                prm.LPFCutOff = 100;
+                prm.LPFAttenuation = lpf;
+                double peak = 0;
+                using (var calc = new CommonCalc(prm, CommonCalc.CalcConvetClass.FFTCalc))
+                {
+                    calc.SetParam(prm);
+                    var line = Array.FindIndex(calc.Freq, f => f >= 1000);
+                    calc.SetReadedDataEvent((object s, ReadedDataEventArgs<double[][]> e) => peak = e.Data[line].Aggregate(peak, Math.Max));
+                    calc.Read(new CalcOrder { Start = prm.TimeGraphCalcRange.Start, End = prm.TimeGraphCalcRange.End, Files = prm.Files, ReadMode = prm.ReadMode });
+                }
+                return peak;
+            };
+
+            // 12 dB per octave over the 3.3 octaves from 100 Hz to 1 kHz: about 40 dB down.
+            Assert.True(level(Attenuation.db12) < level(Attenuation.None) / 30);
         }
     }
 }
