@@ -229,6 +229,12 @@ namespace VenusGraphController.UserControllers
                 oldBackground = null;
                 tile.Settings.HeaderAppearance.ImageBackground = null;
             }
+            if (tile.Settings.HeaderAppearance.Image is Image)
+            {
+                var previousImage = (Image)tile.Settings.HeaderAppearance.Image;
+                tile.Settings.HeaderAppearance.Image = null;
+                previousImage.Dispose();
+            }
 
             ChannelContext tileContext = null;
             if (tile.Tag != null)
