@@ -135,21 +135,21 @@ namespace VenusDialogController
         /// <param name="path"></param>
         private void OpenFileDialog_SelectionChanged(string path)
         {
-            // Despite its name, this flag is true when there is nothing to show: no selection, a
+            // This flag is true when there is nothing to show: no selection, a
             // missing file, or a read failure. In those cases the labels fall back to their
             // captions alone.
-            bool rIsExistsPath = false;
+            bool rIsNothingToShow = false;
 
             string[] rPaths = this.m_OpenFileDialog.SelectionFileNames;
             WavFileReader rWavFileReader = null;
 
 
             // ピック
-            if (!rIsExistsPath)
+            if (!rIsNothingToShow)
             {
                 if (!(rPaths.Length > 0))
                 {
-                    rIsExistsPath = true;
+                    rIsNothingToShow = true;
                 }
                 else
                 {
@@ -157,18 +157,18 @@ namespace VenusDialogController
                     string rFileName = rPaths[rPaths.Length - 1];
                     if ( !System.IO.File.Exists(rFileName))
                     {
-                        rIsExistsPath = true;
+                        rIsNothingToShow = true;
                     }
                     
-                    if (!rIsExistsPath)
+                    if (!rIsNothingToShow)
                     {
-                        rIsExistsPath = !ReadWavFileReader(rFileName, ref rWavFileReader);
+                        rIsNothingToShow = !ReadWavFileReader(rFileName, ref rWavFileReader);
                     }
                     
                 }
             }
 
-            if (!rIsExistsPath)
+            if (!rIsNothingToShow)
             {
                 short RchNum = GetChannelCount(rWavFileReader);
                 // Calibration counts as present when any channel index from 0 to the channel count

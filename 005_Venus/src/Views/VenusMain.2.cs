@@ -480,8 +480,8 @@ namespace Venus.Views
         {
             // Only the yes/no part is kept; the reason is dropped because the command-line reader
             // needs just a boolean.
-            var reason = this.CanOpenFilesWithReason(fs);
-            return reason.Item1;
+            var result = this.CanOpenFilesWithReason(fs);
+            return result.Item1;
         }
 
 	}

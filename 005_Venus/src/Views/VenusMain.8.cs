@@ -27,10 +27,10 @@ namespace Venus.Views
                 .Select(item => new { item, res = CanOpenFilesWithReason(new string[] { item }) })
                 .Select(a => new { res = a.res, item = a.item });
 
-            // True when at least one path cannot be opened, despite the name.
-            var issupported = open.Any(x => !x.res.Item1);
+            // True when at least one path cannot be opened.
+            var anyUnsupported = open.Any(x => !x.res.Item1);
 
-            if (issupported)
+            if (anyUnsupported)
             {
                 // Joins every failure reason, each followed by a newline; an empty path list never
                 // reaches here.

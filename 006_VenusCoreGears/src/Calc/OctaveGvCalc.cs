@@ -127,10 +127,10 @@ namespace VenusCore.Gears.Calc
         protected override void Calc(Interface.IApproachZoneCalcOrder order)
         {
             // 第1 ＆ 第2チャネル(大元)
-            var aaa = new DelegateRollAction(Func05a);    // 第1 チャネル
+            var act05a = new DelegateRollAction(Func05a);    // 第1 チャネル
             // Both delegates get the same band outputs from the band filter; the first yields
             // time-weighted levels and the second yields Leq.
-            var aab = new DelegateRollAction(Func05b);    // 第2 チャネル
+            var act05b = new DelegateRollAction(Func05b);    // 第2 チャネル
 
             RollAction func_roll = null;
 
@@ -141,7 +141,7 @@ namespace VenusCore.Gears.Calc
                 func_roll = func02b.Join(
                             func01.Join(
                             func03.Join(
-                            func04.Join(aaa, aab))));
+                            func04.Join(act05a, act05b))));
             }
             else
                 if (parameter.HPFAttenuation != 0 || parameter.LPFAttenuation != 0)
@@ -149,13 +149,13 @@ namespace VenusCore.Gears.Calc
                     func_roll = func02a.Join(
                                 func01.Join(
                                 func03.Join(
-                                func04.Join(aaa, aab))));
+                                func04.Join(act05a, act05b))));
                 }
                 else
                 {
                     func_roll = func01.Join(
                                 func03.Join(
-                                func04.Join(aaa, aab)));
+                                func04.Join(act05a, act05b)));
                 }
 
 
@@ -176,10 +176,10 @@ namespace VenusCore.Gears.Calc
             func_roll8.Setup();
 
             // 再生イベント
-            aaa.Join(new DelegateRollAction(RaiseReadedData));
+            act05a.Join(new DelegateRollAction(RaiseReadedData));
             // The events are attached only after PreRunning, so only data from order.Start onward
             // raises them.
-            aab.Join(new DelegateRollAction(RaiseReadedSecondData));
+            act05b.Join(new DelegateRollAction(RaiseReadedSecondData));
 
             // 波形データ列処理
             Drive(func_roll8, order.Start, order.End, order.Files, order.ReadMode);

@@ -62,14 +62,14 @@ namespace VenusCore.Gears.Contexts
 		}
 
 		/// <summary>
-		/// Returns None only when the FFT range and Y scale match and both X limits and both Y
-		/// limits differ by DoubleEqual; every other path returns DataOnly.
+		/// Returns None only when the FFT range and Y scale match and no X or Y
+		/// limit DoubleDiffers; every other path returns DataOnly.
 		/// </summary>
 		private MakeType IsFreqRange( ICalcParameter x , ICalcParameter y ) {
 			if ( x.FreqFFTRange == y.FreqFFTRange ) {
-				if ( !DoubleEqual( x.FreqAxisXMax , y.FreqAxisXMax ) && !DoubleEqual( x.FreqAxisXMin , y.FreqAxisXMin ) ) {
+				if ( !DoubleDiffers( x.FreqAxisXMax , y.FreqAxisXMax ) && !DoubleDiffers( x.FreqAxisXMin , y.FreqAxisXMin ) ) {
 					if ( x.FreqAxisYScale == y.FreqAxisYScale ) {
-						if ( !DoubleEqual( x.FreqAxisYMax , y.FreqAxisYMax ) && !DoubleEqual( x.FreqAxisYMin , y.FreqAxisYMin ) ) {
+						if ( !DoubleDiffers( x.FreqAxisYMax , y.FreqAxisYMax ) && !DoubleDiffers( x.FreqAxisYMin , y.FreqAxisYMin ) ) {
 							return MakeType.None;
 						} else {
 							return MakeType.DataOnly;
@@ -83,8 +83,8 @@ namespace VenusCore.Gears.Contexts
 		}
 
 
-		private bool DoubleEqual( double x , double y ) {
-			// Despite its name this returns true when the values differ; two NaN values count as
+		private bool DoubleDiffers( double x , double y ) {
+			// Returns true when the values differ; two NaN values count as
 			// not different.
 			return double.IsNaN( x ) && double.IsNaN( y ) ? false : x != y;
 		}

@@ -24,7 +24,7 @@ namespace VenusCore.Gears.Parameters
         public static SelectRange GetFFTFrameRange(this Parameter p, SelectRange selectRange)
         {
             p.AnalysisOrGvAnalysis = new AnalysisOrGvAnalyisParameter(p);
-            long ffffs = p.GetFFTSamples(p.AnalysisOrGvAnalysis.AverageCount);
+            long fftSamples = p.GetFFTSamples(p.AnalysisOrGvAnalysis.AverageCount);
 
             long startSamples = default(long);
             long sampleEndIndex = default(long);
@@ -32,7 +32,7 @@ namespace VenusCore.Gears.Parameters
 
             //// サンプル数を算出する （Start）
             startSamples = GetSamples(p.SamplingRate, selectRange.Start); //1. 左端のサンプル数を算出
-            sampleEndIndex = startSamples + ffffs; //2. 右端のサンプル数を算出
+            sampleEndIndex = startSamples + fftSamples; //2. 右端のサンプル数を算出
             //// サンプル数を算出する （End）
 
             //// Ticksに戻す（End）

@@ -44,7 +44,7 @@ namespace VenusGraphController.UserControllers.CommonControls.ViewModel
                     // Existing rows are removed first, so each assignment replaces the grid
                     // contents rather than appending.
                     dgv.Rows.Clear();
-                    var hogehoge = x.Rows.Select(values =>
+                    var newRows = x.Rows.Select(values =>
                     {
                         var newRow = new System.Windows.Forms.DataGridViewRow();
                         // CreateCells builds cells from the grid's current columns, so Columns
@@ -55,7 +55,7 @@ namespace VenusGraphController.UserControllers.CommonControls.ViewModel
 
                     // ToArray forces the lazy Select once, so every row is created before the
                     // single AddRange.
-                    dgv.Rows.AddRange(hogehoge.ToArray());
+                    dgv.Rows.AddRange(newRows.ToArray());
                 });
 
             this.AddPropertyChanged(
