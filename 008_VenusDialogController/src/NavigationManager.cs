@@ -368,7 +368,6 @@ namespace VenusDialogController
 			return status;
 		}
 
-		// REV004_S
 		/// <summary>
 		///	同一階層以下のフォルダを選択しているとき、そのフォルダを選択する。
 		/// </summary>
@@ -492,6 +491,5 @@ namespace VenusDialogController
 			}
 			return false;
 		}
-		// REV004_E
 	}
 }

@@ -250,7 +250,7 @@ namespace Venus.Views {
 					}
 				}
 
-				// #11892 計算時に一部警告を出す
+				// 計算時に一部警告を出す
 				bool isCorrectionRange = false;
 				for (int i = 0; i < this.graphTilePanel.Tiles.Count; i++) {
 					Infragistics.Win.Misc.UltraTile tile = this.graphTilePanel.Tiles[i];

@@ -49,7 +49,7 @@ namespace Venus.Views
                 }
             }
 
-            //テンプレートファイル読込異常時(Issue509対応)
+            //テンプレートファイル読込異常時
             if (isOpenFile)
             {
                 if (!(IsSameFile(m_Parameters)))
@@ -170,7 +170,7 @@ namespace Venus.Views
             }
             Core.Instance.Project.BackUp();
 
-            //Issue509 X軸値が異常になる時があるのを修正
+            //X軸値が異常になる時があるのを修正
             string[] unit = new string[] { m_xml.GetXMLString("RESOURCE_BASIC_WAVE", true), m_xml.GetXMLString("RESOURCE_BASIC_V", true) };
             for (int i = 0; i < m_Parameters.Length; i++)
             {
@@ -179,7 +179,7 @@ namespace Venus.Views
                     m_Parameters[i].Axis.TimeAxisYUnit = Core.Instance.Project.ChContexts[i].Parameter.Axis.TimeAxisYUnit;
                 }
             }
-            //Issue509 X軸値が異常になる時があるのを修正
+            //X軸値が異常になる時があるのを修正
 
             if (isOpenFile)
             {
@@ -190,7 +190,7 @@ namespace Venus.Views
                         var context = Core.Instance.Project.ChContexts[i];
                         var prm = m_Parameters[i];
 
-                        // #98 周波数分析設定をFFTにした際に表示範囲および範囲指定用マーカー位置が部分一致だと算出されない問題対応
+                        // 周波数分析設定をFFTにした際に表示範囲および範囲指定用マーカー位置が部分一致だと算出されない問題対応
                         if (prm.GvAnalysis.IsMTVVAnalysis)
                         {
                             SelectRange avRange = context.Parameter.MonitorSelectRange;
@@ -227,9 +227,9 @@ namespace Venus.Views
 
             //テンプレート設定を適用
             Core.Instance.Project.LoadTemplate(m_Parameters, cmbTemplateList.SelectedItem.ToString());
-            //Issue対応:テンプレートを適用しても各種対応未確定化で画面が戻らない対応
+            //テンプレートを適用しても各種対応未確定化で画面が戻らない対応
             btnTemplateBack.PerformClick();
-            //Issue対応:テンプレートを適用しても各種対応未確定化で画面が戻らない対応
+            //テンプレートを適用しても各種対応未確定化で画面が戻らない対応
             //テンプレートにて、パネル指定されておりSR・LIN対象グラフ(FFT or GvFFT)の場合、
             //計測終了までに計算出来る最大FRAMEにて換算する。
 
@@ -257,9 +257,9 @@ namespace Venus.Views
                         {
                             context.Parameter.GvAnalysis.AverageCount = v1;
                         }
-                        //#142　GVFFT設定画面の振動の大きさの設定
+                        //GVFFT設定画面の振動の大きさの設定
                         context.Parameter.StatsTypeFft = CalcTypeFft.Max;
-                        //#142　GVFFT設定画面の振動の大きさの設定 ここまで
+                        //GVFFT設定画面の振動の大きさの設定 ここまで
                     }
                 }
                 
@@ -358,7 +358,7 @@ namespace Venus.Views
             {
                 CreateTiles(chcontext, VenusInfo.GraphTypeKey.TIME_BAR);
             }
-            //TrustedNo.48.:イベント未接続 対処。
+            //イベント未接続 対処。
             TileMainGraph tile = ((TileMainGraph)this.graphTilePanel.Tiles[i].Control);
             MarkerType sel_disp = (MarkerType)(Core.Instance.Project.AppSetting.InfoWindow.MarkerTypeSelect + 1);
             (tile.GraphControl as TileBaseLineBarGraph).SetMakerMode(this.menuAddUserMarker.Checked, sel_disp);
@@ -479,7 +479,7 @@ namespace Venus.Views
         //解析開始ボタンクリック時処理
         private void btnAnalysisStart_Click(object sender, EventArgs e)
         {
-            //FFT分析データ再作成保留(Issue No.490(3))
+            //FFT分析データ再作成保留
             try
             {
                 MenuCallEnableEvent(VenusCommon.CommonConst.SCREEN_STATUS_TYPE.DETAIL);

@@ -141,7 +141,7 @@ namespace VenusCore.Gears.Parameters
         private DispFrequencyWeighting dispTimeFrequencyWeighting;
 
         /// <summary>
-        /// #459周波数重み付き解析
+        /// 周波数重み付き解析
         /// (Hv=LvHの場合はHv(LvH)としてViewに表示する)
         /// </summary>
         public DispFrequencyWeighting DispTimeFrequencyWeighting
@@ -290,7 +290,7 @@ namespace VenusCore.Gears.Parameters
         private DispFrequencyWeighting dispDreqFreqWeighting;
 
         /// <summary>
-        /// #509周波数重み付き解析
+        /// 周波数重み付き解析
         /// (Hv=LvHの場合はHv(LvH)としてViewに表示する)
         /// </summary>
         public DispFrequencyWeighting DispFreqFrequencyWeighting
@@ -321,7 +321,7 @@ namespace VenusCore.Gears.Parameters
         }
 
         /// <summary>
-        /// #391バンド幅
+        /// バンド幅
         /// </summary>
         private Drameza.CalculationModule.BandFilters.BandWidth bandWidth;
         public Drameza.CalculationModule.BandFilters.BandWidth BandWidth
