@@ -2077,7 +2077,7 @@ namespace VenusCommon
             value.IsGraphTemplateWrite = false;
             value.IsListTemplateWrite = false;
             value.graphControl = new List<CommonConst.GraphControl>();
-            value.TemplateCount = (int)0;
+            value.TemplateCount = 0;
             value.TemplateName = 0;
             value.UseCalibrate = 0;
             value.WaveFileReadType = 0;
@@ -2128,13 +2128,13 @@ namespace VenusCommon
             value.Unit = string.Empty;
             value.dBBasicNum = string.Empty;
             value.dBBasicUnit = string.Empty;
-            value.NumSelect = (int)0;
-            value.SelectedGraph = (int)0;
+            value.NumSelect = 0;
+            value.SelectedGraph = 0;
             value.NumRmsOrAve = 0.0;
-            value.ExecedNumInputType = (int)0;
-            value.ExecedUnitSelect = (int)0;
+            value.ExecedNumInputType = 0;
+            value.ExecedUnitSelect = 0;
             value.ExecedUnit = string.Empty;
-            value.dBBasicNumSelect = (int)0;
+            value.dBBasicNumSelect = 0;
         }
 
         public void InitializeSignalDetail(ref CommonConst.SignalDetail value)
@@ -2155,8 +2155,8 @@ namespace VenusCommon
             InitializeCalibrateInfo(ref value.CaribrationSignal);
             InitializeSignalDetail(ref value.signalDetail);
             value.IsChecked = false;
-            value.IsExistsGraph = (int)0;
-            value.IsExistsLasTime = (int)0;
+            value.IsExistsGraph = 0;
+            value.IsExistsLasTime = 0;
         }
 
         public CommonConst.PanelCalibrate GetPanelCalibrate(string GraphKey)
@@ -2250,7 +2250,7 @@ namespace VenusCommon
             value.PowerPSD = string.Empty;
             value.PeqkRMS = string.Empty;
             value.PowerMag = string.Empty;
-            value.MaxType = (int)0;
+            value.MaxType = 0;
         }
 
         public void InitializeAnalysisFrequency(ref CommonConst.AnalysisFrequency value)
@@ -2313,7 +2313,7 @@ namespace VenusCommon
             InitializeAnalysisFrequency(ref value.analysisFrequency);
             InitializeFilter(ref value.filter);
             value.IsChecked = false;
-            value.IsExistsGraph = (int)0;
+            value.IsExistsGraph = 0;
         }
 
         public CommonConst.PanelAnalysis GetPanelAnalysis(string GraphKey)
@@ -2352,7 +2352,7 @@ namespace VenusCommon
             value.Scale = string.Empty;
             value.Upper = string.Empty;
             value.Lower = string.Empty;
-            value.DisplaydB = (int)0;
+            value.DisplaydB = 0;
         }
 
         public void InitializeGraphTimePG(ref CommonConst.GraphTimePG value)
@@ -2431,7 +2431,7 @@ namespace VenusCommon
             InitializeGraphTimePG(ref value.graphTime);
             InitializeGraphFrequencyPG(ref value.graphFrequency);
             value.IsChecked = false;
-            value.IsExistsGraph = (int)0;
+            value.IsExistsGraph = 0;
         }
 
         public CommonConst.PanelGraph GetPanelGraph(string GraphKey)
@@ -2464,7 +2464,7 @@ namespace VenusCommon
             InitializeRangeInfo(ref value.Cursor);
             InitializeRangeInfo(ref value.MonitorSelect);
             InitializeRangeInfo(ref value.CalculateRange);
-            value.IsZoom = (int)0;
+            value.IsZoom = 0;
         }
         
         /// <summary>
@@ -2494,8 +2494,8 @@ namespace VenusCommon
             InitializeRangeInfo(ref value.Cursor);
             value.CursorPointOCT = 0.0;
             value.CursorPointFFT = 0.0;
-            value.CalculateTypeOCT = (int)0;
-            value.CalculateTypeFFT = (int)0;
+            value.CalculateTypeOCT = 0;
+            value.CalculateTypeFFT = 0;
         }
 
         /// <summary>
@@ -2522,7 +2522,7 @@ namespace VenusCommon
             value = new CommonConst.GraphPain();
             value.StatusDisplay = false;
             value.StatusSynchro = false;
-            value.SortIndex = (int)0;
+            value.SortIndex = 0;
             value.IsHPF = false;
             value.IsLPF = false;
             value.IsDispTime = false;
@@ -2531,8 +2531,8 @@ namespace VenusCommon
             InitializeGraphFrequencyGP(ref value.graphFrequency);
             InitializeRangeInfo(ref value.MonitorSelect);
             InitializeRangeInfo(ref value.MonitorDisplay);
-            value.CalcFrequencyType = (int)0;
-            value.CalcCalculusType = (int)0;
+            value.CalcFrequencyType = 0;
+            value.CalcCalculusType = 0;
         }
 
         public CommonConst.GraphPain GetGraphPain(string GraphKey)
@@ -3014,8 +3014,8 @@ namespace VenusCommon
             InitializeRangeInfo(ref value.MarkerBand);
             value.Comment = string.Empty;
             value.ColorRGB = new int[2];
-            value.MarkerCount = (int)0;
-            value.ActiveMarker = (int)0;
+            value.MarkerCount = 0;
+            value.ActiveMarker = 0;
             value.MarkerType = string.Empty;
         }
 
@@ -3023,7 +3023,7 @@ namespace VenusCommon
         {
             value = new CommonConst.ListMarker();
             value.ScrollBarIndex = new System.Drawing.Point(0, 0);
-            value.SortType = (int)0;
+            value.SortType = 0;
             value.MarkerList = new List<CommonConst.CustomMarkerInfo>();
         }
 
@@ -3171,7 +3171,7 @@ namespace VenusCommon
             value.IsActiveCursor = false;
             value.IsActiveCalucrate = false;
             value.IsActiveMarker = false;
-            value.DispBandLevelGraph = (int)0;
+            value.DispBandLevelGraph = 0;
             InitializeListCursor(ref value.listCursor);
             InitializeListCalucrate(ref value.listCalucrate);
             InitializeListMarker(ref value.listMarker);

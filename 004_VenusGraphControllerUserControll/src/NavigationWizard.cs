@@ -685,7 +685,7 @@ namespace VenusGraphController.UserControllers
                 // shows "（1/6）" and COMP shows "（6/6）". Adding or removing a step means changing
                 // this 6 by hand. If the text lookup returns an empty string, the whole title
                 // stays empty and no counter is shown.
-                strWizardTitle = strTemp + string.Format("（{0}/{1}）", Convert.ToString((int)type + 1), Convert.ToString((int)6));
+                strWizardTitle = strTemp + string.Format("（{0}/{1}）", Convert.ToString((int)type + 1), Convert.ToString(6));
             }
 
             return strWizardTitle;

@@ -1371,7 +1371,7 @@ namespace VenusGraphController.UserControllers {
             var parameters = from p in parameter.ToMaybe() select p.AnalysisOrGvAnalysis;
             var cond = parameters.Return(new AnalysisOrGvAnalyisParameter());
             lblAnalysisType.Text = ResourceControl.Instance.GetValue(typeof(ResourceControl.RESOURCE_0305.PARAMETER), (int)cond.FreqAnalysisType);
-            pbxCurrent.Image = (Image)m_xml.GetIconImage("current");
+            pbxCurrent.Image = m_xml.GetIconImage("current");
             pbxCurrent.SizeMode = PictureBoxSizeMode.StretchImage;
         }
 

@@ -71,8 +71,8 @@ namespace VenusGraphController.UserControllers {
             displayLangageSetting();
 
             // イメージ
-            pbxCurrent.Image = (Image)m_xml.GetIconImage( "current" );
-            pbxRange.Image   = (Image)m_xml.GetIconImage( "range" );
+            pbxCurrent.Image = m_xml.GetIconImage( "current" );
+            pbxRange.Image   = m_xml.GetIconImage( "range" );
 
         }
 

@@ -416,7 +416,7 @@ namespace Venus.Views
             Color colordefault = Color.Empty;
             Color colorColorAlt = Color.Empty;
 
-            if (nCurrent == 0)
+            if (nCurrent == CURRENT_A)
             {
                 lblcurrent = this.lblCtlNameA;
                 lblilluminate = this.lblCtlNameB;
@@ -433,7 +433,7 @@ namespace Venus.Views
                 colordefault = m_GraphBase.ColorFreqA;
                 colorColorAlt = m_GraphBase.ColorFreqTransB;
             }
-            else if (nCurrent == 1)
+            else if (nCurrent == CURRENT_B)
             {
                 lblcurrent = this.lblCtlNameB;
                 lblilluminate = this.lblCtlNameA;
@@ -612,7 +612,7 @@ namespace Venus.Views
                         tChartDiff.Axes.Custom[0].Labels.Items[1].Font.Color = Color.Black;
                     }
 
-                    ActiveNonActive(0);
+                    ActiveNonActive(CURRENT_A);
 
                     if (m_GInfoA.IsAvailable)
                     {
@@ -629,7 +629,7 @@ namespace Venus.Views
                         tChartDiff.Axes.Custom[0].Labels.Items[1].Font.Color = Color.Black;
                     }
 
-                    ActiveNonActive(1);
+                    ActiveNonActive(CURRENT_B);
                     if (m_GInfoB.IsAvailable)
                     {
                         this.CopyAxisY(m_GInfoB, this.tChartDiff);

@@ -203,12 +203,12 @@ namespace Venus.Views {
 
             Text = m_xml.GetXMLString("WindowTitleOverWrite", m_IsJapanese);
 
-            dgvGraphA.Columns[0].HeaderText = m_xml.GetXMLString("DgvItemHeaderText", m_IsJapanese);
-            dgvGraphA.Columns[1].HeaderText = m_xml.GetXMLString("DgvValueHeaderText", m_IsJapanese);
-            dgvGraphB.Columns[0].HeaderText = m_xml.GetXMLString("DgvItemHeaderText", m_IsJapanese);
-            dgvGraphB.Columns[1].HeaderText = m_xml.GetXMLString("DgvValueHeaderText", m_IsJapanese);
-            dgvGraphDiff.Columns[0].HeaderText = m_xml.GetXMLString("DgvItemHeaderText", m_IsJapanese);
-            dgvGraphDiff.Columns[1].HeaderText = m_xml.GetXMLString("DgvValueHeaderText", m_IsJapanese);
+            dgvGraphA.Columns[COL_INDEX_ITEM].HeaderText = m_xml.GetXMLString("DgvItemHeaderText", m_IsJapanese);
+            dgvGraphA.Columns[COL_INDEX_VALUE].HeaderText = m_xml.GetXMLString("DgvValueHeaderText", m_IsJapanese);
+            dgvGraphB.Columns[COL_INDEX_ITEM].HeaderText = m_xml.GetXMLString("DgvItemHeaderText", m_IsJapanese);
+            dgvGraphB.Columns[COL_INDEX_VALUE].HeaderText = m_xml.GetXMLString("DgvValueHeaderText", m_IsJapanese);
+            dgvGraphDiff.Columns[COL_INDEX_ITEM].HeaderText = m_xml.GetXMLString("DgvItemHeaderText", m_IsJapanese);
+            dgvGraphDiff.Columns[COL_INDEX_VALUE].HeaderText = m_xml.GetXMLString("DgvValueHeaderText", m_IsJapanese);
 
             tpgA.Text = m_xml.GetXMLString(tpgA.Name, m_IsJapanese);
             tpgB.Text = m_xml.GetXMLString(tpgB.Name, m_IsJapanese);

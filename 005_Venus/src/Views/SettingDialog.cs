@@ -521,11 +521,11 @@ namespace Venus.Views
             this.toolBtnDisplay.Text = this.m_xml.GetXMLString(this.toolBtnDisplay.Name, isJapanease);
             this.toolBtnOption.Text = this.m_xml.GetXMLString(this.toolBtnOption.Name, isJapanease);
 
-            this.toolBtnCalc.Image = (Image)this.m_xml.GetIconImage("calculation_settings", (int)32);
-            this.toolBtnMarker.Image = (Image)this.m_xml.GetIconImage("add_user_marker", (int)32);
-            this.toolBtnColorBar.Image = (Image)this.m_xml.GetIconImage("Colorbar", (int)32);
-            this.toolBtnDisplay.Image = (Image)this.m_xml.GetIconImage("displayFormat", (int)32);
-            this.toolBtnOption.Image = (Image)this.m_xml.GetIconImage("option", (int)32);
+            this.toolBtnCalc.Image = this.m_xml.GetIconImage("calculation_settings", 32);
+            this.toolBtnMarker.Image = this.m_xml.GetIconImage("add_user_marker", 32);
+            this.toolBtnColorBar.Image = this.m_xml.GetIconImage("Colorbar", 32);
+            this.toolBtnDisplay.Image = this.m_xml.GetIconImage("displayFormat", 32);
+            this.toolBtnOption.Image = this.m_xml.GetIconImage("option", 32);
 
             this.btnSettingRegist.Text = this.m_xml.GetXMLString(this.btnSettingRegist.Name, isJapanease);
             this.btnSettingCancel.Text = this.m_xml.GetXMLString(this.btnSettingCancel.Name, isJapanease);

@@ -188,8 +188,8 @@ namespace Venus.Views
 			this.tracBar.AutoSize = false;
 			this.tracBar.TickStyle = TickStyle.BottomRight;
 			this.tracBar.Size = new Size(100, toolStrip1.Height);
-			this.tracBar.Minimum = 0;
-			this.tracBar.Maximum = 80;
+			this.tracBar.Minimum = ApplicationSetting.MIN_VOLUME;
+			this.tracBar.Maximum = ApplicationSetting.MAX_VOLUME;
 			
 			
 			// Starting at the midpoint, 40 on the 0..80 range, so the slider opens at the neutral

@@ -497,7 +497,7 @@ namespace Venus.Views
             if (!VenusSettingData.GetInstance().IsWizerd)
             {
                 // 再描画を抑止
-                VenusMain.SendMessage(this.Handle, Venus.Views.VenusMain.WM_SETREDRAW, 0, 0);
+                VenusMain.SendMessage(this.Handle, Venus.Views.VenusMain.WM_SETREDRAW, Win32False, 0);
             }
 
             // Every panel fills its area. Visibility alone then decides which one is shown.
@@ -646,7 +646,7 @@ namespace Venus.Views
             if (!VenusSettingData.GetInstance().IsWizerd)
             {
                 // 再描画開始
-                VenusMain.SendMessage(this.Handle, Venus.Views.VenusMain.WM_SETREDRAW, 1, 0);
+                VenusMain.SendMessage(this.Handle, Venus.Views.VenusMain.WM_SETREDRAW, Win32True, 0);
                 this.Invalidate();
                 this.Refresh();
             }

@@ -299,11 +299,11 @@ namespace VenusCore.Gears.Modules.Tonal
             {
                 var colorPallet = new
                 {
-                    GraphLine = Color.FromArgb((int)255, (int)0, (int)0),
-                    ToneLine = Color.FromArgb((int)0, (int)0, (int)255),
-                    RegressionLine = Color.FromArgb((int)0, (int)0, (int)255),
-                    Range = Color.FromArgb((int)255, (int)255, (int)0),
-                    ToneMarker = Color.FromArgb((int)0, (int)127, (int)0)
+                    GraphLine = Color.FromArgb(255, 0, 0),
+                    ToneLine = Color.FromArgb(0, 0, 255),
+                    RegressionLine = Color.FromArgb(0, 0, 255),
+                    Range = Color.FromArgb(255, 255, 0),
+                    ToneMarker = Color.FromArgb(0, 127, 0)
                 };
 
                 var graphLineSeries = new FastLine
