@@ -54,9 +54,8 @@ namespace Venus.Views
 
             string reason = string.Empty;
             bool result = dialog.FileOpenProc(fs.ToArray(), prj.ReadMode.All, ref reason);
-            // The first value is true only when FileOpenProc refused the files without giving a
-            // reason. The reason is returned either way, so callers can tell a silent refusal from
-            // a refusal with an explanation.
+            // The first value is true when FileOpenProc reports no error and gives no reason, that
+            // is, when the files can be opened; otherwise the reason says why they cannot.
             return Tuple.Create(!result && string.IsNullOrWhiteSpace(reason), reason);
         }
 
