@@ -11,7 +11,7 @@ namespace Venus.Tests
 {
     /// <summary>
     /// Gives the tests what the program has at start: an entry assembly (ApplicationConfig reads
-    /// Application.config beside it; the test project copies the one 005_Venus ships), and the core's
+    /// Application.config beside it; the test project copies the one Venus ships), and the core's
     /// controllers first touched outside xunit's test context (the program touches them on its UI thread).
     /// </summary>
     static class TestApp
