@@ -50,7 +50,7 @@ namespace VenusCore.Gears.Project.GroupFileCategorize.RuleBooks
                 // A missing part concatenates as an empty string, which makes ParseExact throw and
                 // falls through to the catch.
                 var dtStr = items.ElementAtOrDefault(2) + items.ElementAtOrDefault(3);
-                var dt = DateTime.ParseExact(dtStr, "yyyyMMddHHmmss", null, System.Globalization.DateTimeStyles.None);
+                var dt = DateTime.ParseExact(dtStr, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None);
                 var no = int.Parse(items.ElementAtOrDefault(4));
 
                 return new DA21FileNameFormat()
