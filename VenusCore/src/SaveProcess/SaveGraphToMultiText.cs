@@ -85,7 +85,6 @@ namespace VenusCore.Gears.SaveProcess
                 fileNo++;
             }
 
-            var dir = Path.GetDirectoryName(this.filePath);
             //ファイル名変換
             var files = Enumerable.Range(1, fileNo).Select(i => this.filePath + "." + i);
 
