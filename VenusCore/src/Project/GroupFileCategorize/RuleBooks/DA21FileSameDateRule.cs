@@ -64,7 +64,8 @@ namespace VenusCore.Gears.Project.GroupFileCategorize.RuleBooks
             }
             catch (Exception)
             {
-                // Any parse failure returns a record holding only the path: null name parts, DateTime.MinValue, No 0.
+                // Any parse failure returns a record holding only the path: null name parts,
+                // DateTime.MinValue, No 0.
                 return new DA21FileNameFormat() { FilePath = file };
             }
         }

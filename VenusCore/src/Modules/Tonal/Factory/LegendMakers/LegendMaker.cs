@@ -13,8 +13,8 @@ namespace VenusCore.Gears.Modules.Tonal.Factory.LegendMakers {
 		/// <returns></returns>
 		protected SizeF GetStringSize(string str, Font font) {
 			var strNum = str.Count();
-			// The scratch bitmap is 30 pixels high per character, counting at least one. MeasureString does not depend on
-			// the bitmap size.
+			// The scratch bitmap is 30 pixels high per character, counting at least one.
+			// MeasureString does not depend on the bitmap size.
 			var height = 30 * Math.Max(1, strNum);
 			using (var bitmap = new Bitmap(100, height))
 			using (var gp = Graphics.FromImage(bitmap)) {
