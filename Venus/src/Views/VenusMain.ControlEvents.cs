@@ -181,10 +181,9 @@ namespace Venus.Views
                 wce.TileMainGraph mainGraph = (wce.TileMainGraph)tile.Controls[0];
                 wce.TileBaseLineBarGraph barGraph = (wce.TileBaseLineBarGraph)mainGraph.GraphControl;
 
-                // The stored selection index is shifted by one to get the marker type, so index 0
-                // gives type value 1. This reads the selection before the loop below stores the
-                // newly clicked index.
-                wrp.MarkerType markerType = (wrp.MarkerType)((int)cmm.Core.Instance.Project.AppSetting.InfoWindow.MarkerTypeSelect + 1);
+                // The clicked item's index is shifted by one to get the marker type, so index 0
+                // gives type value 1. The loop below stores the same index as the selection.
+                wrp.MarkerType markerType = (wrp.MarkerType)(toolDropDownAddUserMarker.DropDownItems.IndexOf(halfLineStyle) + 1);
                 barGraph.SetMakerMode(menuAddUserMarker.Checked, markerType);
             }
 
