@@ -126,10 +126,12 @@ namespace Venus.Views
                 // 時間周波数歪率解析時はdBに切り替え
                 if (chContext.Parameter.GvAnalysis.TimeAnalysisType == TimeAnalysisType.TimeFrequencyAnalysis)
                 {
+                    chContext.Parameter.Axis.IsTimeAxisDBDisplay = true;
+
                     //チェックボックスをtrueに切り替える
                     this.mainTreeAnalysis2.SetParameter(new SettingManager(VenusSettingData.GetInstance().activePanel.Parameter));
-                    // The settings tree is rebuilt from the active parameters. Unlike the normal
-                    // analysis path, the dB display flag is not changed here.
+                    // The settings tree is rebuilt from the active parameters, so its check box
+                    // matches the dB display flag set above, as in the normal analysis path.
                     this.mainTreeAnalysis2.ViewControls();
                 }
 

@@ -4,13 +4,14 @@ using System.Reflection;
 using Infragistics.Win.Misc;
 using Venus.Views;
 using VenusCommon;
+using VenusCommon.Controllers;
 using VenusCore.Gears.Parameters;
 using VenusGraphController.UserControllers;
 using Xunit;
 
 namespace Venus.Tests
 {
-    /// <summary>The marker type drop-down, in the main window.</summary>
+    /// <summary>The marker type drop-down and the GV analysis start, in the main window.</summary>
     public partial class OpenAndCloseTests
     {
         static void Handler(VenusMain main, string name, object sender)
@@ -38,6 +39,31 @@ namespace Venus.Tests
                 finally
                 {
                     info.MarkerTypeSelect = 0;
+                }
+            });
+        }
+
+        [Fact]
+        public void AGvTimeFrequencyDistortionAnalysisSwitchesTheTimeAxisToDecibels()
+        {
+            OnUi(main =>
+            {
+                CloseAll(main);
+                Open(main, TestWav.Tone(1000, 0.5, seconds: 0.5, channels: 2));
+                var parameter = VenusSettingData.GetInstance().activePanel.Parameter;
+                var type = parameter.GvAnalysis.TimeAnalysisType;
+                parameter.Axis.IsTimeAxisDBDisplay = false;
+                parameter.GvAnalysis.TimeAnalysisType = TimeAnalysisType.TimeFrequencyAnalysis;
+                try
+                {
+                    Handler(main, "GvAnalysisStartEvent", null);
+
+                    Assert.True(parameter.Axis.IsTimeAxisDBDisplay);
+                }
+                finally
+                {
+                    parameter.GvAnalysis.TimeAnalysisType = type;
+                    parameter.Axis.IsTimeAxisDBDisplay = false;
                 }
             });
         }
