@@ -910,19 +910,20 @@ namespace VenusCore.Gears.Parameters
             // rather than a number in those two elements.
             this.LPF = this.HPF_LPF_Pulldown == HPF_LPF_Pulldown.SBRB ? 80.0 : xml.XPathSelectElement("//Root/GvAnalysis/LPF").Value.ParseDouble();
             // The integration setting is derived from the loaded time dimension rather than read
-            // from the file: Dis gives null, Vel gives Acc, and any other dimension gives Vel. The
-            // backing field is written directly, so no change notification is raised.
+            // from the file: Disp gives null, Vel gives one integration, and any other dimension
+            // gives none. The backing field is written directly, so no change notification is
+            // raised.
             if (this.Dimensional == Dimmention.Disp)
             {
                 this.integralDifferential = null;
             }
             else if (this.Dimensional == Dimmention.Vel)
             {
-                this.integralDifferential = Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.None;
+                this.integralDifferential = Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1;
             }
             else
             {
-                this.integralDifferential = Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1;
+                this.integralDifferential = Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.None;
             }
         }
 
