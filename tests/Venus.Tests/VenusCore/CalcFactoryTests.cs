@@ -1,4 +1,7 @@
+using System.Linq;
 using System.Xml.Linq;
+using VenusCore.Gears.Calc;
+using VenusCore.Gears.ContextMaker.Oct;
 using VenusCore.Gears.Parameters;
 using Xunit;
 using static Drameza.CalculationModule.IntegralDifferentialFilter;
@@ -7,6 +10,20 @@ namespace Venus.Tests
 {
     public class CalcFactoryTests
     {
+        [Fact]
+        public void OctaveLevelsKeepTheIntegralOffsetWhenThePoaIsUpdated()
+        {
+            var ch = CalcContextTests.Open(TestWav.Tone(1000, 0.5));
+            ch.Parameter.Analysis.FreqAnalysisType = FreqAnalysisType.OCT;
+            ch.Parameter.Analysis.IntegralDifferential = IntegralDifferential.Integral1;
+            CalcContextTests.Calc(ch);
+            var made = ch.FreqOctCalcContext.leqValues.ToArray();
+
+            new OctCalcDataFactory().UpdatePoa(ch.Parameter.ToCalcParameter(ch.Project), ch.FreqOctCalcContext);
+
+            Assert.All(made.Zip(ch.FreqOctCalcContext.leqValues, (a, b) => a - b), d => Assert.InRange(d, -0.01, 0.01));
+        }
+
         [Theory]
         [InlineData(Dimmention.Acc, IntegralDifferential.None)]
         [InlineData(Dimmention.Vel, IntegralDifferential.Integral1)]

@@ -209,12 +209,14 @@ namespace VenusCore.Gears.ContextMaker.Oct
             {
                 context.Bar[i].Y = barvalues[i].Y;
                 }
-            // Unlike Make, no 60 dB integral/differential offset is added to these arrays here.
-            context.leqValues = calc.leqValues;
-            context.leValues = calc.leValues;
-            context.lpValues = calc.lpValues;
-            context.lmaxValues = calc.lmaxValues;
-            context.lminValues = calc.lminValues;
+            // As in Make, a first or second integral adds 60 dB to the first five arrays.
+            var offset = (prm.IntegralDifferential == IntegralDifferential.Integral1 ||
+                prm.IntegralDifferential == IntegralDifferential.Integral2) ? 20 * Math.Log10(1000) : 0;
+            context.leqValues = calc.leqValues.Select(v => v + offset).ToArray();
+            context.leValues = calc.leValues.Select(v => v + offset).ToArray();
+            context.lpValues = calc.lpValues.Select(v => v + offset).ToArray();
+            context.lmaxValues = calc.lmaxValues.Select(v => v + offset).ToArray();
+            context.lminValues = calc.lminValues.Select(v => v + offset).ToArray();
             context.ln1Values = calc.ln1Values;
             context.ln2Values = calc.ln2Values;
             context.ln3Values = calc.ln3Values;
