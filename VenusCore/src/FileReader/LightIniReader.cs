@@ -13,7 +13,7 @@ namespace VenusCore.Gears.FileReader {
 		Dictionary<string,string> cache;
 		public LightIniReader(string filepath) {
 			this.filepath = filepath;
-			this.cache = new Dictionary<string,string>();
+			this.cache = new Dictionary<string,string>(StringComparer.OrdinalIgnoreCase);
 		}
 
 		public string GetValue(string key) {

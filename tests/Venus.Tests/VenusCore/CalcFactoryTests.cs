@@ -1,7 +1,9 @@
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using VenusCore.Gears.Calc;
 using VenusCore.Gears.ContextMaker.Oct;
+using VenusCore.Gears.FileReader;
 using VenusCore.Gears.Parameters;
 using Xunit;
 using static Drameza.CalculationModule.IntegralDifferentialFilter;
@@ -10,6 +12,14 @@ namespace Venus.Tests
 {
     public class CalcFactoryTests
     {
+        [Fact]
+        public void IniKeysAreFoundWhateverTheirLetterCase()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, "PRODUCT TYPE=SX-A1WR\r\n");
+            Assert.Equal("SX-A1WR", new IniReaderFactory().Make(path).GetValue("Product Type"));
+        }
+
         [Fact]
         public void OctaveLevelsKeepTheIntegralOffsetWhenThePoaIsUpdated()
         {
