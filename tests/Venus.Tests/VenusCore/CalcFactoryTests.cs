@@ -1,7 +1,9 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using VenusCore.Gears.Calc;
+using VenusCore.Gears.Calculations.Actions;
 using VenusCore.Gears.ContextMaker.Oct;
 using VenusCore.Gears.FileReader;
 using VenusCore.Gears.Parameters;
@@ -44,6 +46,23 @@ namespace Venus.Tests
             var loaded = new GvAnalysisParameter();
             loaded.Load(doc);
             Assert.Equal(integral, loaded.IntegralDifferential);
+        }
+
+        /// <summary>Runs one block of silence through the action and returns what its next action received.</summary>
+        static object Forwarded(Func<RollAction, CalcAction> make)
+        {
+            object got = null;
+            var action = make(new DelegateRollAction(o => got = o));
+            action.InitBuff();
+            action.Run(new Output<double[]> { data = new double[4096], size = 4096 });
+            action.EndWait();
+            return got;
+        }
+
+        [Fact]
+        public void LeqActionsForwardTheirResultsToTheNextActionsGivenAtConstruction()
+        {
+            Assert.IsType<Output<double[]>[]>(Forwarded(next => new LeqProcessAction(48000, 4096, 16, next)));
         }
     }
 }

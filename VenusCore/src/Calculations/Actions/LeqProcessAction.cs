@@ -18,7 +18,7 @@ namespace VenusCore.Gears.Calculations.Actions
         int oneBlockSize;
 
         public LeqProcessAction(int rate,int size, int inputAverageSample, params RollAction[] next)
-            : base()
+            : base(next)
         {
             this.oneBlockSize = size;
             process = new LeqProcess();
