@@ -63,6 +63,7 @@ namespace Venus.Tests
         public void LeqActionsForwardTheirResultsToTheNextActionsGivenAtConstruction()
         {
             Assert.IsType<Output<double[]>[]>(Forwarded(next => new LeqProcessAction(48000, 4096, 16, next)));
+            Assert.IsType<Output<double[]>[]>(Forwarded(next => new Vm56LeqProcessAction(48000, 4096, 16, next)));
         }
     }
 }

@@ -27,7 +27,7 @@ namespace VenusCore.Gears.Calculations.Actions
         /// holds size / Ratio values.
         /// </summary>
         public Vm56LeqProcessAction(int rate, int size, int inputAverageSample, params RollAction[] next)
-            : base()
+            : base(next)
         {
 
             this.oneBlockSize = size;
