@@ -27,7 +27,7 @@ namespace VenusCore.Gears.ContextMaker.Level
             calc = new CalcLpLeqSingle();
             calc.Calc(prm, prm.TimeGraphCalcRange.Start, prm.TimeGraphCalcRange.End);
             var integral = prm.IntegralDifferential;
-            // For any weighting other than C or none, the values are returned unchanged.
+            // Unless the signal is integrated once or twice, the values are returned unchanged.
             if (integral != Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral1 
                 && integral != Drameza.CalculationModule.IntegralDifferentialFilter.IntegralDifferential.Integral2)
             {
@@ -47,7 +47,7 @@ namespace VenusCore.Gears.ContextMaker.Level
             }
             else
             {
-                // For C weighting or no weighting, each value gets 20·log10(1000) = 60 dB added,
+                // For a first or second integral, each value gets 20·log10(1000) = 60 dB added,
                 // the dB form of the ×1000 scaling used for cursor values.
                 return new LevelCalcContext
                 {
