@@ -60,7 +60,7 @@ namespace VenusCore.Gears.SaveProcess
 
 			// Level
 			// KB-FastMax
-			if (pGv.IsEnabled && pGv.Iso_Din == Standard.ISO && pGv.Dimensional == Dimmention.Vel && pGv.DispTimeFrequencyWeighting == DispFrequencyWeighting.KB)
+			if (pGv.IsEnabled && pGv.Iso_Din == Standard.DIN && pGv.Dimensional == Dimmention.Vel && pGv.DispTimeFrequencyWeighting == DispFrequencyWeighting.KB)
 			{
 				this.WriteCalcKind = CalcKind.LevelKB;
 			}
