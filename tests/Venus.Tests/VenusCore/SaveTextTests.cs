@@ -1,9 +1,11 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
 using VenusCore.FileReader;
+using VenusCore.Gears.Modules.Tonal.FileWriter;
 using VenusCore.Gears.Parameters;
 using VenusCommon;
 using Xunit;
@@ -15,6 +17,24 @@ namespace Venus.Tests
         static string NewFolder()
         {
             return Path.Combine(Path.GetTempPath(), "venuscore_" + Guid.NewGuid().ToString("N"), "out");
+        }
+
+        /// <summary>The FFT spectrum written for the tonal module reports its completion, as every text save does.</summary>
+        [Fact]
+        public void AnFftSavedWithoutDataReportsItsCompletion()
+        {
+            var ch = CalcContextTests.Open(TestWav.Tone(1000, 0.5));
+            ch.Parameter.Analysis.FreqAnalysisType = FreqAnalysisType.FFT;
+            CalcContextTests.Calc(ch);
+            ch.Project.GetXMLString = Core.Instance.GetXMLString;
+            var dir = NewFolder();
+            Directory.CreateDirectory(dir);
+
+            bool? canceled = null;
+            new SaveGraphToTextFreqFftWithoutData(',', CultureInfo.InvariantCulture).Save(dir, ch, ch.Project.AppSetting, string.Empty, c => canceled = c);
+
+            Assert.Equal(false, canceled);
+            Directory.Delete(Path.GetDirectoryName(dir), true);
         }
 
         /// <summary>A GV velocity level under DIN with KB weighting heads its maximum as the KB maximum.</summary>

@@ -38,6 +38,7 @@ namespace VenusCore.Gears.Modules.Tonal.FileWriter {
 
 			settingText = null;
 			calcText = null;
+			NotifyCompleteSave?.Invoke(false);
 		}
 		/// <summary>
 		/// チャンネル+波形番号付き
