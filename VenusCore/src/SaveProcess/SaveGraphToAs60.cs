@@ -255,8 +255,8 @@ namespace VenusCore.Gears.SaveProcess
                         var end = current.AddSeconds(pos / ctxt.Parameter.SamplingRate);
                         current = end;
 
-                        // These are set after the chunk was already written, so they do not reach
-                        // this file's header.
+                        // These are set after the chunk was written; the CSET chunk's AfterWrite
+                        // puts them into this file's header when the writer is disposed.
                         cset.StartTime = first.GetUnixTime();
                         cset.TotalRecordTime = end.GetUnixTime();
 
