@@ -98,6 +98,7 @@ namespace VenusGraphController.UserControllers
                     TileBaseLineGraph tileBaseLine = (TileBaseLineGraph)panelGraph.Controls[0];
                     tileBaseLine.MakeLine(IsMinMax);
                     break;
+                case GraphTypeKey.Template:
                 case GraphTypeKey.LineAndBar:
                     TileBaseLineBarGraph tileBaseBarLine = (TileBaseLineBarGraph)panelGraph.Controls[0];
                     // The flag is set on every call because LineBar and Spectrogram share one

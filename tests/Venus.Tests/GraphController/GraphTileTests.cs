@@ -1,5 +1,9 @@
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Steema.TeeChart;
 using Steema.TeeChart.Styles;
+using VenusCommon.Controllers;
 using VenusCore.Gears.Parameters;
 using VenusGraphController.UserControllers;
 using Xunit;
@@ -24,6 +28,40 @@ namespace Venus.Tests.GraphController
             var top = Enumerable.Range(0, series.Count).OrderByDescending(i => series.YValues[i]).First();
             Assert.Equal(peak.X, series.XValues[top]);
             Assert.Equal(peak.Y, series.YValues[top]);
+        }
+
+        // A main tile of the given key, shown in the form and drawn for the channel, and its chart.
+        static TChart DrawnTile(Form form, VenusInfo.GraphTypeKey key, VenusCore.Gears.Contexts.ChannelContext ch, out TileMainGraph main)
+        {
+            main = new TileMainGraph { Dock = DockStyle.Top, Height = 300 };
+            main.SettingGraphTypeControl(key, false);
+            form.ClientSize = new System.Drawing.Size(1000, 600);
+            form.Controls.Add(main);
+            form.Show();
+            main.MakeGraphData(false, ch);
+            return (TChart)typeof(TileBaseLineBarGraph).GetField("tChart1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main.GraphControl);
+        }
+
+        static double[] Points(TChart chart)
+        {
+            return chart.Series.Cast<Series>().SelectMany(s => s.YValues.Value).ToArray();
+        }
+
+        [Fact]
+        public void ATemplateTileDrawsTheChannelAsALineAndBarTileDoes()
+        {
+            var ch = CalcContextTests.Open(TestWav.Tone(440, 0.5, seconds: 1));
+            CalcContextTests.Calc(ch);
+            using (var form = new Form())
+            {
+                TileMainGraph main;
+                var standard = DrawnTile(form, VenusInfo.GraphTypeKey.LineAndBar, ch, out main);
+
+                var template = DrawnTile(form, VenusInfo.GraphTypeKey.Template, ch, out main);
+
+                Assert.NotEmpty(Points(standard));
+                Assert.Equal(Points(standard), Points(template));
+            }
         }
     }
 }
