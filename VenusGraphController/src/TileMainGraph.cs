@@ -137,6 +137,7 @@ namespace VenusGraphController.UserControllers
                     TileBaseLineGraph tileBaseLine = (TileBaseLineGraph)panelGraph.Controls[0];
                     tileBaseLine.SetCalibrationYaxis(val, lable);
                     break;
+                case GraphTypeKey.Template:
                 case GraphTypeKey.LineAndBar:
                     TileBaseLineBarGraph tileBaseBarLine = (TileBaseLineBarGraph)panelGraph.Controls[0];
                     tileBaseBarLine.SetCalibrationYaxis(val, lable);

@@ -47,6 +47,11 @@ namespace Venus.Tests.GraphController
             return chart.Series.Cast<Series>().SelectMany(s => s.YValues.Value).ToArray();
         }
 
+        static string[] LeftLabels(TChart chart)
+        {
+            return chart.Axes.Left.Labels.Items.Select(i => i.Text).ToArray();
+        }
+
         [Fact]
         public void ATemplateTileDrawsTheChannelAsALineAndBarTileDoes()
         {
@@ -61,6 +66,25 @@ namespace Venus.Tests.GraphController
 
                 Assert.NotEmpty(Points(standard));
                 Assert.Equal(Points(standard), Points(template));
+            }
+        }
+
+        [Fact]
+        public void ATemplateTileTakesTheCalibratedYAxisAsALineAndBarTileDoes()
+        {
+            var ch = CalcContextTests.Open(TestWav.Tone(440, 0.5, seconds: 1));
+            CalcContextTests.Calc(ch);
+            using (var form = new Form())
+            {
+                TileMainGraph standardTile, templateTile;
+                var standard = DrawnTile(form, VenusInfo.GraphTypeKey.LineAndBar, ch, out standardTile);
+                var template = DrawnTile(form, VenusInfo.GraphTypeKey.Template, ch, out templateTile);
+
+                standardTile.SetCalibrationYaxis(2.0, "Pa");
+                templateTile.SetCalibrationYaxis(2.0, "Pa");
+
+                Assert.NotEmpty(LeftLabels(standard));
+                Assert.Equal(LeftLabels(standard), LeftLabels(template));
             }
         }
     }
