@@ -143,7 +143,7 @@ namespace VenusGraphController.UserControllers
                     tileBaseBarLine.SetCalibrationYaxis(val, lable);
                     break;
                 case GraphTypeKey.MonitorControl:
-                    MonitorControl monitorControl = new MonitorControl();
+                    MonitorControl monitorControl = (MonitorControl)panelGraph.Controls[0];
                     monitorControl.SetCalibrationYaxis(val, lable);
                     break;
                 case GraphTypeKey.Spectrogram:
