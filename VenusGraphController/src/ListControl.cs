@@ -954,7 +954,7 @@ namespace VenusGraphController.UserControllers
             if (listGridCursor.FreqGrid.Rows.Count > 0 && listGridCursor.FreqGrid.Rows.Count <= data.Length)
             {
 
-                for (int i = 0; i < data.Length; i++)
+                for (int i = 0; i < listGridCursor.FreqGrid.Rows.Count; i++)
                 {
                     var value = Calibrator.GetCalibrationValue(ChContext.Parameter, from, isdb, data[i].Y);
                     listGridCursor.FreqGrid[3, i].Value = this.m_GraphBase.MakeValueString(false, isdb, CONVERT_TYPE.TYPE_SIMPLE2, value) + yUnit;

@@ -131,5 +131,37 @@ namespace Venus.Tests.GraphController
                 Assert.Equal(range, ch.Parameter.Markers.Single().SelectRange);
             }
         }
+
+        [Fact]
+        public void TheOctaveCursorListTakesTheBandsItHasRowsForWhenTheBandsGrow()
+        {
+            using (var form = new Form())
+            {
+                var ch = CalcContextTests.Open(TestWav.Tone(1000, 0.5, seconds: 1));
+                ch.Parameter.Analysis.FreqAnalysisType = FreqAnalysisType.OCT;
+                CalcContextTests.Calc(ch);
+                var main = new TileMainGraph { Dock = DockStyle.Fill };
+                main.SettingGraphTypeControl(VenusInfo.GraphTypeKey.Standard, false);
+                form.ClientSize = new Size(1000, 300);
+                form.Controls.Add(main);
+                form.Show();
+                main.MakeGraphData(false, ch);
+                var list = (VenusGraphController.UserControllers.ListControl)typeof(TileBaseLineBarGraph).GetField("listCtrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main.GraphControl);
+                var grid = ((ListGrid)list.GetType().GetField("listGridCursor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).FreqGrid;
+
+                // Cursor data that holds one band more than the list has rows for.
+                var old = ch.FreqOctCursorContext;
+                ch.FreqOctCursorContext = new FreqOctCursorContext
+                {
+                    Bar = old.Bar,
+                    Line = old.Line.Concat(new[] { old.Line.Last() }).ToArray(),
+                    Freq = old.Freq.Concat(new[] { 2 * old.Freq.Last() }).ToArray()
+                };
+                list.UpdateCursorValues();
+
+                // Each band row shows its band's value.
+                Assert.All(grid.Rows.Cast<DataGridViewRow>().Skip(2), r => Assert.NotNull(r.Cells[3].Value));
+            }
+        }
     }
 }
