@@ -252,7 +252,10 @@ namespace VenusGraphController.UserControllers
         {
             var sb = this.copyStringFactory.New(tabkind, this.listGridCalc, this.listGridCursor, this.dgvMarker).ToMaybe().Return(new StringBuilder());
 
-            Clipboard.SetText(sb.ToString());
+            if (sb.Length > 0)
+            {
+                Clipboard.SetText(sb.ToString());
+            }
         }
 
         public void RestoreMarkerSort()

@@ -60,5 +60,15 @@ namespace Venus.Tests.GraphController
         {
             Assert.Null(Factory.New(TABKEY.CURSOR, CalcGrid(), CalcGrid(), new DataGridView()));
         }
+
+        [Fact]
+        public void CopyingAnEmptyListLeavesTheClipboardAsItWas()
+        {
+            Clipboard.SetText("before");
+
+            new VenusGraphController.UserControllers.ListControl().SetClipboard(TABKEY.MARKER);
+
+            Assert.Equal("before", Clipboard.GetText());
+        }
     }
 }
