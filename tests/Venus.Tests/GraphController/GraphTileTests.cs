@@ -87,5 +87,22 @@ namespace Venus.Tests.GraphController
                 Assert.Equal(LeftLabels(standard), LeftLabels(template));
             }
         }
+
+        [Fact]
+        public void ALinearSpectrogramFrequencyAxisIsLabelledEvenlyOverItsWholeRange()
+        {
+            var ch = CalcContextTests.Open(TestWav.Tone(1000, 0.5, seconds: 1));
+            ch.Parameter.Axis.IsFreqAxisLogDisplay = false;
+            var chart = new TChart();
+
+            new VenusGraphController.Controllers.graphBase().AxisCreateSpectrogramY(chart, 100, 12000, "Hz", null, ch.Parameter);
+
+            var values = chart.Axes.Left.Labels.Items.Select(i => i.Value).ToArray();
+            Assert.True(values.Length >= 3, string.Join(" ", values));
+            var step = values[1] - values[0];
+            Assert.All(values.Skip(1).Zip(values, (b, a) => b - a), d => Assert.Equal(step, d, 6));
+            Assert.InRange(values.First() - 100, 0, step);
+            Assert.InRange(12000 - values.Last(), 0, step);
+        }
     }
 }

@@ -233,7 +233,7 @@ namespace VenusGraphController.Controllers
                 var facade = new AxisValueFactoryFacade(
                     Fn.New<double, double>(v => v),
                     Fn.New<double, double>(v => v),
-                    AxisValueFactoryType.FFTLog);
+                    AxisValueFactoryType.FluentFeeling);
 
                 var axisItems = facade.Make(range);
                 var f = graph.Axes.Left.Labels.Items;
