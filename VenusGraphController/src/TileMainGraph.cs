@@ -60,7 +60,7 @@ namespace VenusGraphController.UserControllers
                     TileBaseLineBarGraph tileBaseBarLine = new TileBaseLineBarGraph();
                     graph = tileBaseBarLine;
                     break;
-                // Spectrogram and TimeHistogram reuse the line-bar control; MakeGraphData chooses
+                // Spectrogram and Template reuse the line-bar control; MakeGraphData chooses
                 // spectrogram mode through IsSpectrogram.
                 case GraphTypeKey.Spectrogram:
                     TileBaseLineBarGraph tileBaseBarLine2 = new TileBaseLineBarGraph();
