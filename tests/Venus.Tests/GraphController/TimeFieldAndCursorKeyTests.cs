@@ -15,9 +15,10 @@ namespace Venus.Tests.GraphController
     public class TimeFieldAndCursorKeyTests
     {
         // A tile built as the main window's CreateTiles builds it, shown in the form with the channel's graph drawn.
-        static TileBaseLineBarGraph Tile(Form form, out ChannelContext ch)
+        static TileBaseLineBarGraph Tile(Form form, out ChannelContext ch, FreqAnalysisType? freq = null)
         {
             ch = CalcContextTests.Open(TestWav.Tone(440, 0.5, seconds: 1));
+            if (freq.HasValue) ch.Parameter.Analysis.FreqAnalysisType = freq.Value;
             CalcContextTests.Calc(ch);
             var main = new TileMainGraph { Dock = DockStyle.Fill };
             main.SettingGraphTypeControl(VenusInfo.GraphTypeKey.Standard, false);
@@ -137,16 +138,9 @@ namespace Venus.Tests.GraphController
         {
             using (var form = new Form())
             {
-                var ch = CalcContextTests.Open(TestWav.Tone(1000, 0.5, seconds: 1));
-                ch.Parameter.Analysis.FreqAnalysisType = FreqAnalysisType.OCT;
-                CalcContextTests.Calc(ch);
-                var main = new TileMainGraph { Dock = DockStyle.Fill };
-                main.SettingGraphTypeControl(VenusInfo.GraphTypeKey.Standard, false);
-                form.ClientSize = new Size(1000, 300);
-                form.Controls.Add(main);
-                form.Show();
-                main.MakeGraphData(false, ch);
-                var list = (VenusGraphController.UserControllers.ListControl)typeof(TileBaseLineBarGraph).GetField("listCtrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main.GraphControl);
+                ChannelContext ch;
+                var tile = Tile(form, out ch, FreqAnalysisType.OCT);
+                var list = (VenusGraphController.UserControllers.ListControl)typeof(TileBaseLineBarGraph).GetField("listCtrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tile);
                 var grid = ((ListGrid)list.GetType().GetField("listGridCursor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).FreqGrid;
 
                 // Cursor data that holds one band more than the list has rows for.
